@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using ZenmeBex.Contracts;
+using System.Linq;
+
+namespace ZenmeBex.ScanBackend.DescriptorParsers
+{
+    /// <summary>
+    /// Reads a ".hp" JSON descriptor, optionally merged with a parameter file named by its
+    /// "parameterFile" key.
+    /// </summary>
+    class HpDescriptorParser : AbstractDescriptorParser
+    {
+        public HpDescriptorParser(IAuthenticationService service, IScanFlowRepository flowRepo, IDeviceRepository devRepo) : base(service, flowRepo, devRepo)
+        {
+        }
+
+        private IDictionary<string, string> _ids;
+
+        protected override IDictionary<string, string> ParseParameters()
+        {
+            if (_ids.ContainsKey("parameterFile"))
+            {
+                string sessions = Path.GetFullPath(Path.Combine(Path.GetTempPath(), "zenmebex\\sessions"));
+                string paraFile = Path.GetFullPath(Path.Combine(sessions, _ids["parameterFile"]));
+                // The full path is resolved first, so a name that leaves the sessions folder fails
+                // the prefix test and is ignored. The trailing separator stops a sibling folder
+                // sharing the name prefix from matching.
+                string sessionsPrefix = sessions.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                if (paraFile.StartsWith(sessionsPrefix, StringComparison.OrdinalIgnoreCase) && File.Exists(paraFile))
+                {
+                    Dictionary<string, string> dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(paraFile));
+                    // Union compares whole key/value pairs; a key in both with different values
+                    // appears twice and ToDictionary throws ArgumentException.
+                    _ids = _ids.Union(dict).ToDictionary(k => k.Key, v => v.Value);
+                }
+                // Removed whether or not the file was read, so the key never reaches the returned
+                // parameters.
+                _ids.Remove("parameterFile");
+            }
+
+            return _ids;
+        }
+
+        protected override bool FindDescriptorFile(IEnumerable<string> files)
+        {
+            string file = files.FirstOrDefault(e => e.EndsWith(".hp", StringComparison.InvariantCultureIgnoreCase));
+            if (file == null)
+            {
+                return false;
+            }
+            // A file holding JSON null yields null and counts as not found.
+            _ids = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(file));
+            return _ids != null;
+        }
+    }
+}

@@ -1,0 +1,351 @@
+using NLog;
+using ZenmeBex.Contracts.Dto;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
+using System;
+using ZenmeBex.Storage;
+using ZenmeBex.Ocr.Model;
+
+namespace ZenmeBex.ScanBackend
+{
+    /// <summary>
+    /// Maps the scanning service's settings and enums onto the recognition engine's model, and maps
+    /// barcode kinds back the other way.
+    /// </summary>
+    public static class ZenmeBexOcrHelper
+    {
+        /// <summary>
+        /// Any archive variant not listed falls back to PdfFormat.Default, so this never returns
+        /// null in practice even though the return type allows it.
+        /// </summary>
+        public static PdfFormat? ToTesseract(this PdfaType type)
+        {
+            switch (type)
+            {
+                case PdfaType.PDFA_NORMAL:
+                    return PdfFormat.PdfA;
+                case PdfaType.PDFA_DIGGI_1:
+                    return PdfFormat.DIGGI_1;
+                case PdfaType.PDFA_DIGGI:
+                    return PdfFormat.DIGGI;
+                case PdfaType.PDFA_AS_1:
+                    return PdfFormat.ArchiSafe_1;
+                case PdfaType.PDFA_AS:
+                    return PdfFormat.ArchiSafe;
+                case PdfaType.PDFA_DIGGI_SB1:
+                    return PdfFormat.DiggiSB1;
+                default:
+                    return PdfFormat.Default;
+            }
+        }
+
+        /// <summary>
+        /// Unlisted formats fall back to plain Pdf. Both searchable PDF variants collapse to
+        /// OutputFormat.PdfA, so the engine cannot tell them apart afterwards.
+        /// </summary>
+        public static OutputFormat ToTesseract(this Format format)
+        {
+            switch (format)
+            {
+                case Format.Pdf:
+                    return OutputFormat.Pdf;
+                case Format.B_SearchablePdfNoImages:
+                case Format.B_SearchablePdfImages:
+                    return OutputFormat.PdfA;
+                case Format.B_PdfA:
+                    return OutputFormat.ImagePlusTxt;
+                case Format.B_Searchable:
+                    return OutputFormat.ImageTxt;
+                case Format.B_pdfmrc:
+                    return OutputFormat.PdfMrc;
+                default:
+                    return OutputFormat.Pdf;
+            }
+        }
+
+        /// <summary>
+        /// Only plain Pdf and the two searchable PDF formats count here; B_PdfA and B_pdfmrc return
+        /// false even though their names mention PDF.
+        /// </summary>
+        public static bool IsPdf(this Format format)
+        {
+            return format == Format.Pdf || format == Format.B_SearchablePdfNoImages || format == Format.B_SearchablePdfImages;
+        }
+
+        /// <summary>
+        /// Returns the engine's language code. Any unlisted language, including none, falls back to
+        /// "eng".
+        /// </summary>
+        public static string ToTesseract(this OcrLanguages lang)
+        {
+            switch (lang)
+            {
+                case OcrLanguages.bg:
+                    return "bul";
+                case OcrLanguages.hr:
+                    return "hrv";
+                case OcrLanguages.cs:
+                    return "ces";
+                case OcrLanguages.da:
+                    return "dan";
+                case OcrLanguages.et:
+                    return "est";
+                case OcrLanguages.fi:
+                    return "fin";
+                case OcrLanguages.fr:
+                    return "fra";
+                case OcrLanguages.ga:
+                    return "gle";
+                case OcrLanguages.it:
+                    return "ita";
+                case OcrLanguages.lt:
+                    return "lit";
+                case OcrLanguages.lv:
+                    return "lav";
+                case OcrLanguages.hu:
+                    return "hun";
+                case OcrLanguages.mt:
+                    return "mlt";
+                case OcrLanguages.nb_no:
+                    return "nor";
+                case OcrLanguages.de:
+                    return "deu";
+                case OcrLanguages.nl:
+                    return "nld";
+                case OcrLanguages.pl:
+                    return "pol";
+                case OcrLanguages.pt_pt:
+                    return "por";
+                case OcrLanguages.ro:
+                    return "ron";
+                case OcrLanguages.ru:
+                    return "rus";
+                case OcrLanguages.el:
+                    return "ell";
+                case OcrLanguages.sk:
+                    return "slk";
+                case OcrLanguages.sl:
+                    return "slv";
+                case OcrLanguages.es:
+                    return "spa";
+                case OcrLanguages.sv:
+                    return "swe";
+                case OcrLanguages.sr_Cyrl:
+                    return "srp";
+                case OcrLanguages.sr_Latn:
+                    return "srp_latn";
+                case OcrLanguages.ar:
+                    return "ara";
+                case OcrLanguages.tr:
+                    return "tur";
+                case OcrLanguages.sq:
+                    return "sqi";
+                case OcrLanguages.mk:
+                    return "mkd";
+                case OcrLanguages.uk:
+                    return "ukr";
+                case OcrLanguages.af:
+                    return "afr";
+                case OcrLanguages.sw:
+                    return "swa";
+                // Brazilian and European Portuguese share one code, so the engine receives "por"
+                // for both.
+                case OcrLanguages.pt_br:
+                    return "por";
+                // Chinese returns two codes joined by '+', so callers must pass this string
+                // through whole rather than treat it as a single code.
+                case OcrLanguages.zh_CN:
+                    return "chi_sim+chi_sim_vert";
+                case OcrLanguages.zh_TW:
+                    return "chi_tra+chi_tra_vert";
+                default:
+                    return "eng";
+            }
+        }
+
+        /// <summary>
+        /// Builds the engine's separation settings from the service's separation settings.
+        /// </summary>
+        public static ZenmeBex.Ocr.Model.SeparationSettings ToTesseract(this ZenmeBex.Contracts.Dto.SeparationSettings settings)
+        {
+            var type = ToTesseract(settings.Separation);
+            var set = new ZenmeBex.Ocr.Model.SeparationSettings { Type = type };
+            // The page count is copied only for page-count splitting; for other split types it
+            // keeps the engine model's own default.
+            if (type == SeparationType.Number_of_Pages)
+            {
+                set.PageCount = settings.SeparationNumberOfPages;
+            }
+            // Barcode splitting always deletes the separator page, whatever RemovePageWithBarcode
+            // says. Other split types delete it only when that flag is set.
+            set.DeletePage = type == SeparationType.Barcode || settings.RemovePageWithBarcode;
+            return set;
+        }
+
+        /// <summary>
+        /// Only DELETE_PAGES turns on blank-page removal; every other RemoveBlankPagesType value
+        /// leaves it off.
+        /// </summary>
+        public static InputEnhancement ToTesseract(this ImageEnhancements enhancements)
+        {
+            return new InputEnhancement { DetectOrientation = enhancements.OrientationDetection, Deskew = enhancements.Deskewing, Despeckle = enhancements.Despeckling, RemoveBorders = enhancements.RemoveBorders, RemovePunchHoles = enhancements.RemovePunchHoles, RemoveBlankPages = enhancements.RemoveBlankPages == RemoveBlankPagesType.DELETE_PAGES };
+        }
+
+        /// <summary>
+        /// An unknown mode is treated as one single document, so the scan is not split.
+        /// </summary>
+        public static SeparationType ToTesseract(this SeparateMode mode)
+        {
+            switch (mode)
+            {
+                case SeparateMode.BatchSeparation: return SeparationType.BatchSeparation;
+                case SeparateMode.BarcodeSeparation: return SeparationType.Barcode;
+                case SeparateMode.WithoutSeparation: return SeparationType.SingleDocument;
+                case SeparateMode.NoOfPageSeparation: return SeparationType.Number_of_Pages;
+                default: return SeparationType.SingleDocument;
+            }
+        }
+
+        /// <summary>
+        /// Zone position and size are cast to float, so values with more precision than float can
+        /// hold are rounded.
+        /// </summary>
+        public static ZoneSettings ToZoneSettings(this OcrZone zone)
+        {
+            var set = new ZoneSettings { Id = zone.Name, CoordX = (float)zone.Left, CoordY = (float)zone.Top, SizeX = (float)zone.Width, SizeY = (float)zone.Height, Type = zone.Type.ToTesseract(), Regex = zone.Filter };
+            // The page number carries a code: -1 means the first page, 0 the last page and 1 the
+            // separation sheet. Any other value, including 2, is an explicit page number.
+            switch (zone.Page)
+            {
+                case -1:
+                    set.Pages = SettingsPages.FIRST_PAGE;
+                    break;
+                case 0:
+                    set.Pages = SettingsPages.LAST_PAGE;
+                    break;
+                case 1:
+                    set.Pages = SettingsPages.SEPARATION_SHEET;
+                    break;
+                default:
+                    set.Pages = SettingsPages.CUSTOM;
+                    // A custom zone always gets exactly one page number in its list.
+                    set.PageNumbers = new System.Collections.Generic.List<int> { zone.Page };
+                    break;
+            }
+            return set;
+        }
+
+        /// <summary>
+        /// Only BARCODE becomes a barcode zone; every area kind and any unknown kind becomes a
+        /// plain area.
+        /// </summary>
+        public static ZoneType ToTesseract(this OcrZoneType type)
+        {
+            switch (type)
+            {
+                case OcrZoneType.BARCODE:
+                    return ZoneType.Barcode;
+                case OcrZoneType.AREA:
+                case OcrZoneType.AREAOCR:
+                case OcrZoneType.AREABARCODE:
+                default:
+                    return ZoneType.Area;
+            }
+        }
+
+        /// <summary>
+        /// Returns null for a barcode kind the engine does not know, so callers must check for it
+        /// before passing the value on.
+        /// </summary>
+        public static ZenmeBex.Ocr.Model.BarcodeType? ToTesseract(this ZenmeBex.Contracts.Entities.BarcodeType type)
+        {
+            switch (type)
+            {
+                case ZenmeBex.Contracts.Entities.BarcodeType.AZTEC:
+                    return ZenmeBex.Ocr.Model.BarcodeType.AZTEC;
+                case ZenmeBex.Contracts.Entities.BarcodeType.CODABAR:
+                    return ZenmeBex.Ocr.Model.BarcodeType.CODABAR;
+                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_128:
+                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_128;
+                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_39:
+                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_39;
+                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_93:
+                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_93;
+                case ZenmeBex.Contracts.Entities.BarcodeType.DATA_MATRIX:
+                    return ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX;
+                case ZenmeBex.Contracts.Entities.BarcodeType.EAN_13:
+                    return ZenmeBex.Ocr.Model.BarcodeType.EAN_13;
+                case ZenmeBex.Contracts.Entities.BarcodeType.EAN_8:
+                    return ZenmeBex.Ocr.Model.BarcodeType.EAN_8;
+                case ZenmeBex.Contracts.Entities.BarcodeType.ITF:
+                    return ZenmeBex.Ocr.Model.BarcodeType.ITF;
+                case ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE:
+                    return ZenmeBex.Ocr.Model.BarcodeType.MAXICODE;
+                case ZenmeBex.Contracts.Entities.BarcodeType.PDF_417:
+                    return ZenmeBex.Ocr.Model.BarcodeType.PDF_417;
+                case ZenmeBex.Contracts.Entities.BarcodeType.QR_CODE:
+                    return ZenmeBex.Ocr.Model.BarcodeType.QR_CODE;
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_A:
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_A;
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_E:
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_E;
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION:
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION;
+                // The two enums name this kind differently (UPC_EAN_UPC_E here, UPC_EAN in the
+                // engine), and ToZenmeBex maps it back.
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E:
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN;
+                case ZenmeBex.Contracts.Entities.BarcodeType.GS1_128:
+                    return ZenmeBex.Ocr.Model.BarcodeType.GS1_128;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Any engine barcode kind not listed here comes back as UNKNOWN rather than throwing.
+        /// </summary>
+        public static ZenmeBex.Contracts.Entities.BarcodeType ToZenmeBex(this ZenmeBex.Ocr.Model.BarcodeType type)
+        {
+            switch (type)
+            {
+                case ZenmeBex.Ocr.Model.BarcodeType.AZTEC:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.AZTEC;
+                case ZenmeBex.Ocr.Model.BarcodeType.CODABAR:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.CODABAR;
+                case ZenmeBex.Ocr.Model.BarcodeType.CODE_128:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_128;
+                case ZenmeBex.Ocr.Model.BarcodeType.CODE_39:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_39;
+                case ZenmeBex.Ocr.Model.BarcodeType.CODE_93:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_93;
+                case ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.DATA_MATRIX;
+                case ZenmeBex.Ocr.Model.BarcodeType.EAN_13:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN_13;
+                case ZenmeBex.Ocr.Model.BarcodeType.EAN_8:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN_8;
+                case ZenmeBex.Ocr.Model.BarcodeType.ITF:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.ITF;
+                case ZenmeBex.Ocr.Model.BarcodeType.MAXICODE:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE;
+                case ZenmeBex.Ocr.Model.BarcodeType.PDF_417:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.PDF_417;
+                case ZenmeBex.Ocr.Model.BarcodeType.QR_CODE:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.QR_CODE;
+                case ZenmeBex.Ocr.Model.BarcodeType.UPC_A:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_A;
+                case ZenmeBex.Ocr.Model.BarcodeType.UPC_E:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_E;
+                case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION;
+                case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E;
+                case ZenmeBex.Ocr.Model.BarcodeType.GS1_128:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.GS1_128;
+                default:
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UNKNOWN;
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using ZenmeBex.Contracts.Utils;
+
+namespace ZenmeBex.Contracts.Entities
+{
+    /// <summary>
+    /// The "And" members need both factors to succeed, while the "Or" members accept either one.
+    /// </summary>
+    [LocalizableEnum]
+    public enum AuthenticationMethods
+    {
+        NoAuthentication,
+
+        Pin,
+
+        LoginAndPassword,
+
+        SingleSignOn,
+
+        Card,
+
+        CardOrPin,
+
+        CardAndPin,
+
+        CardOrLoginAndPassword,
+
+        CardAndLoginAndPassword,
+
+        ExternalAuthentication,
+    }
+}

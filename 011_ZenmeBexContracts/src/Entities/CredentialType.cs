@@ -1,0 +1,38 @@
+namespace ZenmeBex.Contracts.Entities
+{
+    /// <summary>
+    /// Values are stored, so new kinds go at the end to keep existing numbers unchanged.
+    /// </summary>
+    public enum CredentialType
+    {
+        Login,
+
+        Password,
+
+        PIN,
+
+        Email,
+
+        HomeFolder,
+
+        GUID,
+
+        GoogleDriveToken,
+
+        DropBoxToken,
+
+        Card,
+
+        DefaultProject,
+
+        DistinguishedName,
+
+        OneDrivePersonalToken,
+
+        OneDriveBusinessToken,
+
+        BoxToken,
+
+        SharepointToken
+    }
+}

@@ -1,0 +1,53 @@
+using ZenmeBex.Contracts.Enums;
+
+namespace ZenmeBex.Contracts.Entities
+{
+    public static class DestinationTypesHelper
+    {
+        /// <summary>
+        /// Everything except Mailbox and SharedQ supports scan, including enum members added later.
+        /// </summary>
+        public static bool SupportsScan(this DestinationTypes input)
+        {
+            return input != DestinationTypes.Mailbox && input != DestinationTypes.SharedQ;
+        }
+
+        /// <summary>
+        /// This is an explicit allow-list, unlike SupportsScan, so a new destination type does not
+        /// support print until it is listed here.
+        /// </summary>
+        public static bool SupportsPrint(this DestinationTypes input)
+        {
+            switch (input)
+            {
+                case DestinationTypes.Folder:
+                case DestinationTypes.GoogleDrive:
+                case DestinationTypes.DropBox:
+                case DestinationTypes.Mailbox:
+                case DestinationTypes.SharedQ:
+                case DestinationTypes.OneDrivePersonal:
+                case DestinationTypes.OneDriveBusiness:
+                case DestinationTypes.Box:
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Cloud storage types that authorise through OAuth. SharePointOnline is listed here but
+        /// not in SupportsPrint.
+        /// </summary>
+        public static bool SupportsOAuth(this DestinationTypes input) {
+            switch (input) {
+                case DestinationTypes.GoogleDrive:
+                case DestinationTypes.DropBox:
+                case DestinationTypes.OneDrivePersonal:
+                case DestinationTypes.OneDriveBusiness:
+                case DestinationTypes.Box:
+                case DestinationTypes.SharePointOnline:
+                    return true;
+            }
+            return false;
+        }
+    }
+}

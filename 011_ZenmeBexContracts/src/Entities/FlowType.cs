@@ -1,0 +1,12 @@
+namespace ZenmeBex.Contracts.Entities
+{
+    /// <summary>
+    /// Whether a flow is started by a scan or by files arriving in a folder.
+    /// </summary>
+    public enum FlowType
+    {
+        ScanFlow,
+
+        HotFolder
+    }
+}

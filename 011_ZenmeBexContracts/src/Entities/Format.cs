@@ -1,0 +1,35 @@
+using ZenmeBex.Contracts.Utils;
+
+namespace ZenmeBex.Contracts.Entities
+{
+    /// <summary>
+    /// Output formats for conversion.
+    /// </summary>
+    [LocalizableEnum]
+    public enum Format
+    {
+        Word,
+
+        Excel,
+
+        PowerPoint,
+
+        Pdf,
+
+        PdfA,
+
+        PdfC,
+
+        Rtf,
+
+        Text,
+
+        Jpg,
+
+        Tiff,
+
+        Word2005,
+
+        Excel2005
+    }
+}

@@ -1,0 +1,21 @@
+namespace ZenmeBex.Contracts.Entities
+{
+    /// <summary>
+    /// Values are powers of two, so states can be combined as flags; Waiting | Shared is 17.
+    /// </summary>
+    [Utils.LocalizableEnum]
+    public enum JobState
+    {
+        Unknown = 0,
+        
+        Waiting = 1,
+
+        Printed = 2,
+
+        Deleted = 4,
+
+        Processing = 8,
+
+        Shared = 16
+    }
+}

@@ -1,0 +1,14 @@
+namespace ZenmeBex.Contracts.Enums
+{
+    public enum ColourRate
+    {
+        /// <summary>
+        /// Rate used when charging for colour.
+        /// </summary>
+        BlackAndWhite,
+
+        Reduced,
+
+        Standard
+    }
+}

@@ -1,0 +1,17 @@
+using ZenmeBex.Contracts.Utils;
+
+namespace ZenmeBex.Contracts.Enums
+{
+    [LocalizableEnum]
+    public enum LdapType
+    {
+        /// <summary>
+        /// Directory server type, which decides how queries are built.
+        /// </summary>
+        ActiveDirectory,
+
+        OpenLdap,
+
+        LotusDomino
+    }
+}

@@ -1,0 +1,16 @@
+using ZenmeBex.Contracts.Utils;
+
+namespace ZenmeBex.Contracts.Enums
+{
+    /// <summary>
+    /// Screen layout choices for a terminal.
+    /// </summary>
+    [LocalizableEnum]
+    public enum TerminalLayout
+    {
+        Classic,
+        Modern,
+        ModernLargeDisplay,
+        ModernSmallDisplay
+    }
+}

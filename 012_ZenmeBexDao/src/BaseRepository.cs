@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
+using System.Linq.Expressions;
+using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Dao {
+	public abstract class BaseRepository<TEntity> where TEntity : class, IBaseEntity {
+		protected readonly ZenmeBexDbContext Context;
+
+		public BaseRepository(ZenmeBexDbContext context) {
+			Context = context;
+		}
+
+		public virtual IQueryable<TEntity> All(params Expression<Func<TEntity, IBaseEntity>>[] includes) {
+			IQueryable<TEntity> queryable = Context.Set<TEntity>();
+			return includes.Aggregate(queryable, (current, include) => current.Include(include));
+		}
+
+		/// <summary>
+		/// Returns a new array; the caller's include array is left unchanged.
+		/// </summary>
+		protected Expression<Func<TEntity, IBaseEntity>>[] AddToIncludes(
+			Expression<Func<TEntity, IBaseEntity>>[] includes,
+			params Expression<Func<TEntity, IBaseEntity>>[] newIncludes) {
+			var controlIncludes = includes.ToList();
+			controlIncludes.AddRange(newIncludes);
+			return controlIncludes.ToArray();
+		}
+
+		public virtual TEntity Get(long id) {
+			return Context.Set<TEntity>().Find(id);
+		}
+
+		/// <summary>
+		/// Inserts when no row with the Id exists, otherwise marks the item modified. Either way it
+		/// saves at once.
+		/// </summary>
+		public virtual void Update(TEntity item) {
+			if (Get(item.Id) != null)
+				Context.Entry(item).State = EntityState.Modified;
+			else
+				Context.Set<TEntity>().Add(item);
+			Context.SaveChanges();
+		}
+
+		public virtual void Delete(TEntity item) {
+			try {
+				Context.Set<TEntity>().Remove(item);
+				Context.SaveChanges();
+			} catch (DbUpdateException e) {
+				// Resets the entity so that the failed removal does not stay pending and repeat on
+				// the next SaveChanges.
+				Context.Entry(item).State = EntityState.Unchanged;
+				throw e;
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+namespace ZenmeBex.Dao.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class RenameEventLog : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(RenameEventLog));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201903060631394_EventLog"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

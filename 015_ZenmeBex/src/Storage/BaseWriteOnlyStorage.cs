@@ -1,0 +1,14 @@
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Storage
+{
+    public abstract class BaseWriteOnlyStorage : BaseStorage
+    {
+        /// <summary>
+        /// Connection and user pass unchanged to BaseStorage; this class keeps no state of its own.
+        /// </summary>
+        public BaseWriteOnlyStorage(string connection, User user) : base(connection, user)
+        {
+        }
+    }
+}

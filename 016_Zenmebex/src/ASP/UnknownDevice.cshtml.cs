@@ -1,0 +1,39 @@
+namespace ASP
+{
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using Web = ZenmeBex.Web;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Areas/Mfp/Views/Authentication/UnknownDevice.cshtml")]
+    public class _Areas_Mfp_Views_Authentication_UnknownDevice_cshtml : i18n.I18NWebViewPage<object>
+    {
+        public _Areas_Mfp_Views_Authentication_UnknownDevice_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+ViewBag.Title = @_("Unknown device");
+
+            Layout = null;
+            
+WriteLiteral("\r\n\r\n<h2>");
+
+            Write(@_("Unknown device"));
+
+WriteLiteral("</h2>\r\n\r\n");
+
+            Write(Html.ValidationSummary());
+
+WriteLiteral("\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,44 @@
+using System.IO;
+using System.Security.Claims;
+using System.Web.Mvc;
+using Newtonsoft.Json;
+using ZenmeBex.Dao;
+using ZenmeBex.Web.Areas.Mfp.Models;
+using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.HelperObjects;
+using ZenmeBex.Web.Helpers;
+using ZenmeBex.Web.License;
+
+namespace ZenmeBex.Web.Areas.Mfp.Controllers
+{
+    public class BaseAuthenticationController : BaseMfpController
+    {
+        protected IGroupRepository GroupRepo { get; set; }
+
+        public BaseAuthenticationController(IGroupRepository groupRepo, IDeviceRepository deviceRepository, IJobRepository jobRepository, LicenseInfo license) :
+            base(deviceRepository, jobRepository, license)
+        {
+            GroupRepo = groupRepo;
+        }
+
+        protected override bool CheckAccessRights(Device device, AccessInfo accessInfo)
+        {
+            return device != null && device.IsLicensed();
+        }
+
+        protected void PersistUserSession(User user)
+        {
+            if (System.IO.File.Exists(ScanPath()))
+            {
+                System.IO.File.Delete(ScanPath());
+            }
+
+            var time = Device.DeviceAuthentication || Device.AuthenticationMethod == AuthenticationMethods.CardOnly ? 15 : 3;
+            LoggedUser = CreateAuthenticationTicket(user, GroupRepo.Get(1), false, time);
+
+            Log.Debug("User {0} has been authenticated on device {1}.", user.UserName, Device.Name);
+        }
+
+    }
+}

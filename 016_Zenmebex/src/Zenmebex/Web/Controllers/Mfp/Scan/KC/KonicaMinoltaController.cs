@@ -1,0 +1,11 @@
+using ZenmeBex.Rules;
+using System.Web;
+using System.Web.Http;
+
+namespace ZenmeBex.Web.Controllers.Mfp.Scan.KC {
+    /// <summary>
+    /// API for scanning with Konica Minolta devices
+    /// </summary>
+    public class KonicaMinoltaController : KonicaMinoltaBaseController {
+    }
+}

@@ -1,0 +1,48 @@
+using ZenmeBex.Rules;
+using System;
+
+namespace ZenmeBex.Web.Controllers
+{
+    public static class RuleFieldHelper
+    {
+        /// <summary>
+        /// Maps a rule field to a text key that is then translated through the controller.
+        /// </summary>
+        public static string ToLocalizable(this Field field, BaseController controller)
+        {
+            var fieldId = String.Empty;
+
+            // Unlisted fields keep an empty key and are passed to the translator as is.
+            switch (field)
+            {
+                case Field.User:
+                    fieldId = "User";
+                    break;
+                case Field.Device:
+                    fieldId = "Device";
+                    break;
+                case Field.Department:
+                    fieldId = "Department";
+                    break;
+                case Field.Group:
+                    fieldId = "User's group";
+                    break;
+                case Field.Login:
+                    fieldId = "Login";
+                    break;
+                case Field.JobTitle:
+                    fieldId = "Job title";
+                    break;
+                // The key for JobFormat is "JobType", which need not match the enum name.
+                case Field.JobFormat:
+                    fieldId = "JobType";
+                    break;
+                case Field.Pages:
+                    fieldId = "Number of pages";
+                    break;
+            }
+
+            return controller.__(fieldId);
+        }
+    }
+}

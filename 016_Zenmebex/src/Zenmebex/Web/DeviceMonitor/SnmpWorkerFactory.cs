@@ -1,0 +1,23 @@
+using System;
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Web.DeviceMonitor
+{
+    public class SnmpWorkerFactory
+    {
+        public static ISnmpWorker Create(Device device)
+        {
+            switch(device.SnmpConfig.Version)
+            {
+                case Contracts.Entities.SnmpVersions.V1:
+                case Contracts.Entities.SnmpVersions.V2c:
+                    return new SnmpWorker(device);
+                    
+                case Contracts.Entities.SnmpVersions.V3:
+                    return new Snmp3Worker(device);
+            }
+
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Web.Helpers
+{
+    public class AccountingCheckerHolder
+    {
+        private static readonly IDictionary<long, AccountingChecker> Cache = new Dictionary<long, AccountingChecker>();
+
+        public static AccountingChecker GetChecker(Device device)
+        {
+            AccountingChecker checker;
+            if (!Cache.ContainsKey(device.Id) || !Cache[device.Id].Running)
+            {
+                checker = new AccountingChecker(device);
+                Cache[device.Id] = checker;
+            }
+            else
+            {
+                checker = Cache[device.Id];
+            }
+
+            return checker;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ZenmeBex.Ocr.Model
+{
+    /// <summary>
+    /// Explicit values that are out of declaration order. Never renumber them, since clients send
+    /// these numbers.
+    /// </summary>
+    public enum PdfFormat
+    {
+        PDF_A_1A = 0,
+        PDF_A_1B = 1,
+        PDF_A_2A = 2,
+        PDF_A_2B = 4,
+        PDF_A_2U = 5,
+        PDF_A_3A = 3,
+        PDF_A_3B = 6,
+        PDF_A_3U = 7,
+        PDF_UA_1 = 13,
+        v_1_0 = 14,
+        v_1_1 = 15,
+        v_1_2 = 16,
+        v_1_3 = 8,
+        v_1_4 = 9,
+        v_1_5 = 10,
+        v_1_6 = 11,
+        v_1_7 = 12,
+        v_2_0 = 17
+    }
+}

@@ -1,0 +1,15 @@
+namespace ZenmeBex.Ocr.Model
+{
+    /// <summary>
+    /// Serialized as numbers, so keep member order stable.
+    /// </summary>
+    public enum Status
+    {
+        Submitted,
+        Queued,
+        InProgress,
+        Completed,
+        ProcessingFailed,
+        Deleted
+    }
+}
