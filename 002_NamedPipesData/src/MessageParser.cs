@@ -1,8 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-namespace NamedPipes.Data
+namespace ZenmeBex.InterOp
 {
     /// <summary>
     /// Frames each message as one operation byte, a big-endian two-byte length, then that many
@@ -61,6 +62,18 @@ namespace NamedPipes.Data
             this._ioStream.Flush();
 
             return outBuffer.Length + 2;
+        }
+
+        public byte[] CreateMessage(PipeMessage message)
+        {
+            MemoryStream stream = new MemoryStream();
+            new MessageParser(stream).Write(message);
+            return stream.ToArray();
+        }
+
+        public PipeMessage Parse(List<byte> data)
+        {
+            return new MessageParser(new MemoryStream(data.ToArray())).Read();
         }
     }
 }

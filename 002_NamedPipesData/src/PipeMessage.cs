@@ -1,4 +1,4 @@
-namespace NamedPipes.Data
+namespace ZenmeBex.InterOp
 {
     /// <summary>
     /// Values are sent as a single byte, so each must stay within 0 to 255.
@@ -7,7 +7,10 @@ namespace NamedPipes.Data
     {
         UnavailableServer = 0,
         DeviceList = 1,
-        ClientDecision = 2
+        ClientDecision = 2,
+        Handshake = 3,
+        Ping = 4,
+        Allocation = 5
     }
 
     public class PipeMessage

@@ -13,7 +13,7 @@ namespace CertInstall {
 
 			var certStore = new X509Store(StoreName.My,
 					StoreLocation.LocalMachine);
-			certStore.Open(OpenFlags.MaxAllowed);
+			certStore.Open(OpenFlags.ReadWrite);
 			// Adding only when absent avoids a duplicate store entry.
 			if (!certStore.Certificates.Contains(certificate)) {
 				certStore.Add(certificate);

@@ -16,7 +16,7 @@ namespace ZenmeBex.Contracts
         /// </summary>
         IQueryable<Device> All(bool active = true, params Expression<Func<Device, IBaseEntity>>[] includes);
 
-        Device Get(long id, bool active = true);
+        Device Get(long id, bool activeOnly = true);
 
         /// <summary>
         /// Looks up a device by network address, also filtered on the active flag.

@@ -7,6 +7,8 @@ namespace ZenmeBex.Contracts.Conversion
     {
         Left,
 
-        Right
+        Right,
+
+        Before = Left
     }
 }

@@ -33,6 +33,26 @@ namespace ZenmeBex.Contracts.Entities
 
         BoxToken,
 
-        SharepointToken
+        SharepointToken,
+
+        BadgePin,
+
+        LegicPin,
+
+        NaturalRfidPin,
+
+        PinOnlyIdentifier,
+
+        HidPin,
+
+        Nfc,
+
+        Mifare,
+
+        Felica,
+
+        Iso15693,
+
+        Mf_plus
     }
 }

@@ -30,6 +30,18 @@ namespace ZenmeBex.Contracts.Entities
 
         Word2005,
 
-        Excel2005
+        Excel2005,
+
+        OdPdf,
+
+        OdPdfA,
+
+        OdPdfC,
+
+        OdText,
+
+        OdTiff,
+
+        OdWord
     }
 }

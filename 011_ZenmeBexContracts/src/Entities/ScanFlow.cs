@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using Newtonsoft.Json;
+using ZenmeBex.Contracts.Dto;
 using ZenmeBex.Contracts.Enums;
 
 namespace ZenmeBex.Contracts.Entities
@@ -53,7 +55,39 @@ namespace ZenmeBex.Contracts.Entities
         /// <summary>
         /// Output setting, for the Scan functionality
         /// </summary>
-        public OutputSettings Output { get; set; }
+        /// <summary>
+        /// Settings kept as JSON columns; the methods below read them, with defaults where a
+        /// column is empty.
+        /// </summary>
+        public string OutputJson { get; set; }
+        public string SeparationSettingsJson { get; set; }
+        public string ImageEnhancementsJson { get; set; }
+        public string ZonesJson { get; set; }
+
+        public OutputSettings Output()
+        {
+            return FromJson<OutputSettings>(OutputJson);
+        }
+
+        public SeparationSettings Separation()
+        {
+            return FromJson<SeparationSettings>(SeparationSettingsJson);
+        }
+
+        public ImageEnhancements Enhancements()
+        {
+            return FromJson<ImageEnhancements>(ImageEnhancementsJson);
+        }
+
+        public ZonesDefinition ZonesDefinition()
+        {
+            return FromJson<ZonesDefinition>(ZonesJson);
+        }
+
+        private static T FromJson<T>(string json) where T : new()
+        {
+            return string.IsNullOrEmpty(json) ? new T() : JsonConvert.DeserializeObject<T>(json);
+        }
 
 		#region Navigation Properties
 
@@ -63,7 +97,6 @@ namespace ZenmeBex.Contracts.Entities
 
         public ScanFlow()
         {
-            Output = new OutputSettings();
             ScanParameters = new List<ScanParameterConfiguration>();
             Destinations = new List<SecondaryDestination>();
             Type = FlowType.ScanFlow;

@@ -19,6 +19,8 @@ namespace ZenmeBex.Contracts.Utils
 
         Zip,
 
-        Pdf
+        Pdf,
+
+        Esc
     }
 }

@@ -1,0 +1,6 @@
+namespace ZenmeBex.Contracts.Configuration
+{
+    public class ExperimentalConfig
+    {
+    }
+}

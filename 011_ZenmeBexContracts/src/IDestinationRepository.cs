@@ -1,0 +1,8 @@
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Contracts
+{
+    public interface IDestinationRepository : IBaseRepository<Destination>
+    {
+    }
+}

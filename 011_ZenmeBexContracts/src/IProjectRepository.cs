@@ -1,0 +1,8 @@
+using ZenmeBex.Contracts.Entities;
+
+namespace ZenmeBex.Contracts
+{
+    public interface IProjectRepository : IActiveRepository<Project>
+    {
+    }
+}

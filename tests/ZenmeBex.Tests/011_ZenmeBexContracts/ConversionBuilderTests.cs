@@ -1,0 +1,46 @@
+using Xunit;
+using ZenmeBex.Contracts.Conversion;
+
+namespace ZenmeBex.Tests.Contracts
+{
+    public class ConversionBuilderTests
+    {
+        [Fact]
+        public void ConvertsACardNumberThroughAChainOfSteps()
+        {
+            // A reader sends hex; the stored number is decimal, padded to ten digits.
+            var converter = ConversionBuilder.Create("Hex2Dec;LeftPadding(0,10)", false);
+
+            Assert.Equal("0000000031", converter.Convert("1F"));
+        }
+
+        [Fact]
+        public void LeftAppendPrependsAndRightAppendAppends()
+        {
+            Assert.Equal("0012", ConversionBuilder.Create("LeftAppend(00)", false).Convert("12"));
+            Assert.Equal("1200", ConversionBuilder.Create("RightAppend(00)", false).Convert("12"));
+        }
+
+        [Fact]
+        public void ChainsSeparatedByPlusAreJoined()
+        {
+            var converter = ConversionBuilder.Create("Substring(2) + Const(-) + Substring(-2)", false);
+
+            Assert.Equal("AB-EF", converter.Convert("ABCDEF"));
+        }
+
+        [Fact]
+        public void AFailingStepGivesTheInputBack()
+        {
+            // "XYZ" is no hex number, so Hex2Dec throws and the original value is kept.
+            Assert.Equal("XYZ", ConversionBuilder.Create("Hex2Dec;LeftPadding(0,10)", false).Convert("XYZ"));
+        }
+
+        [Fact]
+        public void GetRebuildsTheConverterWhenTheConfigurationChanges()
+        {
+            Assert.Equal("31", ConversionBuilder.Get("Hex2Dec").Convert("1F"));
+            Assert.Equal("1f", ConversionBuilder.Get("LowerCase").Convert("1F"));
+        }
+    }
+}
