@@ -253,8 +253,7 @@ namespace ZenmeBex.Analyzer
         {
             // Creates the file-info component through its registered COM class id. This throws if
             // that class is not registered.
-            var type = Marshal.GetTypeFromCLSID(new Guid("5B877A1D-0DCD-4219-BEBC-D4D7031CAC60"));
-            var result = (FileInfoClass)Activator.CreateInstance(type);
+            var result = new FileInfoClass();
             result.com_ReadInfoSetCode("READINFO-LICENSE-CODE-PLACEHOLDER");
             return result;
         }

@@ -130,6 +130,7 @@ namespace ZenmeBex.Ipp
         NotSelected = 0,
         OneSided,
         TwoSidedLongEdge,
-        TwoSidedShortEdge
+        TwoSidedShortEdge,
+        One = OneSided
     }
 }

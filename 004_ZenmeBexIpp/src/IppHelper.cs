@@ -125,7 +125,7 @@ namespace ZenmeBex.Ipp
             ipp.AddAttribute(IppAttributeGroup.Operation, IppAttributeSyntax.NameWithoutLanguage, "requesting-user-name", name);
             if (options != null)
             {
-                if (options.Sides != Sides.None)
+                if (options.Sides != SidesOption.NotSelected)
                 {
                     ipp.AddAttribute(IppAttributeGroup.Job, IppAttributeSyntax.Keyword, "sides", options.Sides.ToIpp());
                 }
@@ -133,11 +133,11 @@ namespace ZenmeBex.Ipp
                 {
                     ipp.AddAttribute(IppAttributeGroup.Job, IppAttributeSyntax.Integer, "copies", string.Format("{0}", options.Copies));
                 }
-                if (options.Color != Color.None)
+                if (options.Color != ColorOption.NotSelected)
                 {
                     ipp.AddAttribute(IppAttributeGroup.Job, IppAttributeSyntax.Keyword, "print-color-mode", options.Color.ToIpp());
                 }
-                if (options.Finishings != Finishings.None)
+                if (options.Finishings != FinishingOption.NotSelected)
                 {
                     ipp.AddAttribute(IppAttributeGroup.Job, IppAttributeSyntax.Enum, "finishings", options.Finishings.ToIpp());
                 }

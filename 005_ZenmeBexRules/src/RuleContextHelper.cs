@@ -8,7 +8,8 @@ namespace ZenmeBex.Rules
         {
             // The enum name becomes the file name, e.g. BeforePrint gives "BeforePrint.rules";
             // renaming an enum member orphans the existing file.
-            return string.Format("{0}.rules", context);
+            // Process and Print alias other members, so the name comes from the context class.
+            return string.Format("{0}.rules", context.Type().Name.Replace("RuleContext", string.Empty));
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 using ZenmeBex.Contracts.Entities;
+using Group = ZenmeBex.Contracts.Entities.Group;
 
 namespace ZenmeBex.Rules
 {

@@ -41,12 +41,12 @@ namespace ZenmeBex.Rules
         /// Throws for a context value outside the three known stages, because Rule then returns
         /// null.
         /// </summary>
-        public bool HasConsumptionCondition(RuleContext context)
+        public bool HasConsumptionCondition(RuleContext context = RuleContext.BeforePrint)
         {
             return Rule(context).HasConsumptionCondition;
         }
 
-        public bool HasEstimatedCondition(RuleContext context)
+        public bool HasEstimatedCondition(RuleContext context = RuleContext.BeforePrint)
         {
             return Rule(context).HasEstimatedCondition;
         }

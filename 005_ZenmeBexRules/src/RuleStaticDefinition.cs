@@ -7,7 +7,9 @@ namespace ZenmeBex.Rules
     {
         Login,
         BeforePrint,
-        ReleaseJob
+        ReleaseJob,
+        Print = ReleaseJob,
+        Process = BeforePrint
     }
 
     public enum Operator
@@ -19,7 +21,16 @@ namespace ZenmeBex.Rules
         LessThan,
         StartsWith,
         Contains,
-        Matches
+        Matches,
+        GreaterOrEqual,
+        // The editor's Match covers both "is one of" (entities) and a regular expression (text).
+        IsOneOf = Matches,
+        Match = Matches,
+        Regex = Matches,
+        IsNot = Not,
+        Excluded = Not,
+        Greater = GreaterThan,
+        Less = LessThan
     }
 
     public enum Field
@@ -34,7 +45,23 @@ namespace ZenmeBex.Rules
         JobType,
         Consumption,
         DestinationId,
-        Estimate
+        Estimate,
+        JobFileId,
+        JobTypeId,
+        User = UserId,
+        LoginName = Login,
+        Group = GroupsId,
+        GroupId = GroupsId,
+        Department = DepartmentId,
+        Device = DeviceId,
+        Title = JobTitle,
+        JobOwner = JobTitle,
+        Pages = PagesNumber,
+        NumberOfPages = PagesNumber,
+        JobFormat = JobType,
+        AllPassJob = JobType,
+        AccountingAmount = Consumption,
+        EstimateAmount = Estimate
     }
 
     /// <summary>
@@ -48,6 +75,13 @@ namespace ZenmeBex.Rules
         RedirectToDevice,
         SavePreview,
         SendEmail,
-        SendEmail2
+        SendEmail2,
+        Reject = RejectOperation,
+        SetPrintOptionsColor = ForceBw,
+        SetPrintOptionsSides = ForceDuplex,
+        SendMail = SendEmail,
+        SendMailFrom = SendEmail2,
+        SendEmailTo = SendEmail2,
+        SendEmailExtended = SendEmail2
     }
 }

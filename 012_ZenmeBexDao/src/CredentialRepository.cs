@@ -46,7 +46,7 @@ namespace ZenmeBex.Dao
             {
                 var value = item.Value;
                 if (item.Id != 0)
-                    Context.Entry(item).State = System.Data.EntityState.Unchanged;
+                    Context.Entry(item).State = System.Data.Entity.EntityState.Unchanged;
                 throw new NotUniqueException(item.Type.ToString(), value);
             }
         }

@@ -3,6 +3,7 @@ using ZenmeBex.Contracts.Entities;
 using System.Linq;
 using System;
 using System.Linq.Expressions;
+using ClusterNodeType = ZenmeBex.Contracts.Enums.NodeType;
 
 namespace ZenmeBex.Dao
 {

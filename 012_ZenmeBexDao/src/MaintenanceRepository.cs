@@ -29,6 +29,16 @@ namespace ZenmeBex.Dao
             _context.Database.ExecuteSqlCommand("sp_MSForEachTable 'UPDATE STATISTICS ? WITH FULLSCAN'");
         }
 
+        public void ClearEventLog()
+        {
+            _context.Database.ExecuteSqlCommand("DELETE FROM EventLogs");
+        }
+
+        public void FixAccountingData()
+        {
+            _context.Database.ExecuteSqlCommand(Migrations.Configuration._accountingCorrection);
+        }
+
         public void FixCredentials()
         {
             _context.Database.ExecuteSqlCommand(CREDENTIAL_FIX_SQL);

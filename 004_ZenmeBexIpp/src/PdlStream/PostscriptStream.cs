@@ -17,9 +17,9 @@ namespace ZenmeBex.Ipp.PdlStream
             // search for /Duplex or /Tumble
             if (ProcessPdl)
             {
-                // Decoding as ASCII turns non-ASCII bytes into '?', so the rewritten chunk can
-                // change binary data.
-                var text = Encoding.ASCII.GetString(buffer, offset, count);
+                // Decoded as Latin-1, one char per byte, so the rewritten chunk keeps its binary
+                // data.
+                var text = Encoding.GetEncoding(28591).GetString(buffer, offset, count);
                 // The check is > 0, so /Duplex at the very start of a chunk is missed.
                 if (text.IndexOf("/Duplex") > 0)
                 {
@@ -27,7 +27,7 @@ namespace ZenmeBex.Ipp.PdlStream
                     text = Regex.Replace(text, "/Tumble[ ]+(true|false)",
                         string.Format("/Tumble {0}", _sides == SidesOption.TwoSidedShortEdge ? "true" : "false"));
                     ProcessPdl = false;
-                    var data = Encoding.ASCII.GetBytes(text);
+                    var data = Encoding.GetEncoding(28591).GetBytes(text);
                     _stream.Write(data, 0, data.Length);
                 }
                 else

@@ -53,6 +53,14 @@ namespace ZenmeBex.Contracts.Entities
 
         Iso15693,
 
-        Mf_plus
+        Mf_plus,
+
+        Username = Login,
+
+        CardValue = Card,
+
+        PasswordValue = Password,
+
+        PersonifyingValue = PIN
     }
 }

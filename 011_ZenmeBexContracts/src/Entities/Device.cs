@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ZenmeBex.Contracts.Enums;
@@ -40,6 +41,7 @@ namespace ZenmeBex.Contracts.Entities
         public bool SeparateApplicationRegistration { get; set; }
         public bool UsePreauthorization { get; set; }
 	    public DeliveryType DeliveryType { get; set; }
+        public virtual ICollection<Tag> Tags { get; set; }
 
 		#endregion
 

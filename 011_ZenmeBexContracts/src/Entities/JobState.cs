@@ -16,6 +16,14 @@ namespace ZenmeBex.Contracts.Entities
 
         Processing = 8,
 
-        Shared = 16
+        Shared = 16,
+
+        WAITING = Waiting,
+
+        DONE = Printed,
+
+        DELETED = Deleted,
+
+        ARCHIVED = 32
     }
 }

@@ -18,6 +18,10 @@ namespace ZenmeBex.Contracts.Entities
 
         Pcl5 = 4,
 
-        Ps3 = 5
+        Ps3 = 5,
+
+        Ps = Ps3,
+
+        Pcl = Pcl5
     }
 }

@@ -26,6 +26,8 @@ namespace ZenmeBex.Contracts.Entities
 
         UserList = 8,
 
-        SharepointList = 9
+        SharepointList = 9,
+
+        Enumeration = List
     }
 }

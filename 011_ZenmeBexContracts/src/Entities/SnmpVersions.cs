@@ -7,6 +7,8 @@ namespace ZenmeBex.Contracts.Entities
         /// </summary>
         v2c,
 
-        v3
+        v3,
+
+        v1
     }
 }

@@ -26,6 +26,8 @@ namespace ZenmeBex.Contracts.Entities
 
         Lexmark,
 
-        Epson
+        Epson,
+
+        None
     }
 }

@@ -20,6 +20,10 @@ namespace ZenmeBex.Contracts.Enums
 
         JetDirect,
 
-        Lpr
+        Lpr,
+
+        Spool3X,
+
+        ThinPrint
     }
 }

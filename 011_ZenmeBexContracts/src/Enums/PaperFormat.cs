@@ -31,6 +31,8 @@ namespace ZenmeBex.Contracts.Enums
 
         Legal,
 
-        Unknown
+        Unknown,
+
+        None = Unknown
     }
 }

@@ -31,6 +31,8 @@ namespace ZenmeBex.Contracts.Enums
         /// <summary>
         /// Local administrator.
         /// </summary>
-        LocalAdmin
+        LocalAdmin,
+
+        Default = User
     }
 }

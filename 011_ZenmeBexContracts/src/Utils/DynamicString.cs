@@ -21,7 +21,7 @@ namespace ZenmeBex.Contracts.Utils
         /// With json set, values are JavaScript-string-escaped so the result can sit inside a JSON
         /// string.
         /// </summary>
-        public DynamicString(string input, IDictionary<string, string> properties, bool json=false)
+        public DynamicString(string input, IDictionary<string, string> properties = null, bool json=false)
         {
             Input = input;
             Properties = properties;

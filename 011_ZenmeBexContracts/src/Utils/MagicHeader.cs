@@ -21,6 +21,12 @@ namespace ZenmeBex.Contracts.Utils
 
         Pdf,
 
-        Esc
+        Esc,
+
+        Ps = Postscript,
+
+        Pcl = Esc,
+
+        XpsNoZeros
     }
 }

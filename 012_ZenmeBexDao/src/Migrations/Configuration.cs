@@ -5,7 +5,6 @@ using System.Configuration;
 using NLog;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
-using ZenmeBex.Contracts.Filters;
 
 namespace ZenmeBex.Dao.Migrations
 {
@@ -19,12 +18,16 @@ namespace ZenmeBex.Dao.Migrations
         {
             // Schema changes are applied automatically without explicit migration classes.
             AutomaticMigrationsEnabled = true;
+            // The explicit migrations below lack their model snapshots and the first migration,
+            // so they can't be replayed: EF looks for them in a namespace that holds none, and a
+            // new database gets its schema from the model.
+            MigrationsNamespace = "ZenmeBex.Dao.Migrations.None";
         }
 
         /// <summary>
         ///     This code fixes invalid records in Accounting table.
         /// </summary>
-        string _accountingCorrection = @"
+        internal static string _accountingCorrection = @"
       DECLARE @invalidData CURSOR
       DECLARE @fin DATETIME
       DECLARE @dev bigint

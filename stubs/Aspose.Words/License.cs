@@ -1,0 +1,16 @@
+// Stand-in for Aspose.Words: the licence class.
+using System.IO;
+
+namespace Aspose.Words
+{
+    public class License
+    {
+        /// <summary>
+        /// The stand-in takes no licence: the stream is left unread, nothing becomes licensed, and no
+        /// conversion depends on a licence.
+        /// </summary>
+        public void SetLicense(Stream stream)
+        {
+        }
+    }
+}
