@@ -9,6 +9,13 @@ namespace ZenmeBex.Ocr.Model
         ImageQualityMedium,
         ImageQualityHigh,
         ImageQualityVeryHigh,
-        ImageQualityVeryVeryHigh
+        ImageQualityVeryVeryHigh,
+
+        // Names the OCR core's PdfExporter (017) uses.
+        Low = ImageQualityLow,
+        Medium = ImageQualityMedium,
+        High = ImageQualityHigh,
+        VeryHigh = ImageQualityVeryHigh,
+        VeryLow = 5
     }
 }

@@ -6,6 +6,11 @@ namespace ZenmeBex.Ocr.Model
     public enum OcrModel
     {
         Best,
-        Fast
+        Fast,
+
+        // Names the OCR core (017) and the scan back end (001) use.
+        Slow = Best,
+        Advance = Best,
+        Standard = Fast
     }
 }

@@ -11,6 +11,12 @@ namespace ZenmeBex.Ocr.Model
         DocX,
         XlsX,
         Pdf,
-        Tiff
+        Tiff,
+
+        // Names the scan back end (001) uses.
+        PdfA = SearchablePdf,
+        ImagePlusTxt = 7,
+        ImageTxt = 8,
+        PdfMrc = 9
     }
 }

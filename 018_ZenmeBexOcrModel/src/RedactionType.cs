@@ -7,6 +7,9 @@ namespace ZenmeBex.Ocr.Model
     {
         Text,
         Regex,
-        Zone
+        Zone,
+
+        // The name the scan back end (001) uses: a region given by position and size.
+        RedactionSize = Zone
     }
 }

@@ -7,7 +7,15 @@ namespace ZenmeBex.Ocr.Model
         None,
         Barcode,
         PageCount,
-        BlankPage
+        BlankPage,
+
+        // Names the scan back end (001) uses.
+        SingleDocument = None,
+        Number_of_Pages = PageCount,
+        BatchSeparation = 4,
+
+        // Separation at pages where a separation-sheet zone reads a value.
+        Zone = 5
     }
 
     public enum SeparatorPlacement

@@ -8,6 +8,19 @@ namespace ZenmeBex.Ocr.Model
         First,
         Last,
         All,
-        Predefined
+        Predefined,
+
+        // Names the OCR core (017) uses.
+        FirstpageOnly = First,
+        LastpageOnly = Last,
+        AllPages = All,
+        Favorite = Predefined,
+
+        // Names the scan back end (001) uses.
+        FirstPageOnly = First,
+        FIRST_PAGE = First,
+        LAST_PAGE = Last,
+        CUSTOM = Predefined,
+        SEPARATION_SHEET = 4
     }
 }

@@ -10,6 +10,12 @@ namespace ZenmeBex.Ocr.Model
         InProgress,
         Completed,
         ProcessingFailed,
-        Deleted
+        Deleted,
+
+        // Names the OCR core (017) and the scan back end (001) use.
+        Registered = Submitted,
+        Failed = ProcessingFailed,
+        Done = Completed,
+        Canceled = 6
     }
 }

@@ -17,7 +17,17 @@ namespace ZenmeBex.Ocr.Model
         CCITTRLEW,
         PackBits,
         ThunderScan,
-        Deflate
+        Deflate,
+
+        // Names the OCR core's TiffExporter (017) uses.
+        Rle = RLE,
+        GroupII = CCITT3,
+        GroupIV = CCITT4,
+        OJpeg = OJPEG,
+        Jpeg90 = JPEG,
+        NeXT = NEXT,
+        CcittRlew = CCITTRLEW,
+        Thunderscan = ThunderScan
     }
 
     /// <summary>

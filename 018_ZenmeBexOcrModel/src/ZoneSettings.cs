@@ -7,7 +7,10 @@ namespace ZenmeBex.Ocr.Model
     {
         Text,
         Barcode,
-        Smart
+        Smart,
+
+        // The name the scan back end (001) uses for a zone read as text.
+        Area = Text
     }
 
     /// <summary>

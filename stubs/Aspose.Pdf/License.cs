@@ -12,5 +12,12 @@ namespace Aspose.Pdf
         public void SetLicense(Stream stream)
         {
         }
+
+        /// <summary>
+        /// As above: the file is left unread and nothing becomes licensed.
+        /// </summary>
+        public void SetLicense(string licenseName)
+        {
+        }
     }
 }

@@ -61,6 +61,22 @@ namespace ZenmeBex.Contracts.Entities
 
         PasswordValue = Password,
 
-        PersonifyingValue = PIN
+        PersonifyingValue = PIN,
+
+        NAME = Login,
+
+        LOCAL_FOLDER = HomeFolder,
+
+        CLOUD = GoogleDriveToken,
+
+        DropBox = DropBoxToken,
+
+        Box = BoxToken,
+
+        OneDrive = OneDrivePersonalToken,
+
+        OneDriveBusiness = OneDriveBusinessToken,
+
+        SHAREPOINT_ONLINE = SharepointToken
     }
 }

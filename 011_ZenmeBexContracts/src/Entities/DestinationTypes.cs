@@ -37,6 +37,18 @@ namespace ZenmeBex.Contracts.Entities
 
         Box,
 
-        SharePointOnline
+        SharePointOnline,
+
+        Zenmebex = ZenmeBex,
+
+        OneDrive = OneDrivePersonal,
+
+        OneDriveForBusiness = OneDriveBusiness,
+
+        MyDocumentsSpool = SharedQ,
+
+        WebDAV = 14,
+
+        Spooler = 15
     }
 }

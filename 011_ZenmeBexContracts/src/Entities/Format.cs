@@ -42,6 +42,8 @@ namespace ZenmeBex.Contracts.Entities
 
         OdTiff,
 
-        OdWord
+        OdWord,
+
+        Xml
     }
 }

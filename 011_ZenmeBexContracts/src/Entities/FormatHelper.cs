@@ -1,4 +1,5 @@
 using System.Linq;
+using ZenmeBex.Contracts.Utils;
 
 namespace ZenmeBex.Contracts.Entities
 {
@@ -29,6 +30,14 @@ namespace ZenmeBex.Contracts.Entities
         public static bool IsZenmeBexOcr(this Format format)
         {
             return ZENMEBEX_OCR.Contains(format);
+        }
+
+        /// <summary>
+        /// File extension (without the dot) of an output format.
+        /// </summary>
+        public static string FileExtension(this Format format)
+        {
+            return FileUtils.FileExtension(format);
         }
     }
 }

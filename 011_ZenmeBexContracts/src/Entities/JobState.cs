@@ -24,6 +24,12 @@ namespace ZenmeBex.Contracts.Entities
 
         DELETED = Deleted,
 
-        ARCHIVED = 32
+        ARCHIVED = 32,
+
+        Ready = Waiting,
+
+        ImportComplete = 64,
+
+        ExportComplete = 128
     }
 }

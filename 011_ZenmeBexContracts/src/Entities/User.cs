@@ -64,6 +64,14 @@ namespace ZenmeBex.Contracts.Entities
         /// </summary>
         public static User Empty = new User(0, string.Empty, string.Empty);
 
+        /// <summary>
+        /// True for no user, for Empty and for any user that is not stored (Id 0).
+        /// </summary>
+        public static bool IsNullOrEmpty(User user)
+        {
+            return user == null || user.Id == 0;
+        }
+
         public string Login()
         {
             return CredentialValue(CredentialType.Login);

@@ -28,6 +28,22 @@ namespace ZenmeBex.Contracts.Entities
 
         Epson,
 
-        None
+        None,
+
+        Konica_Minolta = KM,
+
+        KonicaCz = 11,
+
+        Emcl = 12,
+
+        Ricoh = 13,
+
+        Kyosera = 14,
+
+        Kyosera_FS = 15,
+
+        Sharp = 16,
+
+        Hp_Pull = 17
     }
 }

@@ -126,6 +126,23 @@ namespace ZenmeBex.Contracts.Utils
             return path;
         }
 
+        /// <summary>
+        /// The last segment of a path, either separator: "a/b/c" and "a\\b\\c" give "c".
+        /// </summary>
+        public static string LastPartOfPath(this string path)
+        {
+            return path?.Substring(path.LastIndexOfAny(new[] { '/', '\\' }) + 1);
+        }
+
+        /// <summary>
+        /// Removes a leading prefix: "http://a/sites/b".TrimStart("http://a") gives "/sites/b";
+        /// a string that does not start with it stays as it is.
+        /// </summary>
+        public static string TrimStart(this string input, string prefix)
+        {
+            return !string.IsNullOrEmpty(prefix) && input != null && input.StartsWith(prefix) ? input.Substring(prefix.Length) : input;
+        }
+
         public static string ReplaceIp(this string input, string hostname)
         {
             // Any four dot-separated groups of one to three digits match, without a range check,

@@ -4,8 +4,8 @@ using ZenmeBex.Contracts.Entities;
 namespace ZenmeBex.ScanBackend
 {
     /// <summary>
-    /// Contract for one scan destination. ConnectionString is read-only here; Reset is the only
-    /// member that takes a new configuration. A false result from CreateDelivery or CanDeliver
+    /// Contract for one scan destination. The configuration is taken by setting ConnectionString or
+    /// by Reset. A false result from CreateDelivery or CanDeliver
     /// means the provider cannot take the scan.
     /// </summary>
     public interface ScanDelivery
@@ -16,9 +16,9 @@ namespace ZenmeBex.ScanBackend
         User User { get; set; }
 
         /// <summary>
-        /// Gets connection string of scan provider.
+        /// Gets or sets connection string of scan provider.
         /// </summary>
-        string ConnectionString { get; }
+        string ConnectionString { get; set; }
 
 
         /// <summary>

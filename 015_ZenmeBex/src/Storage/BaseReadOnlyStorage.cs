@@ -1,3 +1,4 @@
+using System;
 using ZenmeBex.Contracts.Entities;
 
 namespace ZenmeBex.Storage
@@ -9,6 +10,19 @@ namespace ZenmeBex.Storage
         /// </summary>
         public BaseReadOnlyStorage(string connection, User user) : base(connection, user)
         {
+        }
+
+        /// <summary>
+        /// A read-only storage takes no files.
+        /// </summary>
+        public override string UploadFile(string source, string name)
+        {
+            throw new NotSupportedException("Storage is read-only.");
+        }
+
+        public override IStorageItem CreateFolder(IStorageItem parent, string name)
+        {
+            throw new NotSupportedException("Storage is read-only.");
         }
     }
 }

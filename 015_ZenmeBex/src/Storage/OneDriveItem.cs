@@ -12,7 +12,7 @@ namespace ZenmeBex.Storage
         public bool IsDirectory { get; set; }
         public DateTime Created { get; set; }
 
-        public OneDriveItem(string id, string name, bool isDir, DateTimeOffset? created)
+        public OneDriveItem(string id, string name, bool isDir, DateTimeOffset? created = null)
         {
             Id = id;
             Name = name;

@@ -13,7 +13,7 @@ namespace ZenmeBex.Storage
     /// Writes scanned files into a document library; PrepareConnection must run first, because it
     /// sets both _spConf and _clientContext.
     /// </summary>
-    public class SharePointStorage : BaseStorage
+    public class SharePointStorage : BaseWriteOnlyStorage
     {
         protected ClientContext _clientContext;
         protected SharepointConfiguration _spConf;

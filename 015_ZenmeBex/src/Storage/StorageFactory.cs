@@ -6,7 +6,7 @@ namespace ZenmeBex.Storage
 {
     public static class StorageFactory
     {
-        public static IStorage CreateStorage(Destination storage, User user, bool sharedSpooler, IJobRepository jobRepo, string url)
+        public static IStorage CreateStorage(Destination storage, User user, bool sharedSpooler, IJobRepository jobRepo = null, string url = null)
         {
             switch (storage.Type)
             {

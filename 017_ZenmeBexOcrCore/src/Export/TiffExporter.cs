@@ -3,6 +3,7 @@ using ZenmeBex.Ocr.Core.Extensions;
 using ZenmeBex.Ocr.Core.Utils;
 using ZenmeBex.Ocr.Model;
 using System;
+using TiffCompression = GdPicture14.TiffCompression;
 
 namespace ZenmeBex.Ocr.Core.Export
 {

@@ -13,17 +13,24 @@ namespace ZenmeBex.ScanBackend
             switch (vendor)
             {
 
-                // Both Kyosera variants share the KM parser.
+                // Both Kyosera variants share the Kyocera parser (".kyo").
                 case Vendors.Kyosera:
                 case Vendors.Kyosera_FS:
+                    return new DescriptorParserLogDecorator(new KyoceraDescriptorParser(service,flowRepo,devRepo));
+                case Vendors.Konica_Minolta:
                     return new DescriptorParserLogDecorator(new KMDescriptorParser(service,flowRepo,devRepo));
                 case Vendors.Xerox:
                     return new DescriptorParserLogDecorator(new XeroxDescriptorParser(service, flowRepo, devRepo));
-                // Sharp descriptions go through the generic JSON parser.
+                // Sharp and Emcl (".json") descriptions go through the generic JSON parser.
                 case Vendors.Sharp:
+                case Vendors.Emcl:
                     return new DescriptorParserLogDecorator(new JsonDescriptorParser(service, flowRepo, devRepo));
                 case Vendors.Hp_Pull:
                     return new DescriptorParserLogDecorator(new HpDescriptorParser(service, flowRepo, devRepo));
+                case Vendors.Lexmark:
+                    return new DescriptorParserLogDecorator(new LexmarkWebDescriptorParser(service, flowRepo, devRepo));
+                case Vendors.Epson:
+                    return new DescriptorParserLogDecorator(new EpsonDescriptorParser(service, flowRepo, devRepo));
                
                 // Unsupported vendors get the shared Empty instance rather than null, and it is
                 // not wrapped for logging, so callers need no null check.

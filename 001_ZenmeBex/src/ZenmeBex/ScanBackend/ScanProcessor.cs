@@ -180,7 +180,7 @@ namespace ZenmeBex.ScanBackend
             {
                 // First throws when no hot-folder flow matches the path. The finally block still
                 // deletes the file.
-                var flow = flowRepository.All().First(e => e.Type == ScanFlowType.HotFolder && e.Icon == flowPath);
+                var flow = flowRepository.All().First(e => e.Type == FlowType.HotFolder && e.Icon == flowPath);
                 Log.Debug("Scan {0} will be processed by flow {1}", info.Name, flow.Name);
                 var pathParts = FileUtils.SplitPath(info, flowPath);
                 
@@ -340,7 +340,7 @@ namespace ZenmeBex.ScanBackend
 
         private void PrepareMetadata(IList<ScanBlock> blocks)
         {
-            if (_descriptor.Flow.Output.Metadata != MetadataTypes.None)
+            if (_descriptor.Flow.Output().Metadata != MetadataTypes.None)
             {
                 var loginCredential = _descriptor.User.Credentials.FirstOrDefault(e => e.Type == CredentialType.Login);
                 foreach (var block in blocks)
@@ -356,20 +356,24 @@ namespace ZenmeBex.ScanBackend
                         block.Metadata.Add("deviceIp", _descriptor.Device.Ip);
                     }
                     block.Metadata.Add("processTime", DateTime.Now.ToString());
-                    block.MetadataPath = MetadataGeneratorFactory.CreateWithBarcodes(_descriptor.Flow.Output, block.FilePath, block.Metadata, block.Barcodes);
+                    block.MetadataPath = MetadataGeneratorFactory.CreateWithBarcodes(_descriptor.Flow.Output(), block.FilePath, block.Metadata, block.Barcodes);
                 }
             }
         }
 
         private Vendors GetVendor(FileInfo info)
         {
+            // Epson scans and Lexmark Web descriptors are known by their names.
+            if (info.Name.StartsWith("epson", StringComparison.OrdinalIgnoreCase)) return Vendors.Epson;
+            if (info.Name.Equals("lexmark.json", StringComparison.OrdinalIgnoreCase)) return Vendors.Lexmark;
             switch (info.Extension.ToLower())
             {
                 case ".end":
                 case ".xst": return Vendors.Xerox;
                 case ".kmcf": return Vendors.Konica_Minolta;
                 case ".json": return Vendors.Emcl;
-                case ".hp": return Vendors.Lexmark;
+                case ".hp": return Vendors.Hp_Pull;
+                case ".kyo": return Vendors.Kyosera;
             }
             // Any extension not listed is treated as Ricoh.
             return Vendors.Ricoh;
@@ -386,7 +390,7 @@ namespace ZenmeBex.ScanBackend
                 };                
             }
             // Separated scans go through OCR unless the output is XML.
-            var blocks = NeedsOcr(_descriptor.Flow.Output, _isSeparatedScan) ? ProcessOcr(_files) : ProcessWithoutOcr(_files);
+            var blocks = NeedsOcr(_descriptor.Flow.Output(), _isSeparatedScan) ? ProcessOcr(_files) : ProcessWithoutOcr(_files);
             PrepareMetadata(blocks);
 
             var connectionString = PrepareDynamicString(_descriptor.Flow.Destination.ConnectionString, string.Empty, _descriptor.Parameters,true);
@@ -563,8 +567,13 @@ namespace ZenmeBex.ScanBackend
             if (count > 0)
             {
                 var request = new OcrRequest { Descriptor = _descriptor, FlowRepository = flowRepository, Files = files.Where(selector).ToList(), ParameterRepository= parameterRepository, TemporaryPath = _temporaryPath, Filename = _filename, Config = Config };
+#if OCR
                 result = OcrPool.AddJob(request);
-                if (_descriptor.Flow.Output.Format == Format.Word2005)
+#else
+                // OCR (OcrPool and its engines) is not in this build yet.
+                throw new NotSupportedException("OCR is not part of this build.");
+#endif
+                if (_descriptor.Flow.Output().Format == Format.Word2005)
                 {
                     ConvertWordToWord2005(result);
                 }
@@ -579,7 +588,7 @@ namespace ZenmeBex.ScanBackend
         private List<ScanBlock> ProcessWithoutOcr(IList<string> files)
         {
             var blocks = new List<ScanBlock>();
-            var extension = _descriptor.Flow.Output.Format.FileExtension();
+            var extension = _descriptor.Flow.Output().Format.FileExtension();
             Func<string, bool> selector = (x => x.ToLower().EndsWith(extension));
             var count = files.Count(selector);
             // Several matching files are named with a 1-based counter. With "output" and "pdf",
@@ -593,7 +602,7 @@ namespace ZenmeBex.ScanBackend
                     var name = $"{_filename}_{counter}.{extension}";
                     // The copy keeps the source name on disk; the block's name is the one used on
                     // delivery.
-                    var dest = String.Format(@"{0}\{1}", _temporaryPath, System.IO.Path.GetFileName(file));
+                    var dest = System.IO.Path.Combine(_temporaryPath, System.IO.Path.GetFileName(file));
                     File.Copy(file, dest, true);
                     blocks.Add(new ScanBlock(dest, name));
                     counter++;
@@ -603,7 +612,7 @@ namespace ZenmeBex.ScanBackend
             {
                 var file = files.Single(selector);
                 var name = $"{_filename}.{extension}";
-                var dest = String.Format(@"{0}\{1}", _temporaryPath, System.IO.Path.GetFileName(file));
+                var dest = System.IO.Path.Combine(_temporaryPath, System.IO.Path.GetFileName(file));
                 File.Copy(file, dest, true);
                 blocks.Add(new ScanBlock(dest, name));
             }
@@ -633,7 +642,7 @@ namespace ZenmeBex.ScanBackend
 
         private void PrepareFilename()
         {
-            var output = _descriptor.Flow.Output;
+            var output = _descriptor.Flow.Output();
             var name = _files.First();
             // Without a configured file name, "output" is used.
             _filename = String.IsNullOrEmpty(output.Filename) ? "output" : new DynamicString(output.Filename, _descriptor.Parameters).Inject(_descriptor.Device).Inject(_descriptor.User).Inject(_descriptor.Flow).InjectDateTime(DateTime.Now).Inject(name).ToString();

@@ -9,7 +9,7 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
 {
     /// <summary>
     /// Reads a ".hp" JSON descriptor, optionally merged with a parameter file named by its
-    /// "parameterFile" key.
+    /// ParameterFileKey key ("parameterFile").
     /// </summary>
     class HpDescriptorParser : AbstractDescriptorParser
     {
@@ -17,14 +17,19 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
         {
         }
 
-        private IDictionary<string, string> _ids;
+        protected IDictionary<string, string> _ids;
+
+        /// <summary>
+        /// Key of the descriptor entry that names the parameter file.
+        /// </summary>
+        public virtual string ParameterFileKey => "parameterFile";
 
         protected override IDictionary<string, string> ParseParameters()
         {
-            if (_ids.ContainsKey("parameterFile"))
+            if (_ids.ContainsKey(ParameterFileKey))
             {
                 string sessions = Path.GetFullPath(Path.Combine(Path.GetTempPath(), "zenmebex\\sessions"));
-                string paraFile = Path.GetFullPath(Path.Combine(sessions, _ids["parameterFile"]));
+                string paraFile = Path.GetFullPath(Path.Combine(sessions, _ids[ParameterFileKey]));
                 // The full path is resolved first, so a name that leaves the sessions folder fails
                 // the prefix test and is ignored. The trailing separator stops a sibling folder
                 // sharing the name prefix from matching.
@@ -38,7 +43,7 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
                 }
                 // Removed whether or not the file was read, so the key never reaches the returned
                 // parameters.
-                _ids.Remove("parameterFile");
+                _ids.Remove(ParameterFileKey);
             }
 
             return _ids;
