@@ -8,7 +8,10 @@ namespace ZenmeBex.Ipp
     {
         NotSelected = 0,
         Monochrome,
-        Color
+        Color,
+
+        // The two-colour option of the web application's rules (016 RuleEncoder).
+        Bichrome
     }
 
     [LocalizableEnum]
@@ -131,6 +134,9 @@ namespace ZenmeBex.Ipp
         OneSided,
         TwoSidedLongEdge,
         TwoSidedShortEdge,
-        One = OneSided
+        One = OneSided,
+
+        // The name the web application's rules (016 RuleEncoder) use.
+        TwoSidedPortrait = TwoSidedLongEdge
     }
 }

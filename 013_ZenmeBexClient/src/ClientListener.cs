@@ -56,9 +56,10 @@ namespace ZenmeBex.Client
                     }
                 }
             }
-            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
-                // Stop ends the waiting accept (Mono reports the closed socket as disposed).
+                // Stop ends the waiting accept (Mono reports the closed socket as disposed); a Stop
+                // before the first accept leaves the listener not listening.
             }
         }
 

@@ -52,7 +52,7 @@ namespace ZenmeBex.PrintingNode
 
 						if (msg.Operation == PipeOperation.Ping)
 						{
-							parser.Write(new PipeMessage { Operation = PipeOperation.Ping, Data = FormatDevices(devices) });
+							sender.Send(parser.CreateMessage(new PipeMessage { Operation = PipeOperation.Ping, Data = FormatDevices(devices) }));
 						}
 						else if (msg.Operation == PipeOperation.Allocation)
 						{

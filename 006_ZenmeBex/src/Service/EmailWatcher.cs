@@ -5,7 +5,6 @@ using System.Text;
 using Aspose.Email;
 using Aspose.Email.Mail;
 using NLog;
-using ZenmeBex.Contracts.Attributes;
 using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Utils;

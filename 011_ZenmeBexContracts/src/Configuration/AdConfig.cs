@@ -48,6 +48,14 @@ namespace ZenmeBex.Contracts.Configuration
             Groups = new List<string>();
         }
 
+        /// <summary>
+        /// A copy that shares nothing with this one (its credentials and lists are copies too).
+        /// </summary>
+        public AdConfig Clone()
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<AdConfig>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+        }
+
         public bool IsConfigured()
         {
             return !string.IsNullOrEmpty(Domain);

@@ -27,5 +27,36 @@ namespace ZenmeBex.Contracts.Entities
         CardAndLoginAndPassword,
 
         ExternalAuthentication,
+
+        Login = LoginAndPassword,
+
+        PinCode = Pin,
+
+        KonicaMinoltaNative = 10,
+
+        // Names the web application (016) uses.
+        None = NoAuthentication,
+
+        Anonymous = NoAuthentication,
+
+        Visitor = NoAuthentication,
+
+        CardOnly = Card,
+
+        ComplexCard = CardOrPin,
+
+        Complex = CardAndPin,
+
+        CardOrLogin = CardOrLoginAndPassword,
+
+        CardPlusPassword = CardOrLoginAndPassword,
+
+        CardAndLogin = CardAndLoginAndPassword,
+
+        ComplexPassword = CardAndLoginAndPassword,
+
+        LoginOrPin = 11,
+
+        UserList = 12,
     }
 }

@@ -48,6 +48,13 @@ namespace ZenmeBex.Contracts.Entities
 
         UPCA,
 
-        Unknown
+        Unknown,
+
+        // Kinds the scan back end's OCR (001) also knows.
+        MAXICODE = 21,
+
+        UPC_EAN_EXTENSION = 22,
+
+        UPC_EAN_UPC_E = 23
     }
 }

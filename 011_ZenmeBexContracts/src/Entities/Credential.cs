@@ -95,6 +95,13 @@ namespace ZenmeBex.Contracts.Entities
         {}
 
         /// <summary>
+        /// A credential whose value is set later (the web application's OAuth tokens).
+        /// </summary>
+        public Credential(User user, CredentialType type)
+            : this(user, type, null)
+        {}
+
+        /// <summary>
         /// The hash uses Id while Equals compares Type and Value. Equal credentials with different
         /// ids therefore hash differently and can be missed by hash-based collections.
         /// </summary>

@@ -55,6 +55,10 @@ namespace ZenmeBex.Contracts.Entities
 
         Mf_plus,
 
+        CertificateSerialNumber,
+
+        UserCertificate,
+
         Username = Login,
 
         CardValue = Card,
@@ -77,6 +81,74 @@ namespace ZenmeBex.Contracts.Entities
 
         OneDriveBusiness = OneDriveBusinessToken,
 
-        SHAREPOINT_ONLINE = SharepointToken
+        SHAREPOINT_ONLINE = SharepointToken,
+
+        // Names the web application (016) uses; each alias keeps the value of the kind it names.
+        SerialNumber = Login,
+
+        Guid = GUID,
+
+        SamAccountName = GUID,
+
+        ActiveDirectory = GUID,
+
+        Domain = GUID,
+
+        ExternalAdLogin = GUID,
+
+        UserName = Login,
+
+        USERNAME = Login,
+
+        DomainLogin = Login,
+
+        Alias = Login,
+
+        Pin = PIN,
+
+        PinCode = PIN,
+
+        Mail = Email,
+
+        GoogleGlobalId = DistinguishedName,
+
+        IButton = Card,
+
+        DefaultBillingProject = DefaultProject,
+
+        ProjectCode = DefaultProject,
+
+        Project = DefaultProject,
+
+        BillingCode = DefaultProject,
+
+        GoogleDrive = GoogleDriveToken,
+
+        Dropbox = DropBoxToken,
+
+        OneDriveForBusiness = OneDriveBusinessToken,
+
+        SharepointOnline = SharepointToken,
+
+        Sharepoint = SharepointToken,
+
+        MifareId = Mifare,
+
+        NfcTag = Nfc,
+
+        Rfid = Card,
+
+        PrivateDesktop = Login,
+
+        // Kinds only the web application knows.
+        AdLogin = 27,
+
+        DisplayName = 28,
+
+        ExternalId = 29,
+
+        Barcode = 30,
+
+        Ean = Barcode
     }
 }

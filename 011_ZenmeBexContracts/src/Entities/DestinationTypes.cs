@@ -49,6 +49,27 @@ namespace ZenmeBex.Contracts.Entities
 
         WebDAV = 14,
 
-        Spooler = 15
+        Spooler = 15,
+
+        Cloud = 16,
+
+        // Names the web application (016) uses.
+        Dropbox = DropBox,
+
+        Sharepoint = SharePoint,
+
+        SharepointOnline = SharePointOnline,
+
+        BusinessOneDrive = OneDriveBusiness,
+
+        WebDav = WebDAV,
+
+        Smb = Folder,
+
+        S3Bucket = 17,
+
+        Ftps = 18,
+
+        PopPrint = 19
     }
 }

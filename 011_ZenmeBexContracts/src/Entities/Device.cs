@@ -41,9 +41,31 @@ namespace ZenmeBex.Contracts.Entities
         public bool SeparateApplicationRegistration { get; set; }
         public bool UsePreauthorization { get; set; }
 	    public DeliveryType DeliveryType { get; set; }
+        public MfpLicense License { get; set; }
         public virtual ICollection<Tag> Tags { get; set; }
 
 		#endregion
+
+		/// <summary>
+		/// Any licence but none lets the device be used.
+		/// </summary>
+		public bool IsLicensed()
+		{
+			return License != MfpLicense.None;
+		}
+
+		/// <summary>
+		/// Full and print licences release jobs, and so does a network device's.
+		/// </summary>
+		public bool AllowPrint()
+		{
+			return License == MfpLicense.Full || License == MfpLicense.Print || License == MfpLicense.NetworkDevice;
+		}
+
+		public bool AllowCapture()
+		{
+			return License == MfpLicense.Full || License == MfpLicense.Capture;
+		}
 
 		public Device()
 		{

@@ -7,6 +7,9 @@ namespace ZenmeBex.Contracts.Entities
     {
         ScanFlow,
 
-        HotFolder
+        HotFolder,
+
+        // Names the web application (016) uses.
+        Mailbox = 2
     }
 }

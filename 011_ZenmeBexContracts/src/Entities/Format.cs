@@ -44,6 +44,11 @@ namespace ZenmeBex.Contracts.Entities
 
         OdWord,
 
-        Xml
+        Xml,
+
+        // Formats the scan back end's OCR (001 ZenmeBexOcrHelper) also knows.
+        B_SearchablePdfNoImages = 19,
+
+        B_Searchable = 20
     }
 }

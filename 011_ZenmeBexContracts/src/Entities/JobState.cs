@@ -30,6 +30,29 @@ namespace ZenmeBex.Contracts.Entities
 
         ImportComplete = 64,
 
-        ExportComplete = 128
+        ExportComplete = 128,
+
+        Local = 256,
+
+        // Names the web application (016) uses.
+        Printing = Processing,
+
+        Finished = Printed,
+
+        Processed = Printed,
+
+        Error = 512,
+
+        ProcessedCopied = 1024,
+
+        Pending = 2048,
+
+        PendingCancel = 4096,
+
+        Reserved = 8192,
+
+        Queued = 16384,
+
+        Scanned = 32768
     }
 }

@@ -99,6 +99,11 @@ namespace ZenmeBex.Contracts.Entities
 
         Zulu,
 
-        PortugueseBrazilian
+        PortugueseBrazilian,
+
+        // Languages the scan back end's OCR (001) also knows.
+        zh_CN = 46,
+
+        zh_TW = 47
     }
 }

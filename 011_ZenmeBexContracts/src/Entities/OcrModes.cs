@@ -10,6 +10,9 @@ namespace ZenmeBex.Contracts.Entities
         /// </summary>
         Accuracy,
 
-        Speed
+        Speed,
+
+        // Name the scan back end's OCR (001) uses.
+        StandardOCR = Speed
     }
 }

@@ -12,6 +12,13 @@ namespace ZenmeBex.Contracts.Entities
 
         String,
 
-        Handprinted
+        Handprinted,
+
+        // Zone kinds the scan back end's OCR (001) also knows.
+        AREAOCR = 3,
+
+        AREABARCODE = 4,
+
+        Fixed = 5
     }
 }

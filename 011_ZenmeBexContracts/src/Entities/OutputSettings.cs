@@ -29,6 +29,19 @@ namespace ZenmeBex.Contracts.Entities
         public PdfaType PdfaType { get; set; }
         public String RegEx { get; set; }
         public string Zones { get; set; }
+
+        /// <summary>
+        /// PDF settings of the ZenmeBex OCR engine (017), and which of them are in use.
+        /// </summary>
+        public ZenmeBex.Ocr.Model.PdfSettings PdfSettings { get; set; }
+        public bool PdfMetadataEnabled { get; set; }
+        public bool PdfEncryptionEnabled { get; set; }
+        public bool PdfWatermarkEnabled { get; set; }
+        public string PdfWatermarkImageFile { get; set; }
+        public bool PdfSignatureEnabled { get; set; }
+        public string PdfSignatureImageFile { get; set; }
+        public bool PdfSignatureUserSpecific { get; set; }
+        public string PdfSignatureCertificateFile { get; set; }
         
         #region Format conversion
 
@@ -37,7 +50,8 @@ namespace ZenmeBex.Contracts.Entities
         /// </summary>
         private readonly Format[] _needsOcr = {
             Format.Excel, Format.Excel2005, Format.PdfA, Format.PdfC,
-            Format.PowerPoint, Format.Rtf, Format.Text, Format.Word, Format.Word2005
+            Format.PowerPoint, Format.Rtf, Format.Text, Format.Word, Format.Word2005,
+            Format.OdPdf, Format.OdPdfA, Format.OdPdfC, Format.OdText, Format.OdTiff, Format.OdWord
         };
         
         public OutputSettings()
@@ -49,6 +63,7 @@ namespace ZenmeBex.Contracts.Entities
             OcrMode = OcrModes.Accuracy;
             TextureColor = TextureColors.Blue;
             TextureType = TextureTypes.Stamp;
+            PdfSettings = new ZenmeBex.Ocr.Model.PdfSettings { RedactionSettings = new System.Collections.Generic.List<ZenmeBex.Ocr.Model.PdfRedactionSettings>() };
 
             // Pages per document when separating by page count.
             SeparationNumberOfPages = 1;

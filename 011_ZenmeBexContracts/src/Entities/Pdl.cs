@@ -22,6 +22,10 @@ namespace ZenmeBex.Contracts.Entities
 
         Ps = Ps3,
 
-        Pcl = Pcl5
+        Pcl = Pcl5,
+
+        PostScript = Ps3,
+
+        TiffG4 = 6
     }
 }

@@ -9,6 +9,13 @@ namespace ZenmeBex.Contracts.Entities
 
         PrintSource,
 
-        MobileOcr
+        MobileOcr,
+
+        // Names the web application (016) uses.
+        Print = PrintSource,
+
+        Ocr = OcrDestination,
+
+        DAV = 3
     }
 }

@@ -92,6 +92,11 @@ namespace ZenmeBex.Contracts.Entities
 		#region Navigation Properties
 
         public virtual Destination Destination { get; set; }
+
+        /// <summary>
+        /// Where a hot folder or mailbox flow takes its documents from.
+        /// </summary>
+        public virtual Destination Input { get; set; }
         
         public virtual ICollection<SecondaryDestination> Destinations { get; set; }
 

@@ -28,6 +28,43 @@ namespace ZenmeBex.Contracts.Entities
 
         SharepointList = 9,
 
-        Enumeration = List
+        Enumeration = List,
+
+        // Name the scan back end's OCR (001) uses.
+        ZenmeBexServerOcrData = 10,
+
+        // Names the Konica Minolta scan app (009) uses.
+        DateTime = Date,
+
+        Numeric = Number,
+
+        Integer = Number,
+
+        Static = List,
+
+        Dynamic = 11,
+
+        ExternalStatic = 12,
+
+        ExternalDynamic = 13,
+
+        LdapStatic = 14,
+
+        LdapDynamic = 15,
+
+        // Names the web application (016) uses.
+        SelectKvp = List,
+
+        SelectFileCsv = CsvList,
+
+        SelectFileJson = JsonList,
+
+        SelectFileXml = XmlList,
+
+        SelectSharepointList = SharepointList,
+
+        ExternalScript = 16,
+
+        Range = 17
     }
 }

@@ -17,6 +17,17 @@ namespace ZenmeBex.Contracts.Entities
 
         R1024x600,
 
-        R1024x768
+        R1024x768,
+
+        // Ricoh panel kinds the web application (016) tells apart.
+        Standard,
+
+        PrintingPhone,
+
+        ScanningConsole,
+
+        Smart,
+
+        SmartSharp
     }
 }

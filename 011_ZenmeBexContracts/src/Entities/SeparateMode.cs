@@ -18,6 +18,24 @@ namespace ZenmeBex.Contracts.Entities
 
         NumberOfPages,
 
-        Zone
+        Zone,
+
+        // Names the scan back end's OCR (001) uses.
+        WithoutSeparation = OneDocument,
+
+        BarcodeSeparation = Barcode,
+
+        QRCodeBarcodeSeparation = OneDocumentBarcode,
+
+        OneDocumentWithBarcodes = OneDocumentBarcode,
+
+        NoOfPageSeparation = NumberOfPages,
+
+        BatchSeparation = 6,
+
+        // Names the web application (016) uses.
+        SeparateNone = OneDocument,
+
+        Page = NumberOfPages
     }
 }

@@ -44,6 +44,12 @@ namespace ZenmeBex.Contracts.Entities
         [NotMapped]
         public string DepartmentTitle => Department?.Title;
 
+        /// <summary>
+        /// "Name Surname (Department)", as the user pickers show a user.
+        /// </summary>
+        [NotMapped]
+        public string UserNameDepartment => string.Format("{0} ({1})", UserName, DepartmentTitle);
+
         public User()
         {
             Credentials = new List<Credential>();

@@ -44,6 +44,19 @@ namespace ZenmeBex.Contracts.Entities
 
         Sharp = 16,
 
-        Hp_Pull = 17
+        Hp_Pull = 17,
+
+        KonikaMinolta = KM,
+
+        // Names the web application (016) uses.
+        Konica = KM,
+
+        EpsonLfp = 18,
+
+        Hp = HewlettPackard,
+
+        Hp3 = HewlettPackardPro,
+
+        KonicaMinolta = KM
     }
 }

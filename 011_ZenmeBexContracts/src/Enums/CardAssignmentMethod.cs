@@ -14,6 +14,13 @@ namespace ZenmeBex.Contracts.Enums
 
         Pin,
 
-        LoginAndPassword
+        LoginAndPassword,
+
+        // Names the web application (016) uses.
+        Default = DeviceAuthentication,
+
+        ByCardAndPin = Pin,
+
+        ByCardAndLogin = LoginAndPassword
     }
 }

@@ -11,6 +11,21 @@ namespace ZenmeBex.Contracts.Enums
 
         Error,
 
-        Deleted
+        Deleted,
+
+        // Names the web application (016) uses: sent and not yet accounted, done, failed.
+        InProgress = Printing,
+
+        Processing = Printing,
+
+        NotAccounted = Printing,
+
+        Finished = Printed,
+
+        Accounted = Printed,
+
+        Valid = Printed,
+
+        Broken = Error
     }
 }

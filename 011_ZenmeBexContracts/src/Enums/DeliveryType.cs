@@ -24,6 +24,19 @@ namespace ZenmeBex.Contracts.Enums
 
         Spool3X,
 
-        ThinPrint
+        ThinPrint,
+
+        DefaultIpp = Ipp,
+
+        HttpIpp = IppNoChunk,
+
+        HttpsIpp = Ipps,
+
+        Lpd = Lpr,
+
+        LpdLpr = Lpr,
+
+        // Names the web application (016) uses.
+        LPR = Lpr
     }
 }

@@ -16,6 +16,23 @@ namespace ZenmeBex.Contracts.Enums
 
         Critical = 4,
 
-        Down = 8
+        Down = 8,
+
+        // Names the web application (016) uses for the same four states.
+        Idle = Ok,
+
+        Stopped = Warning,
+
+        Warming_up = Critical,
+
+        Unkwown = Down,
+
+        Connected = Ok,
+
+        NotConnected = Warning,
+
+        UnAuthorized = Critical,
+
+        Fault = Down
     }
 }

@@ -16,6 +16,17 @@ namespace ZenmeBex.Contracts.Enums
 
         OnlyScan,
 
-        Intelligent
+        Intelligent,
+
+        // Names the web application (016) uses.
+        ScanFirst = DefaultScan,
+
+        PrintFirst = DefaultPrint,
+
+        PrintOnly = OnlyPrint,
+
+        ScanOnly = OnlyScan,
+
+        Auto = Intelligent
     }
 }

@@ -16,6 +16,15 @@ namespace ZenmeBex.Contracts.Enums
         Error,
         Update,
         Insert,
-        Delete
+        Delete,
+
+        // Names the web application (016) uses.
+        Information = Info,
+
+        InsertUser = Insert,
+
+        UpdateUser = Update,
+
+        DeleteUser = Delete
     }
 }

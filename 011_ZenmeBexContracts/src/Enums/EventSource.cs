@@ -11,6 +11,9 @@ namespace ZenmeBex.Contracts.Enums
         Spooler,
         Authentication,
         Install,
-        Import
+        Import,
+
+        // Names the web application (016) uses.
+        UserImporter = Import
     }
 }

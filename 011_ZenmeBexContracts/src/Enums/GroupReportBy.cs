@@ -18,6 +18,19 @@ namespace ZenmeBex.Contracts.Enums
 
         Days,
 
-        Projects
+        Projects,
+
+        // Names the web application (016) uses.
+        Device = Devices,
+
+        User = Users,
+
+        Department = Departments,
+
+        Location = Locations,
+
+        Day = Days,
+
+        Project = Projects
     }
 }

@@ -12,6 +12,15 @@ namespace ZenmeBex.Contracts.Enums
 
         OpenLdap,
 
-        LotusDomino
+        LotusDomino,
+
+        // Names and kinds the web application (016) uses.
+        LdapAd = ActiveDirectory,
+
+        Nds = 3,
+
+        Google = 4,
+
+        Oauth2 = 5
     }
 }

@@ -7,6 +7,9 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         Web,
 
-        Service
+        Service,
+
+        // Names the web application (016) uses.
+        CurrentInfo = Web
     }
 }

@@ -12,6 +12,25 @@ namespace ZenmeBex.Contracts.Enums
         Full,
         Print,
         Capture,
-        NetworkDevice
+        NetworkDevice,
+
+        // Names the web application (016) uses.
+        None = NoLicense,
+
+        FullLicense = Full,
+
+        PrintAndScan = Full,
+
+        PrintLicense = Print,
+
+        PrintOnly = Print,
+
+        CaptureLicense = Capture,
+
+        ScanOnly = Capture,
+
+        NetWork = NetworkDevice,
+
+        MovexLicense = NetworkDevice
     }
 }

@@ -10,6 +10,23 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         Server,
 
-        PrintingNode
+        PrintingNode,
+
+        // Names the web application (016) uses for a server node.
+        Opt = Server,
+
+        Central = Server,
+
+        Master = Server,
+
+        Clone = Server,
+
+        Full = Server,
+
+        Converter = 2,
+
+        KonicaMinolta = 3,
+
+        Windows = 4
     }
 }

@@ -33,6 +33,10 @@ namespace ZenmeBex.Contracts.Enums
 
         Unknown,
 
-        None = Unknown
+        None = Unknown,
+
+        A3L = A3,
+
+        A4L = A4
     }
 }

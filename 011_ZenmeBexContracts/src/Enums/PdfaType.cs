@@ -20,6 +20,19 @@ namespace ZenmeBex.Contracts.Enums
 
         PdfA3U,
 
-        None
+        None,
+
+        // Archive variants the scan back end's OCR (001) also knows.
+        PDFA_NORMAL = 7,
+
+        PDFA_DIGGI_1 = 8,
+
+        PDFA_DIGGI = 9,
+
+        PDFA_AS_1 = 10,
+
+        PDFA_AS = 11,
+
+        PDFA_DIGGI_SB1 = 12
     }
 }

@@ -12,6 +12,9 @@ namespace ZenmeBex.Contracts.Enums
 
         UseDevice,
 
-        UseOcr
+        UseOcr,
+
+        // Name the scan back end's OCR (001) uses.
+        DELETE_PAGES = UseOcr
     }
 }

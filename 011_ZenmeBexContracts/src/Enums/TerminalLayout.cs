@@ -11,6 +11,11 @@ namespace ZenmeBex.Contracts.Enums
         Classic,
         Modern,
         ModernLargeDisplay,
-        ModernSmallDisplay
+        ModernSmallDisplay,
+
+        // Names the web application (016) uses.
+        Auto,
+
+        Vertical
     }
 }

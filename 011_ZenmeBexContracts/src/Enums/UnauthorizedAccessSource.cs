@@ -10,6 +10,9 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         Spooler,
 
-        Authentication
+        Authentication,
+
+        // Names the web application (016) uses.
+        Barcode = 2
     }
 }

@@ -33,6 +33,9 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         LocalAdmin,
 
-        Default = User
+        Default = User,
+
+        // All the interfaces (the administrator in api/Access).
+        All = 5
     }
 }

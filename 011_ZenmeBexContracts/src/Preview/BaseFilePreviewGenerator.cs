@@ -19,7 +19,7 @@ namespace ZenmeBex.Contracts.Preview
 
             // The trailing backslash is needed because file names are appended directly to Output.
             if (string.IsNullOrEmpty(Output))
-                Output = string.Format("{0}\\zenmebex\\preview\\{1}\\", Path.GetTempPath(), Job.Id);
+                Output = Path.Combine(Path.GetTempPath(), "zenmebex", "preview", Job.Id.ToString()) + Path.DirectorySeparatorChar;
             
             var preview = new Entities.Preview(Job.Id);
 

@@ -52,7 +52,10 @@ namespace ZenmeBex.Contracts.Utils
                 case Format.Jpg: return "jpg";
                 case Format.Pdf:
                 case Format.PdfA:
-                case Format.PdfC: return "pdf";
+                case Format.PdfC:
+                case Format.OdPdf:
+                case Format.OdPdfA:
+                case Format.OdPdfC: return "pdf";
                 case Format.PowerPoint: return "pptx";
                 case Format.Rtf: return "rtf";
                 case Format.Text: return "txt";

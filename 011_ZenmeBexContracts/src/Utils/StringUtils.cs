@@ -151,6 +151,35 @@ namespace ZenmeBex.Contracts.Utils
             return regex.Replace(input, hostname);
         }
 
+        /// <summary>
+        /// An IPv4 address in dotted form (four numbers of 0 to 255) or an IPv6 address.
+        /// </summary>
+        public static bool IsCorrectIp(string input)
+        {
+            System.Net.IPAddress address;
+            if (string.IsNullOrEmpty(input) || !System.Net.IPAddress.TryParse(input, out address))
+            {
+                return false;
+            }
+            return address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6 || input.Split('.').Length == 4;
+        }
+
+        /// <summary>
+        /// A host name ("server", "print.example.com"); an address is not one.
+        /// </summary>
+        public static bool IsCorrectDns(string input)
+        {
+            return !string.IsNullOrEmpty(input) && Uri.CheckHostName(input) == UriHostNameType.Dns;
+        }
+
+        /// <summary>
+        /// The text with every character replaced by '*', for logs (a password).
+        /// </summary>
+        public static string Mask(this string input)
+        {
+            return input == null ? null : new string('*', input.Length);
+        }
+
         public static string ByteArrayToString(byte[] ba)
         {
             var hex = new StringBuilder(ba.Length * 2);

@@ -17,6 +17,14 @@ namespace ZenmeBex.Contracts.Utils
 
     public static class SwitchExtensions
     {
+        /// <summary>
+        /// Starts a chain on any object (the web application's rule texts, 016 ZenmeBexRules).
+        /// </summary>
+        public static Switch Case<T>(this object o, Action<T> a) where T : class
+        {
+            return new Switch(o).Case(a);
+        }
+
         public static Switch Case<T>(this Switch s, Action<T> a) where T : class
         {
             return s.Case(o => true, a, false);
@@ -53,6 +61,12 @@ namespace ZenmeBex.Contracts.Utils
         /// <summary>
         /// Runs only when no earlier Case ended the chain.
         /// </summary>
+        public static void Default(this Switch s, Action<object> a)
+        {
+            if (s != null)
+                a(s.Object);
+        }
+
         public static void Default<T>(this Switch s, Action<object> a)
         {
             if (s != null)

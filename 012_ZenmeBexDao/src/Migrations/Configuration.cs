@@ -111,6 +111,13 @@ namespace ZenmeBex.Dao.Migrations
                 // existing user's credentials are never touched.
                 administrator.Credentials.Add(new Credential(CredentialType.PIN, "admin"));
                 administrator.Credentials.Add(new Credential(CredentialType.Username, "admin"));
+                // The administration's sign-in (016 AuthenticationController) asks for the password.
+                administrator.Credentials.Add(new Credential(CredentialType.Password, "admin"));
+                // The web administration takes a user's role from the interface of the user's
+                // groups, so the administrator gets a group with the Admin interface. The everyone
+                // group is saved first, so that it keeps Id 1.
+                context.SaveChanges();
+                administrator.Groups.Add(new Group { Name = "Administrators", Interface = WebInterface.Admin, Operations = 15 });
                 context.Users.Add(administrator);
             }
 

@@ -20,7 +20,7 @@ namespace ZenmeBex.PrintingNode.Helpers
                 {
                     File.Delete(spoolFilename);
                 }
-                string previewPath = $"{Path.GetTempPath()}\\zenmebex\\preview\\{id}\\";
+                string previewPath = Path.Combine(Path.GetTempPath(), "zenmebex", "preview", id.ToString()) + Path.DirectorySeparatorChar;
                 if (Directory.Exists(previewPath))
                 {
                     Directory.Delete(previewPath, true);

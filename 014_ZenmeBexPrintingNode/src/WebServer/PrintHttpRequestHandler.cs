@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using RestSharp.Contrib;
+using System.Web;
 
 namespace ZenmeBex.PrintingNode.WebServer
 {

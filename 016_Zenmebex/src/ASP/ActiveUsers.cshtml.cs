@@ -5,9 +5,7 @@ namespace ASP
     using System.Linq;
     using System.Runtime.CompilerServices;
     using ZenmeBex;
-    using ZenmeBex.Models;
     using ZenmeBex.Web.Models;
-    using ZenmeBex.Resources;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System.Collections.Concurrent;

@@ -20,7 +20,6 @@ namespace ASP
     using ZenmeBex.Analyzer;
     
     #line 2 "..\..\Areas\Mfp\Views\Project\Index.cshtml"
-    using ZenmeBex.Contracts.Data;
     
     #line default
     #line hidden
@@ -44,7 +43,6 @@ namespace ASP
     #line hidden
     
     #line 6 "..\..\Areas\Mfp\Views\Project\Index.cshtml"
-    using ZenmeBex.KonicaMinolta.Setup;
     
     #line default
     #line hidden

@@ -24,12 +24,12 @@ namespace ASP
     
     #line 6 "..\..\Views\Dashboard\Index.cshtml"
     using ZenmeBex.Contracts.Enums;
+    using RoleType = ZenmeBex.Contracts.Enums.WebInterface;
     
     #line default
     #line hidden
     
     #line 9 "..\..\Views\Dashboard\Index.cshtml"
-    using ZenmeBex.Contracts.Shared.Auth;
     
     #line default
     #line hidden

@@ -40,7 +40,6 @@ namespace ASP
     #line hidden
     
     #line 6 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Helpers;
     
     #line default
     #line hidden
@@ -63,35 +62,30 @@ namespace ASP
     using System;
     
     #line 9 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Areas.Mfp.Models.Obex;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 10 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Areas.Mfp.Models.Client;
     
     #line default
     #line hidden
     using System;
     
     #line 11 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Areas.Mfp.Models.Data;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 12 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Areas.Mfp.Models.Hardware;
     
     #line default
     #line hidden
     using System;
     
     #line 13 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Areas.Mfp.Models.Types;
     
     #line default
     #line hidden
@@ -105,166 +99,142 @@ namespace ASP
     using System;
     
     #line 15 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Common.Models;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 16 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Common.Models.Interface;
     
     #line default
     #line hidden
     using System;
     
     #line 17 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Common.Models.UI;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 18 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Controls.KeyCard.Models;
     
     #line default
     #line hidden
     
     #line 19 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Dashboard.Models;
     
     #line default
     #line hidden
     using System;
     
     #line 20 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Jobs.Models;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 21 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Jobs.Models.JobViewArgs;
     
     #line default
     #line hidden
     using System;
     
     #line 22 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Kyocera.Models;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 23 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Areas.Terminal.Models;
     
     #line default
     #line hidden
     
     #line 24 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models;
     
     #line default
     #line hidden
     using System;
     
     #line 25 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Attributes;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 26 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Configuration;
     
     #line default
     #line hidden
     using System;
     
     #line 27 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Converter;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 28 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Enums;
     
     #line default
     #line hidden
     using System;
     
     #line 29 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.FileSystem;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 30 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.FileSystem.Internal;
     
     #line default
     #line hidden
     using System;
     
     #line 31 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Ldap;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 32 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Scan;
     
     #line default
     #line hidden
     using System;
     
     #line 33 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Scan.Internal;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 34 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Core.Models.Watermarks;
     
     #line default
     #line hidden
     using System;
     
     #line 35 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Crypt;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 36 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Extensions;
     
     #line default
     #line hidden
     using System;
     
     #line 37 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Major;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 38 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Minor;
     
     #line default
     #line hidden
@@ -278,28 +248,24 @@ namespace ASP
     using System.Web;
     
     #line 40 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ZenmeBex.Web.Extensions;
     
     #line default
     #line hidden
     using System;
     
     #line 41 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ProgramVault;
     
     #line default
     #line hidden
     using System.Web;
     
     #line 42 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ProgramVault.Client;
     
     #line default
     #line hidden
     using System;
     
     #line 43 "C:\development\ZenmeBex.Web\Areas\Terminal\Views\Authentication\LoginForm.cshtml"
-    using ProgramVault.Client.Models;
     
     #line default
     #line hidden

@@ -16,13 +16,10 @@ namespace ASP
     using ZenmeBex.Web.Areas.Mfp.Models;
     
     #line 2 "..\..\Areas\Mfp\Views\Scan\FlowDetail.cshtml"
-    using ZenmeBex.Dao.Entities;
     
     #line default
     #line hidden
-    using ZenmeBex.Web.Extensions;
     using ZenmeBex.Web.Helpers;
-    using ZenmeBex.Web.Models.ViewModels;
     using i18n;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -14,23 +14,19 @@ namespace ASP
     using System.Web.WebPages.Html;
     using ZenmeBex.Contracts.Entities;
     using ZenmeBex.Web;
-    using ZenmeBex.Web.Extensions;
     
     #line 1 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     
     #line 2 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     
     #line 3 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using System.Web.Optimization;
     
     #line 4 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     using i18n;
     
     #line 5 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using Ipp;
     
     #line 6 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Extensions;
     
     #line 7 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     using ZenmeBex.Analyzer;
@@ -39,31 +35,23 @@ namespace ASP
     using ZenmeBex.Contracts;
     
     #line 9 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Contracts.Extensions;
     
     #line 10 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Utils;
     
     #line 11 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Filters;
     
     #line 12 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     using ZenmeBex.Web.Models;
     
     #line 13 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Models.Angular;
     
     #line 14 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Models.ViewModels;
     
     #line 15 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Util;
     
     #line 16 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Util.Helper;
     
     #line 17 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
-    using ZenmeBex.Web.Models.MultiTenant;
     
     #line 18 "..\..\Areas\Mfp\Views\Simple\JobList.cshtml"
     using ZenmeBex.Web.Areas.Mfp.Models;

@@ -9,7 +9,6 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
@@ -18,12 +17,7 @@ namespace ASP
     using System.Web.Http;
     using System.Web.Http.Controllers;
     using ZenmeBex.Contracts;
-    using ZenmeBex.Contracts.Contracts;
     using ZenmeBex.Contracts.Enums;
-    using ZenmeBex.Contracts.Log;
-    using ZenmeBex.Extensions;
-    using ZenmeBex.GDPR.Rights;
-    using ZenmeBex.Resources;
     using ZenmeBex.Web.Helpers;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
@@ -475,7 +469,7 @@ WriteLiteral("</span></a>\r\n                </li>\r\n");
 
         
 #line 116 "..\..\Views\Shared\_SideBar.cshtml"
-                if (UserPrincipalHelper.IsInRole(User, WebInterface.Adminstration, WebInterface.SuperAdministration))
+                if (UserPrincipalHelper.IsInRole(User, WebInterface.Admin, WebInterface.Manager))
                 {
 
 #line default
@@ -522,7 +516,7 @@ WriteLiteral("                ");
 
         
 #line 123 "..\..\Views\Shared\_SideBar.cshtml"
-                if (UserPrincipalHelper.IsInRole(User, WebInterface.Adminstration))
+                if (UserPrincipalHelper.IsInRole(User, WebInterface.Admin))
                 { 
 
 WriteLiteral("                  <li");
@@ -611,7 +605,7 @@ WriteLiteral("        ");
 
         
 #line 139 "..\..\Views\Shared\_SideBar.cshtml"
-         if (UserPrincipalHelper.IsInRole(User, WebInterface.Adminstration, WebInterface.DeviceAdministration))
+         if (UserPrincipalHelper.IsInRole(User, WebInterface.Admin, WebInterface.LocalAdmin))
         {
 
 #line default
@@ -879,7 +873,7 @@ WriteLiteral("        ");
 
         
 #line 166 "..\..\Views\Shared\_SideBar.cshtml"
-        if (UserPrincipalHelper.IsInRole(User, WebInterface.Adminstration))
+        if (UserPrincipalHelper.IsInRole(User, WebInterface.Admin))
         {
             if (ZenmeBex.Web.Helpers.StaticHolder.License.AllowPrint)
             {

@@ -20,32 +20,13 @@ namespace ASP
     using Microsoft.CSharp.RuntimeBinder;
     using Newtonsoft.Json;
     using ZenmeBex.Contracts.Enums;
-    using ZenmeBex.Contracts.Interfaces;
-    using ZenmeBex.Contracts.Objects;
-    using ZenmeBex.Contracts.Resources;
     using ZenmeBex.Dao;
-    using ZenmeBex.Dao.Configuration;
-    using ZenmeBex.Dao.Enums;
-    using ZenmeBex.Dao.Interfaces;
-    using ZenmeBex.Dao.Objects;
-    using ZenmeBex.Dao.Repositories;
     using ZenmeBex.Ipp;
-    using ZenmeBex.Ipp.Enums;
-    using ZenmeBex.Ipp.Interfaces;
-    using ZenmeBex.KonicaMinolta.Setup;
     using ZenmeBex.Rules;
     using ZenmeBex.ScanBackend;
-    using ZenmeBex.ScanBackend.Contracts;
-    using ZenmeBex.ScanBackend.Contracts.Enums;
-    using ZenmeBex.ScanBackend.Contracts.Exceptions;
-    using ZenmeBex.ScanBackend.Contracts.Interfaces;
-    using ZenmeBex.ScanBackend.Manager;
     using ZenmeBex.Storage;
-    using ZenmeBex.Storage.Interfaces;
-    using ZenmeBex.Storage.Manager;
     using ZenmeBex.Web;
     using ZenmeBex.Web.Helpers;
-    using ZenmeBex.Widgets;
     using WebActivatorEx;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
@@ -371,7 +352,7 @@ WriteLiteral(" data-mobile-height=\"200\"");
 WriteLiteral(">\r\n          </div>\r\n        </div>\r\n      </div>\r\n    </div>\r\n");
 
       
- if (UserPrincipalHelper.IsInRole(User, WebInterface.Administration, WebInterface.User)) {
+ if (UserPrincipalHelper.IsInRole(User, WebInterface.Admin, WebInterface.User)) {
 
 WriteLiteral("    <div");
 

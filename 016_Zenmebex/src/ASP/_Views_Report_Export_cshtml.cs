@@ -9,19 +9,16 @@ namespace ASP
     #line hidden
     
     #line 2 "..\..\Views\Report\Export.cshtml"
-    using ZenmeBex.I18N;
     
     #line default
     #line hidden
     
     #line 3 "..\..\Views\Report\Export.cshtml"
-    using ZenmeBex.Models;
     
     #line default
     #line hidden
     
     #line 4 "..\..\Views\Report\Export.cshtml"
-    using ZenmeBex.Resources;
     
     #line default
     #line hidden
@@ -63,13 +60,11 @@ namespace ASP
     #line hidden
     
     #line 11 "..\..\Views\Report\Export.cshtml"
-    using Microsoft.Web.Mvc;
     
     #line default
     #line hidden
     
     #line 12 "..\..\Views\Report\Export.cshtml"
-    using ZenmeBex.Util;
     
     #line default
     #line hidden

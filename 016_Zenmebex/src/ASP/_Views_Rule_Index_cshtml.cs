@@ -7,7 +7,6 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
@@ -37,7 +36,6 @@ namespace ASP
     #line hidden
     
     #line 5 "..\..\Views\Rule\Index.cshtml"
-    using System.Web.Optimization;
     
     #line default
     #line hidden

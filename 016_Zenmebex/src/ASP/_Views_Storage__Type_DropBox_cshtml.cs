@@ -3,8 +3,6 @@ namespace ASP
     using i18n;
     using ZenmeBex;
     using ZenmeBex.Contracts;
-    using ZenmeBex.Contracts.Api;
-    using ZenmeBex.Contracts.Workflow;
     using System.IO;
     using System.Web;
     using System.Web.Helpers;

@@ -12,7 +12,6 @@ namespace ASP {
     using System.Web.WebPages;
     
     #line 2 "..\..\Areas\Mfp\Views\Shared\_script.cshtml"
-    using ZenmeBex.Rules.Domain;
     
     #line default
     #line hidden
@@ -24,7 +23,6 @@ namespace ASP {
     #line hidden
     
     #line 3 "..\..\Areas\Mfp\Views\Shared\_script.cshtml"
-    using Ipp.SmartdocAPI_ws.Common.Beans;
     
     #line default
     #line hidden

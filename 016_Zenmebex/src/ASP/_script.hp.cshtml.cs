@@ -11,7 +11,6 @@ namespace ASP {
     using System.Web.WebPages;
     
     #line 3 "..\..\Areas\Mfp\Views\Shared\_script.hp.cshtml"
-    using ZenmeBex.Rules.Domain;
     
     #line default
     #line hidden
@@ -23,13 +22,11 @@ namespace ASP {
     #line hidden
     
     #line 1 "..\..\Areas\Mfp\Views\Shared\_script.hp.cshtml"
-    using System.Web.Optimization;
     
     #line default
     #line hidden
     
     #line 4 "..\..\Areas\Mfp\Views\Shared\_script.hp.cshtml"
-    using Ipp.SmartdocAPI_ws.Common.Beans;
     
     #line default
     #line hidden

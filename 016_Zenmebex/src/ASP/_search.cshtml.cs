@@ -3,7 +3,6 @@
 namespace ASP
 {
     #line 1 "..\..\Areas\Mfp\Views\Storage\_search.cshtml"
-    using ZenmeBex.Licensing;
     
     #line default
     #line hidden

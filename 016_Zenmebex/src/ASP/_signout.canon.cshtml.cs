@@ -17,13 +17,11 @@ namespace ASP {
     #line hidden
     
     #line 1 "..\..\Areas\Mfp\Views\Shared\_signout.canon.cshtml"
-    using System.Web.Optimization;
     
     #line default
     #line hidden
     
     #line 3 "..\..\Areas\Mfp\Views\Shared\_signout.canon.cshtml"
-    using Ipp.SmartdocAPI_ws.Common.Beans;
     
     #line default
     #line hidden

@@ -8,6 +8,7 @@ using ZenmeBex.InterOp;
 
 namespace ZenmeBex.Tests.Client
 {
+    [Collection(ZenmeBex.Tests.Lpd.ServicesCollection.Name)]
     public class ClientListenerTests
     {
         private const string Devices = "10.0.0.5,Office;10.0.0.6,Hall";

@@ -15,6 +15,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using BarcodeType = ZenmeBex.Ocr.Model.BarcodeType;
 
 namespace ZenmeBex.ScanBackend
 {
@@ -215,6 +216,11 @@ namespace ZenmeBex.ScanBackend
         private List<ZoneSettings> ToTesseractZones()
         {
             var zones = new List<ZoneSettings>();
+            // A flow without zones has no zone JSON.
+            if (string.IsNullOrEmpty(Flow.ZonesJson))
+            {
+                return zones;
+            }
             // Zones come from the "Zones" array of the flow's zone JSON. Fixed zones are left out,
             // and a missing key makes the parse fail.
             var zoneConfigs = JsonConvert.DeserializeObject<List<OcrZone>>(JObject.Parse(Flow.ZonesJson).GetValue("Zones").ToString()).Where(z => z.Type != OcrZoneType.Fixed);
@@ -246,7 +252,7 @@ namespace ZenmeBex.ScanBackend
         {
             // PDF/A-1 output uses Jpeg for grey and colour images, and other output uses Flate.
             // Bitonal images are always Ccitt4.
-            bool usePdfArchive = Output.PdfaType == PdfaType.PdfA1Standard || Output.PdfaType == PdfaType.PdfA1Fault;
+            bool usePdfArchive = Output.PdfaType == PdfaType.PdfA1A || Output.PdfaType == PdfaType.PdfA1B;
 
             PdfSettings pdfSettings = null;
             if (Output.Format.IsPdf())
@@ -271,7 +277,7 @@ namespace ZenmeBex.ScanBackend
 
                 // Only the MRC format turns on MRC, with a 150 background resolution, and the PDF
                 // reducer.
-                if (Output.Format == Format.FormatPDFMRC)
+                if (Output.Format == Format.OdPdfC)
                 {
                     pdfSettings.CompressionSettings.EnableMrc = true;
                     pdfSettings.CompressionSettings.MrcSettings = new MrcSettings

@@ -2,6 +2,7 @@ namespace ZenmeBex.ScanBackend
 {
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.Linq;
     using System.Threading;
 
     using NLog;
@@ -51,6 +52,20 @@ namespace ZenmeBex.ScanBackend
         }
 
         /// <summary>
+        /// Initializes the OCR pool and the ZenmeBex OCR engine (017) with the server's URL and data
+        /// directory.
+        /// </summary>
+        /// <param name="config">The ZenmeBex config.</param>
+        /// <param name="url">The server's URL.</param>
+        /// <param name="appData">The data directory.</param>
+        public static void InitPool(Config config, string url, string appData)
+        {
+            InitPool(config);
+            // Every slot of the new pool is free, so its count is the pool's size.
+            ZenmeBexOcrEngineFacade.Init(_pool._mutex.CurrentCount, url, appData);
+        }
+
+        /// <summary>
         /// Adds an OCR job to the thread pool.
         /// </summary>
         /// <param name="job">The request.</param>
@@ -80,29 +95,7 @@ namespace ZenmeBex.ScanBackend
                 var x = total.Elapsed;
                 this._log.Debug("New OCR scan! Waiting for OCR: {0:00}:{1:00}!, available: {2}", x.Minutes, x.Seconds, this._mutex.CurrentCount);
 
-                OCREngine ocr = new OCREngine(
-                    request.Descriptor.Flow,
-                    request.FlowRepository,
-                    request.ParameterRepository,
-                    request.Descriptor.Parameters,
-                    request.Descriptor.User);
-
-                // Fires with the day's volume and the remaining pages before and after this job,
-                // so the admin check sees exactly the drop this job caused.
-                ocr.DoOnFinish += (volume, start, end) =>
-                {
-                    OcrVolumeNotify.Check(request.Config.Mail, volume, start, end);
-                };
-
-                ocr.InsertImage(request.Files);
-
-                ocr.Process(request.TemporaryPath, request.Filename);
-
-                // The result is read before Unload so it is taken while the engine is still
-                // loaded.
-                var ret = ocr.Result;
-                ocr.Unload();
-                return ret;
+                return OcrEngineFactory.CreateEngine(request).Execute().ToList();
             }
             finally
             {

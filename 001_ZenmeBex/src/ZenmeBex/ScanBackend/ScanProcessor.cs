@@ -567,12 +567,7 @@ namespace ZenmeBex.ScanBackend
             if (count > 0)
             {
                 var request = new OcrRequest { Descriptor = _descriptor, FlowRepository = flowRepository, Files = files.Where(selector).ToList(), ParameterRepository= parameterRepository, TemporaryPath = _temporaryPath, Filename = _filename, Config = Config };
-#if OCR
                 result = OcrPool.AddJob(request);
-#else
-                // OCR (OcrPool and its engines) is not in this build yet.
-                throw new NotSupportedException("OCR is not part of this build.");
-#endif
                 if (_descriptor.Flow.Output().Format == Format.Word2005)
                 {
                     ConvertWordToWord2005(result);

@@ -50,13 +50,13 @@ namespace ZenmeBex.ScanBackend
                 case Format.Pdf:
                     return OutputFormat.Pdf;
                 case Format.B_SearchablePdfNoImages:
-                case Format.B_SearchablePdfImages:
+                case Format.OdPdf:
                     return OutputFormat.PdfA;
-                case Format.B_PdfA:
+                case Format.OdPdfA:
                     return OutputFormat.ImagePlusTxt;
                 case Format.B_Searchable:
                     return OutputFormat.ImageTxt;
-                case Format.B_pdfmrc:
+                case Format.OdPdfC:
                     return OutputFormat.PdfMrc;
                 default:
                     return OutputFormat.Pdf;
@@ -64,12 +64,12 @@ namespace ZenmeBex.ScanBackend
         }
 
         /// <summary>
-        /// Only plain Pdf and the two searchable PDF formats count here; B_PdfA and B_pdfmrc return
+        /// Only plain Pdf and the two searchable PDF formats count here; OdPdfA and OdPdfC return
         /// false even though their names mention PDF.
         /// </summary>
         public static bool IsPdf(this Format format)
         {
-            return format == Format.Pdf || format == Format.B_SearchablePdfNoImages || format == Format.B_SearchablePdfImages;
+            return format == Format.Pdf || format == Format.B_SearchablePdfNoImages || format == Format.OdPdf;
         }
 
         /// <summary>
@@ -80,77 +80,77 @@ namespace ZenmeBex.ScanBackend
         {
             switch (lang)
             {
-                case OcrLanguages.bg:
+                case OcrLanguages.Bulgarian:
                     return "bul";
-                case OcrLanguages.hr:
+                case OcrLanguages.Croatian:
                     return "hrv";
-                case OcrLanguages.cs:
+                case OcrLanguages.Czech:
                     return "ces";
-                case OcrLanguages.da:
+                case OcrLanguages.Danish:
                     return "dan";
-                case OcrLanguages.et:
+                case OcrLanguages.Estonian:
                     return "est";
-                case OcrLanguages.fi:
+                case OcrLanguages.Finnish:
                     return "fin";
-                case OcrLanguages.fr:
+                case OcrLanguages.French:
                     return "fra";
-                case OcrLanguages.ga:
+                case OcrLanguages.Irish:
                     return "gle";
-                case OcrLanguages.it:
+                case OcrLanguages.Italian:
                     return "ita";
-                case OcrLanguages.lt:
+                case OcrLanguages.Lithuanian:
                     return "lit";
-                case OcrLanguages.lv:
+                case OcrLanguages.Latvian:
                     return "lav";
-                case OcrLanguages.hu:
+                case OcrLanguages.Hungarian:
                     return "hun";
-                case OcrLanguages.mt:
+                case OcrLanguages.Maltese:
                     return "mlt";
-                case OcrLanguages.nb_no:
+                case OcrLanguages.Norwegian:
                     return "nor";
-                case OcrLanguages.de:
+                case OcrLanguages.German:
                     return "deu";
-                case OcrLanguages.nl:
+                case OcrLanguages.Dutch:
                     return "nld";
-                case OcrLanguages.pl:
+                case OcrLanguages.Polish:
                     return "pol";
-                case OcrLanguages.pt_pt:
+                case OcrLanguages.PortugueseStandard:
                     return "por";
-                case OcrLanguages.ro:
+                case OcrLanguages.Romanian:
                     return "ron";
-                case OcrLanguages.ru:
+                case OcrLanguages.Russian:
                     return "rus";
-                case OcrLanguages.el:
+                case OcrLanguages.Greek:
                     return "ell";
-                case OcrLanguages.sk:
+                case OcrLanguages.Slovak:
                     return "slk";
-                case OcrLanguages.sl:
+                case OcrLanguages.Slovenian:
                     return "slv";
-                case OcrLanguages.es:
+                case OcrLanguages.Spanish:
                     return "spa";
-                case OcrLanguages.sv:
+                case OcrLanguages.Swedish:
                     return "swe";
-                case OcrLanguages.sr_Cyrl:
+                case OcrLanguages.SerbianCyrillic:
                     return "srp";
-                case OcrLanguages.sr_Latn:
+                case OcrLanguages.SerbianLatin:
                     return "srp_latn";
-                case OcrLanguages.ar:
+                case OcrLanguages.Arabic:
                     return "ara";
-                case OcrLanguages.tr:
+                case OcrLanguages.Turkish:
                     return "tur";
-                case OcrLanguages.sq:
+                case OcrLanguages.Albanian:
                     return "sqi";
-                case OcrLanguages.mk:
+                case OcrLanguages.Macedonian:
                     return "mkd";
-                case OcrLanguages.uk:
+                case OcrLanguages.Ukrainian:
                     return "ukr";
-                case OcrLanguages.af:
+                case OcrLanguages.Afrikaans:
                     return "afr";
-                case OcrLanguages.sw:
+                case OcrLanguages.Swahili:
                     return "swa";
                 // Brazilian and European Portuguese share one code, so the engine receives "por"
                 // for both.
-                case OcrLanguages.pt_br:
+                case OcrLanguages.PortugueseBrazilian:
                     return "por";
                 // Chinese returns two codes joined by '+', so callers must pass this string
                 // through whole rather than treat it as a single code.
@@ -243,9 +243,9 @@ namespace ZenmeBex.ScanBackend
         {
             switch (type)
             {
-                case OcrZoneType.BARCODE:
+                case OcrZoneType.Barcode:
                     return ZoneType.Barcode;
-                case OcrZoneType.AREA:
+                case OcrZoneType.String:
                 case OcrZoneType.AREAOCR:
                 case OcrZoneType.AREABARCODE:
                 default:
@@ -261,33 +261,33 @@ namespace ZenmeBex.ScanBackend
         {
             switch (type)
             {
-                case ZenmeBex.Contracts.Entities.BarcodeType.AZTEC:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Aztec:
                     return ZenmeBex.Ocr.Model.BarcodeType.AZTEC;
-                case ZenmeBex.Contracts.Entities.BarcodeType.CODABAR:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Codabar:
                     return ZenmeBex.Ocr.Model.BarcodeType.CODABAR;
-                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_128:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Code128:
                     return ZenmeBex.Ocr.Model.BarcodeType.CODE_128;
-                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_39:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Code39:
                     return ZenmeBex.Ocr.Model.BarcodeType.CODE_39;
-                case ZenmeBex.Contracts.Entities.BarcodeType.CODE_93:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Code93:
                     return ZenmeBex.Ocr.Model.BarcodeType.CODE_93;
-                case ZenmeBex.Contracts.Entities.BarcodeType.DATA_MATRIX:
+                case ZenmeBex.Contracts.Entities.BarcodeType.DataMatrix:
                     return ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX;
-                case ZenmeBex.Contracts.Entities.BarcodeType.EAN_13:
+                case ZenmeBex.Contracts.Entities.BarcodeType.EAN13:
                     return ZenmeBex.Ocr.Model.BarcodeType.EAN_13;
-                case ZenmeBex.Contracts.Entities.BarcodeType.EAN_8:
+                case ZenmeBex.Contracts.Entities.BarcodeType.EAN8:
                     return ZenmeBex.Ocr.Model.BarcodeType.EAN_8;
-                case ZenmeBex.Contracts.Entities.BarcodeType.ITF:
+                case ZenmeBex.Contracts.Entities.BarcodeType.Interleaved25:
                     return ZenmeBex.Ocr.Model.BarcodeType.ITF;
                 case ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE:
                     return ZenmeBex.Ocr.Model.BarcodeType.MAXICODE;
-                case ZenmeBex.Contracts.Entities.BarcodeType.PDF_417:
+                case ZenmeBex.Contracts.Entities.BarcodeType.PDF417:
                     return ZenmeBex.Ocr.Model.BarcodeType.PDF_417;
-                case ZenmeBex.Contracts.Entities.BarcodeType.QR_CODE:
+                case ZenmeBex.Contracts.Entities.BarcodeType.QRCode:
                     return ZenmeBex.Ocr.Model.BarcodeType.QR_CODE;
-                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_A:
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPCA:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_A;
-                case ZenmeBex.Contracts.Entities.BarcodeType.UPC_E:
+                case ZenmeBex.Contracts.Entities.BarcodeType.UPCE:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_E;
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION;
@@ -295,7 +295,7 @@ namespace ZenmeBex.ScanBackend
                 // engine), and ToZenmeBex maps it back.
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN;
-                case ZenmeBex.Contracts.Entities.BarcodeType.GS1_128:
+                case ZenmeBex.Contracts.Entities.BarcodeType.UCC128:
                     return ZenmeBex.Ocr.Model.BarcodeType.GS1_128;
                 default:
                     return null;
@@ -310,41 +310,41 @@ namespace ZenmeBex.ScanBackend
             switch (type)
             {
                 case ZenmeBex.Ocr.Model.BarcodeType.AZTEC:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.AZTEC;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Aztec;
                 case ZenmeBex.Ocr.Model.BarcodeType.CODABAR:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.CODABAR;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Codabar;
                 case ZenmeBex.Ocr.Model.BarcodeType.CODE_128:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_128;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Code128;
                 case ZenmeBex.Ocr.Model.BarcodeType.CODE_39:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_39;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Code39;
                 case ZenmeBex.Ocr.Model.BarcodeType.CODE_93:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.CODE_93;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Code93;
                 case ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.DATA_MATRIX;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.DataMatrix;
                 case ZenmeBex.Ocr.Model.BarcodeType.EAN_13:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN_13;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN13;
                 case ZenmeBex.Ocr.Model.BarcodeType.EAN_8:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN_8;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.EAN8;
                 case ZenmeBex.Ocr.Model.BarcodeType.ITF:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.ITF;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Interleaved25;
                 case ZenmeBex.Ocr.Model.BarcodeType.MAXICODE:
                     return ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE;
                 case ZenmeBex.Ocr.Model.BarcodeType.PDF_417:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.PDF_417;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.PDF417;
                 case ZenmeBex.Ocr.Model.BarcodeType.QR_CODE:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.QR_CODE;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.QRCode;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_A:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_A;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPCA;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_E:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.UPC_E;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UPCE;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E;
                 case ZenmeBex.Ocr.Model.BarcodeType.GS1_128:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.GS1_128;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.UCC128;
                 default:
-                    return ZenmeBex.Contracts.Entities.BarcodeType.UNKNOWN;
+                    return ZenmeBex.Contracts.Entities.BarcodeType.Unknown;
             }
         }
     }

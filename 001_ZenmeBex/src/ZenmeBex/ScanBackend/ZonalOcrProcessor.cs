@@ -121,7 +121,7 @@ namespace ZenmeBex.ScanBackend
                     textBlock.RecognizerParams.SetPredefinedTextLanguage(_output.OcrLanguage);
                 }
 
-                if (zone.Type == OcrZoneType.HandPrinted)
+                if (zone.Type == OcrZoneType.Handprinted)
                 {
                     textBlock.RecognizerParams.TextTypes = 16;
                     textBlock.RecognizerParams.WritingStyle = WritingStyleEnum.WS_Auto;
@@ -224,7 +224,7 @@ namespace ZenmeBex.ScanBackend
             switch (type)
             {
                 case OcrZoneType.Barcode: return BlockTypeEnum.BT_Barcode;
-                case OcrZoneType.HandPrinted: return BlockTypeEnum.BT_Text;
+                case OcrZoneType.Handprinted: return BlockTypeEnum.BT_Text;
                 default: return BlockTypeEnum.BT_Text;
             }
         }

@@ -2,7 +2,6 @@ using System.IO;
 using Aspose.Email;
 using Aspose.Email.Imap;
 using NLog;
-using ZenmeBex.Contracts.Attributes;
 using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Utils;
 using System;

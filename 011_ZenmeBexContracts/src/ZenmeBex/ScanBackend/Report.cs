@@ -13,7 +13,11 @@ namespace ZenmeBex.ScanBackend
     {
         Ok,
         Warning,
-        Failed
+        Failed,
+
+        // Names the scan back end's OCR (001 OcrEngineFactory) uses.
+        Fail = Failed,
+        Done = Ok
     }
 
     public class Report

@@ -19,7 +19,9 @@ using ZenmeBex.Web.Areas.Mfp;
 using ZenmeBex.Web.Areas.Terminal;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
+#if HP_OXPD
 using ZenmeBex.Web.hp;
+#endif
 using ZenmeBex.Web.i18n;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Plumbing;
@@ -48,6 +50,7 @@ using System.Web.WebPages;
 using ZenmeBex.Converter;
 using System.Web.UI;
 using System.Diagnostics;
+using Configuration = ZenmeBex.Dao.Migrations.Configuration;
 
 namespace ZenmeBex.Web
 {
@@ -64,8 +67,12 @@ namespace ZenmeBex.Web
         private DirectoryMonitor monitor;
         private static LicenseInfo _license;
 
-        public MvcApplication()
+        // Subscribed in Init, after the modules: Mono's System.Web runs handlers added in the
+        // constructor before the modules' ones (IIS runs the application's last), and the
+        // authentication handler needs the user that FormsAuthenticationModule sets.
+        public override void Init()
         {
+            base.Init();
             // No-cache headers go out only for requests routed into an area, so pages outside
             // areas keep their default caching.
             EndRequest += DisableCache;
@@ -377,11 +384,13 @@ namespace ZenmeBex.Web
             );
             // WCF endpoints for the HP agents, added after Default. A path such as "hpCard" may
             // match Default first unless a constraint or controller lookup rejects it.
+#if HP_OXPD
             routes.Add(new ServiceRoute("hpAuthentication", new MyServiceHostFactory(), typeof(AuthenticationAgent)));
             routes.Add(new ServiceRoute("hpAuthorization", new MyServiceHostFactory(), typeof(AuthorizationAgent)));
             routes.Add(new ServiceRoute("hpStatistic", new MyServiceHostFactory(), typeof(StatisticAgent)));
             routes.Add(new ServiceRoute("hpCard", new MyServiceHostFactory(), typeof(CardAgent)));
             routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
+#endif
         }
 
         private static String uiContext = "OXPd.UIContextId";

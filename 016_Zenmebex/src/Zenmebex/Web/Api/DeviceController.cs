@@ -3,6 +3,8 @@ using System.Linq;
 using System.Web.Http;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
+using Vendor = ZenmeBex.Contracts.Entities.Vendors;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
 
@@ -22,7 +24,7 @@ namespace ZenmeBex.Web.Api
         {
             // Lists only licensed devices and leaves out the Epson large-format vendor, so those
             // devices never show up in this list even when licensed.
-            return DeviceRepo.All().Where(e => e.Vendor != Vendor.EpsonLfp && e.License != License.None).ToList();
+            return DeviceRepo.All().Where(e => e.Vendor != Vendor.EpsonLfp && e.License != MfpLicense.None).ToList();
         }
 
         public Device Get(long id)

@@ -1,7 +1,6 @@
 using NLog;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
-using ZenmeBex.Contracts.Extensions;
 using ZenmeBex.Web.Helpers;
 using System;
 using System.Collections.Generic;

@@ -71,14 +71,14 @@ namespace ZenmeBex.Web.Controllers
                 catch (System.DirectoryServices.AccountManagement.PrincipalServerDownException ex)
                 {
                     Log.Error(ex, "Server is down.");
-                    ModelState.AddModelError("", _("Principal server is down."));
+                    ModelState.AddModelError("", __("Principal server is down."));
                     return View(model);
                 }
             }
 
             if (login1 == null)
             {
-                ModelState.AddModelError("", _("Credentials incorrect."));
+                ModelState.AddModelError("", __("Credentials incorrect."));
                 return View(model);
             }
 			// Group 1 is passed to the ticket as the "everyone" group when evaluating access

@@ -19,7 +19,7 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Evaluate(ConversionEvaluationModel model)
         {
             var converters = Server.MapPath("~/App_Data/conversions.txt");
-            var converterNames = string.IsNullOrEmpty(model.Conversion) ? File.ReadAllLines(converters) : new[] {model.Conversion};
+            var converterNames = string.IsNullOrEmpty(model.Conversion) ? System.IO.File.ReadAllLines(converters) : new[] {model.Conversion};
             var result = new ConversionEvaluationResultModel();
             foreach (var converterName in converterNames)
             {

@@ -11,7 +11,6 @@ using ZenmeBex.Web.Models;
 using System.Configuration;
 using ZenmeBex.Contracts.Configuration;
 using Newtonsoft.Json;
-using ZenmeBex.Contracts.ViewModels;
 using ZenmeBex.Storage;
 using ZenmeBex.Storage.Helpers;
 using System.Security.Cryptography;

@@ -7,7 +7,7 @@ namespace ZenmeBex.Web.Controllers
     [Authorize(Roles = "Admin")]
     public class MobileOcrController : DestinationController
     {
-        public MobileOcrController(IDestinationRepository repo, IScanFlowRepository flowRepo) : base(repo, flowRepo)
+        public MobileOcrController(IDestinationRepository repo, IScanFlowRepository flowRepo, IGroupRepository groupRepo) : base(repo, flowRepo, groupRepo)
         {
         }
         protected override ProcessingType Processing()

@@ -7,13 +7,17 @@ using ZenmeBex.Contracts.Entities;
 using PagedList;
 using CsvHelper;
 using CsvHelper.Configuration;
-using ZenmeBex.Web.Managers;
 
 namespace ZenmeBex.Web.Controllers
 {
-    public sealed class ProjectMapping : CsvClassMap<Project>
+    public sealed class ProjectMapping : ClassMap<Project>
     {
-        public override void CreateMap()
+        public ProjectMapping()
+        {
+            CreateMap();
+        }
+
+        public void CreateMap()
         {
             Map(m => m.Id).Ignore();
             Map(m => m.Group).Ignore();

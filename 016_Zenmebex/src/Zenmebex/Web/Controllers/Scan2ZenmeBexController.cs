@@ -7,7 +7,6 @@ using System.Web.Mvc;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
-using ZenmeBex.Contracts.Exceptions;
 using ZenmeBex.Contracts.Utils;
 using ZenmeBex.Web.Helpers;
 

@@ -11,6 +11,7 @@ using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Contracts.Utils;
 using System.Web.Hosting;
+using Vendor = ZenmeBex.Contracts.Entities.Vendors;
 
 namespace ZenmeBex.Web.Helpers
 {

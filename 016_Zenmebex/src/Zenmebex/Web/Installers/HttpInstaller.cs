@@ -13,7 +13,7 @@ namespace ZenmeBex.Web.Installers
             // Registers the HttpContext of the request that runs the installer as a fixed
             // instance; the per-request lifestyle does not re-read HttpContext.Current on later
             // requests.
-            container.Register(Component.For<HttpContext>().Instance(HttpContext.Current).LifestylePerWebRequest());
+            container.Register(Component.For<HttpContext>().Instance(HttpContext.Current).LifestyleScoped<PerWebRequestScopeAccessor>());
         }
     }
 }

@@ -11,10 +11,10 @@ namespace ZenmeBex.Web.Installers
         {
             // One DbContext per web request, so all repositories resolved in the same request
             // share it and its change tracking.
-            container.Register(Component.For<ZenmeBexDbContext>().LifeStyle.PerWebRequest);
+            container.Register(Component.For<ZenmeBexDbContext>().LifestyleScoped<PerWebRequestScopeAccessor>());
             // Picks up every type in the UserRepository namespace and exposes it through its
             // default interfaces, so a new repository there needs no explicit registration.
-            container.Register(AllTypes.FromAssemblyContaining(typeof(UserRepository)).InSameNamespaceAs<UserRepository>().WithServiceDefaultInterfaces().LifestylePerWebRequest());
+            container.Register(Classes.FromAssemblyContaining(typeof(UserRepository)).InSameNamespaceAs<UserRepository>().WithServiceDefaultInterfaces().LifestyleScoped<PerWebRequestScopeAccessor>());
         }
     }
 

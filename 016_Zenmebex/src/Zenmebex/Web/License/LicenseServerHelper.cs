@@ -8,6 +8,7 @@ using System.Web.Http;
 using ZenmeBex.Contracts;
 using ZenmeBex.Web.Helpers;
 using RestSharp.Extensions;
+using WebException = System.Net.WebException;
 
 namespace ZenmeBex.Web.License
 {

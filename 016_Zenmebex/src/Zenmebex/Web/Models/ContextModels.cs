@@ -23,7 +23,6 @@ using Microsoft.Win32;
 using System.Security.Principal;
 using Microsoft.Web.Administration;
 using ZenmeBex.Dao;
-using ZenmeBex.Contracts.Scanning;
 using PagedList;
 using ZenmeBex.Rules;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.Http.Dependencies;
 using Castle.MicroKernel;
 using Castle.MicroKernel.Lifestyle;
+using IDependencyResolver = System.Web.Http.Dependencies.IDependencyResolver;
 
 namespace ZenmeBex.Web.Plumbing
 {

@@ -7,6 +7,7 @@ using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
 using ZenmeBex.Web.Helpers;
+using ClusterRole = ZenmeBex.Contracts.Enums.NodeType;
 
 namespace ZenmeBex.Web.Tasks {
     public class ConfigSync {

@@ -8,6 +8,7 @@ using ZenmeBex.Rules;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
 using RestSharp;
+using ClusterNodeType = ZenmeBex.Contracts.Enums.NodeType;
 
 namespace ZenmeBex.Web.Tasks
 {

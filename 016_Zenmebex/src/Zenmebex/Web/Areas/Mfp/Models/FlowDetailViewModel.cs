@@ -27,7 +27,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
             Parameters = new List<Parameter>();
         }
 
-        public FlowDetailViewModel(i18n.ILocalizing localizing, ScanFlow scanFlow)
+        public FlowDetailViewModel(global::i18n.ILocalizing localizing, ScanFlow scanFlow)
         {
             Id = scanFlow.Id;
             Name = scanFlow.Name;

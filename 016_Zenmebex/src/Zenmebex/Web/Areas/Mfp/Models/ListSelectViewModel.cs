@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZenmeBex.Audit;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Web.Models;
 

@@ -13,13 +13,13 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
 
         public long ParameterId { get; set; }
 
-        private i18n.ILocalizing Localizing { get; set; }
+        private global::i18n.ILocalizing Localizing { get; set; }
 
         public Setting()
         {
         }
 
-        public Setting(i18n.ILocalizing localizing, ScanParameterConfiguration ss) : base(ss)
+        public Setting(global::i18n.ILocalizing localizing, ScanParameterConfiguration ss) : base(ss)
         {
             Localizing = localizing;
             Editable = ss.Editable;

@@ -1,0 +1,1 @@
+<%@ Application Inherits="ZenmeBex.Web.MvcApplication" Language="C#" %>

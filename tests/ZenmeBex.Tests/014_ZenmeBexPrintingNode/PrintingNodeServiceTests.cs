@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZenmeBex.Client;
+using ZenmeBex.Tests.Lpd;
+using ZenmeBex.Tests.Service;
+
+namespace ZenmeBex.Tests.PrintingNode
+{
+    /// <summary>
+    /// The jobs of the printing node (014): LPD intake, the offline question to the user's
+    /// client, and the requests its web server answers.
+    /// </summary>
+    [Collection(ServicesCollection.Name)]
+    public class PrintingNodeServiceTests : IClassFixture<PrintingNodeFixture>
+    {
+        private readonly PrintingNodeFixture _fixture;
+
+        public PrintingNodeServiceTests(PrintingNodeFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void AnLpdJobIsSpooledAndRegisteredForThisNode()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "%PDF-1.4\n%node job\n");
+            try
+            {
+                LprClient.Print(PrintingNodeFixture.LpdPort, "bob", "Invoice", file);
+
+                var accept = _fixture.WebApp.Next("Spooler/Accept", call => call.Form["title"] == "Invoice").Form;
+                Assert.Equal("5", accept["nodeId"]);
+                Assert.Equal("bob", accept["user"]);
+                Assert.Equal("Invoice", accept["title"]);
+                Assert.Equal("Pdf", accept["pdl"]);
+                Assert.EndsWith(".pdf", accept["filename"]);
+                Assert.Equal("%PDF-1.4\n%node job\n", File.ReadAllText(Path.Combine(PrintingNodeFixture.Spooler, accept["filename"])));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void WhenTheServerRefusesAJobTheClientIsAskedAndReleasesItOnAPrinterTheNodeUsed()
+        {
+            var printer = new TcpListener(IPAddress.Loopback, 9100);
+            printer.Start();
+            var received = Task.Run(() =>
+            {
+                using (var connection = printer.AcceptTcpClient())
+                using (var data = new MemoryStream())
+                {
+                    connection.GetStream().CopyTo(data);
+                    return Encoding.ASCII.GetString(data.ToArray());
+                }
+            });
+            string offered = null;
+            var decision = CurrentDecision.Instance;
+            decision.Remember = false;
+            var client = new ClientListener(14262, () =>
+            {
+                offered = string.Join(";", decision.Printers.Select(p => p.Ip + "," + p.Name));
+                decision.Release = true;
+                decision.Printer = decision.Printers.First(p => p.Name == "Hall");
+            });
+            client.Start();
+            _fixture.AcceptAnswer = "-1";
+            try
+            {
+                using (var lpr = new TcpClient("127.0.0.1", PrintingNodeFixture.LpdPort))
+                {
+                    var stream = LprClient.Open(lpr, "lp");
+                    LprClient.File(stream, '\x02', "cfA009localhost", LprClient.ControlFile("localhost", "carol", "Offline"));
+                    LprClient.File(stream, '\x03', "dfA009localhost", Encoding.ASCII.GetBytes("%PDF-1.4\n%offline\n"));
+                }
+
+                Assert.True(received.Wait(20000), "the job did not reach the printer");
+                Assert.Contains("%PDF-1.4\n%offline\n", received.Result);
+                Assert.Contains("127.0.0.1,Hall", offered);
+            }
+            finally
+            {
+                _fixture.AcceptAnswer = "0";
+                client.Stop();
+                printer.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheWebServerDispatchesByPathAndAnswersOtherPathsWith404()
+        {
+            Assert.Equal("Good morning Ann!", Request("GET", "Morning?name=Ann"));
+            Assert.Equal("ok", Request("GET", "api/Status"));
+
+            var error = Assert.Throws<WebException>(() => Request("GET", "Unknown/Path"));
+            var response = (HttpWebResponse)error.Response;
+            Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                Assert.Equal("Could not find resource.", reader.ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void ASpooledJobIsServedCountedPreviewedAndDeleted()
+        {
+            var name = Guid.NewGuid().ToString("N") + ".pdf";
+            var id = new Random().Next(100000, 999999);
+            var path = Path.Combine(PrintingNodeFixture.Spooler, name);
+            File.WriteAllBytes(path, OnePagePdf());
+
+            Assert.Equal(Encoding.ASCII.GetString(OnePagePdf()), Request("GET", "File?file=" + name));
+            Assert.Equal("1", Request("GET", $"NumberOfPages?id={id}&file={name}"));
+            var preview = JObject.Parse(Request("GET", $"Preview?id={id}&file={name}&page=0"));
+            Assert.Equal(1, (int)preview["PageCount"]);
+            Assert.StartsWith("/9j/", (string)preview["Base64"]);
+
+            Assert.Equal(string.Empty, Request("GET", $"Delete?id={id}&path={name}"));
+            Assert.False(File.Exists(path));
+            Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "zenmebex", "preview", id.ToString())));
+            Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)Assert.Throws<WebException>(() => Request("GET", "File?file=" + name)).Response).StatusCode);
+        }
+
+        private string Request(string method, string path)
+        {
+            var request = WebRequest.CreateHttp(_fixture.Url + path);
+            request.Method = method;
+            using (var response = request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.ASCII))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// A PDF of one page with a filled square.
+        /// </summary>
+        private static byte[] OnePagePdf()
+        {
+            var objects = new[]
+            {
+                "<</Type/Catalog/Pages 2 0 R>>",
+                "<</Type/Pages/Kids[3 0 R]/Count 1>>",
+                "<</Type/Page/Parent 2 0 R/MediaBox[0 0 200 200]/Contents 4 0 R/Resources<<>>>>",
+                "<</Length 27>>stream\n0 0 1 rg 20 20 160 160 re f\nendstream"
+            };
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new int[objects.Length];
+            for (var i = 0; i < objects.Length; i++)
+            {
+                offsets[i] = pdf.Length;
+                pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+            }
+            var xref = pdf.Length;
+            pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+            foreach (var offset in offsets)
+            {
+                pdf.Append($"{offset:D10} 00000 n \n");
+            }
+            pdf.Append($"trailer\n<</Size {objects.Length + 1}/Root 1 0 R>>\nstartxref\n{xref}\n%%EOF\n");
+            return Encoding.ASCII.GetBytes(pdf.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Starting the node registers it and opens its listeners; stopping closes them and keeps the
+    /// used printers.
+    /// </summary>
+    [Collection(ServicesCollection.Name)]
+    public class PrintingNodeStartStopTests
+    {
+        [Fact]
+        public void TheNodeRegistersOpensItsListenersAndClosesThemOnStop()
+        {
+            Directory.CreateDirectory(PrintingNodeFixture.Spooler);
+            var devices = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "used-devices.json");
+            File.Delete(devices);
+            using (var webApp = new WebAppSink(call => call.Path == "api/Node" ? "{\"Id\":5}" : null))
+            using (var service = new TestPrintingNodeService())
+            {
+                service.Start();
+
+                var node = JObject.Parse(webApp.Next("api/Node").Body);
+                Assert.Equal(Environment.MachineName, (string)node["Hostname"]);
+                Assert.Equal("https://127.0.0.1:18264", (string)node["Ip"]);
+                Assert.True(ServicesCollection.WaitFor(PrintingNodeFixture.LpdPort, true), "LPD does not listen");
+                Assert.True(ServicesCollection.WaitFor(18264, true), "the web server does not listen");
+
+                service.Halt();
+                Assert.True(ServicesCollection.WaitFor(PrintingNodeFixture.LpdPort, false), "LPD still listens");
+                Assert.True(ServicesCollection.WaitFor(18264, false), "the web server still listens");
+                Assert.Equal("[]", File.ReadAllText(devices));
+            }
+        }
+    }
+}
