@@ -204,6 +204,14 @@ namespace ZenmeBex.Ipp
         {
             Name = "Error"
         };
+
+        /// <summary>
+        /// Capabilities of a panel whose printer is not queried (Ricoh).
+        /// </summary>
+        public static PrinterCapabilities Simple = new PrinterCapabilities
+        {
+            Name = "Simple"
+        };
         /// <summary>
         /// Fixed capabilities for printing to the local machine, built without querying a printer.
         /// </summary>

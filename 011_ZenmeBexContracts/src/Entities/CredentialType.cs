@@ -149,6 +149,7 @@ namespace ZenmeBex.Contracts.Entities
 
         Barcode = 30,
 
-        Ean = Barcode
+        Ean = Barcode,
+        Unknown = 31
     }
 }

@@ -49,5 +49,13 @@ namespace ZenmeBex.Contracts.Entities
             }
             return false;
         }
+
+        /// <summary>
+        /// Connectors a terminal lists for printing from: the types that support print.
+        /// </summary>
+        public static bool IsVisibleOnTerminal(this DestinationTypes input)
+        {
+            return input.SupportsPrint();
+        }
     }
 }

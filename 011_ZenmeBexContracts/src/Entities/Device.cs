@@ -36,6 +36,7 @@ namespace ZenmeBex.Contracts.Entities
 		public String Language { get; set; }
 		public Boolean PreferSsl { get; set; }
 		public DisplaySettings DisplaySetting { get; set; }
+		public TerminalLayout TerminalLayout { get; set; }
 	    public CardAssignmentMethod CardAssignmentMethod { get; set; }
 	    public bool PrintAll { get; set; }
         public bool SeparateApplicationRegistration { get; set; }

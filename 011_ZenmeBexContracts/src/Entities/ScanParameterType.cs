@@ -65,6 +65,7 @@ namespace ZenmeBex.Contracts.Entities
 
         ExternalScript = 16,
 
-        Range = 17
+        Range = 17,
+        Project = 18
     }
 }

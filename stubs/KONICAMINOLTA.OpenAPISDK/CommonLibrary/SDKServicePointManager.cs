@@ -73,9 +73,9 @@ namespace KONICAMINOLTA.OpenAPISDK.CommonLibrary.Facade
                     listener.AcceptTcpClient().Close();
                 }
             }
-            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
-                // Close stopped the listener.
+                // Close stopped the listener (before the first accept, Mono says "Not listening").
             }
         }
     }

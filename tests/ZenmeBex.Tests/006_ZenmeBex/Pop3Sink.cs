@@ -58,7 +58,7 @@ namespace ZenmeBex.Tests.Service
                     }
                 }
             }
-            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is IOException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is IOException || e is InvalidOperationException)
             {
                 // Dispose stopped the listener.
             }

@@ -259,7 +259,7 @@ namespace ZenmeBex.Web.Controllers
             }
         }
 
-        IList<Credential> ValidateCredentials(IList<Credential> newCredentials, IList<Credential> originalCredentials = null)
+        IList<Credential> ValidateCredentials(IList<Credential> newCredentials, ICollection<Credential> originalCredentials = null)
         {
             // Drop empty credentials
             newCredentials = newCredentials.Where(e => !string.IsNullOrEmpty(e.Value)).ToList();

@@ -656,7 +656,7 @@ namespace ZenmeBex.Web.Models
 	{
 		public EventSource Source { get; set; }
 
-		public IList<EventLog> List { get; set; }
+		public IPagedList<UnauthorizedAccess> List { get; set; }
 
 		public int? Page { get; set; }
 
@@ -666,7 +666,7 @@ namespace ZenmeBex.Web.Models
 
 		}
 
-		public UnauthorizedAccessListViewModel(IList<EventLog> list)
+		public UnauthorizedAccessListViewModel(IPagedList<UnauthorizedAccess> list)
 		{
 			List = list;
 		}

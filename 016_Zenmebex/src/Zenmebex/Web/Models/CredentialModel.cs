@@ -10,6 +10,10 @@ namespace ZenmeBex.Web.Models
 
         public bool ShowTrash { get; set; }
 
+        public bool IsRequired { get; set; }
+
+        public bool Editable { get; set; }
+
         /// <summary>
         /// Id, Type and Value throw when the wrapped credential is null; check IsFilled before
         /// reading them.
@@ -25,11 +29,11 @@ namespace ZenmeBex.Web.Models
         /// </summary>
         public bool IsFilled => Credential != null;
 
-        public CredentialModel(Credential credential, bool showPlus, bool showTrash)
+        public CredentialModel(Credential credential, bool isRequired, bool editable)
         {
             Credential = credential;
-            ShowPlus = showPlus;
-            ShowTrash = showTrash;
+            IsRequired = isRequired;
+            Editable = editable;
         }
     }
 }

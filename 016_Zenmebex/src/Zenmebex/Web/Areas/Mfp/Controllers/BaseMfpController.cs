@@ -4,7 +4,6 @@ using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Contracts.HelperObjects;
-using ZenmeBex.Web.Areas.Mfp.Helpers;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;

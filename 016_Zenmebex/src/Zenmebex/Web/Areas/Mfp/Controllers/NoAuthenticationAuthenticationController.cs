@@ -5,6 +5,7 @@ using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.Helpers;
+using ZenmeBex.Web.License;
 using ZenmeBex.Web.Mfp.Models;
 
 namespace ZenmeBex.Web.Areas.Mfp.Controllers
@@ -35,7 +36,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             }
             var model = new AuthenticationViewModel(page ?? 0, letters, userFilter);
             var itemsPerPage = ScreenResolutionHelper.ListItemsPerPage(Device.Resolution);
-            var query = _repository.All().OrderBy(e => e.Surname).ThenBy(e => e.Name);
+            IQueryable<User> query = _repository.All().OrderBy(e => e.Surname).ThenBy(e => e.Name);
             if (!string.IsNullOrEmpty(userFilter))
             {
                 var firstLetters = userFilter.Split(',');

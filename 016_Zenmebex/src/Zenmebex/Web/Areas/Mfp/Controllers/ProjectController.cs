@@ -5,13 +5,10 @@ using System.Web;
 using System.Web.Mvc;
 using NLog;
 using ZenmeBex.Contracts;
-using ZenmeBex.Contracts.Converters;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Contracts.HelperObjects;
 using ZenmeBex.Contracts.Utils;
-using ZenmeBex.Web.Areas.Mfp.Classes;
-using ZenmeBex.Web.Areas.Mfp.FlowModel;
 using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
@@ -43,7 +40,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 		{
 			int perPage = ScreenResolutionHelper.ListItemsPerPage(Device.Resolution);
 			var ge = new GroupEvaluate(_userRepo, _groupRepo, LoggedUser.Id);
-			var projects = ge.Projects().AsQueryable().OrderBy(e => e.Code).ThenBy(e => e.Name);
+			IQueryable<Project> projects = ge.Projects().AsQueryable().OrderBy(e => e.Code).ThenBy(e => e.Name);
 			if (!string.IsNullOrEmpty(filter))
 			{
 				var firstLetters = filter.Split(',');

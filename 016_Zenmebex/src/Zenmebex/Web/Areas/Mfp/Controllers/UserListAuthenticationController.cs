@@ -37,7 +37,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 		    var model = new AuthenticationViewModel(page ?? 0, letters, userFilter);
 		    var numOfItems = ScreenResolutionHelper.ListItemsPerPage(Device.Resolution);
 
-		    var query = _repository.All().OrderBy(e => e.Surname).ThenBy(e => e.Name);
+		    IQueryable<User> query = _repository.All().OrderBy(e => e.Surname).ThenBy(e => e.Name);
 		    if (!string.IsNullOrEmpty(userFilter))
 		    {
 			    var firstLetters = userFilter.Split(',');

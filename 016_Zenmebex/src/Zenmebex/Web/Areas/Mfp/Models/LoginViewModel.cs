@@ -24,7 +24,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
                         new Credential(CredentialType.Password, Password),
                     });
                     break;
-                case AuthenticationMethods.Login:
+                case AuthenticationMethods.SingleSignOn:
                     list.Add(new Credential(CredentialType.UserName, UserName));
                     break;
                 case AuthenticationMethods.Pin:
