@@ -35,6 +35,10 @@ namespace ZenmeBex.Contracts
         public String Name { get; set; }
         public string Department { get; set; }
 
+        // Read by the web application's reports (016); filled only by a query that returns them.
+        public string ExternalId { get; set; }
+        public long DepartmentId { get; set; }
+
         public long DeviceId { get; set; }
         public String DeviceName { get; set; }
         public string Location { get; set; }

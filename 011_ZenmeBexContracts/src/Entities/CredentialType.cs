@@ -150,6 +150,18 @@ namespace ZenmeBex.Contracts.Entities
         Barcode = 30,
 
         Ean = Barcode,
-        Unknown = 31
+        Unknown = 31,
+
+        // The user import (016 UserImport/UserComparer): the imported cards are Card; the other
+        // kinds are its own.
+        CardNumber = Card,
+
+        AdditionalCardNumber = Card,
+
+        QuickLogin = 32,
+
+        PersonalNumber = 33,
+
+        License = 34
     }
 }

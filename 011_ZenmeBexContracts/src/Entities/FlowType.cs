@@ -10,6 +10,9 @@ namespace ZenmeBex.Contracts.Entities
         HotFolder,
 
         // Names the web application (016) uses.
-        Mailbox = 2
+        Mailbox = 2,
+
+        // The root scan folder, which the licence integrity check (016 Tasks) does not count.
+        ScanFolder = 3
     }
 }

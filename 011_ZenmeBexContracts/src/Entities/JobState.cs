@@ -53,6 +53,11 @@ namespace ZenmeBex.Contracts.Entities
 
         Queued = 16384,
 
-        Scanned = 32768
+        Scanned = 32768,
+
+        // The tabs of the panels' print release (016 Mfp Print/Index).
+        active = Waiting,
+
+        completed = Printed
     }
 }

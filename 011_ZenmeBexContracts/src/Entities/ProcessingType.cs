@@ -16,6 +16,9 @@ namespace ZenmeBex.Contracts.Entities
 
         Ocr = OcrDestination,
 
-        DAV = 3
+        DAV = 3,
+
+        // Destinations offered by the web application's type-ahead (016 AutocompleteController).
+        Field = 4
     }
 }

@@ -5,7 +5,6 @@ namespace ASP {
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
@@ -30,7 +29,7 @@ namespace ASP {
                 
                 WriteLiteralTo(__razor_helper_writer, ">");
                 
-                WriteTo(__razor_helper_writer, @base.@_(state.ToString()));
+                WriteTo(__razor_helper_writer, base.@_(state.ToString()));
                 
                 WriteLiteralTo(__razor_helper_writer, "</a></li>\r\n");
             });
@@ -40,7 +39,7 @@ namespace ASP {
         public override void Execute() {
             ViewBag.Title = "Print list";
             
-            ViewBag.GreenButton = "submitFormForJobs('" + @base.Url.Action("Print") + "')";
+            ViewBag.GreenButton = "submitFormForJobs('" + base.Url.Action("Print") + "')";
             
 WriteLiteral("\r\n\r\n");
 
@@ -69,7 +68,7 @@ WriteLiteral(" id=\"user-list\"");
 
 WriteLiteral(">");
 
-    Write(@base.@_("No Print Job is available"));
+    Write(base.@_("No Print Job is available"));
 
 WriteLiteral(".</div>");
 }
@@ -147,7 +146,7 @@ WriteLiteral(" class=\"label\"");
 
 WriteLiteral(">");
 
-                                                                                                                                                                                                                                                                     Write(@base.@_("Info"));
+                                                                                                                                                                                                                                                                     Write(base.@_("Info"));
 
 WriteLiteral("</span></span>\r\n</div>");
 }

@@ -64,7 +64,7 @@ namespace ZenmeBex.Web.Api {
 			PrepareExcel(report, excelFile);
 			try {
 				NotifyHelper nHelp = new NotifyHelper(Config.Mail);
-				nHelp.Notify(report.Destination, report.Subject ?? "ZenmeBex report", report.Body ?? "See attached file(s).", excelFile, false);
+				nHelp.Notify(report.Destination, report.Subject ?? "ZenmeBex report", report.Body ?? "See attached file(s).", excelFile);
 			} finally {
 				File.Delete(excelFile);
 			}
@@ -112,15 +112,16 @@ namespace ZenmeBex.Web.Api {
 		}
 	}
 
-	public sealed class CsvMapping : CsvClassMap<AccObj> {
+	public sealed class CsvMapping : ClassMap<AccObj> {
 		private Contracts.Enums.GroupReportBy GroupBy { get; set; }
 		private int Index { get; set; }
 
 		public CsvMapping(Contracts.Enums.GroupReportBy groupBy) {
 			this.GroupBy = groupBy;
+			CreateMap();
 		}
 
-		public override void CreateMap() {
+		private void CreateMap() {
 			Map(m => m.XDate).Ignore();
 			Map(m => m.DayOfWeek).Ignore();
 			Map(m => m.Operation).Ignore();

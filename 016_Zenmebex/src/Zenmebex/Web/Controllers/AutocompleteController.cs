@@ -52,7 +52,7 @@ namespace ZenmeBex.Web.Controllers
             IQueryable<User> users = UserRepo.All(display).Where(e => e.Name.StartsWith(term) || e.Surname.StartsWith(term) || (e.Name + " " + e.Surname).StartsWith(term));
             // Department managers see only users from their own department. This relies on the
             // principal being a ZenmeBexPrincipal with a loaded user and department.
-            if (User.IsInRole(WebInterface.DeptManager))
+            if (User.IsInRole(WebInterface.DepartmentManager))
                 users = users.Where(e => e.Department.Id == ((ZenmeBexPrincipal)User).User.Department.Id);
             // ToList runs the query before the projection, so UserNameDepartment is built in
             // memory, not translated to SQL.
@@ -143,7 +143,7 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Destination(string term)
         {
             // Only destinations whose processing is Field are offered.
-            var result = DestRepo.All().Where(e => e.Processing == Contracts.Enums.DestinationProcessing.Field && e.Name.Contains(term)).OrderBy(e => e.Name).ToList().Select(e => new { e.Id, e.Name }).ToArray();
+            var result = DestRepo.All().Where(e => e.Processing == ProcessingType.Field && e.Name.Contains(term)).OrderBy(e => e.Name).ToList().Select(e => new { e.Id, e.Name }).ToArray();
             return Json(result, JsonRequestBehavior.AllowGet);
         }
     }

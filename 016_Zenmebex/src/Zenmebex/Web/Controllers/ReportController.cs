@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 using CsvHelper;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Enums;
-using ZenmeBex.Web.Filters;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.Models;
 

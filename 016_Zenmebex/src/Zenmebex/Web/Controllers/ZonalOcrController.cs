@@ -25,13 +25,14 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Index(long id)
         {
             var flow = FlowRepository.Get(id);
+            var zones = flow.ZonesDefinition().Zones;
             var model = new ZonalOcrViewModel
             {
                 Flow = id,
                 FlowName = flow.Name,
-                ZoneDefinition = flow.Output.Zones,
+                ZoneDefinition = zones != null ? JsonConvert.SerializeObject(zones) : null,
                 EnableIcr = OCREngine.IsIcrEnabled(),
-                HideSeparator = flow.Output.Separation != SeparateMode.SeparateNone
+                HideSeparator = flow.Separation().Separation != SeparateMode.SeparateNone
             };
 
             string backgroundPath = string.Format("/Content/zones/{0}.jpg", flow.Id);
@@ -49,7 +50,10 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Save(ZonalOcrViewModel model)
         {
             var flow = FlowRepository.Get(model.Flow);
-            flow.Output.Zones = model.ZoneDefinition;
+            // The zones are kept with the page size in ZonesJson ({Zones, Width, Height}).
+            var zones = flow.ZonesDefinition();
+            zones.Zones = JsonConvert.DeserializeObject<List<OcrZone>>(model.ZoneDefinition ?? string.Empty);
+            flow.ZonesJson = JsonConvert.SerializeObject(zones);
             FlowRepository.Update(flow);
             if (model.BackgroundImage != null)
             {

@@ -29,7 +29,7 @@ namespace ZenmeBex.Web.Tasks
                     var captureDevices = storableDevices.Count(e => e.License == MfpLicense.CaptureLicense);
                     var printDevices = storableDevices.Count(e => e.License == MfpLicense.PrintLicense);
                     var movexDevices = storableDevices.Count(e => e.License == MfpLicense.MovexLicense);
-                    var scanFlows = scanRepository.All().Count(e => e.Enabled && e.Type != ScanFlowType.ScanFolder); // root folder does not count
+                    var scanFlows = scanRepository.All().Count(e => e.Enabled && e.Type != Contracts.Entities.FlowType.ScanFolder); // root folder does not count
 
                     var info = StaticHolder.License;
 

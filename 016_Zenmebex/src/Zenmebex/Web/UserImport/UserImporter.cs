@@ -7,9 +7,9 @@ using NLog;
 using NLog.Targets;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
 using ZenmeBex.Rules;
-using ZenmeBex.Rules.Resolvers;
 using ZenmeBex.Web.Helpers;
 using Rhino.Licensing;
 

@@ -64,9 +64,9 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			long l = (long)timestamp;
 			var date = new DateTime(l);
 
-			var copies = CopyRepository.All().Where(e => e.Type == CopyType.Print && e.Device.Id == deviceId && e.User.Id == userId && e.Started >= date).ToList()
+			var copies = CopyRepository.All().Where(e => e.Type == Contracts.Enums.JobType.Print && e.Device.Id == deviceId && e.User.Id == userId && e.Started >= date).ToList()
 				.Select(e => new PrintCopyInfo(e.Id, e.Job.Title, e.State, __(e.State.ToString()), Max(e.Finished, e.Started), e.Reason));
-			var result = new ac<long, System.Collections.Generic.IEnumerable<PrintCopyInfo>>(DateTime.Now.Ticks, copies);
+			var result = new { timestamp = DateTime.Now.Ticks, logs = copies };
 			return Json(result, JsonRequestBehavior.AllowGet);
 		}
 
