@@ -9,6 +9,7 @@ using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
 using ZenmeBex.Web.Controllers;
+using ZenmeBex.Web.Models;
 using ZenmeBex.Web.UserImport;
 
 namespace ZenmeBex.Tests.Web
@@ -97,6 +98,30 @@ namespace ZenmeBex.Tests.Web
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SavedZonesKeepThePageSizeTheOcrReadsThemWith()
+        {
+            long id;
+            using (var db = new ZenmeBexDbContext())
+            {
+                var flow = new ScanFlow { Name = "Zonal invoices", Enabled = true, ZonesJson = "{\"Zones\":[],\"Width\":\"500\",\"Height\":\"700\"}" };
+                new ScanFlowRepository(db).Update(flow);
+                id = flow.Id;
+                var controller = new ZonalOcrController(new ScanFlowRepository(db));
+                ControllerContextFactory.Attach(controller, "http://localhost/ZonalOcr/Save", "ZonalOcr", "Save");
+
+                controller.Save(new ZonalOcrViewModel { Flow = id, ZoneDefinition = "[{\"Name\":\"total\",\"Left\":300,\"Top\":600,\"Width\":120,\"Height\":25,\"Page\":1}]" });
+            }
+
+            using (var db = new ZenmeBexDbContext())
+            {
+                var zones = db.ScanFlows.Find(id).ZonesDefinition();
+                Assert.Equal("total", Assert.Single(zones.Zones).Name);
+                Assert.Equal("500", zones.Width);
+                Assert.Equal("700", zones.Height);
             }
         }
 

@@ -147,7 +147,7 @@ namespace ZenmeBex.Web.Api {
 			Map(m => m.Price).Index(Index++);
 		}
 
-		private void AddMap(bool condition, System.Linq.Expressions.Expression<Func<AccObj, object>> mapping) {
+		private void AddMap<TMember>(bool condition, System.Linq.Expressions.Expression<Func<AccObj, TMember>> mapping) {
 			if (condition) {
 				Map(mapping).Index(Index++);
 			} else {
