@@ -28,6 +28,8 @@ namespace ZenmeBex.Contracts.Entities
 
         Smart,
 
-        SmartSharp
+        SmartSharp,
+
+        Display1280_768
     }
 }

@@ -57,6 +57,10 @@ namespace ZenmeBex.Contracts.Entities
 
         Hp3 = HewlettPackardPro,
 
-        KonicaMinolta = KM
+        KonicaMinolta = KM,
+
+        Kyocera = Kyosera,
+
+        Canon = 19
     }
 }

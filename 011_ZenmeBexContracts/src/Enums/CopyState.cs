@@ -26,6 +26,14 @@ namespace ZenmeBex.Contracts.Enums
 
         Valid = Printed,
 
-        Broken = Error
+        Broken = Error,
+
+        Copied = Printed,
+
+        Initialized = Printing,
+
+        Failed = Error,
+
+        Canceled = 4
     }
 }

@@ -14,6 +14,8 @@ namespace ZenmeBex.Contracts.Enums
         Import,
 
         // Names the web application (016) uses.
-        UserImporter = Import
+        UserImporter = Import,
+
+        CardLogin = 4
     }
 }

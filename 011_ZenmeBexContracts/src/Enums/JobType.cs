@@ -16,6 +16,11 @@ namespace ZenmeBex.Contracts.Enums
 
         Scan = 3,
 
-        SecurePrint = 4
+        SecurePrint = 4,
+
+        // Names the web application (016) uses.
+        Printing = Print,
+
+        Scanning = Scan
     }
 }

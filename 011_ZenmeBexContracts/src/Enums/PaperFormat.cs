@@ -37,6 +37,8 @@ namespace ZenmeBex.Contracts.Enums
 
         A3L = A3,
 
-        A4L = A4
+        A4L = A4,
+
+        B4 = 14
     }
 }

@@ -16,6 +16,8 @@ namespace ZenmeBex.Contracts.Enums
         // Names the web application (016) uses.
         Auto,
 
-        Vertical
+        Vertical,
+
+        MFP
     }
 }

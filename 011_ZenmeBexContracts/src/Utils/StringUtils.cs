@@ -188,5 +188,14 @@ namespace ZenmeBex.Contracts.Utils
                 hex.AppendFormat("{0:x2}", b);
             return hex.ToString();
         }
+
+        /// <summary>
+        /// The address with the protocol in front unless it has one: "server/scan".AddProtocol("ftp")
+        /// gives "ftp://server/scan".
+        /// </summary>
+        public static string AddProtocol(this string address, string protocol)
+        {
+            return address.Contains("://") ? address : string.Format("{0}://{1}", protocol, address);
+        }
     }
 }

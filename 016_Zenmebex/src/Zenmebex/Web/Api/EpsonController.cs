@@ -8,6 +8,7 @@ using ZenmeBex.Epson;
 using NLog;
 using ZenmeBex.Web.DeviceLayer;
 using ZenmeBex.Web.Helpers;
+using JobState = ZenmeBex.Contracts.Entities.JobState;
 
 namespace ZenmeBex.Web.Api
 {
@@ -256,7 +257,7 @@ namespace ZenmeBex.Web.Api
                     return;
                 }
 
-                EventLogBuilder eventBuilder = _eventService.Builder(Contracts.Enums.EventSource.CardLogin)
+                EventLogBuilder eventBuilder = _eventService.Builder(Contracts.Enums.EventSource.CardLogin, Contracts.Enums.EventLevel.Info)
                     .Device(_device)
                     .User(user)
                     .Node(ClusterNodeHelper.CurrentNode.Id)

@@ -6,6 +6,7 @@ using ZenmeBex.Epson;
 using ZenmeBex.Web.Helpers;
 using RestSharp;
 using Newtonsoft.Json;
+using Config = ZenmeBex.Epson.Config;
 namespace ZenmeBex.Web.DeviceLayer
 {
     public class EpsonLayer : IDeviceLayer
@@ -33,7 +34,7 @@ namespace ZenmeBex.Web.DeviceLayer
             return Device.Config ?? Math.Abs(Device.Ip.GetHashCode()).ToString();
         }
 
-        public bool Install(i18n.I18NSession session)
+        public bool Install(global::i18n.I18NSession session)
         {
             if (Device.Config == null)
             {

@@ -31,7 +31,7 @@ namespace ZenmeBex.Web.DeviceLayer
                     String.Format("http{0}://{1}", _device.PreferSsl ? "s" : string.Empty, _device.Ip));
         }
         /// <summary>Registration of OD session with given device configuration.</summary>
-        public bool Install(i18n.I18NSession session)
+        public bool Install(global::i18n.I18NSession session)
         {
             Update();
 
