@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web.Hosting;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Web.DeviceLayer;
+using ZenmeBex.Web.Helpers;
+
+namespace ZenmeBex.Tests.Web
+{
+    /// <summary>
+    /// The REST device layers (EpsonLayer, RicohLayer) against a device played on loopback. The
+    /// Epson device is reached at the address Device.Ip gives, here with a port of the test.
+    /// </summary>
+    public class RestDeviceLayerTests
+    {
+        private const string EpsonIp = "127.0.0.1:18520";
+
+        static RestDeviceLayerTests()
+        {
+            // The server's own bindings, as IIS gives them to the web application: http on 8016 and
+            // https on 8443 on any address. Outside a web host the site has no name; Mono's host
+            // names it as below. The web application resolves them from a device's address at start
+            // (IISHelper.LoadBinding).
+            var config = Path.Combine(Path.GetTempPath(), "zenmebex-rest-applicationHost.config");
+            File.WriteAllText(config, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
+                "<binding protocol=\"https\" bindingInformation=\"*:8443:\" /></bindings></site></sites></system.applicationHost>");
+            if (Environment.GetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG") == null)
+            {
+                Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
+            }
+            if (HostingEnvironment.SiteName == null)
+            {
+                typeof(HostingEnvironment).GetProperty("SiteName").GetSetMethod(true).Invoke(null, new object[] { "Default Web Site" });
+            }
+            IISHelper.GetBinding("127.0.0.1");
+            IISHelper.GetSslBinding("127.0.0.1");
+        }
+
+        [Fact]
+        public void EpsonInstallConfiguresTheDeviceAndStatusReadsItBack()
+        {
+            var server = IISHelper.GetBinding("127.0.0.1").ToUrl(true);
+            Assert.StartsWith("http://127.0.0.1:", server);
+            var device = new Device { Ip = EpsonIp, Language = "en", Resolution = ScreenResolution.Display1280_768 };
+            using (var epson = new FakeEpson())
+            {
+                var layer = new EpsonLayer(device);
+                var updates = 0;
+                layer.Update += () => updates++;
+
+                Assert.True(layer.Install(null));
+
+                // The device did not know the server's token yet: the layer asked again without it.
+                Assert.Equal(new[] { "getconfig?access_token=" + device.Config, "getconfig", "configure", "getdevicedata?access_token=" + device.Config, "getdevicedata?access_token=" + device.Config },
+                    epson.Calls.Select(e => e.Key).ToArray());
+                var sent = epson.Config;
+                Assert.Equal(3, (int)sent["AccessControlSettings"]["AccessControlBasic"]);
+                var user = sent["AccessControlSettings"]["AccessControlUserSetting"][0];
+                Assert.Equal("zenmebex", (string)user["UserName"]);
+                Assert.Equal(new[] { "copy", "color_print", "scan", "mem_print", "com_print" }, user["FuncControlFlag"].Select(e => (string)e).ToArray());
+                var settings = sent["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0];
+                Assert.Equal(device.Config, (string)settings["AccessToken"]);
+                Assert.Equal(server + "/terminal/Authentication/Epson?language=en", (string)settings["InitialWebPageURL"]);
+                Assert.Equal(server + "/api/epson", (string)settings["NotificationURL"]);
+                Assert.Equal(server + "/terminal?language=en", (string)settings["RepresentativeWebPageURL"]);
+                Assert.Equal("job_log", (string)JObject.Parse(epson.Calls[3].Value)["section"][0]);
+                // The job log position and the panel size are taken over from the device.
+                Assert.Equal("41", device.DeviceLogin);
+                Assert.Equal(ScreenResolution.R800x480, device.Resolution);
+                Assert.Equal(2, updates);
+
+                Assert.True(layer.Status());
+            }
+        }
+
+        [Fact]
+        public void DeviceErrorsAndUnreachableDevicesGiveFalse()
+        {
+            var device = new Device { Ip = EpsonIp };
+            using (var epson = new FakeEpson())
+            {
+                var layer = new EpsonLayer(device);
+                layer.Update += () => { };
+                Assert.True(layer.Install(null));
+
+                // A configuration for another server is no installation of this one.
+                var settings = epson.Config["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0];
+                settings["InitialWebPageURL"] = "http://other-server:8016/terminal/Authentication/Epson";
+                settings["NotificationURL"] = "http://other-server:8016/api/epson";
+                settings["RepresentativeWebPageURL"] = "http://other-server:8016/terminal";
+                Assert.False(layer.Status());
+
+                // The device refuses the configuration, and later the server's token.
+                epson.Refuse = "configure";
+                Assert.False(layer.Install(null));
+                epson.Token = "another";
+                Assert.False(layer.Status());
+            }
+
+            // Nothing answers at the Ricoh panel's address.
+            var ricoh = new RicohLayer(new Device { Ip = "127.0.0.1:18521" });
+            ricoh.Update += () => { };
+            Assert.False(ricoh.Install(null));
+            Assert.False(ricoh.Status());
+        }
+
+        /// <summary>
+        /// An Epson device's API (POST /epsonhello/{api}) as far as the layer uses it: it keeps the
+        /// configuration it is sent and answers getconfig with it when the access token is its own.
+        /// </summary>
+        private sealed class FakeEpson : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+
+            public readonly List<KeyValuePair<string, string>> Calls = new List<KeyValuePair<string, string>>();
+
+            public JObject Config = JObject.Parse("{'AccessControlSettings':{'AccessControlBasic':0,'AccessControlUserSetting':[{'UserName':'','Password':'','FuncControlFlag':[]}]}," +
+                "'OpenPlatformSettings':{'ServerConnection':{'ServerSettings':[{}]}}}");
+
+            public string Token;
+
+            /// <summary>
+            /// The api answered with invalid_access_token.
+            /// </summary>
+            public string Refuse;
+
+            public FakeEpson()
+            {
+                _listener.Prefixes.Add("http://" + EpsonIp + "/epsonhello/");
+                _listener.Start();
+                new Thread(Listen) { IsBackground = true }.Start();
+            }
+
+            public void Dispose()
+            {
+                _listener.Close();
+            }
+
+            private void Listen()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = _listener.GetContext();
+                        var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                        var api = context.Request.Url.Segments.Last();
+                        Calls.Add(new KeyValuePair<string, string>(api + context.Request.Url.Query, body));
+                        var answer = Answer(api, context.Request.QueryString["access_token"], body);
+                        var bytes = Encoding.UTF8.GetBytes(answer);
+                        context.Response.ContentType = "application/json";
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+                {
+                    // Dispose closed the listener.
+                }
+            }
+
+            private string Answer(string api, string token, string body)
+            {
+                if (api == Refuse || (token != null && token != Token))
+                {
+                    return "{\"error\":\"invalid_access_token\"}";
+                }
+                switch (api)
+                {
+                    case "getconfig":
+                        return Config.ToString();
+                    case "configure":
+                        Config = JObject.Parse(body);
+                        Token = (string)Config["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0]["AccessToken"];
+                        return "{\"error\":\"none\"}";
+                    case "getdevicedata":
+                        return "{\"job_log\":[{\"sequential_number\":40,\"job_type\":\"copy\",\"state\":\"done\"},{\"sequential_number\":41,\"job_type\":\"scan\",\"state\":\"done\"}]," +
+                            "\"device_capabilities\":{\"screen_horizontal_pixel\":800,\"screen_vertical_pixel\":480}}";
+                    default:
+                        return "{}";
+                }
+            }
+        }
+    }
+}
