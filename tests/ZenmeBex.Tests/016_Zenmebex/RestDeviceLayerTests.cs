@@ -19,29 +19,41 @@ namespace ZenmeBex.Tests.Web
     /// The REST device layers (EpsonLayer, RicohLayer) against a device played on loopback. The
     /// Epson device is reached at the address Device.Ip gives, here with a port of the test.
     /// </summary>
-    public class RestDeviceLayerTests
+    public class RestDeviceLayerTests : IDisposable
     {
         private const string EpsonIp = "127.0.0.1:18520";
 
-        static RestDeviceLayerTests()
+        private readonly string _config = Environment.GetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG");
+        private readonly string _siteName = HostingEnvironment.SiteName;
+
+        public RestDeviceLayerTests()
         {
             // The server's own bindings, as IIS gives them to the web application: http on 8016 and
-            // https on 8443 on any address. Outside a web host the site has no name; Mono's host
-            // names it as below. The web application resolves them from a device's address at start
-            // (IISHelper.LoadBinding).
+            // https on 8443 on any address, in the site a web host names (Mono's host as below). The
+            // web application resolves them from a device's address at start (IISHelper.LoadBinding).
             var config = Path.Combine(Path.GetTempPath(), "zenmebex-rest-applicationHost.config");
             File.WriteAllText(config, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
                 "<binding protocol=\"https\" bindingInformation=\"*:8443:\" /></bindings></site></sites></system.applicationHost>");
-            if (Environment.GetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG") == null)
-            {
-                Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
-            }
-            if (HostingEnvironment.SiteName == null)
-            {
-                typeof(HostingEnvironment).GetProperty("SiteName").GetSetMethod(true).Invoke(null, new object[] { "Default Web Site" });
-            }
+            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
+            SetSiteName("Default Web Site");
             IISHelper.GetBinding("127.0.0.1");
             IISHelper.GetSslBinding("127.0.0.1");
+        }
+
+        public void Dispose()
+        {
+            // IISHelper keeps the bindings for the process: the next test resolves its own.
+            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", _config);
+            SetSiteName(_siteName);
+            foreach (var field in new[] { "_nodeBinding", "_nodeSslBinding" })
+            {
+                typeof(IISHelper).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, BindingHelper.Empty);
+            }
+        }
+
+        private static void SetSiteName(string name)
+        {
+            typeof(HostingEnvironment).GetProperty("SiteName").GetSetMethod(true).Invoke(null, new object[] { name });
         }
 
         [Fact]
