@@ -13,6 +13,15 @@ namespace ZenmeBex.Contracts.Entities
 
         AES192 = 3,
 
-        AES256 = 4
+        AES256 = 4,
+
+        // Names the web application (016) uses.
+        Des = DES,
+
+        Aes128 = AES128,
+
+        Aes196 = AES192,
+
+        Aes256 = AES256
     }
 }

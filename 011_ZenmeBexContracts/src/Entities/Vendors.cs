@@ -51,6 +51,8 @@ namespace ZenmeBex.Contracts.Entities
         // Names the web application (016) uses.
         Konica = KM,
 
+        Generic = NetworkDevice,
+
         EpsonLfp = 18,
 
         Hp = HewlettPackard,

@@ -33,6 +33,9 @@ namespace ZenmeBex.Contracts.Enums
 
         UnAuthorized = Critical,
 
-        Fault = Down
+        Fault = Down,
+
+        // The device did not answer (016 DeviceMonitor).
+        Timeout = 16
     }
 }
