@@ -103,31 +103,8 @@ namespace SnmpSharpNet
                 new Integer32((int)version).Encode(),
                 new OctetString(Community).Encode(),
                 pdu.Encode());
-            using (var udp = new UdpClient(_peer.AddressFamily))
-            {
-                try
-                {
-                    udp.Connect(_peer);
-                    udp.Send(message, message.Length);
-                    var deadline = DateTime.UtcNow.AddMilliseconds(Timeout);
-                    while (true)
-                    {
-                        var left = (int)(deadline - DateTime.UtcNow).TotalMilliseconds;
-                        if (left <= 0)
-                            return null;
-                        udp.Client.ReceiveTimeout = left;
-                        IPEndPoint from = null;
-                        var response = Decode(udp.Receive(ref from));
-                        if (response != null && response.RequestId == pdu.RequestId)
-                            return response;
-                    }
-                }
-                catch (SocketException)
-                {
-                    // Timed out, or the port is closed (ICMP port unreachable).
-                    return null;
-                }
-            }
+            var datagram = Transport.Exchange(_peer, message, Timeout, e => Decode(e)?.RequestId == pdu.RequestId);
+            return datagram == null ? null : Decode(datagram);
         }
 
         private static Pdu Decode(byte[] datagram)
@@ -145,6 +122,41 @@ namespace SnmpSharpNet
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
             {
                 return null;
+            }
+        }
+    }
+
+    internal static class Transport
+    {
+        /// <summary>
+        /// Sends the message and returns the first datagram that accept takes, or null when none
+        /// came within timeout milliseconds or the port is closed (ICMP port unreachable).
+        /// </summary>
+        public static byte[] Exchange(IPEndPoint peer, byte[] message, int timeout, Func<byte[], bool> accept)
+        {
+            using (var udp = new UdpClient(peer.AddressFamily))
+            {
+                try
+                {
+                    udp.Connect(peer);
+                    udp.Send(message, message.Length);
+                    var deadline = DateTime.UtcNow.AddMilliseconds(timeout);
+                    while (true)
+                    {
+                        var left = (int)(deadline - DateTime.UtcNow).TotalMilliseconds;
+                        if (left <= 0)
+                            return null;
+                        udp.Client.ReceiveTimeout = left;
+                        IPEndPoint from = null;
+                        var datagram = udp.Receive(ref from);
+                        if (accept(datagram))
+                            return datagram;
+                    }
+                }
+                catch (SocketException)
+                {
+                    return null;
+                }
             }
         }
     }

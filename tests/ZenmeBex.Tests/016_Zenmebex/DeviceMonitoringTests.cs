@@ -60,6 +60,31 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
+        public void AnSnmpV3PrinterIsReadWithItsUserAndKey()
+        {
+            var worker = SnmpWorkerFactory.Create(Printer("127.0.0.1", V3("zbpassword1")));
+
+            var status = worker.DeviceStatus();
+
+            Assert.Equal(DeviceState.Warning, status.ToDeviceState());
+            Assert.Equal(new[] { "Black Toner", "Waste Toner" }, status.Supplies.Select(e => e.Name));
+            Assert.Equal("Tray 1", Assert.Single(status.Trays).Name);
+            Assert.Equal("ZB0123456789", worker.SerialNumber());
+        }
+
+        [Fact]
+        public void AnSnmpV3PrinterRefusingTheKeyReadsAsUnknown()
+        {
+            // The agent answers with a Report (wrong digest), which the worker reads as no value.
+            var condition = new DeviceCondition { Device = Printer("127.0.0.1", V3("wrongpassword")) };
+
+            var finished = Monitor(condition, new DeviceMonitorNotification[0], new Config());
+
+            Assert.Equal(DeviceState.Unknown, finished.State);
+            Assert.Empty(finished.SnmpStatus.Supplies);
+        }
+
+        [Fact]
         public void CheckStoresTheConditionOfEachActiveDevice()
         {
             using (var db = new ZenmeBexDbContext())
@@ -145,6 +170,11 @@ namespace ZenmeBex.Tests.Web
         private static Device Printer(string ip, SnmpConfig snmp)
         {
             return new Device { Name = "Office printer", Ip = ip, Vendor = Vendors.Xerox, Location = "Office", Active = true, SnmpConfig = snmp };
+        }
+
+        private static SnmpConfig V3(string secret)
+        {
+            return new SnmpConfig { Version = SnmpVersions.V3, SecurityName = "zbuser", Hash = AuthenticationHash.SHA1, AuthenticationSecret = secret };
         }
 
         private static bool SnmpdAnswers()
