@@ -30,7 +30,7 @@ namespace ZenmeBex.Tests.Web
             {
                 var config = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../016_Zenmebex/snmpd.conf"));
                 // snmpd goes to the background by itself.
-                Process.Start(new ProcessStartInfo("snmpd", $"-C -c {config} -Lf /tmp/snmpd-zenmebex.log -p /tmp/snmpd-zenmebex.pid udp:127.0.0.1:161") { UseShellExecute = false }).WaitForExit();
+                Process.Start(new ProcessStartInfo("/usr/sbin/snmpd", $"-C -c {config} -Lf /tmp/snmpd-zenmebex.log -p /tmp/snmpd-zenmebex.pid udp:127.0.0.1:161") { UseShellExecute = false }).WaitForExit();
                 for (var i = 0; i < 20 && !SnmpdAnswers(); i++)
                     System.Threading.Thread.Sleep(250);
             }
@@ -51,7 +51,7 @@ namespace ZenmeBex.Tests.Web
             // Only the automatic tray is reported; the bypass is manual feed.
             var tray = Assert.Single(status.Trays);
             Assert.Equal("Tray 1 (A4): 50%", $"{tray.Name} ({tray.MediaName()}): {tray.Available}%");
-            Assert.Equal(new[] { "Black Toner Black Toner 15", "Waste Toner Cyan OtherSupply 40" },
+            Assert.Equal(new[] { "Black Toner Black Toner 15", "Waste Toner Undefined OtherSupply 40" },
                 status.Supplies.Select(e => $"{e.Name} {e.Color} {e.ToFilter()} {e.Available}"));
             var alert = Assert.Single(status.Alerts);
             Assert.Equal("Warning Trained 1101 Toner low", $"{alert.Severity} {alert.TrainingLevel} {alert.Location} {alert.Description}");

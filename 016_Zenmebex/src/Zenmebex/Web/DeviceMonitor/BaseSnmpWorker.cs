@@ -96,7 +96,7 @@ namespace ZenmeBex.Web.DeviceMonitor
                 var colorantIndex = result.ReadInt(SnmpMibs.PrinterSupplyColor(index));
                 var supply = new Supply
                 {
-                    Color = colorants.ContainsKey(colorantIndex) ? colorants[colorantIndex] : CmykColor.Cyan,
+                    Color = colorants.ContainsKey(colorantIndex) ? colorants[colorantIndex] : CmykColor.Undefined,
                     Capacity = result.ReadInt(SnmpMibs.PrinterSupplyCapacity(index)),
                     Current = result.ReadInt(SnmpMibs.PrinterSupplyCurrent(index)),
                     Name = result.ReadString(SnmpMibs.PrinterSupplyName(index)),
