@@ -314,14 +314,14 @@ namespace ZenmeBex.Web
         private void LoadLicense()
         {
             _license = new LicenseInfo();
-            _license.Load(Server.MapPath("App_Data/License"));
+            _license.Load(Server.MapPath("~/App_Data/License"));
             StaticHolder.License = _license;
             Container.Register(Component.For<LicenseInfo>().Instance(_license));
         }
 
         private Contracts.Configuration.Config LoadConfig()
         {
-            string file = Server.MapPath("App_Data/config.json");
+            string file = Server.MapPath("~/App_Data/config.json");
             Contracts.Configuration.Config res;
             if (System.IO.File.Exists(file))
             {
