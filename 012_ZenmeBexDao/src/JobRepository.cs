@@ -13,6 +13,14 @@ namespace ZenmeBex.Dao
         {
         }
 
+        /// <summary>
+        /// The form the HP card agent uses, with autoSave true: Update and Delete save at once, as
+        /// this repository always does.
+        /// </summary>
+        public JobRepository(ZenmeBexDbContext context, bool autoSave) : this(context)
+        {
+        }
+
         public override Job Get(long id)
         {
             // Goes through All so the Owner and Source includes are applied, unlike a plain Find.

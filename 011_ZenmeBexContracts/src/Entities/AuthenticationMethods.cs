@@ -58,5 +58,7 @@ namespace ZenmeBex.Contracts.Entities
         LoginOrPin = 11,
 
         UserList = 12,
+
+        Link = 13,
     }
 }

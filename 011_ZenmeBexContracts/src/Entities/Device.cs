@@ -43,6 +43,10 @@ namespace ZenmeBex.Contracts.Entities
         public bool UsePreauthorization { get; set; }
 	    public DeliveryType DeliveryType { get; set; }
         public MfpLicense License { get; set; }
+        /// <summary>
+        /// What the device's layer keeps of its set-up (the Epson access token).
+        /// </summary>
+        public String Config { get; set; }
         public virtual ICollection<Tag> Tags { get; set; }
 
 		#endregion
@@ -66,6 +70,23 @@ namespace ZenmeBex.Contracts.Entities
 		public bool AllowCapture()
 		{
 			return License == MfpLicense.Full || License == MfpLicense.Capture;
+		}
+
+		/// <summary>
+		/// The page the panel opens with.
+		/// </summary>
+		public DisplaySettings LandingPage()
+		{
+			return DisplaySetting;
+		}
+
+		/// <summary>
+		/// A named setting of the device kept in Config when that is a JSON object, else the default.
+		/// </summary>
+		public T GetProperty<T>(string name, T defaultValue)
+		{
+			var value = Config != null && Config.TrimStart().StartsWith("{") ? Newtonsoft.Json.Linq.JObject.Parse(Config)[name] : null;
+			return value == null ? defaultValue : value.ToObject<T>();
 		}
 
 		public Device()

@@ -57,6 +57,19 @@ namespace ZenmeBex.Contracts.Entities
 
         Hp3 = HewlettPackardPro,
 
-        KonicaMinolta = KM
+        KonicaMinolta = KM,
+
+        // Names the HP side of the web application (016) uses.
+        HpEnterprise = HewlettPackard,
+
+        HpProfessional = HewlettPackardPro,
+
+        HP = HewlettPackard,
+
+        HPPRO = HewlettPackardPro,
+
+        KonicaMinoltaMan = KM,
+
+        Oce = 20
     }
 }

@@ -11,6 +11,11 @@ namespace ZenmeBex.Contracts.Enums
 
         CE931A,
 
-        CE983A
+        CE983A,
+
+        // Names the HP card agent (016 hp/CardAgent) uses.
+        HPCZ208A = CZ208A,
+
+        HPISC2 = 4
     }
 }

@@ -26,6 +26,13 @@ namespace ZenmeBex.Contracts.Enums
 
         Valid = Printed,
 
-        Broken = Error
+        Broken = Error,
+
+        Failed = Error,
+
+        Canceled = 4,
+
+        // Name the HP statistics parser (016 hp/AccountingParser) uses.
+        Success = Printed
     }
 }

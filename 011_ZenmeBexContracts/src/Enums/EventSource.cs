@@ -14,6 +14,11 @@ namespace ZenmeBex.Contracts.Enums
         Import,
 
         // Names the web application (016) uses.
-        UserImporter = Import
+        UserImporter = Import,
+
+        CardLogin = 4,
+
+        // Name the HP card agent (016 hp/CardAgent) uses.
+        Card = CardLogin
     }
 }

@@ -16,6 +16,19 @@ namespace ZenmeBex.Contracts.Enums
 
         Scan = 3,
 
-        SecurePrint = 4
+        SecurePrint = 4,
+
+        // Names the HP statistics parsers of the web application (016) use.
+        PRINTING = Print,
+
+        COPYING = Copy,
+
+        SCANNING = Scan,
+
+        HpPrinted = Print,
+
+        HpCopy = Copy,
+
+        HpScanned = Scan
     }
 }

@@ -37,6 +37,13 @@ namespace ZenmeBex.Contracts.Enums
 
         A3L = A3,
 
-        A4L = A4
+        A4L = A4,
+
+        // Names the HP statistics parser (016 hp/AccountingParser) uses.
+        UNKNOWN = Unknown,
+
+        OTHER = 14,
+
+        OTHER2 = 15
     }
 }

@@ -19,9 +19,7 @@ using ZenmeBex.Web.Areas.Mfp;
 using ZenmeBex.Web.Areas.Terminal;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
-#if HP_OXPD
 using ZenmeBex.Web.hp;
-#endif
 using ZenmeBex.Web.i18n;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Plumbing;
@@ -384,13 +382,14 @@ namespace ZenmeBex.Web
             );
             // WCF endpoints for the HP agents, added after Default. A path such as "hpCard" may
             // match Default first unless a constraint or controller lookup rejects it.
-#if HP_OXPD
             routes.Add(new ServiceRoute("hpAuthentication", new MyServiceHostFactory(), typeof(AuthenticationAgent)));
             routes.Add(new ServiceRoute("hpAuthorization", new MyServiceHostFactory(), typeof(AuthorizationAgent)));
             routes.Add(new ServiceRoute("hpStatistic", new MyServiceHostFactory(), typeof(StatisticAgent)));
+            // hp/CardAgent comes into the build with the print path (PrintExecutor).
+#if HP_CARD_AGENT
             routes.Add(new ServiceRoute("hpCard", new MyServiceHostFactory(), typeof(CardAgent)));
-            routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
 #endif
+            routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
         }
 
         private static String uiContext = "OXPd.UIContextId";

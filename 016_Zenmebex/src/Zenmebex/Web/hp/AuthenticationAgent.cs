@@ -21,7 +21,7 @@ namespace ZenmeBex.Web.hp
     {
 
         private readonly Logger _log = LogManager.GetCurrentClassLogger();
-        private readonly i18n.I18NSession _localization = new i18n.I18NSession();
+        private readonly global::i18n.I18NSession _localization = new global::i18n.I18NSession();
 
         /// <summary>
         /// Languages are trimmed to two letters before lookup, so "cs-CZ" is looked up as "cs"; the

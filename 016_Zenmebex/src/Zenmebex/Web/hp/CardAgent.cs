@@ -20,7 +20,6 @@ using ZenmeBex.Contracts.Utils;
 using ZenmeBex.Dao;
 using ZenmeBex.Ipp;
 using ZenmeBex.Rules;
-using ZenmeBex.Rules.Hp;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
