@@ -382,6 +382,20 @@ namespace ZenmeBex.Web
             );
             // WCF endpoints for the HP agents, added after Default. A path such as "hpCard" may
             // match Default first unless a constraint or controller lookup rejects it.
+            // Mono has no ServiceRoute (System.ServiceModel.Activation): there the JIT refuses the
+            // method below, the HP callbacks are not served and the rest of the application starts.
+            try
+            {
+                RegisterHpRoutes(routes);
+            }
+            catch (TypeLoadException e)
+            {
+                LogManager.GetCurrentClassLogger().Warn("HP WCF endpoints are not available on this host: {0}", e.Message);
+            }
+        }
+
+        private static void RegisterHpRoutes(RouteCollection routes)
+        {
             routes.Add(new ServiceRoute("hpAuthentication", new MyServiceHostFactory(), typeof(AuthenticationAgent)));
             routes.Add(new ServiceRoute("hpAuthorization", new MyServiceHostFactory(), typeof(AuthorizationAgent)));
             routes.Add(new ServiceRoute("hpStatistic", new MyServiceHostFactory(), typeof(StatisticAgent)));
