@@ -13,9 +13,7 @@ namespace OXPd.Common
         HTTP,
         Plain,
         Soap12,
-        WCF_WS_HTTP_8742_Local,
-        none,
-        http
+        WCF_WS_HTTP_8742_Local
     }
 
     /// <summary>
