@@ -92,127 +92,60 @@ namespace Ledm
     }
 
     // Schema types that the generated classes only name as member types; nothing reads them here.
-    public class ColorDensity
-    {
-    }
-
-    public class ColorDensity1
-    {
-    }
-
-    public class Counter1
-    {
-    }
-
-    public class CoverCol
-    {
-    }
-
-    public class ExtraPassesSupport
-    {
-    }
-
-    public class FinishingsCol
-    {
-    }
-
-    public class ISheet
-    {
-    }
-
-    public class ImageType
-    {
-    }
-
-    public class ImageTypeSupport
-    {
-    }
-
-    public class InputBin
-    {
-    }
-
-    public class MarginsType
-    {
-    }
-
-    public class MarginsTypeSupport
-    {
-    }
-
-    public class MediaCol
-    {
-    }
-
-    public class MediaInputIDSupport
-    {
-    }
-
-    public class MediaSizeDimensions
-    {
-    }
-
-    public class MediaSizeDimensions1
-    {
-    }
-
-    public class OnOff
-    {
-    }
-
-    public class PdlInitFilesPdlInitFile
-    {
-    }
-
-    public class PlotTypes
-    {
-    }
-
-    public class PrintQualitySupport
-    {
-    }
-
-    public class ProcessedBy
-    {
-    }
-
-    public class ProcessingDefaultsJobProcessingDefaults
-    {
-    }
-
-    public class RETSupport
-    {
-    }
-
-    public class RETValues
-    {
-    }
-
-    public class Resolution
-    {
-    }
-
-    public class SeparatorSheets
-    {
-    }
-
-    public class UIAttributeBoolean
-    {
-    }
-
-    public class UIAttributeRange
-    {
-    }
-
-    public class UIAttributeString
-    {
-    }
-
-    public class Version
-    {
-    }
-
-    public class access
-    {
-    }
+    public class ColorDensity { }
+    public class ColorDensity1 { }
+    public class Counter1 { }
+    public class CoverCol { }
+    public class ExtraPassesSupport { }
+    public class FinishingsCol { }
+    public class ISheet { }
+    public class ImageType { }
+    public class ImageTypeSupport { }
+    public class InputBin { }
+    public class MarginsType { }
+    public class MarginsTypeSupport { }
+    public class MediaCol { }
+    public class MediaInputIDSupport { }
+    public class MediaSizeDimensions { }
+    public class MediaSizeDimensions1 { }
+    public class OnOff { }
+    public class PdlInitFilesPdlInitFile { }
+    public class PlotTypes { }
+    public class PrintQualitySupport { }
+    public class ProcessedBy { }
+    public class ProcessingDefaultsJobProcessingDefaults { }
+    public class RETSupport { }
+    public class RETValues { }
+    public class Resolution { }
+    public class SeparatorSheets { }
+    public class UIAttributeBoolean { }
+    public class UIAttributeRange { }
+    public class UIAttributeString { }
+    public class Version { }
+    public class access { }
+    public class AdfType { }
+    public class AutoColorDetectionMode { }
+    public class BinaryRenderingDefaultType { }
+    public class CameraType { }
+    public class CcdChannelDefaultType { }
+    public class ColorSpaceDefaultType { }
+    public class ContentRegionType { }
+    public class ContentType { }
+    public class Destination1 { }
+    public class DestinationRef { }
+    public class FeedDirectionsType { }
+    public class HttpDestinationType { }
+    public class InputSource { }
+    public class IntentType { }
+    public class JobSourceInfo { }
+    public class MediaTypeType { }
+    public class ObjectStateWKV { }
+    public class PlatenType { }
+    public class RangeAndStepOfIntType { }
+    public class ScanJobInfoType { }
+    public class SettingProfileType { }
+    public class StoredJobRequestSupportType { }
+    public class StoredJobRequestType { }
+    public class eSCLConfigCap { }
+    public class Manifest { }
 }

@@ -138,7 +138,7 @@ namespace OXPd.Helpers
             {
                 webClient = new WebClient();
                 webClient.BaseAddress = CreateUri();
-                webClient.Encoding = Encoding.UTF8;
+                webClient.Encoding = System.Text.Encoding.UTF8;
             }
 
             webClient.Credentials = new NetworkCredential(username,
