@@ -23,8 +23,7 @@ namespace OXPd.Common
     public enum Ack
     {
         OK,
-        Success = OK,
-        NotOK
+        Success = OK
     }
 
     public class LocalizedString
@@ -39,17 +38,10 @@ namespace OXPd.Common
         public string valueString { get; set; }
     }
 
-    public class NetworkCredentials
-    {
-        public string userName { get; set; }
-        public string password { get; set; }
-    }
-
     public class WebResource
     {
         public string uri { get; set; }
         public Binding binding { get; set; }
-        public NetworkCredentials networkCredentials { get; set; }
     }
 
     public class WebResourceWithTimeout : WebResource

@@ -210,11 +210,9 @@ namespace OXPd.Domain.Statistics
 
     public class PrintedSheetDeliveredData
     {
-        public string jobId { get; set; }
     }
 
     public class ScannedSheetDeliveredData
     {
-        public string jobId { get; set; }
     }
 }

@@ -15,7 +15,6 @@ namespace OXPd.Helpers
 {
     public interface IProxy
     {
-        void Close();
     }
 
     public interface IProxyFactory<T>

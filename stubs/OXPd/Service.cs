@@ -242,12 +242,10 @@ namespace OXPd.Service.Scan
     public class ScanJobEventCodeWithTimestamp
     {
         public ScanJobEventCode eventCode { get; set; }
-        public DateTime timestamp { get; set; }
     }
 
     public class ScanJobEventData
     {
-        public string jobId { get; set; }
         public string serverContextId { get; set; }
         public ScanJobStatus status { get; set; }
         public ScanJobEventCodeWithTimestamp[] eventCodesWithTimestamps { get; set; }
