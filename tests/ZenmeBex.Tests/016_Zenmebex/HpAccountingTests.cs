@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Text;
 using System.Threading.Tasks;
 using System.Web.Hosting;
 using System.Xml;
@@ -12,21 +15,26 @@ using OXPd.Domain.Job;
 using OXPd.Domain.Media;
 using OXPd.Domain.Security;
 using OXPd.Domain.Statistics;
+using OXPd.Service.StatisticsAgent;
 using Xunit;
 using ZenmeBex.Contracts.Enums;
+using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.hp;
 
 namespace ZenmeBex.Tests.Web
 {
     /// <summary>
-    /// The HP statistics callback: StatisticAgent.EndJobNotification reads the device's job
-    /// statistics, AccountingParser turns them into a Copy with its accounting, and the agent posts
-    /// it to api/Copy on this machine (here a listener on 127.0.0.1:18601, the port of the http
+    /// The HP statistics callback: the device calls StatisticAgent.EndJobNotification (SOAP 1.2 on
+    /// the endpoint MyServiceHostFactory sets up, here self-hosted on 127.0.0.1:18602),
+    /// AccountingParser turns the job statistics into a Copy with its accounting, and the agent
+    /// posts it to api/Copy on this machine (here a listener on port 18601, the port of the http
     /// binding in the applicationHost.config that ZENMEBEX_APPLICATIONHOST_CONFIG names).
     /// </summary>
     public class HpAccountingTests
     {
         private const int Port = 18601;
+
+        private const string AgentUri = "http://127.0.0.1:18602/hpStatistic";
 
         private const string CopyJob = @"<JobStatisticsData>
   <jobInfo><jobCategory>CATEGORY_PRINT</jobCategory><jobDataSource>SOURCE_LOCAL_COPY</jobDataSource>
@@ -40,20 +48,26 @@ namespace ZenmeBex.Tests.Web
 </JobStatisticsData>";
 
         [Fact]
-        public async Task ACopyJobsStatisticsArePostedToTheCopyApiOfThisServer()
+        public async Task ACopyJobsStatisticsFromTheDeviceArePostedToTheCopyApiOfThisServer()
         {
             var config = Path.Combine(Path.GetTempPath(), "hp-accounting-applicationHost.config");
             File.WriteAllText(config, $"<configuration><system.applicationHost><sites><site name=\"ZenmeBex\"><bindings><binding protocol=\"http\" bindingInformation=\"*:{Port}:\" /></bindings></site></sites></system.applicationHost></configuration>");
             Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
             // IISHelper looks for the site the application runs in, which only a web host names.
             typeof(HostingEnvironment).GetField("site_name", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ZenmeBex");
+            var host = new HostFactory().Create(typeof(StatisticAgent), new Uri(AgentUri));
+            host.Open();
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add($"http://localhost:{Port}/");
                 listener.Start();
                 var received = listener.GetContextAsync();
 
-                var ack = new StatisticAgent().EndJobNotification("dev-1", "job-1", 1, Payload(CopyJob), "10.0.0.7");
+                var device = new ChannelFactory<IStatisticsAgentService>(
+                    new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressingAugust2004, Encoding.UTF8), new HttpTransportBindingElement()),
+                    new EndpointAddress(AgentUri)).CreateChannel();
+                var ack = device.EndJobNotification("dev-1", "job-1", 1, Payload(CopyJob), "10.0.0.7");
+                host.Close();
 
                 Assert.Equal(Ack.OK, ack);
                 Assert.True(await Task.WhenAny(received, Task.Delay(20000)) == received, "nothing was posted");
@@ -167,6 +181,14 @@ namespace ZenmeBex.Tests.Web
             Assert.Equal(JobType.Copy, copy.Type);
             Assert.Equal(expected, copy.State);
             Assert.Empty(copy.Accountings);
+        }
+
+        private class HostFactory : MyServiceHostFactory
+        {
+            public ServiceHost Create(Type serviceType, Uri address)
+            {
+                return CreateServiceHost(serviceType, new[] { address });
+            }
         }
 
         private static XMLElementContainer Payload(string xml)
