@@ -377,11 +377,11 @@ namespace ZenmeBex.Web
                 "Default",                                              // Route name
                 "{controller}/{action}/{id}",                           // URL with parameters
                 new { controller = "Authentication", action = "Index", id = UrlParameter.Optional  },  // Parameter defaults
-                new {csspHost = @"^(?!hp).*" },
+                new {controller = @"^(?!hp).*" },
                 new string[] { "ZenmeBex.Web.Controllers" }
             );
-            // WCF endpoints for the HP agents, added after Default. A path such as "hpCard" may
-            // match Default first unless a constraint or controller lookup rejects it.
+            // WCF endpoints for the HP agents, added after Default, whose constraint leaves them
+            // the paths that start with "hp".
             // Mono has no ServiceRoute (System.ServiceModel.Activation): there the JIT refuses the
             // method below, the HP callbacks are not served and the rest of the application starts.
             try
