@@ -63,6 +63,19 @@ namespace ZenmeBex.Contracts.Entities
 
         Kyocera = Kyosera,
 
-        Canon = 19
+        Canon = 19,
+
+        // Names the HP side of the web application (016) uses.
+        HpEnterprise = HewlettPackard,
+
+        HpProfessional = HewlettPackardPro,
+
+        HP = HewlettPackard,
+
+        HPPRO = HewlettPackardPro,
+
+        KonicaMinoltaMan = KM,
+
+        Oce = 20
     }
 }

@@ -34,6 +34,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Failed = Error,
 
-        Canceled = 4
+        Canceled = 4,
+
+        // Name the HP statistics parser (016 hp/AccountingParser) uses.
+        Success = Printed
     }
 }

@@ -16,6 +16,9 @@ namespace ZenmeBex.Contracts.Enums
         // Names the web application (016) uses.
         UserImporter = Import,
 
-        CardLogin = 4
+        CardLogin = 4,
+
+        // Name the HP card agent (016 hp/CardAgent) uses.
+        Card = CardLogin
     }
 }

@@ -21,6 +21,19 @@ namespace ZenmeBex.Contracts.Enums
         // Names the web application (016) uses.
         Printing = Print,
 
-        Scanning = Scan
+        Scanning = Scan,
+
+        // Names the HP statistics parsers of the web application (016) use.
+        PRINTING = Print,
+
+        COPYING = Copy,
+
+        SCANNING = Scan,
+
+        HpPrinted = Print,
+
+        HpCopy = Copy,
+
+        HpScanned = Scan
     }
 }

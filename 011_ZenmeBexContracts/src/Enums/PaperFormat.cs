@@ -39,6 +39,13 @@ namespace ZenmeBex.Contracts.Enums
 
         A4L = A4,
 
-        B4 = 14
+        B4 = 14,
+
+        // Names the HP statistics parser (016 hp/AccountingParser) uses.
+        UNKNOWN = Unknown,
+
+        OTHER = 15,
+
+        OTHER2 = 16
     }
 }

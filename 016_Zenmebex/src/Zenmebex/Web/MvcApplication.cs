@@ -19,9 +19,7 @@ using ZenmeBex.Web.Areas.Mfp;
 using ZenmeBex.Web.Areas.Terminal;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
-#if HP_OXPD
 using ZenmeBex.Web.hp;
-#endif
 using ZenmeBex.Web.i18n;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Plumbing;
@@ -379,18 +377,33 @@ namespace ZenmeBex.Web
                 "Default",                                              // Route name
                 "{controller}/{action}/{id}",                           // URL with parameters
                 new { controller = "Authentication", action = "Index", id = UrlParameter.Optional  },  // Parameter defaults
-                new {csspHost = @"^(?!hp).*" },
+                new {controller = @"^(?!hp).*" },
                 new string[] { "ZenmeBex.Web.Controllers" }
             );
-            // WCF endpoints for the HP agents, added after Default. A path such as "hpCard" may
-            // match Default first unless a constraint or controller lookup rejects it.
-#if HP_OXPD
+            // WCF endpoints for the HP agents, added after Default, whose constraint leaves them
+            // the paths that start with "hp".
+            // Mono has no ServiceRoute (System.ServiceModel.Activation): there the JIT refuses the
+            // method below, the HP callbacks are not served and the rest of the application starts.
+            try
+            {
+                RegisterHpRoutes(routes);
+            }
+            catch (TypeLoadException e)
+            {
+                LogManager.GetCurrentClassLogger().Warn("HP WCF endpoints are not available on this host: {0}", e.Message);
+            }
+        }
+
+        private static void RegisterHpRoutes(RouteCollection routes)
+        {
             routes.Add(new ServiceRoute("hpAuthentication", new MyServiceHostFactory(), typeof(AuthenticationAgent)));
             routes.Add(new ServiceRoute("hpAuthorization", new MyServiceHostFactory(), typeof(AuthorizationAgent)));
             routes.Add(new ServiceRoute("hpStatistic", new MyServiceHostFactory(), typeof(StatisticAgent)));
+            // hp/CardAgent comes into the build with the print path (PrintExecutor).
+#if HP_CARD_AGENT
             routes.Add(new ServiceRoute("hpCard", new MyServiceHostFactory(), typeof(CardAgent)));
-            routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
 #endif
+            routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
         }
 
         private static String uiContext = "OXPd.UIContextId";
