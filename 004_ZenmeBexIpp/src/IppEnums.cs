@@ -11,7 +11,12 @@ namespace ZenmeBex.Ipp
         Color,
 
         // The two-colour option of the web application's rules (016 RuleEncoder).
-        Bichrome
+        Bichrome,
+
+        // The names the panels' print release (016 Mfp Print views) uses for "not forced".
+        Default = NotSelected,
+        None = NotSelected,
+        Auto = NotSelected
     }
 
     [LocalizableEnum]
@@ -28,7 +33,21 @@ namespace ZenmeBex.Ipp
         Fold,
         Trim,
         Bale,
-        BookletMaker
+        BookletMaker,
+
+        // The panels' print release (016 Mfp Print/ForceButtons).
+        Booklet = BookletMaker,
+        Any,
+        CoverBack,
+        CoverFront,
+        CoverNone,
+        CoverBoth,
+
+        // The Xerox print ticket (016 Helpers/Xerox/XeroxProxy).
+        StapleFold,
+        StapleRightTop,
+        StapleDoubleLeft,
+        Auto = NotSelected
     }
 
     /// <summary>
@@ -137,6 +156,11 @@ namespace ZenmeBex.Ipp
         One = OneSided,
 
         // The name the web application's rules (016 RuleEncoder) use.
-        TwoSidedPortrait = TwoSidedLongEdge
+        TwoSidedPortrait = TwoSidedLongEdge,
+
+        // The names the panels' print release (016 Mfp Print views) uses for "not forced".
+        Default = NotSelected,
+        None = NotSelected,
+        Auto = NotSelected
     }
 }

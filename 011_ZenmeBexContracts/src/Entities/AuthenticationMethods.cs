@@ -58,5 +58,8 @@ namespace ZenmeBex.Contracts.Entities
         LoginOrPin = 11,
 
         UserList = 12,
+
+        // Name the Xerox on-box user list (016 Helpers/Xerox/XmlStructs) uses.
+        PIN1 = Pin,
     }
 }

@@ -150,6 +150,11 @@ namespace ZenmeBex.Contracts.Entities
         Barcode = 30,
 
         Ean = Barcode,
-        Unknown = 31
+        Unknown = 31,
+
+        // Names the Xerox accounting (016 Helpers/XeroxValidation, Xerox/XmlStructs) uses.
+        User = Login,
+
+        Luid = PIN
     }
 }

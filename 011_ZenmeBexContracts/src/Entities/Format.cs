@@ -49,6 +49,11 @@ namespace ZenmeBex.Contracts.Entities
         // Formats the scan back end's OCR (001 ZenmeBexOcrHelper) also knows.
         B_SearchablePdfNoImages = 19,
 
-        B_Searchable = 20
+        B_Searchable = 20,
+
+        // Names the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses.
+        PDF = Pdf,
+
+        JPEG = Jpg
     }
 }

@@ -36,6 +36,9 @@ namespace ZenmeBex.Contracts.Entities
         // Names the web application (016) uses.
         SeparateNone = OneDocument,
 
-        Page = NumberOfPages
+        Page = NumberOfPages,
+
+        // Name the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses.
+        BarcodesPages = Barcode
     }
 }

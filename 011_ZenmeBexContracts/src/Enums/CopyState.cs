@@ -26,6 +26,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Valid = Printed,
 
-        Broken = Error
+        Broken = Error,
+
+        // Name the Xerox job approval (016 Helpers/JobLimit) uses: made for a print, not yet accounted.
+        Created = Printing
     }
 }

@@ -31,6 +31,9 @@ namespace ZenmeBex.Contracts.Enums
 
         NetWork = NetworkDevice,
 
-        MovexLicense = NetworkDevice
+        MovexLicense = NetworkDevice,
+
+        // Name the Xerox registration (016 Helpers/Xerox/XeroxProxy) uses.
+        Platinum = Full
     }
 }

@@ -27,6 +27,9 @@ namespace ZenmeBex.Contracts.Enums
 
         KonicaMinolta = 3,
 
-        Windows = 4
+        Windows = 4,
+
+        // A device as the source of a job (016 Helpers/Xerox/XeroxProxy).
+        Mfp = 5
     }
 }

@@ -15,6 +15,9 @@ namespace ZenmeBex.Contracts.Enums
         UseOcr,
 
         // Name the scan back end's OCR (001) uses.
-        DELETE_PAGES = UseOcr
+        DELETE_PAGES = UseOcr,
+
+        // Name the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses: the device drops them.
+        Drop = UseDevice
     }
 }

@@ -16,6 +16,11 @@ namespace ZenmeBex.Contracts.Enums
         // Names the web application (016) uses.
         Auto,
 
-        Vertical
+        Vertical,
+
+        // The panel pages of the Mfp area (016 DeviceLayer/HpEnterprise, Helpers/Xerox/XeroxProxy).
+        MFP,
+
+        Mopria = MFP
     }
 }

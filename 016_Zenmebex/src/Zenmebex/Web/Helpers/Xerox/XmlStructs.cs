@@ -4,7 +4,6 @@ using ZenmeBex.Contracts.Entities;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Text;
-using ZenmeBex.Storage.Cache;
 using System.Xml;
 
 namespace ZenmeBex.Web.Helpers.Xerox
@@ -105,27 +104,27 @@ namespace ZenmeBex.Web.Helpers.Xerox
 
         private string[] deviceTextSchemaField;
 
-        private SchemaVersionType accessConfigSchemaField;
+        private schemaVersionType accessConfigSchemaField;
 
-        private SchemaVersionType sendCardDataSchemaField;
+        private schemaVersionType sendCardDataSchemaField;
 
-        private SchemaVersionType deviceInfoField;
+        private schemaVersionType deviceInfoField;
 
-        private SchemaVersionType directoryListingSchemaField;
+        private schemaVersionType directoryListingSchemaField;
 
-        private SchemaVersionType jobLimitsDeviceClientSchemaField;
+        private schemaVersionType jobLimitsDeviceClientSchemaField;
 
-        private SchemaVersionType jobLimitsSchemaField;
+        private schemaVersionType jobLimitsSchemaField;
 
-        private SchemaVersionType jobModelSchemaField;
+        private schemaVersionType jobModelSchemaField;
 
-        private SchemaVersionType jobModelCapabilitiesSchemaField;
+        private schemaVersionType jobModelCapabilitiesSchemaField;
 
-        private SchemaVersionType partitionsInfoSchemaField;
+        private schemaVersionType partitionsInfoSchemaField;
 
-        private SchemaVersionType peripheralsInfoSchemaField;
+        private schemaVersionType peripheralsInfoSchemaField;
 
-        private SchemaVersionType sessionInfoSchemaField;
+        private schemaVersionType sessionInfoSchemaField;
 
         private System.Xml.XmlElement[] anyField;
 
@@ -446,7 +445,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType accessConfigSchema
+        public schemaVersionType accessConfigSchema
         {
             get
             {
@@ -458,7 +457,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType SendCardDataSchema
+        public schemaVersionType SendCardDataSchema
         {
             get
             {
@@ -470,7 +469,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType DeviceInfo
+        public schemaVersionType DeviceInfo
         {
             get
             {
@@ -482,7 +481,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType DirectoryListingSchema
+        public schemaVersionType DirectoryListingSchema
         {
             get
             {
@@ -494,7 +493,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType JobLimitsDeviceClientSchema
+        public schemaVersionType JobLimitsDeviceClientSchema
         {
             get
             {
@@ -506,7 +505,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType JobLimitsSchema
+        public schemaVersionType JobLimitsSchema
         {
             get
             {
@@ -518,7 +517,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType JobModelSchema
+        public schemaVersionType JobModelSchema
         {
             get
             {
@@ -530,7 +529,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType JobModelCapabilitiesSchema
+        public schemaVersionType JobModelCapabilitiesSchema
         {
             get
             {
@@ -542,7 +541,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType PartitionsInfoSchema
+        public schemaVersionType PartitionsInfoSchema
         {
             get
             {
@@ -554,7 +553,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType PeripheralsInfoSchema
+        public schemaVersionType PeripheralsInfoSchema
         {
             get
             {
@@ -566,7 +565,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
         }
         
-        public SchemaVersionType SessionInfoSchema
+        public schemaVersionType SessionInfoSchema
         {
             get
             {
