@@ -61,5 +61,20 @@ namespace ZenmeBex.Contracts.Entities
 
         // Name the Xerox on-box user list (016 Helpers/Xerox/XmlStructs) uses.
         PIN1 = Pin,
+
+        // Names the Xerox sign-in set-up (016 Helpers/Xerox/XsaInstaller) uses.
+        MixedCard = CardOrPin,
+
+        External = ExternalAuthentication,
+
+        WebSecurity = ExternalAuthentication,
+
+        DeviceAuthentication = 14,
+
+        IdCard = 15,
+
+        Nfc = 16,
+
+        XeroxProxMd = 17,
     }
 }
