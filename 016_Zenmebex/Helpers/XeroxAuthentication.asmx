@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="ZenmeBex.Web.Helpers.XeroxAuthentication" %>
