@@ -1,5 +1,7 @@
-// Stand-in for Microsoft.Web.Services3 (WSE 3.0): a SOAP over HTTP client that keeps the policy and the token it is given.
+// Stand-in for Microsoft.Web.Services3 (WSE 3.0): a SOAP over HTTP client that sends its UsernameToken in a WS-Security header.
+using System.Linq;
 using System.Web.Services.Protocols;
+using System.Xml;
 using Microsoft.Web.Services3.Addressing;
 using Microsoft.Web.Services3.Design;
 using Microsoft.Web.Services3.Security.Tokens;
@@ -33,6 +35,21 @@ namespace Microsoft.Web.Services3
         public void SetClientCredential<TSecurityToken>(TSecurityToken token) where TSecurityToken : SecurityToken
         {
             ClientCredential = token;
+        }
+
+        // Under a UsernameOverTransportAssertion the request carries the token as
+        // <wsse:Security><wsse:UsernameToken>... in its SOAP header.
+        protected override XmlWriter GetWriterForMessage(SoapClientMessage message, int bufferSize)
+        {
+            var token = ClientCredential as UsernameToken;
+            if (token != null && Policy != null && Policy.Assertions.OfType<UsernameOverTransportAssertion>().Any())
+            {
+                var document = new XmlDocument();
+                var security = document.CreateElement("wsse", "Security", UsernameToken.WsseNamespace);
+                security.AppendChild(token.GetXml(document));
+                message.Headers.Add(new SoapUnknownHeader { Element = security });
+            }
+            return base.GetWriterForMessage(message, bufferSize);
         }
     }
 }

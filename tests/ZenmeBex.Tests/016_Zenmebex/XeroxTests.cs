@@ -96,6 +96,10 @@ namespace ZenmeBex.Tests.Web
             {
                 Assert.True(new XeroxLayer(new Device { Ip = "127.0.0.1:18742" }).Status());
                 Assert.Contains("<name>ZenmeBex</name>", device.Body);
+                // The device's credentials go in a WS-Security header, the password hashed.
+                Assert.Contains("<wsse:Username>admin</wsse:Username>", device.Body);
+                Assert.Contains("#PasswordDigest", device.Body);
+                Assert.DoesNotContain("1111", device.Body);
             }
 
             var fault = "<soap:Fault><faultcode>soap:Client</faultcode><faultstring>No such registration.</faultstring></soap:Fault>";
