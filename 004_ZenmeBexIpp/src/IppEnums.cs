@@ -41,7 +41,13 @@ namespace ZenmeBex.Ipp
         CoverBack,
         CoverFront,
         CoverNone,
-        CoverBoth
+        CoverBoth,
+
+        // The Xerox print ticket (016 Helpers/Xerox/XeroxProxy).
+        StapleFold,
+        StapleRightTop,
+        StapleDoubleLeft,
+        Auto = NotSelected
     }
 
     /// <summary>

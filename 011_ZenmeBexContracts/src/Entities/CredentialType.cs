@@ -162,6 +162,11 @@ namespace ZenmeBex.Contracts.Entities
 
         PersonalNumber = 33,
 
-        License = 34
+        License = 34,
+
+        // Names the Xerox accounting (016 Helpers/XeroxValidation, Xerox/XmlStructs) uses.
+        User = Login,
+
+        Luid = PIN
     }
 }

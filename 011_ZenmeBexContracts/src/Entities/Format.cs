@@ -54,6 +54,11 @@ namespace ZenmeBex.Contracts.Entities
         // Names the web application (016) uses.
         jpeg = Jpg,
 
-        tiff = Tiff
+        tiff = Tiff,
+
+        // Names the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses.
+        PDF = Pdf,
+
+        JPEG = Jpg
     }
 }

@@ -37,6 +37,9 @@ namespace ZenmeBex.Contracts.Enums
         Canceled = 4,
 
         // Name the HP statistics parser (016 hp/AccountingParser) uses.
-        Success = Printed
+        Success = Printed,
+
+        // Name the Xerox job approval (016 Helpers/JobLimit) uses: made for a print, not yet accounted.
+        Created = Printing
     }
 }

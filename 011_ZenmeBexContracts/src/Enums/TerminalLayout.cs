@@ -18,6 +18,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Vertical,
 
-        MFP
+        // The panel pages of the Mfp area (016 DeviceLayer/HpEnterprise, Helpers/Xerox/XeroxProxy).
+        MFP,
+
+        Mopria = MFP
     }
 }

@@ -20,6 +20,7 @@ using Xunit;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.hp;
+using JobInfo = OXPd.Domain.Statistics.JobInfo;
 
 namespace ZenmeBex.Tests.Web
 {
