@@ -105,7 +105,7 @@ namespace ZenmeBex.Ipp
             return request;
         }
 
-        public static void Print(Copy copy, Device printer, PrintOptions options = null, bool enableChanger = true, Func<string, bool> onDelivery = null, Func<string, bool> onError = null)
+        public static void Print(Copy copy, Device printer, PrintOptions options = null, bool enableChanger = true, Action<string> onDelivery = null, Action<string, int> onError = null)
         {
             var request = CreateRequest(printer);
             var ipp = new IppData
@@ -197,13 +197,13 @@ namespace ZenmeBex.Ipp
                         else
                         {
                             _log.Warn("IPP response error: {0}", responseData);
-                            onError?.Invoke($"IPP status: {responseData.OperationId}");
+                            onError?.Invoke($"IPP status: {responseData.OperationId}", responseData.OperationId);
                         }
                     }
                     catch (Exception e)
                     {
                         _log.Error("Error during printing: {0}", e);
-                        onError?.Invoke(e.Message);
+                        onError?.Invoke(e.Message, 0);
                     }
                     finally
                     {
@@ -346,12 +346,10 @@ namespace ZenmeBex.Ipp
             {
                 result = id;
                 waitHandle.Set();
-                return true;
             },
-            error =>
+            (error, code) =>
             {
                 waitHandle.Set();
-                return false;
             });
             if (!waitHandle.WaitOne(TimeSpan.FromMinutes(timeout)))
             {

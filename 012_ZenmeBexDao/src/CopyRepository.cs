@@ -13,6 +13,14 @@ namespace ZenmeBex.Dao
         {
         }
 
+        /// <summary>
+        /// The form the job checkers use, with autoSave true: Update and Delete save at once, as
+        /// this repository always does.
+        /// </summary>
+        public CopyRepository(ZenmeBexDbContext context, bool autoSave) : this(context)
+        {
+        }
+
         public override IQueryable<Copy> All(params Expression<Func<Copy, IBaseEntity>>[] includes)
         {
             return base.All(AddToIncludes(includes, e => e.Job));

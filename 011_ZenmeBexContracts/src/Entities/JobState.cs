@@ -53,6 +53,12 @@ namespace ZenmeBex.Contracts.Entities
 
         Queued = 16384,
 
-        Scanned = 32768
+        Scanned = 32768,
+
+        Held = Waiting,
+
+        CopyPrintPending = Pending,
+
+        Cancelled = 65536
     }
 }

@@ -10,5 +10,15 @@ namespace ZenmeBex.Contracts.Entities
         {
             return vendor != Vendors.NetworkDevice && vendor != Vendors.LocalDevice && vendor != Vendors.Fiery;
         }
+
+        /// <summary>
+        /// Vendors whose device keeps no accounting the server reads: their prints are counted by
+        /// analysing the job (plain network and local printers, and Lexmark, whose IPP copies the
+        /// IPP checker estimates too).
+        /// </summary>
+        public static bool AllowOfflineAccounting(Vendors vendor)
+        {
+            return vendor == Vendors.NetworkDevice || vendor == Vendors.LocalDevice || vendor == Vendors.Lexmark;
+        }
     }
 }

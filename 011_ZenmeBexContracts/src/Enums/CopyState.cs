@@ -26,6 +26,14 @@ namespace ZenmeBex.Contracts.Enums
 
         Valid = Printed,
 
-        Broken = Error
+        Broken = Error,
+
+        // Queued before delivery and pending on the device: not yet accounted.
+        Queued = Printing,
+
+        Pending = Printing,
+
+        // Cancelled, as IPP's job state "canceled" (CopyStateHelper.ParseIpp).
+        Cancelled = Deleted
     }
 }

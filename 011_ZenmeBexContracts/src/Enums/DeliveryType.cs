@@ -37,6 +37,19 @@ namespace ZenmeBex.Contracts.Enums
         LpdLpr = Lpr,
 
         // Names the web application (016) uses.
-        LPR = Lpr
+        LPR = Lpr,
+
+        AutoDetection = Auto,
+
+        // The Xerox print service: the device pulls the job over HTTPS.
+        XeroxPrintService = Ws,
+
+        HTTPS = Ws,
+
+        IppPost = Ipp,
+
+        IppPostSsl = Ipps,
+
+        LprOnly = Lpr
     }
 }

@@ -31,6 +31,8 @@ namespace ZenmeBex.Contracts.Enums
 
         NetWork = NetworkDevice,
 
-        MovexLicense = NetworkDevice
+        MovexLicense = NetworkDevice,
+
+        ZenmeBex = Full
     }
 }

@@ -27,6 +27,8 @@ namespace ZenmeBex.Contracts.Enums
 
         KonicaMinolta = 3,
 
-        Windows = 4
+        Windows = 4,
+
+        PrintNode = PrintingNode
     }
 }

@@ -184,7 +184,7 @@ namespace ZenmeBex.Web.Helpers
 			this._log.Debug("Received accounting information for copy {0} ({1}, device id: {2}).", dbState.Job.Title, dbState.Id, dbState.Name);
 
 			dbState.Accountings = log.Accountings;
-			dbState.Accountings.ForEach(e => e.Copy = dbState);
+			dbState.Accountings.ToList().ForEach(e => e.Copy = dbState);
 
             if (Device.PriceList != null)
             {

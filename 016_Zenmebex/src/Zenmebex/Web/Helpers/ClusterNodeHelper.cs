@@ -14,7 +14,7 @@ namespace ZenmeBex.Web.Helpers
     /// <summary>
     /// Registers this server as a cluster node and keeps the record of the node it runs as.
     /// </summary>
-    public class ClusterNodeHelper
+    public static class ClusterNodeHelper
     {
         private static readonly NLog.Logger _log = NLog.LogManager.GetCurrentClassLogger();
         /// <summary>
@@ -111,7 +111,7 @@ namespace ZenmeBex.Web.Helpers
             return node == null || (node.Id == CurrentNode.Id);
         }
 
-        internal static bool IsNullOrLocalOrSharedSpooler(ClusterNode source)
+        internal static bool IsNullOrLocalOrSharedSpooler(this ClusterNode source)
         {
             // With a shared spooler every node reaches the data files directly, so the source node
             // does not matter.

@@ -33,7 +33,7 @@ namespace ZenmeBex.Web.Helpers
                 var deviceRepository = new DeviceRepository(ctx);
                 // Reloads the device with its price list in a short-lived context, so later uses
                 // of PriceList need no further query.
-                Device = deviceRepository.All(props: e => e.PriceList).First(e => e.Id == device.Id);
+                Device = deviceRepository.All(includes: e => e.PriceList).First(e => e.Id == device.Id);
             }
         }
         

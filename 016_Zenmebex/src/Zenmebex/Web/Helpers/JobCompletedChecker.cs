@@ -43,10 +43,11 @@ namespace ZenmeBex.Web.Helpers {
                     UserRepo = new UserRepository(ctx);
                     CopyRepo = new CopyRepository(ctx, true);
                     ProjectRepo = new ProjectRepository(ctx);
-                    using (var deviceRepo = new DeviceRepository(ctx)) {
+                    {
+                        var deviceRepo = new DeviceRepository(ctx);
                         // Reloads the device in this context with its price list loaded eagerly,
                         // since price lists are applied later.
-                        Device = deviceRepo.All(eager: new System.Linq.Expressions.Expression<Func<Device, ZenmeBex.Contracts.Entities.IBaseEntity>>[] { e => e.PriceList }).First(e => e.Id == Device.Id);
+                        Device = deviceRepo.All(includes: new System.Linq.Expressions.Expression<Func<Device, ZenmeBex.Contracts.Entities.IBaseEntity>>[] { e => e.PriceList }).First(e => e.Id == Device.Id);
                     }
 
                     while (!IsFinished()) {

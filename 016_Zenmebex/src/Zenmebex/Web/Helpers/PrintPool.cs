@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Ipp;
 using NLog;
 
 namespace ZenmeBex.Web.Helpers

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using CopyState = ZenmeBex.Contracts.Enums.CopyState;
+using Dto = ZenmeBex.Contracts.Dto;
 
 namespace ZenmeBex.Web.Helpers
 {
