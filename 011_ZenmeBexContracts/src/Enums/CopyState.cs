@@ -28,6 +28,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Broken = Error,
 
+        // Name the Xerox job approval (016 Helpers/JobLimit) uses: made for a print, not yet accounted.
+        Created = Printing,
+
         // Queued before delivery and pending on the device: not yet accounted.
         Queued = Printing,
 

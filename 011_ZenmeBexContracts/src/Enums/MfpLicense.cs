@@ -33,6 +33,9 @@ namespace ZenmeBex.Contracts.Enums
 
         MovexLicense = NetworkDevice,
 
+        // Name the Xerox registration (016 Helpers/Xerox/XeroxProxy) uses.
+        Platinum = Full,
+
         ZenmeBex = Full
     }
 }

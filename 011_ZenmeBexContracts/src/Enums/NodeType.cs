@@ -29,6 +29,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Windows = 4,
 
+        // A device as the source of a job (016 Helpers/Xerox/XeroxProxy).
+        Mfp = 5,
+
         PrintNode = PrintingNode
     }
 }
