@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using System.Text;
+using Newtonsoft.Json.Linq;
 using ZenmeBex.Contracts.Entities;
 
 namespace ZenmeBex.Ipp
@@ -31,8 +32,8 @@ namespace ZenmeBex.Ipp
 
         public string LoadAccounting()
         {
-            var login = $"{{\"username\":\"{_device.DeviceLogin}\",\"password\":\"{_device.DevicePassword}\"}}";
-            Request("login", "POST", login);
+            var login = new JObject { ["username"] = _device.DeviceLogin, ["password"] = _device.DevicePassword };
+            Request("login", "POST", login.ToString());
             return Request($"accounting?id_from={_lastId}", "GET", null);
         }
 
