@@ -58,6 +58,12 @@ namespace ZenmeBex.Contracts.Entities
         // The tabs of the panels' print release (016 Mfp Print/Index).
         active = Waiting,
 
-        completed = Printed
+        completed = Printed,
+
+        Held = Waiting,
+
+        CopyPrintPending = Pending,
+
+        Cancelled = 65536
     }
 }

@@ -40,6 +40,14 @@ namespace ZenmeBex.Contracts.Enums
         Success = Printed,
 
         // Name the Xerox job approval (016 Helpers/JobLimit) uses: made for a print, not yet accounted.
-        Created = Printing
+        Created = Printing,
+
+        // Queued before delivery and pending on the device: not yet accounted.
+        Queued = Printing,
+
+        Pending = Printing,
+
+        // Cancelled, as IPP's job state "canceled" (CopyStateHelper.ParseIpp).
+        Cancelled = Deleted
     }
 }

@@ -34,6 +34,8 @@ namespace ZenmeBex.Contracts.Enums
         MovexLicense = NetworkDevice,
 
         // Name the Xerox registration (016 Helpers/Xerox/XeroxProxy) uses.
-        Platinum = Full
+        Platinum = Full,
+
+        ZenmeBex = Full
     }
 }

@@ -30,6 +30,8 @@ namespace ZenmeBex.Contracts.Enums
         Windows = 4,
 
         // A device as the source of a job (016 Helpers/Xerox/XeroxProxy).
-        Mfp = 5
+        Mfp = 5,
+
+        PrintNode = PrintingNode
     }
 }
