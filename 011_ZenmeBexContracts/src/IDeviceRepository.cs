@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
 
 namespace ZenmeBex.Contracts
 {
@@ -33,8 +34,8 @@ namespace ZenmeBex.Contracts
         void CheckUniqueness(Device device);
 
         /// <summary>
-        /// The flag picks whether multifunction devices or plain printers are counted.
+        /// Active devices that hold the licence.
         /// </summary>
-        int Count(bool mfp);
+        int Count(MfpLicense license);
     }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
 
 namespace ZenmeBex.Dao
 {
@@ -26,11 +27,11 @@ namespace ZenmeBex.Dao
         }
 
         /// <summary>
-        /// Active devices with a panel application (mfp) or without one.
+        /// Active devices that hold the licence.
         /// </summary>
-        public int Count(bool mfp)
+        public int Count(MfpLicense license)
         {
-            return All().Select(e => e.Vendor).ToList().Count(e => VendorsHelper.HasEmbeddedTerminal(e) == mfp);
+            return All().Count(e => e.License == license);
         }
     }
 }

@@ -76,6 +76,13 @@ namespace ZenmeBex.Contracts.Entities
 
         KonicaMinoltaMan = KM,
 
-        Oce = 20
+        Oce = 20,
+
+        // Names the device list (016 DeviceController) uses.
+        Local = LocalDevice,
+
+        KonikaBizhub = KM,
+
+        KonikaBizhubUnlicensed = 21
     }
 }

@@ -25,6 +25,9 @@ namespace ZenmeBex.Contracts.Enums
 
         UpdateUser = Update,
 
-        DeleteUser = Delete
+        DeleteUser = Delete,
+
+        // Name the device installation (016 DeviceController) uses.
+        Ok = Success
     }
 }

@@ -19,6 +19,9 @@ namespace ZenmeBex.Contracts.Enums
         CardLogin = 4,
 
         // Name the HP card agent (016 hp/CardAgent) uses.
-        Card = CardLogin
+        Card = CardLogin,
+
+        // Name the device installation (016 DeviceController) uses.
+        Installation = Install
     }
 }

@@ -36,6 +36,18 @@ namespace ZenmeBex.Contracts.Enums
         // Name the Xerox registration (016 Helpers/Xerox/XeroxProxy) uses.
         Platinum = Full,
 
-        ZenmeBex = Full
+        ZenmeBex = Full,
+
+        // Names the device list (016 Views/Device/Index) posts, in the order of the controller's
+        // Full, Print, Capture, NetWork, None.
+        MFP = Full,
+
+        MFP_EFI = Print,
+
+        MFP_HYBRID_CLOUD = Capture,
+
+        NET = NetworkDevice,
+
+        NONE = NoLicense
     }
 }

@@ -36,6 +36,9 @@ namespace ZenmeBex.Contracts.Enums
         Default = User,
 
         // All the interfaces (the administrator in api/Access).
-        All = 5
+        All = 5,
+
+        // The local administrator's interface (016 DeviceController: location of the group).
+        Frontend = LocalAdmin
     }
 }
