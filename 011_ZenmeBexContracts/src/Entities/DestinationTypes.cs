@@ -70,6 +70,12 @@ namespace ZenmeBex.Contracts.Entities
 
         Ftps = 18,
 
-        PopPrint = 19
+        PopPrint = 19,
+
+        // The queue connector of the Simple panel (016 Mfp Simple), counted as PopPrint by Api/Connector.
+        Queue = PopPrint,
+
+        // Connector of pre-defined jobs (016 Api/ConnectorItems).
+        UploadRedirect = 20
     }
 }

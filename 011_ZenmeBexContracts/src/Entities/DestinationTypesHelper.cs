@@ -57,5 +57,22 @@ namespace ZenmeBex.Contracts.Entities
         {
             return input.SupportsPrint();
         }
+
+        /// <summary>
+        /// Storages whose list items keep only an id: the item's title comes from its detail.
+        /// </summary>
+        public static bool RequiresTitleReload(this DestinationTypes input)
+        {
+            switch (input)
+            {
+                case DestinationTypes.GoogleDrive:
+                case DestinationTypes.OneDrivePersonal:
+                case DestinationTypes.OneDriveBusiness:
+                case DestinationTypes.Box:
+                case DestinationTypes.SharePointOnline:
+                    return true;
+            }
+            return false;
+        }
     }
 }

@@ -64,6 +64,12 @@ namespace ZenmeBex.Contracts.Entities
 
         CopyPrintPending = Pending,
 
-        Cancelled = 65536
+        Cancelled = 65536,
+
+        // The Simple panel's lists (016 Mfp Simple): held jobs, and jobs in a queue connector
+        // (counted as Reserved by Api/Connector).
+        Prepared = Waiting,
+
+        DestinationSelected = Reserved
     }
 }

@@ -26,6 +26,9 @@ namespace ZenmeBex.Contracts.Entities
 
         PostScript = Ps3,
 
-        TiffG4 = 6
+        TiffG4 = 6,
+
+        // A file printed from a connector as it was downloaded (016 Api/ConnectorItems).
+        Original = 7
     }
 }

@@ -14,7 +14,9 @@ namespace ZenmeBex.Web.Controllers
 {
     public class RemoteController : BaseController
     {
-        
+        // The same 5 the printing node (014) gives IppHelper.Print.
+        private int RetriesCount => 5;
+
         public ActionResult Print(Copy copy, PrintOptions options)
         {
             Log.Info("Remote printing of job {0} on device {1} by user {2}",  copy.Job.Title, copy.Device.Name, copy.User.UserName);
