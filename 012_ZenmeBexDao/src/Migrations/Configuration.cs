@@ -117,7 +117,9 @@ namespace ZenmeBex.Dao.Migrations
                 // groups, so the administrator gets a group with the Admin interface. The everyone
                 // group is saved first, so that it keeps Id 1.
                 context.SaveChanges();
-                administrator.Groups.Add(new Group { Name = "Administrators", Interface = WebInterface.Admin, Operations = 15 });
+                // Its operations are none: a group's operation flips the everyone group's
+                // (016 GroupEvaluate), so the administrator keeps everyone's on the panels.
+                administrator.Groups.Add(new Group { Name = "Administrators", Interface = WebInterface.Admin, Operations = 0 });
                 context.Users.Add(administrator);
             }
 

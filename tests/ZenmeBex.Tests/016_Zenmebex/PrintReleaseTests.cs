@@ -161,7 +161,7 @@ namespace ZenmeBex.Tests.Web
         /// Plays the device's IPP endpoint /ipp at 127.0.0.1: requests to http://127.0.0.1:631/ipp
         /// come here (port 18800) and go on to the queue zbtest, with the printer-uri set to it.
         /// </summary>
-        private sealed class IppRelay : IDisposable, IWebRequestCreate
+        internal sealed class IppRelay : IDisposable, IWebRequestCreate
         {
             private const string Queue = "http://127.0.0.1:631/printers/zbtest";
             private const string Url = "http://127.0.0.1:18800/ipp/";

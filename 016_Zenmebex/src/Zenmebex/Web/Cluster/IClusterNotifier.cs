@@ -21,6 +21,9 @@ namespace ZenmeBex.Web.Cluster
     public enum ClusterNotifyAction
     {
         CacheEvict,
-        HpCardSync
+
+        // The name ClusterNotifier sends the HP card-reader sync under; ClusterNotifyController
+        // reads it as CacheEvict.
+        HpCardSync = CacheEvict
     }
 }
