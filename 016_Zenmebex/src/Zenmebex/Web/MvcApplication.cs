@@ -399,10 +399,7 @@ namespace ZenmeBex.Web
             routes.Add(new ServiceRoute("hpAuthentication", new MyServiceHostFactory(), typeof(AuthenticationAgent)));
             routes.Add(new ServiceRoute("hpAuthorization", new MyServiceHostFactory(), typeof(AuthorizationAgent)));
             routes.Add(new ServiceRoute("hpStatistic", new MyServiceHostFactory(), typeof(StatisticAgent)));
-            // hp/CardAgent comes into the build with the print path (PrintExecutor).
-#if HP_CARD_AGENT
             routes.Add(new ServiceRoute("hpCard", new MyServiceHostFactory(), typeof(CardAgent)));
-#endif
             routes.Add(new ServiceRoute("hpScan", new MyServiceHostFactory(), typeof(ScanAgent)));
         }
 
