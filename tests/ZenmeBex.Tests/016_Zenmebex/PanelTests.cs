@@ -161,7 +161,7 @@ namespace ZenmeBex.Tests.Web
         /// Signs in on the PIN page and returns the principal the application makes from the forms
         /// ticket on the next request (MvcApplication.Application_PostAuthenticateRequest).
         /// </summary>
-        private ZenmeBexPrincipal SignIn(ZenmeBexDbContext db, string pin)
+        internal ZenmeBexPrincipal SignIn(ZenmeBexDbContext db, string pin)
         {
             var controller = PinController(db);
             Enter(controller, "PinAuthentication", null);
@@ -177,7 +177,7 @@ namespace ZenmeBex.Tests.Web
         /// (the device by the request's address, the signed-in user, the access check). Returns the
         /// filter's result if it stops the request.
         /// </summary>
-        private static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null)
+        internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null)
         {
             if (AppDomain.CurrentDomain.GetData(".appVPath") == null)
             {
