@@ -70,6 +70,8 @@ namespace ZenmeBex.Contracts.Entities
         // (counted as Reserved by Api/Connector).
         Prepared = Waiting,
 
-        DestinationSelected = Reserved
+        DestinationSelected = Reserved,
+        // The label of the terminal's second spooler tab (016 Terminal Print).
+        Stop = 131072
     }
 }

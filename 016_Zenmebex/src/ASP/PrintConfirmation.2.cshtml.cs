@@ -31,12 +31,10 @@ namespace ASP
     #line default
     #line hidden
     #line 8 "..\..\Areas\Mfp\Views\Storage\PrintConfirmation.cshtml"
-            using Resources;
     
     #line default
     #line hidden
     #line 9 "..\..\Areas\Mfp\Views\Storage\PrintConfirmation.cshtml"
-            using ZenmeBex.Licensing;
     
     #line default
     #line hidden

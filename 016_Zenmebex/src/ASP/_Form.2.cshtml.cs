@@ -30,12 +30,10 @@ namespace ASP
     #line default
     #line hidden
     #line 8 "..\..\Areas\Mfp\Views\Storage\_Form.cshtml"
-            using Resources;
     
     #line default
     #line hidden
     #line 9 "..\..\Areas\Mfp\Views\Storage\_Form.cshtml"
-            using ZenmeBex.Licensing;
     
     #line default
     #line hidden

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
+using StorageController = ZenmeBex.Web.Areas.Mfp.Controllers.StorageController;
 
 namespace ZenmeBex.Web.Areas.Terminal.Controllers
 {
