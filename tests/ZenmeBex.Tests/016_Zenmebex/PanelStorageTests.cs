@@ -56,7 +56,8 @@ namespace ZenmeBex.Tests.Web
                 }
                 db.SaveChanges();
                 new DeviceRepository(db).Update(new Device { Name = "Panel", Ip = "127.0.0.1", Vendor = Vendors.NetworkDevice, License = MfpLicense.Print, DeliveryType = DeliveryType.Ipp, AuthenticationMethod = AuthenticationMethods.Pin });
-                ClusterNodeHelper.CurrentNode = new ClusterNode { Hostname = "storage-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = "127.0.0.1", Type = NodeType.Server, Active = true, Master = true, LastAction = DateTime.Now };
+                // Last seen long ago: the cluster notifier (PanelTests) counts no other node.
+                ClusterNodeHelper.CurrentNode = new ClusterNode { Hostname = "storage-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = "127.0.0.1", Type = NodeType.Server, Active = true, Master = true, LastAction = DateTime.Now.AddHours(-1) };
                 new ClusterNodeRepository(db).Update(ClusterNodeHelper.CurrentNode);
 
                 // The administrator's group gives the folder connector.
