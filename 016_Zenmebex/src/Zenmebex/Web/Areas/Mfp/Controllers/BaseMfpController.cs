@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using Newtonsoft.Json;
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Contracts.HelperObjects;
+using ZenmeBex.Contracts.Utils;
+using ZenmeBex.ScanBackend.Metadata;
+using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
@@ -351,6 +355,21 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			}
 
 			return InsufficientRights;
+		}
+
+		protected string CreateParameterFile(ICollection<Parameter> parameters)
+		{
+			var file = string.Empty;
+			if (parameters.Count > 0)
+			{
+				var meta = parameters.ToDictionary(par => par.Key, par => par.Value);
+				var tempPath = Path.Combine(Path.GetTempPath(), @"zenmebex\sessions");
+				var tempFile = FileUtils.CreateRandomFile(tempPath, "json");
+				var generator = new JsonMetadataGenerator();
+				var path = generator.Generate(tempFile, meta, null);
+				file = Path.GetFileName(path);
+			}
+			return file;
 		}
 	}
 }

@@ -189,21 +189,6 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             return new SeparateConfiguration { Enabled = enabled, Code = enabled ? Guid.NewGuid().ToString("N") : null };
         }
 
-        protected string CreateParameterFile(ICollection<Parameter> parameters)
-        {
-            var file = string.Empty;
-            if (parameters.Count > 0)
-            {
-                var meta = parameters.ToDictionary(par => par.Key, par => par.Value);
-                var tempPath = Path.Combine(Path.GetTempPath(), @"zenmebex\sessions");
-                var tempFile = FileUtils.CreateRandomFile(tempPath, "json");
-                var generator = new JsonMetadataGenerator();
-                var path = generator.Generate(tempFile, meta, null);
-                file = Path.GetFileName(path);
-            }
-            return file;
-        }
-
         /// <summary>
         /// Starts the scan on the device where its layer starts scans (Epson, Kyocera); other panels
         /// start it themselves from the PerformScan page and upload the result.

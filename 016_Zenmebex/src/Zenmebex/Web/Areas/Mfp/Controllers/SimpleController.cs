@@ -152,21 +152,6 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             return View(model);
         }
 
-        private string CreateParameterFile(ICollection<Parameter> parameters)
-        {
-            var file = string.Empty;
-            if (parameters.Count > 0)
-            {
-                var meta = parameters.ToDictionary(par => par.Key, par => par.Value);
-                var tempPath = Path.Combine(Path.GetTempPath(), @"zenmebex\sessions");
-                var tempFile = FileUtils.CreateRandomFile(tempPath, "json");
-                var generator = new JsonMetadataGenerator();
-                var path = generator.Generate(tempFile, meta, null);
-                file = Path.GetFileName(path);
-            }
-            return file;
-        }
-
         [HttpPostAttribute]
         public ActionResult StartPrint(PrintRequest request)
         {
