@@ -17,13 +17,11 @@ namespace OXPd.Common
     }
 
     /// <summary>
-    /// Acknowledgement of a notification; OK and Success are the two names callers give the
-    /// positive answer.
+    /// Acknowledgement of a notification.
     /// </summary>
     public enum Ack
     {
-        OK,
-        Success = OK
+        OK
     }
 
     public class LocalizedString

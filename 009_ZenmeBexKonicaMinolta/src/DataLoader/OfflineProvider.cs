@@ -107,7 +107,7 @@ namespace ZenmeBex.KonicaMinolta.DataLoader
             {
                 Id = 1,
                 Ip = ip,
-                Vendor = Vendors.KonikaMinolta,
+                Vendor = Vendors.KM,
                 AuthenticationMethod = AuthenticationMethods.KonicaMinoltaNative
             };
         }
@@ -118,7 +118,7 @@ namespace ZenmeBex.KonicaMinolta.DataLoader
             {
                 Id = id,
                 Ip = "192.168.1.40",
-                Vendor = Vendors.KonikaMinolta,
+                Vendor = Vendors.KM,
                 AuthenticationMethod = AuthenticationMethods.KonicaMinoltaNative
             };
         }

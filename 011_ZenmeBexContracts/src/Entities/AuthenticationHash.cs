@@ -9,9 +9,6 @@ namespace ZenmeBex.Contracts.Entities
 
         MD5,
 
-        SHA1,
-
-        // Name the web application (016) uses.
-        Md5 = MD5
+        SHA1
     }
 }

@@ -56,7 +56,7 @@ namespace ZenmeBex.Contracts.Entities
 		/// </summary>
 		public bool IsLicensed()
 		{
-			return License != MfpLicense.None;
+			return License != MfpLicense.NoLicense;
 		}
 
 		/// <summary>

@@ -13,15 +13,6 @@ namespace ZenmeBex.Contracts.Entities
 
         AES192 = 3,
 
-        AES256 = 4,
-
-        // Names the web application (016) uses.
-        Des = DES,
-
-        Aes128 = AES128,
-
-        Aes196 = AES192,
-
-        Aes256 = AES256
+        AES256 = 4
     }
 }

@@ -9,13 +9,6 @@ namespace ZenmeBex.Contracts.Entities
 
         v3,
 
-        v1,
-
-        // Names the web application (016) uses.
-        V1 = v1,
-
-        V2c = v2c,
-
-        V3 = v3
+        v1
     }
 }

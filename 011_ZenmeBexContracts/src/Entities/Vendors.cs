@@ -30,15 +30,13 @@ namespace ZenmeBex.Contracts.Entities
 
         None,
 
-        Konica_Minolta = KM,
-
         KonicaCz = 11,
 
         Emcl = 12,
 
         Ricoh = 13,
 
-        Kyosera = 14,
+        Kyocera = 14,
 
         Kyosera_FS = 15,
 
@@ -46,42 +44,11 @@ namespace ZenmeBex.Contracts.Entities
 
         Hp_Pull = 17,
 
-        KonikaMinolta = KM,
-
-        // Names the web application (016) uses.
-        Konica = KM,
-
-        Generic = NetworkDevice,
-
         EpsonLfp = 18,
-
-        Hp = HewlettPackard,
-
-        Hp3 = HewlettPackardPro,
-
-        KonicaMinolta = KM,
-
-        Kyocera = Kyosera,
 
         Canon = 19,
 
-        // Names the HP side of the web application (016) uses.
-        HpEnterprise = HewlettPackard,
-
-        HpProfessional = HewlettPackardPro,
-
-        HP = HewlettPackard,
-
-        HPPRO = HewlettPackardPro,
-
-        KonicaMinoltaMan = KM,
-
         Oce = 20,
-
-        // Names the device list (016 DeviceController) uses.
-        Local = LocalDevice,
-
-        KonikaBizhub = KM,
 
         KonikaBizhubUnlicensed = 21
     }

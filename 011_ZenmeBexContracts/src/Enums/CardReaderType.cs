@@ -13,9 +13,6 @@ namespace ZenmeBex.Contracts.Enums
 
         CE983A,
 
-        // Names the HP card agent (016 hp/CardAgent) uses.
-        HPCZ208A = CZ208A,
-
         HPISC2 = 4
     }
 }

@@ -18,23 +18,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Down = 8,
 
-        // Names the web application (016) uses for the same four states.
-        Idle = Ok,
-
-        Stopped = Warning,
-
-        Warming_up = Critical,
-
-        Unkwown = Down,
-
-        Connected = Ok,
-
-        NotConnected = Warning,
-
-        UnAuthorized = Critical,
-
-        Fault = Down,
-
         // The device did not answer (016 DeviceMonitor).
         Timeout = 16
     }

@@ -19,8 +19,6 @@ namespace ZenmeBex.Contracts.Enums
         Vertical,
 
         // The panel pages of the Mfp area (016 DeviceLayer/HpEnterprise, Helpers/Xerox/XeroxProxy).
-        MFP,
-
-        Mopria = MFP
+        MFP
     }
 }

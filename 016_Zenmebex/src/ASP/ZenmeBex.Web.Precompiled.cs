@@ -21,16 +21,16 @@ namespace ASP
             string symbolClass;
             switch (state)
             {
-                case ZenmeBex.Contracts.Enums.DeviceState.Connected:
+                case ZenmeBex.Contracts.Enums.DeviceState.Ok:
                     symbolClass = "success";
                     break;
-                case ZenmeBex.Contracts.Enums.DeviceState.NotConnected:
+                case ZenmeBex.Contracts.Enums.DeviceState.Warning:
                     symbolClass = "warning";
                     break;
-                case ZenmeBex.Contracts.Enums.DeviceState.UnAuthorized:
+                case ZenmeBex.Contracts.Enums.DeviceState.Critical:
                     symbolClass = "danger";
                     break;
-                case ZenmeBex.Contracts.Enums.DeviceState.Fault:
+                case ZenmeBex.Contracts.Enums.DeviceState.Down:
                     symbolClass = "danger";
                     break;
                 default:

@@ -820,7 +820,7 @@ WriteLiteral(")\r\n          </div>\r\n          <div class=\"form-group kt-form
 
             
             #line 291 "..\..\Views\Device\Index.cshtml"
-                                                                Write(MfpLicense.MFP);
+                                                                Write(MfpLicense.Full);
 
             
             #line default
@@ -829,7 +829,7 @@ WriteLiteral("\"> ");
 
             
             #line 291 "..\..\Views\Device\Index.cshtml"
-                                                                              Write(_(MfpLicense.MFP));
+                                                                              Write(_(MfpLicense.Full));
 
             
             #line default
@@ -841,7 +841,7 @@ WriteLiteral(" (<div class=\"avCnt dinline\">0</div>)\r\n                  <span
 
             
             #line 294 "..\..\Views\Device\Index.cshtml"
-                                                                Write(MfpLicense.MFP_EFI);
+                                                                Write(MfpLicense.Print);
 
             
             #line default
@@ -850,7 +850,7 @@ WriteLiteral("\"> ");
 
             
             #line 294 "..\..\Views\Device\Index.cshtml"
-                                                                                  Write(_(MfpLicense.MFP_EFI));
+                                                                                  Write(_(MfpLicense.Print));
 
             
             #line default
@@ -862,7 +862,7 @@ WriteLiteral(" (<div class=\"avCnt dinline\">0</div>)\r\n                  <span
 
             
             #line 297 "..\..\Views\Device\Index.cshtml"
-                                                                Write(MfpLicense.MFP_HYBRID_CLOUD);
+                                                                Write(MfpLicense.Capture);
 
             
             #line default
@@ -871,7 +871,7 @@ WriteLiteral("\"> ");
 
             
             #line 297 "..\..\Views\Device\Index.cshtml"
-                                                                                          Write(_(MfpLicense.MFP_HYBRID_CLOUD));
+                                                                                          Write(_(MfpLicense.Capture));
 
             
             #line default
@@ -883,7 +883,7 @@ WriteLiteral(" (<div class=\"avCnt dinline\">0</div>)\r\n                  <span
 
             
             #line 300 "..\..\Views\Device\Index.cshtml"
-                                                                Write(MfpLicense.NET);
+                                                                Write(MfpLicense.NetworkDevice);
 
             
             #line default
@@ -892,7 +892,7 @@ WriteLiteral("\"> ");
 
             
             #line 300 "..\..\Views\Device\Index.cshtml"
-                                                                            Write(_(MfpLicense.NET));
+                                                                            Write(_(MfpLicense.NetworkDevice));
 
             
             #line default
@@ -903,7 +903,7 @@ WriteLiteral(" (<div class=\"avCnt dinline\">0</div>)\r\n                  <span
 
             
             #line 303 "..\..\Views\Device\Index.cshtml"
-                                                                                                              Write(MfpLicense.NONE);
+                                                                                                              Write(MfpLicense.NoLicense);
 
             
             #line default
@@ -912,7 +912,7 @@ WriteLiteral("\"> ");
 
             
             #line 303 "..\..\Views\Device\Index.cshtml"
-                                                                                                                                    Write(_(MfpLicense.NONE));
+                                                                                                                                    Write(_(MfpLicense.NoLicense));
 
             
             #line default

@@ -36,7 +36,7 @@ namespace ZenmeBex.Tests.Web
             var ip = "10.9." + (tag[0] % 200) + "." + (tag[1] % 200);
             using (var db = new ZenmeBexDbContext())
             {
-                new DeviceRepository(db).Update(new Device { Name = "HP " + tag, Ip = ip, Vendor = Vendors.Hp, License = MfpLicense.NoLicense });
+                new DeviceRepository(db).Update(new Device { Name = "HP " + tag, Ip = ip, Vendor = Vendors.HewlettPackard, License = MfpLicense.NoLicense });
                 var user = new User { Name = "Jan", Surname = "Novak", Department = db.Departments.Find(1L), UpdatedAt = DateTime.Now };
                 user.Credentials.Add(new Credential(CredentialType.Login, "jn-" + tag));
                 new UserRepository(db).Update(user);

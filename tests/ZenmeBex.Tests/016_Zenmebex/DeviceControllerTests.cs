@@ -88,7 +88,7 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void InstallAndStatusOfALicensedEpsonGoThroughItsLayer()
         {
-            var device = AddDevice("127.0.0.1:18550", MfpLicense.MFP);
+            var device = AddDevice("127.0.0.1:18550", MfpLicense.Full);
             using (var epson = new FakeEpson("127.0.0.1:18550"))
             {
                 var install = Json(Controller("Install").Install(device.Id));
@@ -112,7 +112,7 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void AnUnlicensedDeviceIsNotContacted()
         {
-            var device = AddDevice("127.0.0.1:18551", MfpLicense.NONE);
+            var device = AddDevice("127.0.0.1:18551", MfpLicense.NoLicense);
             using (var epson = new FakeEpson("127.0.0.1:18551"))
             {
                 // The factory gives it the NullLayer, which reports it fine; installing is refused.
@@ -126,15 +126,15 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void NoDeviceIsLicensedBeyondTheLicence()
         {
-            var device = AddDevice("127.0.0.1:18552", MfpLicense.NONE);
+            var device = AddDevice("127.0.0.1:18552", MfpLicense.NoLicense);
 
-            var set = Json(Controller("SetMultipleLicenses").SetMultipleLicenses(new[] { device.Id }, MfpLicense.MFP));
-            var create = Json(Controller("Create").Create(new DeviceEditViewModel { Device = new Device { Name = "New", Ip = "127.0.0.1:18553", License = MfpLicense.NET } }));
+            var set = Json(Controller("SetMultipleLicenses").SetMultipleLicenses(new[] { device.Id }, MfpLicense.Full));
+            var create = Json(Controller("Create").Create(new DeviceEditViewModel { Device = new Device { Name = "New", Ip = "127.0.0.1:18553", License = MfpLicense.NetworkDevice } }));
 
             Assert.False((bool)set["success"]);
             Assert.False((bool)create["result"]);
             _db.Entry(device).Reload();
-            Assert.Equal(MfpLicense.NONE, device.License);
+            Assert.Equal(MfpLicense.NoLicense, device.License);
             Assert.False(_db.Devices.Any(e => e.Ip == "127.0.0.1:18553"));
             Assert.Equal(0, (int)JObject.FromObject(((JsonResult)Controller("GetAvailableLicenses").GetAvailableLicenses()).Data)[MfpLicense.Full.ToString()]);
         }

@@ -39,7 +39,7 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void TheStatusModelAndSerialNumberOfAPrinterAreReadOverSnmp()
         {
-            var device = Printer("127.0.0.1", new SnmpConfig { Version = SnmpVersions.V2c, GetCommunity = "public" });
+            var device = Printer("127.0.0.1", new SnmpConfig { Version = SnmpVersions.v2c, GetCommunity = "public" });
 
             var worker = SnmpWorkerFactory.Create(device);
             var status = worker.DeviceStatus();
@@ -125,7 +125,7 @@ namespace ZenmeBex.Tests.Web
         public void ADeviceThatDoesNotAnswerIsMarkedAsTimedOut()
         {
             // Nothing listens on 127.0.0.2:161.
-            var condition = new DeviceCondition { Device = Printer("127.0.0.2", new SnmpConfig { Version = SnmpVersions.V2c, GetCommunity = "public" }) };
+            var condition = new DeviceCondition { Device = Printer("127.0.0.2", new SnmpConfig { Version = SnmpVersions.v2c, GetCommunity = "public" }) };
 
             var finished = Monitor(condition, new DeviceMonitorNotification[0], new Config());
 
@@ -140,11 +140,11 @@ namespace ZenmeBex.Tests.Web
             last.Supplies.Add(new Supply { Name = "Black Toner", Type = SupplyType.Toner, Capacity = 100, Current = 30 });
             var condition = new DeviceCondition
             {
-                Device = Printer("127.0.0.1", new SnmpConfig { Version = SnmpVersions.V2c, GetCommunity = "public" }),
+                Device = Printer("127.0.0.1", new SnmpConfig { Version = SnmpVersions.v2c, GetCommunity = "public" }),
                 State = DeviceState.Warning,
                 Condition = Newtonsoft.Json.JsonConvert.SerializeObject(last)
             };
-            var toner = new DeviceMonitorNotification { Toner = 20, Paper = -1, Recipients = "admin@example.com", Subject = "[device_name]", Body = "[violations]" };
+            var toner = new DeviceMonitorNotification { Toner = 20, Paper = -1, Recipients = "admin@example.com", Subject = "[device_name]", Body = "[device_state]: [violations]" };
             var paper = new DeviceMonitorNotification { Toner = -1, Paper = 60, Recipients = "admin@example.com", Subject = "paper", Body = "[violations]" };
 
             using (var sink = new SmtpSink())
@@ -153,7 +153,7 @@ namespace ZenmeBex.Tests.Web
 
                 Assert.True(sink.Message.Wait(10000));
                 Assert.Contains("Subject: Office printer", sink.Message.Result);
-                Assert.Contains("Toner (Black Toner): 30% -> 15%", sink.Message.Result);
+                Assert.Contains("Warning: Toner (Black Toner): 30% -> 15%", sink.Message.Result);
             }
         }
 
@@ -174,7 +174,7 @@ namespace ZenmeBex.Tests.Web
 
         private static SnmpConfig V3(string secret)
         {
-            return new SnmpConfig { Version = SnmpVersions.V3, SecurityName = "zbuser", Hash = AuthenticationHash.SHA1, AuthenticationSecret = secret };
+            return new SnmpConfig { Version = SnmpVersions.v3, SecurityName = "zbuser", Hash = AuthenticationHash.SHA1, AuthenticationSecret = secret };
         }
 
         private static bool SnmpdAnswers()

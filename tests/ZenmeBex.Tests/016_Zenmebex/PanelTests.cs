@@ -122,7 +122,7 @@ namespace ZenmeBex.Tests.Web
                 var refused = Assert.IsType<RedirectToRouteResult>(Enter(auth, "Authentication", null, "127.0.0.9"));
                 Assert.Equal("InsufficientRights", refused.RouteValues["controller"]);
 
-                new DeviceRepository(db).Update(new Device { Name = "Unlicensed", Ip = "127.0.0.8", Vendor = Vendors.NetworkDevice, License = MfpLicense.None, AuthenticationMethod = AuthenticationMethods.Pin });
+                new DeviceRepository(db).Update(new Device { Name = "Unlicensed", Ip = "127.0.0.8", Vendor = Vendors.NetworkDevice, License = MfpLicense.NoLicense, AuthenticationMethod = AuthenticationMethods.Pin });
                 var pin = PinController(db);
                 refused = Assert.IsType<RedirectToRouteResult>(Enter(pin, "PinAuthentication", null, "127.0.0.8"));
                 Assert.Equal("InsufficientRights", refused.RouteValues["controller"]);

@@ -14,10 +14,10 @@ namespace ZenmeBex.ScanBackend
             {
 
                 // Both Kyosera variants share the Kyocera parser (".kyo").
-                case Vendors.Kyosera:
+                case Vendors.Kyocera:
                 case Vendors.Kyosera_FS:
                     return new DescriptorParserLogDecorator(new KyoceraDescriptorParser(service,flowRepo,devRepo));
-                case Vendors.Konica_Minolta:
+                case Vendors.KM:
                     return new DescriptorParserLogDecorator(new KMDescriptorParser(service,flowRepo,devRepo));
                 case Vendors.Xerox:
                     return new DescriptorParserLogDecorator(new XeroxDescriptorParser(service, flowRepo, devRepo));

@@ -157,7 +157,7 @@ namespace ZenmeBex.ScanBackend
         private static string GetPrefix(string filename, Vendors vendor)
         {
             var name = System.IO.Path.GetFileNameWithoutExtension(filename);
-            if ((vendor == Vendors.Konica_Minolta || vendor == Vendors.KonicaCz) && !string.IsNullOrEmpty(name))
+            if ((vendor == Vendors.KM || vendor == Vendors.KonicaCz) && !string.IsNullOrEmpty(name))
             {
                 // Konica file names carry two trailing characters beyond the job prefix.
                 // "scan01.kmcf" gives "scan", so the selector "scan*" picks up every file of the
@@ -370,10 +370,10 @@ namespace ZenmeBex.ScanBackend
             {
                 case ".end":
                 case ".xst": return Vendors.Xerox;
-                case ".kmcf": return Vendors.Konica_Minolta;
+                case ".kmcf": return Vendors.KM;
                 case ".json": return Vendors.Emcl;
                 case ".hp": return Vendors.Hp_Pull;
-                case ".kyo": return Vendors.Kyosera;
+                case ".kyo": return Vendors.Kyocera;
             }
             // Any extension not listed is treated as Ricoh.
             return Vendors.Ricoh;

@@ -7,7 +7,6 @@ namespace ZenmeBex.Epson {
     /// </summary>
     public enum Error {
         none,
-        OK = none,
         invalid_access_token
     }
 

@@ -32,8 +32,8 @@ namespace OXPd.Helpers {
             Ledm.JobStatisticsAck ack = new Ledm.JobStatisticsAck();
             // Specified flags must be set, or the serializer omits AckStatus and Ordinal.
             ack.AckStatusSpecified = true;
-            // Any result other than Success is reported as notOk.
-            if (result == Ack.Success)
+            // Any result other than OK is reported as notOk.
+            if (result == Ack.OK)
                 ack.AckStatus = Ledm.JobStatisticsAckStatus.ok;
             else
                 ack.AckStatus = Ledm.JobStatisticsAckStatus.notOk;

@@ -13,7 +13,7 @@ namespace ZenmeBex.Web.Api
         public void Get(ClusterNotifyAction action, string data)
         {
             _log.Trace("Received SYNC message: {0}: {1}", action, data);
-            if (action == ClusterNotifyAction.CacheEvict) {
+            if (action == ClusterNotifyAction.HpCardSync) {
                 ClusterSyncHelper.UpdateHpCardCache(data);
             }
 

@@ -24,7 +24,7 @@ namespace ZenmeBex.Web.Api
         {
             // Lists only licensed devices and leaves out the Epson large-format vendor, so those
             // devices never show up in this list even when licensed.
-            return DeviceRepo.All().Where(e => e.Vendor != Vendor.EpsonLfp && e.License != MfpLicense.None).ToList();
+            return DeviceRepo.All().Where(e => e.Vendor != Vendor.EpsonLfp && e.License != MfpLicense.NoLicense).ToList();
         }
 
         public Device Get(long id)

@@ -58,7 +58,7 @@ namespace ZenmeBex.Web.Api
             CheckForUpdateResponse response = _layer.CheckForUpdate();
             // A failed update check still returns true. Only an exception while handling a section
             // returns false.
-            if (response == null || response.error != Error.OK)
+            if (response == null || response.error != Error.none)
             {
                 _log.Warn("Error while requesting device {0}: {1}", _device, response?.error);
                 return true;

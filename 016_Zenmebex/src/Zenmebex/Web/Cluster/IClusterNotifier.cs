@@ -20,10 +20,7 @@ namespace ZenmeBex.Web.Cluster
     /// </summary>
     public enum ClusterNotifyAction
     {
-        CacheEvict,
-
-        // The name ClusterNotifier sends the HP card-reader sync under; ClusterNotifyController
-        // reads it as CacheEvict.
-        HpCardSync = CacheEvict
+        // An HP card reader's last ordinal (HpCardSyncData) for the other nodes' card cache.
+        HpCardSync
     }
 }

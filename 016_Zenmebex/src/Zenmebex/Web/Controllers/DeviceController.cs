@@ -80,7 +80,7 @@ namespace ZenmeBex.Web.Controllers
             CheckLicense(MfpLicense.Full, _license.Full);
             CheckLicense(MfpLicense.Print, _license.Print);
             CheckLicense(MfpLicense.Capture, _license.Capture);
-            if (_deviceRepository.Count(MfpLicense.NetWork) > _license.NetworkDevices)
+            if (_deviceRepository.Count(MfpLicense.NetworkDevice) > _license.NetworkDevices)
                 ModelState.AddModelError("", string.Format(__("Your license allows only {0} {1}. Please remove some {2} or upgrade license."),
                     _license.NetworkDevices, __("network device(s)"), __("network device")));
 
@@ -144,7 +144,7 @@ namespace ZenmeBex.Web.Controllers
 
                 Task.Factory.StartNew(() => InstallTask(model.Device));
 
-                return Json(new { result = true, id = model.Device.License == MfpLicense.None ? "" : model.Device.Id + "" });
+                return Json(new { result = true, id = model.Device.License == MfpLicense.NoLicense ? "" : model.Device.Id + "" });
             }
 
             catch (NotUniqueException ex)
@@ -178,13 +178,13 @@ namespace ZenmeBex.Web.Controllers
                 LicenseTypes = getAvailableLicenseTypes(device.License)
             };
 
-            if (device.Vendor == Vendors.Local)
+            if (device.Vendor == Vendors.LocalDevice)
                 return View("EditLocal", model);
 
             return View(model);
         }
 
-        private List<MfpLicense> getAvailableLicenseTypes(MfpLicense currentType = MfpLicense.None)
+        private List<MfpLicense> getAvailableLicenseTypes(MfpLicense currentType = MfpLicense.NoLicense)
         {
             var licenses = new List<MfpLicense>();
             // don't show as available licence which is already added and for which was increased limit as shown bellow:
@@ -208,13 +208,13 @@ namespace ZenmeBex.Web.Controllers
                 if (_deviceRepository.Count(MfpLicense.Capture) <= _license.Capture)
                     licenses.Add(MfpLicense.Capture);
             }
-            if (_deviceRepository.Count(MfpLicense.NetWork) < _license.NetworkDevices || currentType == MfpLicense.NetWork)
+            if (_deviceRepository.Count(MfpLicense.NetworkDevice) < _license.NetworkDevices || currentType == MfpLicense.NetworkDevice)
             {
-                if (_deviceRepository.Count(MfpLicense.NetWork) <= _license.NetworkDevices)
-                    licenses.Add(MfpLicense.NetWork);
+                if (_deviceRepository.Count(MfpLicense.NetworkDevice) <= _license.NetworkDevices)
+                    licenses.Add(MfpLicense.NetworkDevice);
             }
 
-            licenses.Add(MfpLicense.None);
+            licenses.Add(MfpLicense.NoLicense);
             return licenses;
         }
 
@@ -241,12 +241,12 @@ namespace ZenmeBex.Web.Controllers
                     return Json(new { result = false, msg = __("Limit of licensed devices has been reached.") });
                 }
 
-                if (model.Device.Vendor == Vendors.Konica && model.Device.License != MfpLicense.NetWork && model.Device.License != MfpLicense.None )
+                if (model.Device.Vendor == Vendors.KM && model.Device.License != MfpLicense.NetworkDevice && model.Device.License != MfpLicense.NoLicense )
                 {
                     return Json(new { result = false, msg = __("Selected license is not supported for this device type.") });
                 }
 
-                if (deviceEdit.Device.Vendor != Vendors.Local)
+                if (deviceEdit.Device.Vendor != Vendors.LocalDevice)
                     snmpConfig = _snmpRepo.Get(model.Device.SnmpConfig.Id);
 
                 model.Device.DevicePassword = model.Device.DevicePassword ?? deviceEdit.Device.DevicePassword;
@@ -473,9 +473,9 @@ namespace ZenmeBex.Web.Controllers
             bool success = true;
             string msg = ": ";
             foreach (Device device in devices)
-                if (type == MfpLicense.NetWork && device.Vendor != Vendors.Konica || 
-                    (type != MfpLicense.NetWork && type != MfpLicense.None && 
-                    device.Vendor == Vendors.Konica))
+                if (type == MfpLicense.NetworkDevice && device.Vendor != Vendors.KM || 
+                    (type != MfpLicense.NetworkDevice && type != MfpLicense.NoLicense && 
+                    device.Vendor == Vendors.KM))
                 {
                     success = false;
                     msg += device.Name + ", ";
@@ -587,8 +587,8 @@ namespace ZenmeBex.Web.Controllers
             availableLicenses.Add(MfpLicense.Full.ToString(), _license.Full - _deviceRepository.Count(MfpLicense.Full));
             availableLicenses.Add(MfpLicense.Print.ToString(), _license.Print - _deviceRepository.Count(MfpLicense.Print));
             availableLicenses.Add(MfpLicense.Capture.ToString(), _license.Capture - _deviceRepository.Count(MfpLicense.Capture));
-            availableLicenses.Add(MfpLicense.NetWork.ToString(), _license.NetworkDevices - _deviceRepository.Count(MfpLicense.NetWork));
-            availableLicenses.Add(MfpLicense.None.ToString(), 9999);
+            availableLicenses.Add(MfpLicense.NetworkDevice.ToString(), _license.NetworkDevices - _deviceRepository.Count(MfpLicense.NetworkDevice));
+            availableLicenses.Add(MfpLicense.NoLicense.ToString(), 9999);
 
             return Json(availableLicenses, JsonRequestBehavior.AllowGet);
         }
@@ -610,7 +610,7 @@ namespace ZenmeBex.Web.Controllers
                     {
                         return _license.Capture - licenseCount;
                     }
-                case MfpLicense.NetWork:
+                case MfpLicense.NetworkDevice:
                     {
                         return _license.NetworkDevices - licenseCount;
                     }
@@ -625,16 +625,16 @@ namespace ZenmeBex.Web.Controllers
             return new List<SelectListItem>
             {
                 new SelectListItem { Text = "", Value = "" },
-                SItem(Vendors.Generic),
+                SItem(Vendors.NetworkDevice),
                 SItem(Vendors.HewlettPackard),
                 SItem(Vendors.Canon),
-                SItem(Vendors.KonikaBizhub),
+                SItem(Vendors.KM),
                 SItem(Vendors.KonikaBizhubUnlicensed),
                 SItem(Vendors.Ricoh),
                 SItem(Vendors.Sharp),
                 SItem(Vendors.Xerox),
                 SItem(Vendors.Kyocera),
-                SItem(Vendors.Konica)
+                SItem(Vendors.KM)
             };
         }
 
@@ -753,7 +753,7 @@ namespace ZenmeBex.Web.Controllers
         {
             var result = string.Empty;
             var devices = _deviceRepository.All(true).Where(e =>
-                e.Vendor == Vendors.KonikaBizhub ||
+                e.Vendor == Vendors.KM ||
                 e.Vendor == Vendors.KonikaBizhubUnlicensed).ToList();
             foreach (var device in devices)
             {

@@ -110,7 +110,7 @@ namespace ZenmeBex.Web.Controllers
             }
             List<DeviceCondition> condition = DeviceConditionRepo.All().Where(e => e.Device.Active).ToList();
 
-            var devices = DeviceRepo.All(true, e => e.SnmpConfig).Where(e => e.Active && e.Vendor != Vendors.Generic).ToList();
+            var devices = DeviceRepo.All(true, e => e.SnmpConfig).Where(e => e.Active && e.Vendor != Vendors.NetworkDevice).ToList();
 
             List<DeviceMonitorNotification> notifications = NotificationRepo.All().ToList();
 

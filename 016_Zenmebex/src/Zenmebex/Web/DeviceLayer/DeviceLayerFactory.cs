@@ -14,7 +14,7 @@ namespace ZenmeBex.Web.DeviceLayer
 
             switch (device.Vendor)
             {
-                case Vendors.KonicaMinolta:
+                case Vendors.KM:
                     return new KonicaMinoltaLayer(device, System.IO.Path.Combine(path, "kmicons"));
 
                 case Vendors.Develop:
@@ -23,7 +23,7 @@ namespace ZenmeBex.Web.DeviceLayer
                 case Vendors.Xerox:
                     return new XeroxLayer(device);
 
-                case Vendors.Hp:
+                case Vendors.HewlettPackard:
                 case Vendors.Oce:
                     return new HewlettPackardLayer(device, path);
 

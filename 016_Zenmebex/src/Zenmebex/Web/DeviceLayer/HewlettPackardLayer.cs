@@ -54,11 +54,11 @@ namespace ZenmeBex.Web.DeviceLayer
 
         private HpModel RecognizeModel(Device device)
         {
-            if (device.Vendor == Vendors.HpEnterprise)
+            if (device.Vendor == Vendors.HewlettPackard)
             {
                 return new HpEnterprise(device);
             }
-            else if (device.Vendor == Vendors.HpProfessional)
+            else if (device.Vendor == Vendors.HewlettPackardPro)
             {
                 return new HpProfessional(device);
             }

@@ -53,7 +53,7 @@ namespace ZenmeBex.Web.DeviceMonitor
             // combination; the agent then rejects the requests.
             if (_config.Hash != AuthenticationHash.None)
             {
-                param.Authentication = _config.Hash == AuthenticationHash.Md5
+                param.Authentication = _config.Hash == AuthenticationHash.MD5
                     ? AuthenticationDigests.MD5
                     : AuthenticationDigests.SHA1;
                 param.AuthenticationSecret.Set(_config.AuthenticationSecret);
@@ -70,16 +70,16 @@ namespace ZenmeBex.Web.DeviceMonitor
             {
                 switch (_config.Algorithm)
                 {
-                    case PrivacyAlgorithm.Des:
+                    case PrivacyAlgorithm.DES:
                         param.Privacy = PrivacyProtocols.DES;
                         break;
-                    case PrivacyAlgorithm.Aes128:
+                    case PrivacyAlgorithm.AES128:
                         param.Privacy = PrivacyProtocols.AES128;
                         break;
-                    case PrivacyAlgorithm.Aes196:
+                    case PrivacyAlgorithm.AES192:
                         param.Privacy = PrivacyProtocols.AES192;
                         break;
-                    case PrivacyAlgorithm.Aes256:
+                    case PrivacyAlgorithm.AES256:
                         param.Privacy = PrivacyProtocols.AES256;
                         break;
                     default:

@@ -17,7 +17,7 @@ namespace ZenmeBex.Web.DeviceMonitor
         public SnmpWorker(Device device)
         {
             Config = device.SnmpConfig;
-            _version = Config.Version == Contracts.Entities.SnmpVersions.V1 ? 
+            _version = Config.Version == Contracts.Entities.SnmpVersions.v1 ? 
                 SnmpSharpNet.SnmpVersion.Ver1 : 
                 SnmpSharpNet.SnmpVersion.Ver2;
             Snmp = new SimpleSnmp(device.Ip, Config.GetCommunity) { Timeout = 500 };

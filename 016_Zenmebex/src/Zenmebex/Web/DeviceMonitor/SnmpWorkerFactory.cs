@@ -9,11 +9,11 @@ namespace ZenmeBex.Web.DeviceMonitor
         {
             switch(device.SnmpConfig.Version)
             {
-                case Contracts.Entities.SnmpVersions.V1:
-                case Contracts.Entities.SnmpVersions.V2c:
+                case Contracts.Entities.SnmpVersions.v1:
+                case Contracts.Entities.SnmpVersions.v2c:
                     return new SnmpWorker(device);
                     
-                case Contracts.Entities.SnmpVersions.V3:
+                case Contracts.Entities.SnmpVersions.v3:
                     return new Snmp3Worker(device);
             }
 

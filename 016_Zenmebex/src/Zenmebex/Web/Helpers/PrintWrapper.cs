@@ -44,7 +44,7 @@ namespace ZenmeBex.Web.Helpers
             // constructor.
             _useJobOwner = true;
 
-            if (!device.AllowPrint() && device.License != MfpLicense.ZenmeBex)
+            if (!device.AllowPrint() && device.License != MfpLicense.Full)
             {
                 _log.Warn("Attempt to print on unlicensed device {0}", device);
                 throw new Exception("Unlicensed device.");

@@ -21,8 +21,8 @@ namespace ZenmeBex.Web.Models
 
         /// <summary>
         /// Copies a stored notification into the form. The State bitmask is split into four
-        /// checkboxes: Idle sets StateOk, Stopped sets StateWarning, Warming_up sets StateCritical
-        /// and Unkwown sets StateDown.
+        /// checkboxes: Ok sets StateOk, Warning sets StateWarning, Critical sets StateCritical
+        /// and Down sets StateDown.
         /// </summary>
         public NotificationViewModel(DeviceMonitorNotification notification)
         {
@@ -38,10 +38,10 @@ namespace ZenmeBex.Web.Models
             Cartridge = notification.Cartridge;
             OtherSupply = notification.OtherSupply;
             Location = notification.Location;
-            StateOk = IsEnabled(notification.State, DeviceState.Idle);
-            StateWarning = IsEnabled(notification.State, DeviceState.Stopped);
-            StateCritical = IsEnabled(notification.State, DeviceState.Warming_up);
-            StateDown = IsEnabled(notification.State, DeviceState.Unkwown);
+            StateOk = IsEnabled(notification.State, DeviceState.Ok);
+            StateWarning = IsEnabled(notification.State, DeviceState.Warning);
+            StateCritical = IsEnabled(notification.State, DeviceState.Critical);
+            StateDown = IsEnabled(notification.State, DeviceState.Down);
         }
 
         /// <summary>
@@ -110,20 +110,20 @@ namespace ZenmeBex.Web.Models
         }
 
         /// <summary>
-        /// Adds the DeviceState value of each checked box. With Idle=1 and Stopped=2, checking both
+        /// Adds the DeviceState value of each checked box. With Ok=1 and Warning=2, checking both
         /// gives 3. This matches a bitwise OR only when the four values are distinct single bits,
         /// which the IsEnabled round trip relies on.
         /// </summary>
         public int CalculateStates() {
             var toreturn = 0;
             if (StateOk)
-                toreturn += (int)DeviceState.Idle;
+                toreturn += (int)DeviceState.Ok;
             if (StateWarning)
-                toreturn += (int)DeviceState.Stopped;
+                toreturn += (int)DeviceState.Warning;
             if (StateCritical)
-                toreturn += (int)DeviceState.Warming_up;
+                toreturn += (int)DeviceState.Critical;
             if (StateDown)
-                toreturn += (int)DeviceState.Unkwown;
+                toreturn += (int)DeviceState.Down;
             return toreturn;
         }
     }

@@ -25,10 +25,10 @@ namespace ZenmeBex.Web.Tasks
                     var deviceRepository = new DeviceRepository(db);
                     var scanRepository = new ScanFlowRepository(db);
                     var storableDevices = deviceRepository.All(true).ToList();
-                    var fullDevices = storableDevices.Count(e => e.License == MfpLicense.FullLicense);
-                    var captureDevices = storableDevices.Count(e => e.License == MfpLicense.CaptureLicense);
-                    var printDevices = storableDevices.Count(e => e.License == MfpLicense.PrintLicense);
-                    var movexDevices = storableDevices.Count(e => e.License == MfpLicense.MovexLicense);
+                    var fullDevices = storableDevices.Count(e => e.License == MfpLicense.Full);
+                    var captureDevices = storableDevices.Count(e => e.License == MfpLicense.Capture);
+                    var printDevices = storableDevices.Count(e => e.License == MfpLicense.Print);
+                    var movexDevices = storableDevices.Count(e => e.License == MfpLicense.NetworkDevice);
                     var scanFlows = scanRepository.All().Count(e => e.Enabled && e.Type != Contracts.Entities.FlowType.ScanFolder); // root folder does not count
 
                     var info = StaticHolder.License;

@@ -82,7 +82,7 @@ namespace ZenmeBex.Web.hp
 
                 // This access point is always granted, even for vendors other than HP and HPPRO.
                 users.Add("16061983-868c-4034-9bca-9d9df2a92ee3"); // ZenmeBex copy
-                if(ah.Device.Vendor == Vendors.HP)
+                if(ah.Device.Vendor == Vendors.HewlettPackard)
                 {
                     users.AddRange(hpent);
                     // Removal only affects IDs that came from the loaded file; IDs absent from it
@@ -98,7 +98,7 @@ namespace ZenmeBex.Web.hp
                         users.Remove("8a31ba78-dd0d-11d9-83a3-00306e2bb999");
                     }
                 }
-                else if(ah.Device.Vendor == Vendors.HPPRO)
+                else if(ah.Device.Vendor == Vendors.HewlettPackardPro)
                 {
                     users.AddRange(hppro);
                     if (!evaluate.ShouldPrint())

@@ -76,7 +76,7 @@ namespace ZenmeBex.Web.hp
                     ClusterNotifierFactory.Create(null).UpdateHpCardReader(hid.serverContextId, _cache[hid.serverContextId].LastOrdinal);
 
                     AuthenticationConfig authConfig = StaticHolder.Configuration.Authentication;
-                    if(authConfig.ReaderType == CardReaderType.HPCZ208A)
+                    if(authConfig.ReaderType == CardReaderType.CZ208A)
                     { //zkusit čtečku HovoPass CZ208A
                         if(cardId.StartsWith("R00"))
                         {
@@ -296,7 +296,7 @@ namespace ZenmeBex.Web.hp
                         proxy.HidOpen(data.accessoryContextId);                        
                         AuthenticationConfig authConfig = StaticHolder.Configuration.Authentication;
 
-                        if (authConfig.ReaderType == CardReaderType.HPCZ208A
+                        if (authConfig.ReaderType == CardReaderType.CZ208A
                             && data.vendorId == 0x3F0)//vendorId HP
                         {
                             _log.Trace("Have CZ208A reader");
@@ -337,7 +337,7 @@ namespace ZenmeBex.Web.hp
                     responseTimeout = hpTimeout,
                     uri = $"{url}/hpCard"
                 };
-                if (device.Vendor == Vendors.KonicaMinoltaMan)
+                if (device.Vendor == Vendors.KM)
                 {
                     service.binding = Binding.HTTP;
                     service.uri = $"{url}/api/hp";

@@ -106,7 +106,7 @@ namespace ZenmeBex.Web.Helpers.HewlettPackard {
         private WebResourceWithTimeout CreateCallback(Device device) {
             var binding = device.PreferSsl ? IISHelper.GetSslBinding(device.Ip) : IISHelper.GetBinding(device.Ip);
 
-            if (device.Vendor != Vendors.HP)
+            if (device.Vendor != Vendors.HewlettPackard)
                 return null;
 
             return new WebResourceWithTimeout() {

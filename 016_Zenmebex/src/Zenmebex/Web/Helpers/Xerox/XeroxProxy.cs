@@ -66,7 +66,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
         private static Registration CreateRegistration(string appBinding, Device device, string action = null)
         {
             var baseUrl = StaticHolder.Configuration.Cluster.StrictSecurity ? appBinding : IISHelper.GetBinding(device.Ip).ToUrl(true);
-            var tpe = device.TerminalLayout == TerminalLayout.Mopria ? "mfp" : "terminal";
+            var tpe = device.TerminalLayout == TerminalLayout.MFP ? "mfp" : "terminal";
             var eip = new Registration
             {
                 Name = AppName(action),
@@ -134,7 +134,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                 }
             }
             
-            if (device.SeparateApplicationRegistration && device.License == MfpLicense.Platinum)
+            if (device.SeparateApplicationRegistration && device.License == MfpLicense.Full)
             {
                 result &= RegisterApplication(device, appBinding, service, "Scan");
                 result &= RegisterApplication(device, appBinding, service, "Print");

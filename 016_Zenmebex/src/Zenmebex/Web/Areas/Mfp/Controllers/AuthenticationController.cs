@@ -66,7 +66,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                         
                         return RedirectToAction("index", DefaultController(operation));
                     }
-                    if (Device.Vendor == Vendors.Hp3)
+                    if (Device.Vendor == Vendors.HewlettPackardPro)
                     {
                         return View("AuthenticationInfo");
                     }
@@ -155,7 +155,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             session.SessionId = Session["OXPd.AuthenticationContextId"]?.ToString();
             var model = new WebAuthenticationViewModel(session, __);
 
-            if (Device.Vendor == Vendors.Hp && session.State != AuthenticationState.CardAssignment)
+            if (Device.Vendor == Vendors.HewlettPackard && session.State != AuthenticationState.CardAssignment)
             {
                 ViewBag.ShowExit = false;
             }

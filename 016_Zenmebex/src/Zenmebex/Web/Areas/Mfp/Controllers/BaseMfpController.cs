@@ -131,7 +131,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			ViewBag.LargeLayout = true;
 			ViewBag.ShowExit = true;
 
-			if (Device?.Vendor == Vendors.Hp && User != null)
+			if (Device?.Vendor == Vendors.HewlettPackard && User != null)
 			{
 				if (User.GetType() == typeof(ZenmeBexPrincipal))
 				{
@@ -160,7 +160,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			if (Device != null)
 			{
 				ViewBag.Resolution = Device.Resolution;
-				ViewBag.SupportsSwipe = Device.Vendor != Vendors.Hp && Device.Vendor != Vendors.Sharp;
+				ViewBag.SupportsSwipe = Device.Vendor != Vendors.HewlettPackard && Device.Vendor != Vendors.Sharp;
 				ViewBag.LargeLayout = (Device.TerminalLayout == TerminalLayout.Vertical || (Device.TerminalLayout == TerminalLayout.Auto && ScreenResolutionHelper.Height(Device.Resolution) > 350));
 				ViewBag.SignoutAction = ShowExit() ? "Exit" : "Signout";
 				ViewBag.SignoutIcon = ShowExit() ? "exit" : "signout";
@@ -179,7 +179,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 				ViewBag.ShowPrint = Device.AllowPrint() && Device.DisplaySetting != DisplaySettings.ScanOnly && LoggedUser != null && LoggedUser.AccessInfo.Print && !StaticHolder.Configuration.Print.DisableQueues;
 				ViewBag.ShowScan = Device.AllowCapture() && Device.DisplaySetting != DisplaySettings.PrintOnly && LoggedUser != null && LoggedUser.AccessInfo.Scan;
                 ViewBag.ShowCloud = Device.AllowPrint() && LoggedUser != null && LoggedUser.AccessInfo.Connectors > 0;
-                ViewBag.ShowProjects = StaticHolder.Configuration.Print.UseProjects && Device.Vendor == Vendors.KonicaMinolta && LoggedUser != null && LoggedUser.AccessInfo.Projects > 0 && (Device.Model == null || Device.Model.IndexOf("hideProjects") == -1);
+                ViewBag.ShowProjects = StaticHolder.Configuration.Print.UseProjects && Device.Vendor == Vendors.KM && LoggedUser != null && LoggedUser.AccessInfo.Projects > 0 && (Device.Model == null || Device.Model.IndexOf("hideProjects") == -1);
 
                 ViewBag.ShowCompactMenu = ViewBag.ShowPrint && ViewBag.ShowScan && ViewBag.ShowCloud && ViewBag.ShowProjects && ScreenResolutionHelper.Height(Device.Resolution) <= 480;
 
@@ -298,7 +298,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 				return Simple;
 			}
 
-			if (string.IsNullOrEmpty(operation) && Device.License == MfpLicense.PrintAndScan)
+			if (string.IsNullOrEmpty(operation) && Device.License == MfpLicense.Full)
 			{
 				if ((!accessInfo.Print && !accessInfo.Scan) ||
 					(!accessInfo.Print && Device.DisplaySetting == DisplaySettings.ScanOnly) ||
@@ -338,7 +338,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 				}
 			}
 
-			if (Device.License == MfpLicense.ScanOnly || operation == Scan)
+			if (Device.License == MfpLicense.Capture || operation == Scan)
 			{
 				if (accessInfo.Scan)
 				{
@@ -346,7 +346,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 				}
 			}
 
-			if (Device.License == MfpLicense.PrintOnly || operation == Print)
+			if (Device.License == MfpLicense.Print || operation == Print)
 			{
 				if (accessInfo.Print)
 				{

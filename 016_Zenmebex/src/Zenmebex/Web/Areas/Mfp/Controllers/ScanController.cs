@@ -102,7 +102,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 return View(model2);
             }
 
-            var view = Device.Vendor == Vendors.Hp ? "PerformScan.hp" : "PerformScan";
+            var view = Device.Vendor == Vendors.HewlettPackard ? "PerformScan.hp" : "PerformScan";
             return View(view, new PerformScanViewModel(scanFlow, Device, separate.Enabled, separate.Code));
         }
 

@@ -38,7 +38,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
             _ = translate;
         }
 
-        public bool UseJsLogin { get { return _device.Vendor == Vendors.Epson || _device.Vendor == Vendors.Hp || _device.Vendor == Vendors.Hp3; } }
+        public bool UseJsLogin { get { return _device.Vendor == Vendors.Epson || _device.Vendor == Vendors.HewlettPackard || _device.Vendor == Vendors.HewlettPackardPro; } }
         public string LoginAction
         {
             get
@@ -46,8 +46,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
                 switch (_device.Vendor)
                 {
                     case Vendors.Epson: return "Epson";
-                    case Vendors.Hp: return "Hp";
-                    case Vendors.Hp3: return "Hp";
+                    case Vendors.HewlettPackard: return "Hp";
+                    case Vendors.HewlettPackardPro: return "Hp";
                     default:
                         throw new NotImplementedException();
                 }
