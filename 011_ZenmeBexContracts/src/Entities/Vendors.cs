@@ -50,6 +50,8 @@ namespace ZenmeBex.Contracts.Entities
 
         Oce = 20,
 
-        KonikaBizhubUnlicensed = 21
+        KonikaBizhubUnlicensed = 21,
+
+        Konica = 22
     }
 }

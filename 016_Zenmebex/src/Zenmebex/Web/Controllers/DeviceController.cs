@@ -241,7 +241,7 @@ namespace ZenmeBex.Web.Controllers
                     return Json(new { result = false, msg = __("Limit of licensed devices has been reached.") });
                 }
 
-                if (model.Device.Vendor == Vendors.KM && model.Device.License != MfpLicense.NetworkDevice && model.Device.License != MfpLicense.NoLicense )
+                if (model.Device.Vendor == Vendors.Konica && model.Device.License != MfpLicense.NetworkDevice && model.Device.License != MfpLicense.NoLicense )
                 {
                     return Json(new { result = false, msg = __("Selected license is not supported for this device type.") });
                 }
@@ -473,9 +473,9 @@ namespace ZenmeBex.Web.Controllers
             bool success = true;
             string msg = ": ";
             foreach (Device device in devices)
-                if (type == MfpLicense.NetworkDevice && device.Vendor != Vendors.KM || 
+                if (type == MfpLicense.NetworkDevice && device.Vendor != Vendors.Konica || 
                     (type != MfpLicense.NetworkDevice && type != MfpLicense.NoLicense && 
-                    device.Vendor == Vendors.KM))
+                    device.Vendor == Vendors.Konica))
                 {
                     success = false;
                     msg += device.Name + ", ";
@@ -634,7 +634,7 @@ namespace ZenmeBex.Web.Controllers
                 SItem(Vendors.Sharp),
                 SItem(Vendors.Xerox),
                 SItem(Vendors.Kyocera),
-                SItem(Vendors.KM)
+                SItem(Vendors.Konica)
             };
         }
 

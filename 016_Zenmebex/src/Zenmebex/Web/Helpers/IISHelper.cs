@@ -131,7 +131,7 @@ namespace ZenmeBex.Web.Helpers
          if (_nodeBinding == BindingHelper.Empty)
          {
             // Konica devices are skipped when choosing the lookup address.
-            var device = repository.All(true).FirstOrDefault(e => e.Vendor != Vendor.KM);
+            var device = repository.All(true).FirstOrDefault(e => e.Vendor != Vendor.Konica);
             //load device first, lookup for connection
             var ip = device != null ? device.Ip : GetDnsIp();
             //http bind
