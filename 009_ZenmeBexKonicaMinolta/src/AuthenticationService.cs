@@ -189,10 +189,10 @@ namespace ZenmeBex.KonicaMinolta
             else
             {
                 if (            //missing information
-                    (device.AuthenticationMethod == AuthenticationMethods.Login
+                    (device.AuthenticationMethod == AuthenticationMethods.LoginAndPassword
                          && (string.IsNullOrEmpty(inputs[Setup.ControlTypeHelper.Id(Setup.ControlType.Login)])
                                || string.IsNullOrEmpty(inputs[Setup.ControlTypeHelper.Id(Setup.ControlType.Password)])))
-                        || ((device.AuthenticationMethod == AuthenticationMethods.PinCode)
+                        || ((device.AuthenticationMethod == AuthenticationMethods.Pin)
                             && String.IsNullOrEmpty(inputs[Setup.ControlTypeHelper.Id(Setup.ControlType.PinCode)])))
                 {
 

@@ -41,7 +41,7 @@ namespace ZenmeBex.Dao
             // by AssignCard, which applies the same conversion.
             if (!string.IsNullOrEmpty(_config.Authentication.CardConversion))
             {
-                var cardCredential = credentials.FirstOrDefault(e => e.Type == CredentialType.CardValue);
+                var cardCredential = credentials.FirstOrDefault(e => e.Type == CredentialType.Card);
                 if (cardCredential != null)
                     cardCredential.Value = ConvertCardNumber(cardCredential.Value);
             }
@@ -81,7 +81,7 @@ namespace ZenmeBex.Dao
         {
             if (!string.IsNullOrEmpty(_config.Authentication.CardConversion))
                 cardNumber = ConvertCardNumber(cardNumber);
-            var credential = new Credential(user, CredentialType.CardValue, cardNumber);
+            var credential = new Credential(user, CredentialType.Card, cardNumber);
             _credentialRepository.Update(credential);
             _log.Info("A card was assigned to user {0}", user.UserName);
         }

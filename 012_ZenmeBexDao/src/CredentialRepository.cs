@@ -14,9 +14,9 @@ namespace ZenmeBex.Dao
         /// </summary>
         public static IEnumerable<CredentialType> UniqueTypes = new List<CredentialType>
         {
-            CredentialType.PersonifyingValue,
-            CredentialType.PasswordValue,
-            CredentialType.CardValue
+            CredentialType.PIN,
+            CredentialType.Password,
+            CredentialType.Card
         };
 
         public CredentialRepository(ZenmeBexDbContext context) : base(context)

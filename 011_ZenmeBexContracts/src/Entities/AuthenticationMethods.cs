@@ -28,48 +28,13 @@ namespace ZenmeBex.Contracts.Entities
 
         ExternalAuthentication,
 
-        Login = LoginAndPassword,
-
-        PinCode = Pin,
-
         KonicaMinoltaNative = 10,
-
-        // Names the web application (016) uses.
-        None = NoAuthentication,
-
-        Anonymous = NoAuthentication,
-
-        Visitor = NoAuthentication,
-
-        CardOnly = Card,
-
-        ComplexCard = CardOrPin,
-
-        Complex = CardAndPin,
-
-        CardOrLogin = CardOrLoginAndPassword,
-
-        CardPlusPassword = CardOrLoginAndPassword,
-
-        CardAndLogin = CardAndLoginAndPassword,
-
-        ComplexPassword = CardAndLoginAndPassword,
 
         LoginOrPin = 11,
 
         UserList = 12,
 
         Link = 13,
-
-        // Name the Xerox on-box user list (016 Helpers/Xerox/XmlStructs) uses.
-        PIN1 = Pin,
-
-        // Names the Xerox sign-in set-up (016 Helpers/Xerox/XsaInstaller) uses.
-        MixedCard = CardOrPin,
-
-        External = ExternalAuthentication,
-
-        WebSecurity = ExternalAuthentication,
 
         DeviceAuthentication = 14,
 

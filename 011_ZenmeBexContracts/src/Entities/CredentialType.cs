@@ -59,87 +59,6 @@ namespace ZenmeBex.Contracts.Entities
 
         UserCertificate,
 
-        Username = Login,
-
-        CardValue = Card,
-
-        PasswordValue = Password,
-
-        PersonifyingValue = PIN,
-
-        NAME = Login,
-
-        LOCAL_FOLDER = HomeFolder,
-
-        CLOUD = GoogleDriveToken,
-
-        DropBox = DropBoxToken,
-
-        Box = BoxToken,
-
-        OneDrive = OneDrivePersonalToken,
-
-        OneDriveBusiness = OneDriveBusinessToken,
-
-        SHAREPOINT_ONLINE = SharepointToken,
-
-        // Names the web application (016) uses; each alias keeps the value of the kind it names.
-        SerialNumber = Login,
-
-        Guid = GUID,
-
-        SamAccountName = GUID,
-
-        ActiveDirectory = GUID,
-
-        Domain = GUID,
-
-        ExternalAdLogin = GUID,
-
-        UserName = Login,
-
-        USERNAME = Login,
-
-        DomainLogin = Login,
-
-        Alias = Login,
-
-        Pin = PIN,
-
-        PinCode = PIN,
-
-        Mail = Email,
-
-        GoogleGlobalId = DistinguishedName,
-
-        IButton = Card,
-
-        DefaultBillingProject = DefaultProject,
-
-        ProjectCode = DefaultProject,
-
-        Project = DefaultProject,
-
-        BillingCode = DefaultProject,
-
-        GoogleDrive = GoogleDriveToken,
-
-        Dropbox = DropBoxToken,
-
-        OneDriveForBusiness = OneDriveBusinessToken,
-
-        SharepointOnline = SharepointToken,
-
-        Sharepoint = SharepointToken,
-
-        MifareId = Mifare,
-
-        NfcTag = Nfc,
-
-        Rfid = Card,
-
-        PrivateDesktop = Login,
-
         // Kinds only the web application knows.
         AdLogin = 27,
 
@@ -149,24 +68,13 @@ namespace ZenmeBex.Contracts.Entities
 
         Barcode = 30,
 
-        Ean = Barcode,
         Unknown = 31,
 
-        // The user import (016 UserImport/UserComparer): the imported cards are Card; the other
-        // kinds are its own.
-        CardNumber = Card,
-
-        AdditionalCardNumber = Card,
-
+        // The user import's own kinds (016 UserImport/UserComparer).
         QuickLogin = 32,
 
         PersonalNumber = 33,
 
-        License = 34,
-
-        // Names the Xerox accounting (016 Helpers/XeroxValidation, Xerox/XmlStructs) uses.
-        User = Login,
-
-        Luid = PIN
+        License = 34
     }
 }

@@ -14,13 +14,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Pin,
 
-        LoginAndPassword,
-
-        // Names the web application (016) uses.
-        Default = DeviceAuthentication,
-
-        ByCardAndPin = Pin,
-
-        ByCardAndLogin = LoginAndPassword
+        LoginAndPassword
     }
 }

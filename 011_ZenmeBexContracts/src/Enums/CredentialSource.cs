@@ -27,11 +27,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Ldap8,
 
-        Ldap9,
-
-        // The single directory of older configurations, which becomes the first of the list.
-        Ad = Ldap0,
-
-        File = Csv
+        Ldap9
     }
 }

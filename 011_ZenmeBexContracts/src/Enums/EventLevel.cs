@@ -16,18 +16,6 @@ namespace ZenmeBex.Contracts.Enums
         Error,
         Update,
         Insert,
-        Delete,
-
-        // Names the web application (016) uses.
-        Information = Info,
-
-        InsertUser = Insert,
-
-        UpdateUser = Update,
-
-        DeleteUser = Delete,
-
-        // Name the device installation (016 DeviceController) uses.
-        Ok = Success
+        Delete
     }
 }

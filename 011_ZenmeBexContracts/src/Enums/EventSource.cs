@@ -13,15 +13,6 @@ namespace ZenmeBex.Contracts.Enums
         Install,
         Import,
 
-        // Names the web application (016) uses.
-        UserImporter = Import,
-
-        CardLogin = 4,
-
-        // Name the HP card agent (016 hp/CardAgent) uses.
-        Card = CardLogin,
-
-        // Name the device installation (016 DeviceController) uses.
-        Installation = Install
+        CardLogin = 4
     }
 }

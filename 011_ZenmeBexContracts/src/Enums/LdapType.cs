@@ -14,9 +14,7 @@ namespace ZenmeBex.Contracts.Enums
 
         LotusDomino,
 
-        // Names and kinds the web application (016) uses.
-        LdapAd = ActiveDirectory,
-
+        // Kinds the web application (016) uses.
         Nds = 3,
 
         Google = 4,

@@ -7,9 +7,6 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         Web,
 
-        Service,
-
-        // Names the web application (016) uses.
-        CurrentInfo = Web
+        Service
     }
 }

@@ -12,17 +12,6 @@ namespace ZenmeBex.Contracts.Enums
 
         PrintingNode,
 
-        // Names the web application (016) uses for a server node.
-        Opt = Server,
-
-        Central = Server,
-
-        Master = Server,
-
-        Clone = Server,
-
-        Full = Server,
-
         Converter = 2,
 
         KonicaMinolta = 3,
@@ -30,8 +19,6 @@ namespace ZenmeBex.Contracts.Enums
         Windows = 4,
 
         // A device as the source of a job (016 Helpers/Xerox/XeroxProxy).
-        Mfp = 5,
-
-        PrintNode = PrintingNode
+        Mfp = 5
     }
 }

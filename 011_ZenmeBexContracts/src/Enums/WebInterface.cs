@@ -33,12 +33,7 @@ namespace ZenmeBex.Contracts.Enums
         /// </summary>
         LocalAdmin,
 
-        Default = User,
-
         // All the interfaces (the administrator in api/Access).
-        All = 5,
-
-        // The local administrator's interface (016 DeviceController: location of the group).
-        Frontend = LocalAdmin
+        All = 5
     }
 }

@@ -84,7 +84,7 @@ namespace ZenmeBex.Dao.Migrations
                 {
                     Id = 1,
                     Name = "Everyone",
-                    Interface = WebInterface.Default,
+                    Interface = WebInterface.User,
                     Operations = 15
                 };
                 context.Groups.Add(everyoneGroup);
@@ -110,7 +110,7 @@ namespace ZenmeBex.Dao.Migrations
                 // PIN and username credentials are added only when the user is created; an
                 // existing user's credentials are never touched.
                 administrator.Credentials.Add(new Credential(CredentialType.PIN, "admin"));
-                administrator.Credentials.Add(new Credential(CredentialType.Username, "admin"));
+                administrator.Credentials.Add(new Credential(CredentialType.Login, "admin"));
                 // The administration's sign-in (016 AuthenticationController) asks for the password.
                 administrator.Credentials.Add(new Credential(CredentialType.Password, "admin"));
                 // The web administration takes a user's role from the interface of the user's

@@ -94,7 +94,7 @@ namespace ZenmeBex.Storage
                 // When the destination holds no valid tokens, the user's own Box credential is
                 // used, and token refreshes are then reported against the user instead of the
                 // destination.
-                var credential = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.Box);
+                var credential = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.BoxToken);
                 if (credential != null && !string.IsNullOrEmpty(credential.Value))
                 {
                     var config = JsonConvert.DeserializeObject<BoxConfiguration>(credential.Value);

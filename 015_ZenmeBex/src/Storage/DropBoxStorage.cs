@@ -43,7 +43,7 @@ namespace ZenmeBex.Storage
             Configuration = JsonConvert.DeserializeObject<DropBoxConfiguration>(ConnectionString);
             // A global authorization is enough; otherwise the user needs a stored credential of
             // type DropBox.
-            bool flag = Configuration.IsAuthorized() || this.User.Credentials.FirstOrDefault((Credential e) => e.Type == CredentialType.DropBox) != null;
+            bool flag = Configuration.IsAuthorized() || this.User.Credentials.FirstOrDefault((Credential e) => e.Type == CredentialType.DropBoxToken) != null;
             if (!flag)
             {
                 Log.Warn("DropBox has not global permission and user didn't authorize ZenmeBex.");
@@ -168,7 +168,7 @@ namespace ZenmeBex.Storage
         {
             // First cannot fail here after CanConnect returned true, because either the global
             // configuration is authorized or a DropBox credential exists.
-            DropBoxConfiguration configuration = this.Configuration.IsAuthorized() ? this.Configuration : JsonConvert.DeserializeObject<DropBoxConfiguration>(this.User.Credentials.First((Credential e) => e.Type == CredentialType.DropBox).Value);
+            DropBoxConfiguration configuration = this.Configuration.IsAuthorized() ? this.Configuration : JsonConvert.DeserializeObject<DropBoxConfiguration>(this.User.Credentials.First((Credential e) => e.Type == CredentialType.DropBoxToken).Value);
             this.Client = DropBoxHelper.CreateClient(configuration);
             return true;
         }

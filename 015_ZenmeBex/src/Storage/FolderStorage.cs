@@ -38,7 +38,7 @@ namespace ZenmeBex.Storage
             {
                 // Without a global path the user must have a LOCAL_FOLDER credential, or First
                 // throws.
-                return HasGlobalSettings() ? FolderConfiguration.Path : User.Credentials.First(e => e.Type == CredentialType.LOCAL_FOLDER).Value;
+                return HasGlobalSettings() ? FolderConfiguration.Path : User.Credentials.First(e => e.Type == CredentialType.HomeFolder).Value;
             }
         }
 
@@ -63,7 +63,7 @@ namespace ZenmeBex.Storage
         public override bool CanConnect()
         {
             CheckConfiguration();
-            bool result = HasGlobalSettings() || User.Credentials.FirstOrDefault(e => e.Type == CredentialType.LOCAL_FOLDER) != null;
+            bool result = HasGlobalSettings() || User.Credentials.FirstOrDefault(e => e.Type == CredentialType.HomeFolder) != null;
 
             if (!result)
             {

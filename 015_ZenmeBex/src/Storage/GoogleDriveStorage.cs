@@ -113,7 +113,7 @@ namespace ZenmeBex.Storage
         {
             string refresh = null;
             // _conf must already be set by CanConnect, otherwise the next line throws.
-            Credential GoogleCred = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.CLOUD);
+            Credential GoogleCred = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.GoogleDriveToken);
 
             // A global refresh token in the connection string takes priority over any per-user
             // cloud credential.
@@ -151,7 +151,7 @@ namespace ZenmeBex.Storage
             _conf = JsonConvert.DeserializeObject<GoogleDriveConfiguration>(ConnectionString);
 
             bool result = !string.IsNullOrEmpty(_conf.RefreshToken) ||
-                          User.Credentials.FirstOrDefault(e => e.Type == CredentialType.CLOUD) != null;
+                          User.Credentials.FirstOrDefault(e => e.Type == CredentialType.GoogleDriveToken) != null;
 
             if (!result)
             {

@@ -43,7 +43,7 @@ namespace ZenmeBex.Storage
 
         public override bool PrepareConnection()
         {
-            var type = Business ? CredentialType.OneDriveBusiness : CredentialType.OneDrive;
+            var type = Business ? CredentialType.OneDriveBusinessToken : CredentialType.OneDrivePersonalToken;
             var credential = User.Credentials.FirstOrDefault(e => e.Type == type);
 
             if (Business && !Config.IsAuthorized() && credential != null)
@@ -66,7 +66,7 @@ namespace ZenmeBex.Storage
         public override bool CanConnect()
         {
             Config = JsonConvert.DeserializeObject<OneDriveConfiguration>(ConnectionString);
-            var type = Business ? CredentialType.OneDriveBusiness : CredentialType.OneDrive;
+            var type = Business ? CredentialType.OneDriveBusinessToken : CredentialType.OneDrivePersonalToken;
             var can = Config.IsAuthorized() || User.Credentials.Any(e => e.Type == type);
 
             if (!can)

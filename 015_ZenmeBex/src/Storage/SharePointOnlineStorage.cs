@@ -80,7 +80,7 @@ namespace ZenmeBex.Storage
             // With no stored refresh token, connection depends on the user having their own
             // SharePoint Online credential.
             if (string.IsNullOrEmpty(_conf.RefreshToken))
-                canConnect = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.SHAREPOINT_ONLINE) != null;
+                canConnect = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.SharepointToken) != null;
             else
                 canConnect = true;
 
@@ -93,7 +93,7 @@ namespace ZenmeBex.Storage
         public override bool PrepareConnection()
         {
             _spConf = _conf;
-            var credential = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.SHAREPOINT_ONLINE);
+            var credential = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.SharepointToken);
             string refreshToken = _conf.RefreshToken;
             // Only a credential value that looks like a JSON object is parsed. Its refresh token
             // then replaces the stored one.

@@ -24,7 +24,8 @@ namespace ZenmeBex.Tests.Service
 
     /// <summary>
     /// The service started against the test web application, with one mobile print mailbox on a
-    /// POP3 test server that holds a mail from alice.
+    /// POP3 test server that holds a mail from alice, whose subject is her login, and one from bob,
+    /// whose subject is no login.
     /// </summary>
     public sealed class ZenmeBexServiceFixture : IDisposable
     {
@@ -51,12 +52,23 @@ namespace ZenmeBex.Tests.Service
             "--b1--",
             "");
 
+        public static readonly string SecondMail = string.Join("\r\n",
+            "From: Bob Brown <bob@example.com>",
+            "To: print@example.com",
+            "Subject: Minutes",
+            "Date: Mon, 14 Dec 2026 10:05:00 +0000",
+            "MIME-Version: 1.0",
+            "Content-Type: text/plain; charset=utf-8",
+            "",
+            "Please print the minutes.",
+            "");
+
         private readonly TestZenmeBexService _service = new TestZenmeBexService();
 
         public ZenmeBexServiceFixture()
         {
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
-            Mailbox = new Pop3Sink("print", "secret", Mail);
+            Mailbox = new Pop3Sink("print", "secret", Mail, SecondMail);
             WebApp = new WebAppSink(Answer);
             _service.Start();
             ServicesCollection.WaitFor(NetworkCardReaderPort, true);
@@ -90,8 +102,13 @@ namespace ZenmeBex.Tests.Service
                     return "[{\"Id\":1,\"FlowId\":0,\"InboxType\":0,\"Server\":\"127.0.0.1\",\"Port\":" + Mailbox.Port +
                            ",\"UseSsl\":false,\"Username\":\"print\",\"Password\":\"secret\",\"AllowGuests\":false}]";
                 case "api/authentication":
-                    return call.Body.Contains("\"alice\"")
-                        ? "{\"Id\":7,\"Name\":\"Alice\",\"Credentials\":[{\"Type\":0,\"Value\":\"alice\"}]}"
+                    // The web application binds the credential's name (api/Authentication's Login, Email).
+                    if (call.Body.Contains("\"Login\":\"alice\""))
+                    {
+                        return "{\"Id\":7,\"Name\":\"Alice\",\"Credentials\":[{\"Type\":0,\"Value\":\"alice\"}]}";
+                    }
+                    return call.Body.Contains("\"Email\":\"bob@example.com\"")
+                        ? "{\"Id\":8,\"Name\":\"Bob\",\"Credentials\":[{\"Type\":0,\"Value\":\"bob\"}]}"
                         : "null";
                 case "api/node":
                     return "{\"Id\":1,\"Hostname\":\"localhost\",\"Ip\":\"https://127.0.0.1:18264\"}";

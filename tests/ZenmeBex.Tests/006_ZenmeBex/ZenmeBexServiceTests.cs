@@ -91,6 +91,8 @@ namespace ZenmeBex.Tests.Service
             // The mailbox is read every 30 seconds.
             var body = _fixture.WebApp.Next("Spooler/ConvertAndAccept", 90).Form;
             var attachment = _fixture.WebApp.Next("Spooler/ConvertAndAccept").Form;
+            // Bob's subject is no login, so his mail goes by his address.
+            var second = _fixture.WebApp.Next("Spooler/ConvertAndAccept").Form;
 
             Assert.Equal("alice", body["user"]);
             Assert.EndsWith("Email alice", body["title"]);
@@ -102,6 +104,8 @@ namespace ZenmeBex.Tests.Service
             Assert.EndsWith("report.pdf", attachment["title"]);
             Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "report.pdf"), attachment["filename"]);
             Assert.Equal(ZenmeBexServiceFixture.Attachment, File.ReadAllText(attachment["filename"]));
+            Assert.Equal("bob", second["user"]);
+            Assert.EndsWith("Email Minutes", second["title"]);
 
             Assert.True(WaitUntil(() => _fixture.Mailbox.Count == 0), "the mail was left on the server");
         }

@@ -37,10 +37,10 @@ namespace ZenmeBex.Tests.Dao
                 var service = new AuthenticationService(new UserRepository(context), new CredentialRepository(context), new Config());
 
                 Assert.Equal(1L, service.Login(new Credential(CredentialType.PIN, "admin")).Id);
-                Assert.Equal(1L, service.Login(new Credential(CredentialType.Username, "admin")).Id);
+                Assert.Equal(1L, service.Login(new Credential(CredentialType.Login, "admin")).Id);
                 Assert.Null(service.Login(new Credential(CredentialType.PIN, "wrong")));
                 // Every credential given must match, and all of them one user.
-                Assert.Null(service.Login(new Credential(CredentialType.Username, "admin"), new Credential(CredentialType.PIN, "wrong")));
+                Assert.Null(service.Login(new Credential(CredentialType.Login, "admin"), new Credential(CredentialType.PIN, "wrong")));
             }
         }
 

@@ -92,7 +92,7 @@ namespace ZenmeBex.Tests.Web
                     Assert.Equal("Imported department", user.Department.Title);
                     Assert.Equal("CARD2222", Assert.Single(user.Credentials, e => e.Type == CredentialType.Card).Value);
                     Assert.Equal("jana@example.org", Assert.Single(user.Credentials, e => e.Type == CredentialType.Email).Value);
-                    Assert.All(user.Credentials, e => Assert.Equal(CredentialSource.File, e.Source));
+                    Assert.All(user.Credentials, e => Assert.Equal(CredentialSource.Csv, e.Source));
                 }
             }
             finally

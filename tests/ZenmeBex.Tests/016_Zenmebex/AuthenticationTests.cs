@@ -1,9 +1,14 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
 using Xunit;
 using ZenmeBex.Contracts.Configuration;
+using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Dao;
+using ZenmeBex.Web;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Models;
 
@@ -33,6 +38,31 @@ namespace ZenmeBex.Tests.Web
                 var ticket = FormsAuthentication.Decrypt(cookie.Value);
                 Assert.Equal("ZenmeBex Administrator", ticket.Name);
                 Assert.Contains("\"Interface\":3", ticket.UserData);
+            }
+        }
+
+        [Fact]
+        public void AnOrdinaryUserGetsTheUserRoleOnTheNextRequest()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var user = new User { Name = "Olga", Surname = "Ordinary", Department = db.Departments.Find(1L), UpdatedAt = DateTime.Now };
+                user.Credentials.Add(new Credential(CredentialType.Login, "olga"));
+                user.Credentials.Add(new Credential(CredentialType.Password, "olga-password"));
+                new UserRepository(db).Update(user);
+                var controller = NewController(db);
+                var http = ControllerContextFactory.Attach(controller, "http://localhost/Authentication", "Authentication", "Index");
+                Assert.IsType<RedirectToRouteResult>(controller.Index(new AuthenticationViewModel { User = "olga", Password = "olga-password" }));
+
+                // The next request brings the ticket back, and the application's authentication
+                // handler makes the principal whose role AutocompleteController.Username2 asks for.
+                var next = ControllerContextFactory.Attach(controller, "http://localhost/Autocomplete/Username2", "Autocomplete", "Username2");
+                next.Request.Cookies.Add(http.Response.Cookies[FormsAuthentication.FormsCookieName]);
+                var application = new MvcApplication();
+                typeof(HttpApplication).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(application, new object[] { next });
+                typeof(MvcApplication).GetMethod("Application_AuthenticationRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(application, new object[] { application, EventArgs.Empty });
+
+                Assert.True(next.User.IsInRole("User"));
             }
         }
 

@@ -100,8 +100,8 @@ namespace ZenmeBex.Tests.Web
                 _db.Entry(device).Reload();
                 Assert.Equal((string)settings["AccessToken"], device.Config);
                 Assert.Equal("41", device.DeviceLogin);
-                var events = _db.EventLogs.Where(e => e.Device.Id == device.Id && e.Source == EventSource.Installation).Select(e => e.Level).ToArray();
-                Assert.Equal(new[] { EventLevel.Info, EventLevel.Ok }, events);
+                var events = _db.EventLogs.Where(e => e.Device.Id == device.Id && e.Source == EventSource.Install).Select(e => e.Level).ToArray();
+                Assert.Equal(new[] { EventLevel.Info, EventLevel.Success }, events);
 
                 Assert.True((bool)Json(Controller("Status").Status(device.Id))["result"]);
                 epson.Token = "another";

@@ -24,7 +24,7 @@ namespace ZenmeBex.ScanBackend
         {
             var name = ReadValue("User", "Name");
 
-            return AuthService.Login(new Credential(CredentialType.NAME, name));
+            return AuthService.Login(new Credential(CredentialType.Login, name));
         }
 
         protected override IDictionary<string, string> ParseParameters()

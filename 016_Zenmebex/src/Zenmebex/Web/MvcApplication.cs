@@ -329,7 +329,7 @@ namespace ZenmeBex.Web
                 // present, so it runs once.
                 if (res.Ad != null)
                 {
-                    res.Ad.Source = CredentialSource.Ad;
+                    res.Ad.Source = CredentialSource.Ldap0;
                     if (!string.IsNullOrEmpty(res.Ad.Directory))
                     {
                         res.Ad.Directories.Add(res.Ad.Directory);

@@ -59,7 +59,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
             {
                 // The user's credentials replace the shared configuration, but the shared Path is
                 // kept so files still go to the configured folder.
-                var c = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.Box);
+                var c = User.Credentials.FirstOrDefault(e => e.Type == CredentialType.BoxToken);
                 if (c != null && !string.IsNullOrEmpty(c.Value))
                 {
                     var tmp = JsonConvert.DeserializeObject<BoxConfiguration>(c.Value);

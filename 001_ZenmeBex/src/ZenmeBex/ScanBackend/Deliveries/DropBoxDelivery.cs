@@ -39,7 +39,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
 
             // Only the presence of a user credential is checked here. Its value is parsed in
             // CreateDelivery.
-            var result = _conf.IsAuthorized() || User.Credentials.FirstOrDefault(e => e.Type == CredentialType.DropBox) != null;
+            var result = _conf.IsAuthorized() || User.Credentials.FirstOrDefault(e => e.Type == CredentialType.DropBoxToken) != null;
 
             if (!result)
             {
@@ -53,7 +53,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
         {
             // Relies on CanDeliver having set _conf and confirmed that a Dropbox credential
             // exists.
-            var conf = _conf.IsAuthorized() ? _conf : JsonConvert.DeserializeObject<DropBoxConfiguration>(User.Credentials.First(e => e.Type == CredentialType.DropBox).Value);
+            var conf = _conf.IsAuthorized() ? _conf : JsonConvert.DeserializeObject<DropBoxConfiguration>(User.Credentials.First(e => e.Type == CredentialType.DropBoxToken).Value);
 
             _client = DropBoxHelper.CreateClient(conf);
 

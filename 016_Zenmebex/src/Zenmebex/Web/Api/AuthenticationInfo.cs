@@ -85,7 +85,7 @@ namespace ZenmeBex.Web.Api
             if (!String.IsNullOrEmpty(Card))
             {
                 // The card value is stored as an NFC tag credential.
-                credentials.Add(new Credential(CredentialType.NfcTag, Card));
+                credentials.Add(new Credential(CredentialType.Nfc, Card));
             }
             return credentials;
         }

@@ -56,7 +56,7 @@ namespace ZenmeBex.Web.Api
 
                 user = new User() { Name = name, Surname = surname, DeletedAt = DateTime.Now.AddDays(mailConfig.Expiration),Department = DeptRepo.Get((long)mailConfig.DepartmentId) };
                 user.Credentials.Add(new Credential(CredentialType.Email, email));
-                user.Credentials.Add(new Credential(CredentialType.Alias, email));
+                user.Credentials.Add(new Credential(CredentialType.Login, email));
                 this.UserRepo.Update(user);
                 string pin = PinGenerator.GeneratePin(user, CredRepo);
                 Notify(email, pin, mailConfig);

@@ -78,7 +78,7 @@ namespace ZenmeBex.Web.Cluster
     {
       DateTime timeout = DateTime.Now.AddMinutes(-10);
       return repo.All(true).Where(
-        e => e.Type == Contracts.Enums.NodeType.Clone
+        e => e.Type == Contracts.Enums.NodeType.Server
           && e.Id != ClusterNodeHelper.CurrentNode.Id
           && e.LastAction > timeout
         ).ToList();

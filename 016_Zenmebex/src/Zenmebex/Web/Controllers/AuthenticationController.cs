@@ -48,7 +48,7 @@ namespace ZenmeBex.Web.Controllers
                 return View(model);
             }
 
-            var login1 = Service.Login(new Credential(CredentialType.SerialNumber, model.User), new Credential(CredentialType.Password, model.Password));
+            var login1 = Service.Login(new Credential(CredentialType.Login, model.User), new Credential(CredentialType.Password, model.Password));
 
             // The directory fallback runs only when the local login failed and a directory is
             // configured.
@@ -58,11 +58,11 @@ namespace ZenmeBex.Web.Controllers
                 {
                     // This lookup passes only the serial-number credential, with no password, and
                     // the directory is tried only for users holding an ActiveDirectory credential.
-                    var dbUser = Service.Login(new Credential(CredentialType.SerialNumber, model.User));
+                    var dbUser = Service.Login(new Credential(CredentialType.Login, model.User));
 
                     if (dbUser != null)
                     {
-                        if (dbUser.Credentials.Any(e => e.Type == CredentialType.ActiveDirectory))
+                        if (dbUser.Credentials.Any(e => e.Type == CredentialType.GUID))
                         {
                             login1 = AdLoginHelper.Login(this.Config.Ads, dbUser, model.User, model.Password);
                         }

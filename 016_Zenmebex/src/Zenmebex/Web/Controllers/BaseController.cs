@@ -102,7 +102,7 @@ namespace ZenmeBex.Web.Controllers
 						{
 							CredentialType.DisplayName,
 							CredentialType.Email,
-							CredentialType.SerialNumber
+							CredentialType.Login
 						})
 			{
 				var c = user.Credentials.FirstOrDefault(e => e.Type == type);

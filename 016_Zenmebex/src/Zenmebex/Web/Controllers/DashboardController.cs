@@ -125,7 +125,7 @@ namespace ZenmeBex.Web.Controllers
             return new ChangePasswordViewModel
             {
                 Type = 0,
-                Pin = user.Credentials.FirstOrDefault(e => e.Type == CredentialType.Pin)
+                Pin = user.Credentials.FirstOrDefault(e => e.Type == CredentialType.PIN)
             };
         }
 

@@ -49,7 +49,7 @@ namespace ZenmeBex.Web.Controllers
         private string LocationForRole(string original = null)
         {
             if (!User.IsInRole("LocalAdmin")) return original;
-            var group = _userRepository.Get(((ZenmeBexPrincipal)User).User.Id).Groups.First(e => e.Interface == WebInterface.Frontend);
+            var group = _userRepository.Get(((ZenmeBexPrincipal)User).User.Id).Groups.First(e => e.Interface == WebInterface.LocalAdmin);
             return group.Description;
         }
 
@@ -166,7 +166,7 @@ namespace ZenmeBex.Web.Controllers
             var priceLists = _priceListRepository.All().OrderBy(e => e.Name).ToList();
             var snmpConfigs = _snmpRepo.All().OrderBy(e => e.Name).ToList();
             var device = _deviceRepository.All(true).Include(e => e.Tags).First(e => e.Id == id);
-            if (User.IsInRole(WebInterface.Frontend) && device.Location != LocationForRole())
+            if (User.IsInRole(WebInterface.LocalAdmin) && device.Location != LocationForRole())
                 throw new WebException("You cannot edit device from another location.");
             var model = new DeviceEditViewModel
             {
@@ -399,7 +399,7 @@ namespace ZenmeBex.Web.Controllers
         public JsonResult Delete(long id)
         {
             var device = _deviceRepository.All(true).Include(e => e.Tags).Include(e => e.PriceList).First(e => e.Id == id);
-            if (User.IsInRole(WebInterface.Frontend) && device.Location != LocationForRole())
+            if (User.IsInRole(WebInterface.LocalAdmin) && device.Location != LocationForRole())
                 return Json(new { result = false, msg = __("You cannot delete device from another location.") });
             try
             {
@@ -425,7 +425,7 @@ namespace ZenmeBex.Web.Controllers
             {
                 var device = _deviceRepository.All(true).Include(e => e.Tags).Include(e => e.PriceList).First(e => e.Id == id);
 
-                if (User.IsInRole(WebInterface.Frontend) && device.Location != LocationForRole())
+                if (User.IsInRole(WebInterface.LocalAdmin) && device.Location != LocationForRole())
                     return Json(new { result = false, msg = __("You cannot delete device from another location.") });
                 try
                 {
@@ -524,14 +524,14 @@ namespace ZenmeBex.Web.Controllers
             foreach (var id in ids)
             {
                 var evnt = _eventRepository.All()
-                    .Where(e => e.Device.Id == id && e.Source == EventSource.Installation && e.AccessTime >= timeLimit)
+                    .Where(e => e.Device.Id == id && e.Source == EventSource.Install && e.AccessTime >= timeLimit)
                     .OrderByDescending(e => e.AccessTime).FirstOrDefault();
 
                 if (evnt != null)
                 {
-                    if (evnt.Level == EventLevel.Ok || evnt.Level == EventLevel.Error)
+                    if (evnt.Level == EventLevel.Success || evnt.Level == EventLevel.Error)
                     {
-                        var resultb = evnt.Level == EventLevel.Ok;
+                        var resultb = evnt.Level == EventLevel.Success;
                         var actionName = type == "install" ? __("installation") : __("uninstallation");
                         var message = string.Format(__("ZenmeBex {0} on device {1} {2} successful."), actionName, string.Empty, resultb ? __("was") : __("wasn't"));
                         result += $"\"{id}\":{{ \"result\": {resultb.ToString().ToLower()}, \"msg\": \"{message}\"}},";
@@ -671,7 +671,7 @@ namespace ZenmeBex.Web.Controllers
             Log.Trace("Starting of installation on device {0}.", device);
 
             // add event log about starting of installation 
-            var evt = new EventLog { Device = device, Source = EventSource.Installation, Level = EventLevel.Info, Node = ClusterNodeHelper.CurrentNode };
+            var evt = new EventLog { Device = device, Source = EventSource.Install, Level = EventLevel.Info, Node = ClusterNodeHelper.CurrentNode };
             eventRepo.Update(evt);
 
             try
@@ -680,14 +680,14 @@ namespace ZenmeBex.Web.Controllers
                 layer.Update += () => devRepo.Update(device);
 
                 // add event log about start installation 
-                evt = new EventLog { Device = device, Source = EventSource.Installation, Node = ClusterNodeHelper.CurrentNode };
+                evt = new EventLog { Device = device, Source = EventSource.Install, Node = ClusterNodeHelper.CurrentNode };
 
                 result = layer.Install(LocalizingSession);
 
                 Log.Trace("Installation on device {0} has been finished.", device);
 
                 if (result)
-                    evt.Level = EventLevel.Ok;
+                    evt.Level = EventLevel.Success;
                 else
                 {
                     evt.Level = EventLevel.Error;

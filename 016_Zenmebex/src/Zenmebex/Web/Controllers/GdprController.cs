@@ -66,7 +66,7 @@ namespace ZenmeBex.Web.Controllers
                         user.Credentials.Remove(c);
                     }
 
-                    Credential cred = new Credential(user, CredentialType.PrivateDesktop, String.Format("gdpr{0:000}", gdprCount + 1));
+                    Credential cred = new Credential(user, CredentialType.Login, String.Format("gdpr{0:000}", gdprCount + 1));
                     user.Credentials.Add(cred);
                     
                     _userRepo.Delete(user);

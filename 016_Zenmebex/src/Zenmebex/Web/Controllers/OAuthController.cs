@@ -23,12 +23,12 @@ namespace ZenmeBex.Web.Controllers
 
         public ActionResult DropBox(string entity, long id, string token)
         {
-            return BaseOAuthUpdate<DropBoxConfiguration>(CredentialType.Dropbox, entity, id, obj => obj.Token = token);
+            return BaseOAuthUpdate<DropBoxConfiguration>(CredentialType.DropBoxToken, entity, id, obj => obj.Token = token);
         }
 
         public ActionResult Box(string entity, long id, string accessToken, string refreshToken)
         {
-            return BaseOAuthUpdate<BoxConfiguration>(CredentialType.Box, entity, id,
+            return BaseOAuthUpdate<BoxConfiguration>(CredentialType.BoxToken, entity, id,
                 obj =>
                 {
                     obj.AccessToken = accessToken;
@@ -38,13 +38,13 @@ namespace ZenmeBex.Web.Controllers
 
         public ActionResult GDrive(string entity, long id, string token)
         {
-            return BaseOAuthUpdate<GoogleDriveConfiguration>(CredentialType.GoogleDrive, entity, id,
+            return BaseOAuthUpdate<GoogleDriveConfiguration>(CredentialType.GoogleDriveToken, entity, id,
                 obj => obj.RefreshToken = token);
         }
 
         public ActionResult MicrosoftOnline(string entity, long id, string refreshToken)
         {
-            return BaseOAuthUpdate<SharepointOnlineConfiguration>(CredentialType.SharepointOnline, entity, id,
+            return BaseOAuthUpdate<SharepointOnlineConfiguration>(CredentialType.SharepointToken, entity, id,
                 obj => obj.RefreshToken = refreshToken);
         }
 

@@ -42,7 +42,7 @@ namespace ZenmeBex.Web.Controllers
                 return View(terminal == 2 ? "Terminal" : "Index", preview);
             }
 
-            if (job.Source.Type == NodeType.Central)
+            if (job.Source.Type == NodeType.Server)
                 return LoadPreviewFromClusterServer(job, terminal, page);
 
             return View("Index", LoadPreviewFromPrintingNode(job, terminal >= 1, page));
@@ -110,7 +110,7 @@ namespace ZenmeBex.Web.Controllers
                     Log.Warn(e, "Error during generationg of preview.");
                 }
             }
-            else if (job.Source.Type == NodeType.Central) // on cluster server
+            else if (job.Source.Type == NodeType.Server) // on cluster server
                 return LoadPageFromClusterServer(job);
 
             else // on printing node
@@ -140,7 +140,7 @@ namespace ZenmeBex.Web.Controllers
                     Log.Warn(e, "Error during generationg of preview.");
                 }
             }
-            else if (job.Source.Type == NodeType.Central) // on cluster server
+            else if (job.Source.Type == NodeType.Server) // on cluster server
                 numOfPages = LoadNumberOfPagesFromClusterServer(job);
             else // on printing node
                 numOfPages = LoadNumberOfPagesFromPrintingNode(job);

@@ -258,7 +258,7 @@ namespace ZenmeBex.Web.Controllers
 
             // Only other master nodes receive the rule file; the current node already has it and
             // non-master nodes are skipped.
-            var nodes = NodeRepo.All().Where(e => e.Type == Contracts.Enums.NodeType.Master && e.Id != ClusterNodeHelper.CurrentNode.Id).ToList();
+            var nodes = NodeRepo.All().Where(e => e.Type == Contracts.Enums.NodeType.Server && e.Id != ClusterNodeHelper.CurrentNode.Id).ToList();
 
             if (nodes.Count > 0)
             {

@@ -66,7 +66,7 @@ namespace ZenmeBex.Web.Controllers
 
 		public FileResult Twain(string user)
 		{
-			Credential credential = _credentialRepo.Find(0, CredentialType.USERNAME, user);
+			Credential credential = _credentialRepo.Find(0, CredentialType.Login, user);
 			if (credential != null)
 			{
 				Scan2ZenmeBex scan = _repo.Get(credential.User).OrderBy(e => e.Performed).FirstOrDefault(e => e.Downloaded == null);

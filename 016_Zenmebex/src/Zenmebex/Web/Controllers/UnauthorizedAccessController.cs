@@ -36,7 +36,7 @@ namespace ZenmeBex.Web.Controllers
             var item = UserRepository.Get(userId);
             if (item != null)
             {
-                CredentialType type = source == UnauthorizedAccessSource.Barcode ? CredentialType.Ean : CredentialType.Rfid;
+                CredentialType type = source == UnauthorizedAccessSource.Barcode ? CredentialType.Barcode : CredentialType.Card;
                 var credential = new Credential(item, type, value);
                 try
                 {

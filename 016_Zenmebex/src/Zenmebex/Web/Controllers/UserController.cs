@@ -373,7 +373,7 @@ namespace ZenmeBex.Web.Controllers
             var user = UserRepository.Get(id, level: 2);
             var subject = __("Your new PIN to ZenmeBex");
            var bodyFormat = __("Your new PIN code to access the ZenmeBex is: {0}. You can use it to log into the device, or assign an identification card to your account.");
-            var pinCred = user.Credentials.FirstOrDefault(e => e.Type == CredentialType.Pin);
+            var pinCred = user.Credentials.FirstOrDefault(e => e.Type == CredentialType.PIN);
             if (pinCred != null)
             {
                 success = Notify(user, subject, string.Format(bodyFormat, pinCred.Value));

@@ -178,7 +178,7 @@ namespace ZenmeBex.Web.Controllers
     private string CsvImport(string path)
     {
 
-      CreateEvent(EventLevel.Information, 3, "Running", __("CSV import has been started"));
+      CreateEvent(EventLevel.Info, 3, "Running", __("CSV import has been started"));
       if (System.IO.File.Exists(path))
       {
         var source = new CsvSource
@@ -202,17 +202,17 @@ namespace ZenmeBex.Web.Controllers
       imp.Context = _context;
       imp.OnUserCreated += user =>
       {
-        CreateEvent(user, EventLevel.InsertUser, string.Format(__("Adding user {0}"), user.UserName));
+        CreateEvent(user, EventLevel.Insert, string.Format(__("Adding user {0}"), user.UserName));
         Result.Inserted++;
       };
       imp.OnUserUpdated += user =>
       {
-        CreateEvent(user, EventLevel.UpdateUser, string.Format(__("Updating user {0}"), user.UserName));
+        CreateEvent(user, EventLevel.Update, string.Format(__("Updating user {0}"), user.UserName));
         Result.Updated++;
       };
       imp.OnUserDeleted += user =>
       {
-        CreateEvent(user, EventLevel.DeleteUser, string.Format(__("Removing user {0}"), user.UserName));
+        CreateEvent(user, EventLevel.Delete, string.Format(__("Removing user {0}"), user.UserName));
         Result.Deleted++;
       };
       imp.OnError += (msg, pars) => CreateEvent(null, EventLevel.Warning, string.Format(__(msg), pars));
@@ -228,7 +228,7 @@ namespace ZenmeBex.Web.Controllers
   
       EventLog eventLog = new EventLog()
       {
-        Source = EventSource.UserImporter,
+        Source = EventSource.Import,
         Level = level,
         AccessTime = DateTime.Now,
         User = user,
@@ -245,7 +245,7 @@ namespace ZenmeBex.Web.Controllers
 
     private string RunImport()
     {
-      CreateEvent(EventLevel.Information, 1, "Running", __("AD import has been started"));
+      CreateEvent(EventLevel.Info, 1, "Running", __("AD import has been started"));
 
       var sources = new List<IImportSource>();
       foreach (var conf in _config.Ads)
@@ -293,13 +293,13 @@ namespace ZenmeBex.Web.Controllers
       {
         Result = new SyncResult("Unknown", __("Unknown"));
         var end = _eventRepo.All()
-          .Where(e => e.Source == EventSource.UserImporter && e.Level == EventLevel.Information)
+          .Where(e => e.Source == EventSource.Import && e.Level == EventLevel.Info)
           .ToList();
 
         long lastStart = end != null && end.Count > 0 ? end.Max(e => e.Id) : 0;
         if (lastStart > 0)
         {
-          var logs = _eventRepo.All().Where(e => e.Source == EventSource.UserImporter && e.Id >= lastStart);
+          var logs = _eventRepo.All().Where(e => e.Source == EventSource.Import && e.Id >= lastStart);
           if (logs.Any(e => e.Level == EventLevel.Success))
           {
             Result = new SyncResult("Finished", __("Finished"));
@@ -309,9 +309,9 @@ namespace ZenmeBex.Web.Controllers
             Result = new SyncResult("Error", __("Error"));
           }
           Result.Start = logs.First().AccessTime;
-          Result.Inserted = logs.Count(e => e.Level == EventLevel.InsertUser);
-          Result.Updated = logs.Count(e => e.Level == EventLevel.UpdateUser);
-          Result.Deleted = logs.Count(e => e.Level == EventLevel.DeleteUser);
+          Result.Inserted = logs.Count(e => e.Level == EventLevel.Insert);
+          Result.Updated = logs.Count(e => e.Level == EventLevel.Update);
+          Result.Deleted = logs.Count(e => e.Level == EventLevel.Delete);
         }
       }
       return View(Result);

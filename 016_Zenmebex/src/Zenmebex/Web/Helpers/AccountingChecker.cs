@@ -133,7 +133,7 @@ namespace ZenmeBex.Web.Helpers
             string deviceId = log.Name.Substring(log.Name.LastIndexOf(':') + 1);
             this._log.Info("Accounting operation outside of ZenmeBex with device id {0}.", deviceId);
 
-            CredentialType type = log.Owner == -1 ? CredentialType.Card : CredentialType.Alias;
+            CredentialType type = log.Owner == -1 ? CredentialType.Card : CredentialType.Login;
             User owner = log.Owner > 0 ? UserRepo.Get(log.Owner) : UserRepo.All().FirstOrDefault(e => e.Credentials.Any(f => f.Type == type && f.Value == log.JobOwner));
             if (owner == null)
             {
@@ -144,9 +144,9 @@ namespace ZenmeBex.Web.Helpers
             }
 
             var project = log.Project == null ? null : log.Project.Id > 0 ? ProjectRepo.Get(log.Project.Id) : ProjectRepo.All().FirstOrDefault(e => e.Code == log.Project.Code);
-            if (log.Project == null && owner.Credentials.Any(e => e.Type == CredentialType.Project))
+            if (log.Project == null && owner.Credentials.Any(e => e.Type == CredentialType.DefaultProject))
             {
-                string projectCode = owner.Credentials.First(e => e.Type == CredentialType.Project).Value;
+                string projectCode = owner.Credentials.First(e => e.Type == CredentialType.DefaultProject).Value;
                 project = ProjectRepo.All().FirstOrDefault(e => e.Code == projectCode);
             }
 

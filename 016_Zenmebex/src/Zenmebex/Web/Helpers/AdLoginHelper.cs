@@ -16,7 +16,7 @@ namespace ZenmeBex.Web.Helpers
 
         public static User Login(IList<AdConfig> ad, User original, string login, string password)
         {
-            Credential guid = original.Credentials.First(e => e.Type == CredentialType.Guid);
+            Credential guid = original.Credentials.First(e => e.Type == CredentialType.GUID);
             Log.Trace("Using GUID: {0}", guid.Value);
 
             var directory = ad.FirstOrDefault(e => e.Source == guid.Source);

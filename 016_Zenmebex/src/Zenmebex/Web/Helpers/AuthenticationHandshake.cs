@@ -82,7 +82,7 @@ namespace ZenmeBex.Web.Helpers
          var userPass = User.Id != 1 ? string.Empty : Device.DevicePassword ?? "1111";
          // With JBA validation, the account id is the user's PIN, or null when the user has none.
          var acctId = Device.HasJbaValidation()
-            ? User.Credentials.FirstOrDefault(e => e.Type == CredentialType.Pin)?.Value
+            ? User.Credentials.FirstOrDefault(e => e.Type == CredentialType.PIN)?.Value
             : "ODP:0";
          var acctUserId = Device.HasJbaValidation() ? userLogin : $"OD:{User.Id}";
          var acc = new AccessAllowedType
@@ -100,7 +100,7 @@ namespace ZenmeBex.Web.Helpers
       {
          // Device is read before the null check, so a null Device throws here.
          var method = Device.AuthenticationMethod;
-         return Device != null && (method == AuthenticationMethods.Login || method == AuthenticationMethods.Pin || method == AuthenticationMethods.CardOrLogin || method == AuthenticationMethods.CardOrPin);
+         return Device != null && (method == AuthenticationMethods.LoginAndPassword || method == AuthenticationMethods.Pin || method == AuthenticationMethods.CardOrLoginAndPassword || method == AuthenticationMethods.CardOrPin);
       }
 
       public bool IsComplete()
@@ -116,9 +116,9 @@ namespace ZenmeBex.Web.Helpers
             // to the normal authentication checks.
             switch (Device.CardAssignmentMethod)
             {
-               case Contracts.Enums.CardAssignmentMethod.ByCardAndPin:
+               case Contracts.Enums.CardAssignmentMethod.Pin:
                   return IsFilled(CardId) && IsFilled(Pin);
-               case Contracts.Enums.CardAssignmentMethod.ByCardAndLogin:
+               case Contracts.Enums.CardAssignmentMethod.LoginAndPassword:
                   return IsFilled(CardId) && IsFilledLoginAndPassword();
             }
          }
@@ -129,13 +129,13 @@ namespace ZenmeBex.Web.Helpers
             case AuthenticationMethods.CardAndPin: return IsFilled(CardId, Pin);
             // While assigning a card, the card alone is not enough and login plus password are
             // needed.
-            case AuthenticationMethods.CardOrLogin: return IsFilled(CardId) && State != AuthenticationState.CardAssignment || IsFilledLoginAndPassword();
-            case AuthenticationMethods.CardAndLogin: return IsFilled(CardId) && IsFilledLoginAndPassword();
+            case AuthenticationMethods.CardOrLoginAndPassword: return IsFilled(CardId) && State != AuthenticationState.CardAssignment || IsFilledLoginAndPassword();
+            case AuthenticationMethods.CardAndLoginAndPassword: return IsFilled(CardId) && IsFilledLoginAndPassword();
             case AuthenticationMethods.Pin: return IsFilled(Pin);
-            case AuthenticationMethods.Login: return IsFilledLoginAndPassword();
+            case AuthenticationMethods.LoginAndPassword: return IsFilledLoginAndPassword();
             // LoginOrPin counts as complete with no credentials at all.
             case AuthenticationMethods.LoginOrPin: return true;
-            case AuthenticationMethods.Anonymous: return true;
+            case AuthenticationMethods.NoAuthentication: return true;
             default: return false;
          }
       }
@@ -167,13 +167,13 @@ namespace ZenmeBex.Web.Helpers
                return (string.IsNullOrEmpty(CardId) && string.IsNullOrEmpty(Pin)) ? "pin" : string.Empty;
             case AuthenticationMethods.CardAndPin:
                return IsFilled(CardId) && string.IsNullOrEmpty(Pin) ? "pin" : string.Empty;
-            case AuthenticationMethods.CardOrLogin:
+            case AuthenticationMethods.CardOrLoginAndPassword:
                return (string.IsNullOrEmpty(CardId)) ? PromptForLoginAndPassword() : string.Empty;
-            case AuthenticationMethods.CardAndLogin:
+            case AuthenticationMethods.CardAndLoginAndPassword:
                return IsFilled(CardId) ? PromptForLoginAndPassword() : string.Empty;
             case AuthenticationMethods.Pin:
                return IsFilled(Pin) ? string.Empty : "pin";
-            case AuthenticationMethods.Login:
+            case AuthenticationMethods.LoginAndPassword:
                return PromptForLoginAndPassword();
             default:
                return string.Empty;
@@ -183,10 +183,10 @@ namespace ZenmeBex.Web.Helpers
       public bool HasLoginAndPasswordAuthentication()
       {
          var method = Device.AuthenticationMethod;
-         return method == AuthenticationMethods.CardAndLogin
-                || method == AuthenticationMethods.CardOrLogin
-                || method == AuthenticationMethods.Login
-                || State == AuthenticationState.CardAssignment && Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.ByCardAndLogin;
+         return method == AuthenticationMethods.CardAndLoginAndPassword
+                || method == AuthenticationMethods.CardOrLoginAndPassword
+                || method == AuthenticationMethods.LoginAndPassword
+                || State == AuthenticationState.CardAssignment && Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.LoginAndPassword;
       }
 
       private string PromptForLoginAndPassword()
@@ -212,12 +212,12 @@ namespace ZenmeBex.Web.Helpers
          var result = new List<Credential>();
          AddCredential(result, CredentialType.Login, Login);
          AddCredential(result, CredentialType.Password, Password);
-         AddCredential(result, CredentialType.Pin, Pin);
+         AddCredential(result, CredentialType.PIN, Pin);
          // During card assignment the card is not yet bound to anyone, so it is left out of the
          // credentials used for lookup.
          if (State != AuthenticationState.CardAssignment)
          {
-            AddCredential(result, CredentialType.MifareId, CardId);
+            AddCredential(result, CredentialType.Mifare, CardId);
          }
 
          return result;
@@ -237,11 +237,11 @@ namespace ZenmeBex.Web.Helpers
       /// </summary>
       public bool AllowCardAssignment()
       {
-         return Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.Default &&
-                (Device.AuthenticationMethod == AuthenticationMethods.CardOrLogin ||
+         return Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.DeviceAuthentication &&
+                (Device.AuthenticationMethod == AuthenticationMethods.CardOrLoginAndPassword ||
                  Device.AuthenticationMethod == AuthenticationMethods.CardOrPin) ||
-                Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.ByCardAndLogin ||
-                Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.ByCardAndPin;
+                Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.LoginAndPassword ||
+                Device.CardAssignmentMethod == Contracts.Enums.CardAssignmentMethod.Pin;
       }
 
       public double ElapsedTime()
@@ -251,7 +251,7 @@ namespace ZenmeBex.Web.Helpers
 
       public bool IsCardAndXxxLogin()
       {
-         return Device.AuthenticationMethod == AuthenticationMethods.CardAndLogin || Device.AuthenticationMethod == AuthenticationMethods.CardAndPin;
+         return Device.AuthenticationMethod == AuthenticationMethods.CardAndLoginAndPassword || Device.AuthenticationMethod == AuthenticationMethods.CardAndPin;
       }
    }
 }

@@ -50,7 +50,7 @@ namespace ZenmeBex.Web.Helpers
                         node.Ip = binding;
                         // The node's own row is excluded so that it can keep the master role it
                         // already holds and is not demoted by it.
-                        var masterExists = clusterRepository.All().Any(e => e.Type == NodeType.Opt &&
+                        var masterExists = clusterRepository.All().Any(e => e.Type == NodeType.Server &&
                                                                             e.Active &&
                                                                             e.Master &&
                                                                             e.Id != node.Id);
@@ -78,7 +78,7 @@ namespace ZenmeBex.Web.Helpers
                 else
                 {
                     // A new node has no Id yet, so any active Opt master counts against it.
-                    var masterExists = clusterRepository.All().Any(e => e.Type == NodeType.Opt &&
+                    var masterExists = clusterRepository.All().Any(e => e.Type == NodeType.Server &&
                                                                         e.Active &&
                                                                         e.Master);
                     var node = new ClusterNode
@@ -86,7 +86,7 @@ namespace ZenmeBex.Web.Helpers
                         Hostname = hostname,
                         Ip = binding,
                         LastAction = System.DateTime.Now,
-                        Type = NodeType.Opt,
+                        Type = NodeType.Server,
                         Master = !masterExists,
                         Version = VersionInfo.ToString()
                     };

@@ -46,7 +46,7 @@ namespace ZenmeBex.Web.Helpers
             var ret = true;
             var client = new UnsecureRestClient(job.Source.Ip) {Timeout = 1000};
             // Opt nodes serve the delete under Remote/, other node types at the root path.
-            var request = new RestSharp.RestRequest(job.Source.Type == NodeType.Opt ? "Remote/Delete" : "Delete", RestSharp.Method.GET);
+            var request = new RestSharp.RestRequest(job.Source.Type == NodeType.Server ? "Remote/Delete" : "Delete", RestSharp.Method.GET);
             request.AddParameter("path", job.DataFile);
             request.AddParameter("id", job.Id);
             // The request may wait two seconds, although the client timeout is one second.

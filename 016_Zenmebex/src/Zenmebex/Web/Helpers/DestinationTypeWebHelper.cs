@@ -13,17 +13,17 @@ namespace ZenmeBex.Web.Helpers
             switch (input)
             {
                 case DestinationTypes.Box:
-                    return CredentialType.Box;
+                    return CredentialType.BoxToken;
                 case DestinationTypes.Dropbox:
-                    return CredentialType.Dropbox;
+                    return CredentialType.DropBoxToken;
                 case DestinationTypes.GoogleDrive:
-                    return CredentialType.GoogleDrive;
+                    return CredentialType.GoogleDriveToken;
                 case DestinationTypes.OneDrive:
-                    return CredentialType.OneDrive;
+                    return CredentialType.OneDrivePersonalToken;
                 case DestinationTypes.OneDriveForBusiness:
-                    return CredentialType.OneDriveForBusiness;
+                    return CredentialType.OneDriveBusinessToken;
                 case DestinationTypes.Sharepoint:
-                    return CredentialType.Sharepoint;
+                    return CredentialType.SharepointToken;
                 default:
                     // Any destination without a credential type makes this throw, so a new enum
                     // value needs a case here.

@@ -56,7 +56,7 @@ namespace ZenmeBex.Web.Helpers
             if (Device.UseAccounting && VendorsHelper.AllowOfflineAccounting(Device.Vendor))
             {
                 Accounting accounting = null;
-                if (copy.Job.Source.Type == NodeType.Opt)
+                if (copy.Job.Source.Type == NodeType.Server)
                 {
                     var dataFile = copy.Job.DataFile;
                     JobAnalyzer ja = StaticHolder.Configuration.Print.UsePreviewAnalyzer

@@ -84,7 +84,7 @@ namespace ZenmeBex.Web.Helpers
         public Project DefaultProject()
         {
             Project defaultProject = null;
-            var code = _user.Credentials.FirstOrDefault(e => e.Type == CredentialType.ProjectCode);
+            var code = _user.Credentials.FirstOrDefault(e => e.Type == CredentialType.DefaultProject);
             if (code != null)
             {
                 defaultProject = Projects().FirstOrDefault(e => e.Code == code.Value);

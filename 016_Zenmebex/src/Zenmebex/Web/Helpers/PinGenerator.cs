@@ -26,7 +26,7 @@ namespace ZenmeBex.Web.Helpers
                 while (repeat)
                 {
                     var value = NextSecure(rnd, max);
-                    credential = new Credential(user, CredentialType.Pin, value.ToString($"D{length}"));
+                    credential = new Credential(user, CredentialType.PIN, value.ToString($"D{length}"));
                     try
                     {
                         credRepo.CheckUniqueness(new[] { credential });

@@ -314,7 +314,7 @@ namespace ZenmeBex.Web.Helpers
                 string id = XeroxProxy.DeliverPrintJob(device, copy, _context.PrintOptions);
                 if (!string.IsNullOrEmpty(id))
                 {
-                    if(copy.Job.Source.Type == NodeType.PrintNode)
+                    if(copy.Job.Source.Type == NodeType.PrintingNode)
                     {
                         NotifyPrintNode(device, copy.Job.Source);
                     }
@@ -515,7 +515,7 @@ namespace ZenmeBex.Web.Helpers
             {
                 SavePreviewByServer(copy);
             }
-            else if (source.Type == NodeType.PrintNode)
+            else if (source.Type == NodeType.PrintingNode)
             {
                 _log.Warn("Save preview on Print Node is not supported!");
             }

@@ -52,7 +52,7 @@ namespace ZenmeBex.Web.Helpers
 
                     // The user code and the account value are passed together as one login, so
                     // both get the same validated flag.
-                    var user = IoCContainer.Resolve<IAuthenticationService>().Login(new[] { new Credential(CredentialType.User, userId.value), new Credential(CredentialType.Card, account.value) });
+                    var user = IoCContainer.Resolve<IAuthenticationService>().Login(new[] { new Credential(CredentialType.Login, userId.value), new Credential(CredentialType.Card, account.value) });
                     if (user != null)
                     {
                         _log.Debug("OffBox validation was successful for user {0}", user.UserName);

@@ -12,7 +12,7 @@ namespace ZenmeBex.Web.Models
         /// </summary>
         public DownloadLogViewModel()
         {
-            Type = LogType.CurrentInfo;
+            Type = LogType.Web;
             Days = 7;
         }
     }

@@ -25,7 +25,7 @@ namespace ZenmeBex.Web.SyncTasks
             {
                 var repo = new ClusterNodeRepository(ctx);
                 var current = ClusterNodeHelper.CurrentNode;
-                var node = repo.All(true).Where(e => e.Type == NodeType.Master && e.Id != current.Id).OrderByDescending(e => e.Config).FirstOrDefault();
+                var node = repo.All(true).Where(e => e.Type == NodeType.Server && e.Id != current.Id).OrderByDescending(e => e.Config).FirstOrDefault();
                 if (node != null && node.Config != null && (current.Config == null || current.Config <= node.Config))
                 {
                     result = ReloadConfig(node.Ip);

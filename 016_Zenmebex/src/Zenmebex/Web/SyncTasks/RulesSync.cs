@@ -23,7 +23,7 @@ namespace ZenmeBex.Web.SyncTasks
             {
                 var repo = new ClusterNodeRepository(ctx);
                 var current = ClusterNodeHelper.CurrentNode;
-                var node = repo.All(true).Where(e => e.Type == NodeType.Master).OrderByDescending(e => e.Rbe).FirstOrDefault();
+                var node = repo.All(true).Where(e => e.Type == NodeType.Server).OrderByDescending(e => e.Rbe).FirstOrDefault();
                 if (node != null && node.Rbe != null && (current.Rbe == null || current.Rbe <= node.Rbe))
                 {
                     foreach (RuleContext value in Enum.GetValues(typeof(RuleContext)))

@@ -23,7 +23,7 @@ namespace ZenmeBex.Web.Tasks {
             using (var context = new ZenmeBexDbContext()) {
                 var clusterRepo = new ClusterNodeRepository(context);
                 var localNode = ClusterNodeHelper.CurrentNode;
-                var remoteNode = clusterRepo.All(true).Where(e => e.Type == ClusterRole.Full && e.Id != localNode.Id).OrderByDescending(e => e.Config).FirstOrDefault();
+                var remoteNode = clusterRepo.All(true).Where(e => e.Type == ClusterRole.Server && e.Id != localNode.Id).OrderByDescending(e => e.Config).FirstOrDefault();
 
                 if (remoteNode?.Config != null && (localNode.Config == null || localNode.Config <= remoteNode.Config)) {
                     ret = ReloadConfig(remoteNode.Ip);

@@ -28,7 +28,7 @@ namespace ZenmeBex.Web.Tasks
                 var rep = new ClusterNodeRepository(db);
                 var cn = ClusterNodeHelper.CurrentNode;
 
-                var master = rep.All(true).Where(e => e.Type == ClusterNodeType.Master).OrderByDescending(e => e.Rbe).FirstOrDefault();
+                var master = rep.All(true).Where(e => e.Type == ClusterNodeType.Server).OrderByDescending(e => e.Rbe).FirstOrDefault();
 
                 if (master != null && master.Rbe != null && (cn.Rbe == null || cn.Rbe < master.Rbe))
                 {

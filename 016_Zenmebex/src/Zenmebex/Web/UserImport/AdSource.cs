@@ -34,7 +34,7 @@ namespace ZenmeBex.Web.UserImport
         public Func<Credential, bool> Filter()
         {
             // Only AD-login credentials from this config's source take part in sync and delete.
-            return e => e.Type == CredentialType.ExternalAdLogin && e.Source == Config.Source;
+            return e => e.Type == CredentialType.GUID && e.Source == Config.Source;
         }
 
         public string Identifier(ImportedUser user)

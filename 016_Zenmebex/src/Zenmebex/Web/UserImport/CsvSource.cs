@@ -52,7 +52,7 @@ namespace ZenmeBex.Web.UserImport
                 if (string.IsNullOrEmpty(rec.GivenName) || string.IsNullOrEmpty(rec.Surname))
                     continue;
 
-                var user = new ImportedUser(CredentialSource.File)
+                var user = new ImportedUser(CredentialSource.Csv)
                 {
                     Login = rec.Login,
                     GivenName = rec.GivenName,
@@ -74,7 +74,7 @@ namespace ZenmeBex.Web.UserImport
         /// </summary>
         public Func<Credential, bool> Filter()
         {
-            return e => e.Type == CredentialType.Username && e.Source == CredentialSource.File;
+            return e => e.Type == CredentialType.Login && e.Source == CredentialSource.Csv;
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace ZenmeBex.Web.UserImport
 
         public virtual Func<Credential, bool> Filter()
         {
-            return e => e.Type == CredentialType.GoogleGlobalId && e.Source == _config.Source;
+            return e => e.Type == CredentialType.DistinguishedName && e.Source == _config.Source;
         }
 
         /// <summary>

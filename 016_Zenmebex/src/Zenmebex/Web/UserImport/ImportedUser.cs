@@ -82,25 +82,25 @@ namespace ZenmeBex.Web.UserImport
                 Groups = groups
             };
 
-            AddCredential(user, CredentialType.SamAccountName, Guid, Source);
-            AddCredential(user, CredentialType.GoogleGlobalId, DistinguishedName, Source);
+            AddCredential(user, CredentialType.GUID, Guid, Source);
+            AddCredential(user, CredentialType.DistinguishedName, DistinguishedName, Source);
 
             // Login is added even when null or empty, unlike the other fields, so every user has a
             // username credential.
-            user.Credentials.Add(new Credential(CredentialType.Username, Login) { Source = Source });
+            user.Credentials.Add(new Credential(CredentialType.Login, Login) { Source = Source });
             AddCredential(user, CredentialType.Password, Password, Source);
             foreach (var alias in Aliases)
-                AddCredential(user, CredentialType.Username, alias, Source);
+                AddCredential(user, CredentialType.Login, alias, Source);
 
-            AddCredential(user, CredentialType.Mail, Email, Source);
+            AddCredential(user, CredentialType.Email, Email, Source);
             AddCredential(user, CredentialType.HomeFolder, HomeFolder, Source);
             // Cards of two characters or fewer are ignored; a null entry would throw here.
             foreach (var card in this.Cards.Where(e => e.Length > 2))
-                AddCredential(user, CredentialType.IButton, card, Source);
-            AddCredential(user, CredentialType.Pin, Pin, Source);
+                AddCredential(user, CredentialType.Card, card, Source);
+            AddCredential(user, CredentialType.PIN, Pin, Source);
 
             AddCredential(user, CredentialType.ExternalId, ExternalId, Source);
-            AddCredential(user, CredentialType.DefaultBillingProject, DefaultProject, Source);
+            AddCredential(user, CredentialType.DefaultProject, DefaultProject, Source);
 
             return user;
         }

@@ -48,7 +48,7 @@ namespace ZenmeBex.Web.UserImport
 
         public virtual Func<Credential, bool> Filter()
         {
-            return e => e.Type == CredentialType.SamAccountName && e.Source == Config.Source;
+            return e => e.Type == CredentialType.GUID && e.Source == Config.Source;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace ZenmeBex.Web.UserImport
         {
             switch (type)
             {
-                case LdapType.LdapAd:
+                case LdapType.ActiveDirectory:
                     // Active Directory default: person objects with an account name, leaving out
                     // disabled accounts.
                     return "(&(objectCategory=Person)(sAMAccountName=*)(!(UserAccountControl:1.2.840.113556.1.4.803:=2)))";
@@ -230,7 +230,7 @@ namespace ZenmeBex.Web.UserImport
 
             switch (Config.Type)
             {
-                case LdapType.LdapAd:
+                case LdapType.ActiveDirectory:
                     attributes.Add("SAMAccountName");
                     break;
 

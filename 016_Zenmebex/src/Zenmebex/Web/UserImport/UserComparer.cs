@@ -78,14 +78,14 @@ namespace ZenmeBex.Web.UserImport {
 
         protected virtual bool CheckCredentials(User original) {
             var dirty = false;
-            dirty |= CheckCredential(original, CredentialType.CardNumber);
-            dirty |= CheckMultiCredentials(original, CredentialType.DomainLogin);
-            dirty |= CheckCredential(original, CredentialType.PinCode, false);
-            dirty |= CheckMultiCredentials(original, CredentialType.AdditionalCardNumber, false);
+            dirty |= CheckCredential(original, CredentialType.Card);
+            dirty |= CheckMultiCredentials(original, CredentialType.Login);
+            dirty |= CheckCredential(original, CredentialType.PIN, false);
+            dirty |= CheckMultiCredentials(original, CredentialType.Card, false);
             dirty |= CheckCredential(original, CredentialType.QuickLogin, false);
             dirty |= CheckMultiCredentials(original, CredentialType.Email);
             dirty |= CheckCredential(original, CredentialType.PersonalNumber);
-            dirty |= CheckCredential(original, CredentialType.Rfid);
+            dirty |= CheckCredential(original, CredentialType.Card);
             dirty |= CheckCredential(original, CredentialType.License, false);
             return dirty;
         }

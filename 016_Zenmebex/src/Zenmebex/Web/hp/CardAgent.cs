@@ -216,7 +216,7 @@ namespace ZenmeBex.Web.hp
                             new EventLogRepository(db).Update(new EventLog
                             {
                                 Value = auth.CardId,
-                                Source = EventSource.Card,
+                                Source = EventSource.CardLogin,
                                 Device = device
                             });
                         }

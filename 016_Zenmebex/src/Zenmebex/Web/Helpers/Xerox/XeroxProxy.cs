@@ -306,8 +306,8 @@ namespace ZenmeBex.Web.Helpers.Xerox
                     {
                         new JBAPromptDetails
                         {
-                            DefaultValue = device.AuthenticationMethod == AuthenticationMethods.PinCode ? "ODPIN" : string.Empty,
-                            DisplayPrompt = device.AuthenticationMethod != AuthenticationMethods.PinCode,
+                            DefaultValue = device.AuthenticationMethod == AuthenticationMethods.Pin ? "ODPIN" : string.Empty,
+                            DisplayPrompt = device.AuthenticationMethod != AuthenticationMethods.Pin,
                             DisplayPromptSpecified = true,
                             Label = "User ID",
                             PromptIndex = 0,

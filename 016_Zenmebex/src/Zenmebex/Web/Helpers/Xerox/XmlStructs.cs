@@ -611,18 +611,18 @@ namespace ZenmeBex.Web.Helpers.Xerox
 
             str.AppendLine("+aaav1.0+");
 
-            if (_device.AuthenticationMethod == AuthenticationMethods.PIN1)
+            if (_device.AuthenticationMethod == AuthenticationMethods.Pin)
             {
-                str.AppendLine(string.Join("\r\n", users.SelectMany(e => e.Credentials).Where(e => e.Type == CredentialType.Luid).Select(e => $"+al\"{e.Value}\"")));
+                str.AppendLine(string.Join("\r\n", users.SelectMany(e => e.Credentials).Where(e => e.Type == CredentialType.PIN).Select(e => $"+al\"{e.Value}\"")));
                 str.Append("+u\"ODPIN\"*\"");
             }               
             else
             {
                 foreach (var user in users)
                 {
-                    var Luids = String.Join("\"", user.Credentials.Where(e => e.Type == CredentialType.Luid).Select(e => e.Value));
+                    var Luids = String.Join("\"", user.Credentials.Where(e => e.Type == CredentialType.PIN).Select(e => e.Value));
 
-                    foreach (var username in user.Credentials.Where(e => e.Type == CredentialType.Username))
+                    foreach (var username in user.Credentials.Where(e => e.Type == CredentialType.Login))
                     {
                         str.Append("+u\"").Append(username.Value).Append("\"").Append(Luids).AppendLine("\"");
                     }
@@ -638,13 +638,13 @@ namespace ZenmeBex.Web.Helpers.Xerox
 
             str.AppendLine("+aaav1.0+");
 
-            if (_device.AuthenticationMethod != AuthenticationMethods.PIN1)            
+            if (_device.AuthenticationMethod != AuthenticationMethods.Pin)            
             {
                 foreach (var user in users)
                 {
-                    var Luids = String.Join("\"", user.Credentials.Where(e => e.Type == CredentialType.Luid).Select(e => e.Value));
+                    var Luids = String.Join("\"", user.Credentials.Where(e => e.Type == CredentialType.PIN).Select(e => e.Value));
 
-                    foreach (var username in user.Credentials.Where(e => e.Type == CredentialType.Username))
+                    foreach (var username in user.Credentials.Where(e => e.Type == CredentialType.Login))
                     {
                         str.Append("-ul\"").Append(username.Value).AppendLine("\"");
                         str.Append("+u\"").Append(username.Value).Append("\"").Append(Luids).AppendLine("\"");
@@ -652,7 +652,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                 }
             }
             else
-                str.Append(string.Join("\r\n", users.SelectMany(e => e.Credentials).Where(e => e.Type == CredentialType.Luid).Select(e => $"+al\"{e.Value}\"")));
+                str.Append(string.Join("\r\n", users.SelectMany(e => e.Credentials).Where(e => e.Type == CredentialType.PIN).Select(e => $"+al\"{e.Value}\"")));
 
             _jba.AddUsers(str.ToString());
         }

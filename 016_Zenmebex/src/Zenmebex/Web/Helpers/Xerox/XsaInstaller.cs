@@ -88,7 +88,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
         /// </summary>
         private bool AllowChange()
         {
-            return Device.AuthenticationMethod != AuthenticationMethods.WebSecurity && Device.AuthenticationMethod != AuthenticationMethods.External;
+            return Device.AuthenticationMethod != AuthenticationMethods.ExternalAuthentication && Device.AuthenticationMethod != AuthenticationMethods.ExternalAuthentication;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
         private bool EnableAlternativeLogin()
         {
             AuthenticationMethods authenticationMethod = Device.AuthenticationMethod;
-            return authenticationMethod == AuthenticationMethods.MixedCard || 
+            return authenticationMethod == AuthenticationMethods.CardOrPin || 
                    authenticationMethod == AuthenticationMethods.DeviceAuthentication ||
                    authenticationMethod == AuthenticationMethods.Pin ||
                    authenticationMethod == AuthenticationMethods.IdCard;
@@ -236,7 +236,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                     result += _(Device.AuthenticationMethod.ToString());
                     break;
 
-                case AuthenticationMethods.MixedCard:
+                case AuthenticationMethods.CardOrPin:
                     result += _(AuthenticationMethods.Card.ToString());
                     result += "<Br><2SpecChar,C_Bullet>" + _(AuthenticationMethods.Pin.ToString());
                     break;
@@ -246,7 +246,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                     result += "<Br><2SpecChar,C_Bullet>" + _(AuthenticationMethods.IdCard.ToString());
                     break;
 
-                case AuthenticationMethods.WebSecurity:
+                case AuthenticationMethods.ExternalAuthentication:
                     result += _("Use external device for authentication.");
                     break;
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Web.Mvc;
 using ZenmeBex.Analyzer;
 using ZenmeBex.Contracts;
@@ -77,7 +76,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 }
                 if (Device.IsZenmeBexAuthentication())
                 {
-                    return RedirectToAction("index", string.Format("{0}Authentication", MethodName(Device.AuthenticationMethod)));
+                    return RedirectToAction("index", string.Format("{0}Authentication", Device.AuthenticationMethod));
                 }
                 ModelState.AddModelError("", string.Format(_("Device with IP {0} has invalid configuration. Please contact your administrator.").ToString(), Request.UserHostAddress));
                 return View("WrongConfiguration");
@@ -102,7 +101,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             {
                 return RedirectToAction("Exit");
             }
-            return RedirectToAction("index", string.Format("{0}Authentication", MethodName(Device.AuthenticationMethod)));
+            return RedirectToAction("index", string.Format("{0}Authentication", Device.AuthenticationMethod));
         }
 
         public ActionResult Exit()
@@ -126,13 +125,6 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 return null;
             }
             return View(Device);
-        }
-
-        // The sign-in pages are named after each method's first name; under Mono, ToString() of a
-        // value with aliases may give another (Pin prints as PIN1).
-        private static string MethodName(AuthenticationMethods method)
-        {
-            return typeof(AuthenticationMethods).GetFields().First(e => e.IsLiteral && method.Equals(e.GetValue(null))).Name;
         }
 
         private AuthenticationHandshake LoadSessionWithoutTimeouted(string ip)

@@ -34,7 +34,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 System.IO.File.Delete(ScanPath());
             }
 
-            var time = Device.DeviceAuthentication || Device.AuthenticationMethod == AuthenticationMethods.CardOnly ? 15 : 3;
+            var time = Device.DeviceAuthentication || Device.AuthenticationMethod == AuthenticationMethods.Card ? 15 : 3;
             LoggedUser = CreateAuthenticationTicket(user, GroupRepo.Get(1), false, time);
 
             Log.Debug("User {0} has been authenticated on device {1}.", user.UserName, Device.Name);

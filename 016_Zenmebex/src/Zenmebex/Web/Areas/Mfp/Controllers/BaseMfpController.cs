@@ -235,7 +235,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 
 		private bool ShowExit()
 		{
-			return Device.AuthenticationMethod == AuthenticationMethods.Visitor || Device.DeviceAuthentication;
+			return Device.AuthenticationMethod == AuthenticationMethods.NoAuthentication || Device.DeviceAuthentication;
 		}
 
 		/// <summary>

@@ -36,12 +36,12 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         [HttpPost]
         public ActionResult Index(LoginPasswordViewModel model)
         {
-            var user = Service.Login(new Credential(CredentialType.UserName, model.UserName), new Credential(CredentialType.Password, model.Password));
+            var user = Service.Login(new Credential(CredentialType.Login, model.UserName), new Credential(CredentialType.Password, model.Password));
             if (user == null && Config.IsAdConfigured()) 
             {
                 // login failed and AD authentication is configured
-                var userToCheck = Service.Login(new Credential(CredentialType.UserName, model.UserName));
-                if (userToCheck != null && userToCheck.Credentials.Any(e => e.Type == CredentialType.Domain)) 
+                var userToCheck = Service.Login(new Credential(CredentialType.Login, model.UserName));
+                if (userToCheck != null && userToCheck.Credentials.Any(e => e.Type == CredentialType.GUID)) 
                 {
                     // found user in Zenmebex database with setting for AD authentication
                     user = AdLoginHelper.Login(Config.Ads, userToCheck, model.UserName, model.Password);

@@ -31,7 +31,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         [HttpPost]
         public ActionResult Index(PinViewModel model)
         {
-            var user = Service.Login(new Credential(CredentialType.PinCode, model.Pin));
+            var user = Service.Login(new Credential(CredentialType.PIN, model.Pin));
             if (user != null)
             {
                 PersistUserSession(user);

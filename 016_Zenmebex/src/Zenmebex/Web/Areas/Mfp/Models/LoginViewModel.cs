@@ -20,15 +20,15 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
             {
                 case AuthenticationMethods.LoginAndPassword:
                     list.AddRange(new[]{
-                        new Credential(CredentialType.UserName, UserName),
+                        new Credential(CredentialType.Login, UserName),
                         new Credential(CredentialType.Password, Password),
                     });
                     break;
                 case AuthenticationMethods.SingleSignOn:
-                    list.Add(new Credential(CredentialType.UserName, UserName));
+                    list.Add(new Credential(CredentialType.Login, UserName));
                     break;
                 case AuthenticationMethods.Pin:
-                    list.Add(new Credential(CredentialType.Pin, Pin));
+                    list.Add(new Credential(CredentialType.PIN, Pin));
                     break;
 
                 default:

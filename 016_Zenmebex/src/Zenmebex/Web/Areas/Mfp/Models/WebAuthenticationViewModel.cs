@@ -80,8 +80,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
                 switch (Method)
                 {
                     case AuthenticationMethods.Pin:
-                    case AuthenticationMethods.ComplexCard:
-                    case AuthenticationMethods.Complex:
+                    case AuthenticationMethods.CardOrPin:
+                    case AuthenticationMethods.CardAndPin:
                         text = _("Please enter your PIN...");
                         break;
 
@@ -96,7 +96,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
 
                 if (State == AuthenticationState.CardAssignment)
                     text = Title + ": " + text;
-                else if (Method == AuthenticationMethods.ComplexCard || Method == AuthenticationMethods.CardPlusPassword)
+                else if (Method == AuthenticationMethods.CardOrPin || Method == AuthenticationMethods.CardOrLoginAndPassword)
                 {
                     text = text.Substring(0, 1).ToLower() + text.Substring(1);
                     text = string.Format("{0} {1} {2}", _("Please use your card"), _("or"), text);
@@ -111,14 +111,14 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
         {
             get
             {
-                return Method == AuthenticationMethods.Pin || Method == AuthenticationMethods.ComplexCard || Method == AuthenticationMethods.Complex;
+                return Method == AuthenticationMethods.Pin || Method == AuthenticationMethods.CardOrPin || Method == AuthenticationMethods.CardAndPin;
             }
         }
         private bool IsLaP
         {
             get
             {
-                return Method == AuthenticationMethods.LoginAndPassword || Method == AuthenticationMethods.CardPlusPassword || Method == AuthenticationMethods.ComplexPassword;
+                return Method == AuthenticationMethods.LoginAndPassword || Method == AuthenticationMethods.CardOrLoginAndPassword || Method == AuthenticationMethods.CardAndLoginAndPassword;
             }
         }
         public bool ShowPin { get { return IsNotPrintAll && IsPin; } }

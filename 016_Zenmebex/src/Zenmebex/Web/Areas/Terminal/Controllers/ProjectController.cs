@@ -46,7 +46,7 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
 
             if (p != null)
             {
-                Credential c = _credRepo.All(e => e.User).FirstOrDefault(e => e.Type == CredentialType.BillingCode && e.User.Id == userId) ?? new Credential(_userRepo.Get(userId), CredentialType.BillingCode, p.Code);
+                Credential c = _credRepo.All(e => e.User).FirstOrDefault(e => e.Type == CredentialType.DefaultProject && e.User.Id == userId) ?? new Credential(_userRepo.Get(userId), CredentialType.DefaultProject, p.Code);
 
                 c.Value = p.Code;
 

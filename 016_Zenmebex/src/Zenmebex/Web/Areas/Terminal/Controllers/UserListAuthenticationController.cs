@@ -15,7 +15,7 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
 
         public override ActionResult Index(int? page, string userFilter)
         {
-            if (Device.AuthenticationMethod != AuthenticationMethods.None)
+            if (Device.AuthenticationMethod != AuthenticationMethods.NoAuthentication)
             {
                 return RedirectToAction("index", "authentication");
             }
