@@ -181,7 +181,7 @@ namespace ZenmeBex.KonicaMinolta
                                 State = bool.Parse(par ?? "True")
                             };
                             break;
-                        case ScanParameterType.DateTime:
+                        case ScanParameterType.Date:
                             s.SetDateTime(parameter.Key);
                             DateTime temp = new DateTime(2014, 1, 1);
                             if (!string.IsNullOrEmpty(par))
@@ -197,7 +197,7 @@ namespace ZenmeBex.KonicaMinolta
                                 Day = temp.Day
                             };
                             break;
-                        case ScanParameterType.Numeric:
+                        case ScanParameterType.Number:
                             control = new NumericControl
                             {
                                 MaxLength = int.MaxValue,
@@ -212,7 +212,7 @@ namespace ZenmeBex.KonicaMinolta
                                 Text = par
                             };
                             break;
-                        case ScanParameterType.Static:
+                        case ScanParameterType.List:
                         case ScanParameterType.Dynamic:
                         case ScanParameterType.ExternalStatic:
                         case ScanParameterType.ExternalDynamic:
@@ -255,7 +255,7 @@ namespace ZenmeBex.KonicaMinolta
                 ListItemsCache items = new ListItemsCache(parameter.Id, parameter.Key, parameter.Required, defaultValue);
                 cache.Lists.Add(items);
 
-                IDictionary<string, string> values = parameter.Type == ScanParameterType.Static
+                IDictionary<string, string> values = parameter.Type == ScanParameterType.List
                     ? AddItems(parameter.Configuration)
                     : DataProvider.ListItems(parameter.Id);
 

@@ -117,7 +117,7 @@ namespace ZenmeBex.Ocr.Core
 				result = new TaskMetadata
 				{
 					Id = guid,
-					Status = Status.Registered,
+					Status = Status.Submitted,
 					RegistrationTimeUtc = now,
 					StatusChangeTimeUtc = now
 				};
@@ -151,7 +151,7 @@ namespace ZenmeBex.Ocr.Core
 			// concurrent calls cannot both schedule it.
 			lock ( task )
 			{
-				if ( task.Status == Status.Registered )
+				if ( task.Status == Status.Submitted )
 				{
 					_logger.Info("Scheduling task {0} for execution", taskId);
 					task.SetStatus(Status.Queued);

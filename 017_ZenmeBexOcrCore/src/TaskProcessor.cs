@@ -46,7 +46,7 @@ namespace ZenmeBex.Ocr.Core
 			{
 				Logger.Error(ex, "Task {0} failed", task.Id);
 				task.Errors = new[] { ex.Message };
-				task.SetStatus(Status.Failed);
+				task.SetStatus(Status.ProcessingFailed);
 			}
 
 			task.ProcessingTime = stopwatch.Elapsed;
@@ -82,7 +82,7 @@ namespace ZenmeBex.Ocr.Core
 				using ( var zoneReader = zones.Count > 0 ? ZoneReader.Create(gdImaging, tessdataPath, settings.OcrLanguage, settings.BarcodeSettings) : null )
 				using ( var exporter = CreateExporter(settings, resultBuilder, gdImaging, tessdataPath) )
 				{
-					var documents = new DocumentBuilder(exporter, resultBuilder, CreateSeparator(settings.Separation, zoneReader, zones),
+					var documents = new DocumentBuilder(exporter, resultBuilder, CreateSeparator(settings.Separation),
 						zoneReader, zones, settings.InputEnhancement != null && settings.InputEnhancement.RemoveBlankPages);
 
 					foreach ( var filePath in Directory.GetFiles(task.GetInputDirectoryPath()).OrderBy(f => f, StringComparer.Ordinal) )
@@ -148,7 +148,7 @@ namespace ZenmeBex.Ocr.Core
 		/// <summary>
 		/// Without separation settings, or with any other type, the input becomes one document.
 		/// </summary>
-		private static ISeparator CreateSeparator(SeparationSettings separation, ZoneReader zoneReader, IList<ZoneSettings> zones)
+		private static ISeparator CreateSeparator(SeparationSettings separation)
 		{
 			switch ( separation?.Type )
 			{
@@ -158,8 +158,6 @@ namespace ZenmeBex.Ocr.Core
 					return new BlankPageSeparator(separation.GetPlacement());
 				case SeparationType.PageCount:
 					return new PageCountSeparator(separation.PageCount);
-				case SeparationType.Zone:
-					return new ZoneSeparator(zoneReader, zones.Where(z => z.Pages == SettingsPages.SEPARATION_SHEET).ToList(), separation.GetPlacement());
 				default:
 					return null;
 			}

@@ -32,36 +32,13 @@ namespace ZenmeBex.Ocr.Model
         Pdf417,
         PatchCode,
 
-        // Names the OCR core (017) uses.
-        QR = Qr,
-        MicroQR = MicroQr,
-        PDF417 = Pdf417,
-        Code93 = CODE93,
-        ITF = Interleaved2of5,
-        AddOn2 = ADD2,
-        AddOn5 = ADD5,
-        CodaBar = Codabar,
+        // Types the OCR core (017) and the scan back end (001) also read.
         GS1128 = 23,
         GS1DataBar = 24,
         GS1DataBarLimited = 25,
         GS1DataBarExpanded = 26,
         ISBN = 27,
         ISSN = 28,
-
-        // Names the scan back end (001) uses.
-        AZTEC = Aztec,
-        CODABAR = Codabar,
-        CODE_128 = Code128,
-        CODE_39 = Code39,
-        CODE_93 = CODE93,
-        DATA_MATRIX = DataMatrix,
-        EAN_13 = EAN13,
-        EAN_8 = EAN8,
-        PDF_417 = Pdf417,
-        QR_CODE = Qr,
-        UPC_A = UPCA,
-        UPC_E = UPCE,
-        GS1_128 = GS1128,
         MAXICODE = 29,
         UPC_EAN_EXTENSION = 30,
         UPC_EAN = 31

@@ -11,11 +11,7 @@ namespace ZenmeBex.Ocr.Model
         ImageQualityVeryHigh,
         ImageQualityVeryVeryHigh,
 
-        // Names the OCR core's PdfExporter (017) uses.
-        Low = ImageQualityLow,
-        Medium = ImageQualityMedium,
-        High = ImageQualityHigh,
-        VeryHigh = ImageQualityVeryHigh,
+        // The lowest quality the OCR core's PdfExporter (017) offers.
         VeryLow = 5
     }
 }

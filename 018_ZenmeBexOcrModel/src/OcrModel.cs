@@ -6,11 +6,6 @@ namespace ZenmeBex.Ocr.Model
     public enum OcrModel
     {
         Best,
-        Fast,
-
-        // Names the OCR core (017) and the scan back end (001) use.
-        Slow = Best,
-        Advance = Best,
-        Standard = Fast
+        Fast
     }
 }

@@ -13,8 +13,7 @@ namespace ZenmeBex.Ocr.Model
         Pdf,
         Tiff,
 
-        // Names the scan back end (001) uses.
-        PdfA = SearchablePdf,
+        // Formats the scan back end (001) asks for.
         ImagePlusTxt = 7,
         ImageTxt = 8,
         PdfMrc = 9

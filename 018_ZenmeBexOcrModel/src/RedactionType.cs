@@ -7,9 +7,6 @@ namespace ZenmeBex.Ocr.Model
     {
         Text,
         Regex,
-        Zone,
-
-        // The name the scan back end (001) uses: a region given by position and size.
-        RedactionSize = Zone
+        Zone
     }
 }

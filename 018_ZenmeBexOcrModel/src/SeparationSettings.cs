@@ -9,13 +9,8 @@ namespace ZenmeBex.Ocr.Model
         PageCount,
         BlankPage,
 
-        // Names the scan back end (001) uses.
-        SingleDocument = None,
-        Number_of_Pages = PageCount,
-        BatchSeparation = 4,
-
-        // Separation at pages where a separation-sheet zone reads a value.
-        Zone = 5
+        // The batch separation of the scan back end (001).
+        BatchSeparation = 4
     }
 
     public enum SeparatorPlacement

@@ -10,17 +10,7 @@ namespace ZenmeBex.Ocr.Model
         All,
         Predefined,
 
-        // Names the OCR core (017) uses.
-        FirstpageOnly = First,
-        LastpageOnly = Last,
-        AllPages = All,
-        Favorite = Predefined,
-
-        // Names the scan back end (001) uses.
-        FirstPageOnly = First,
-        FIRST_PAGE = First,
-        LAST_PAGE = Last,
-        CUSTOM = Predefined,
+        // The separation sheet of the scan back end (001).
         SEPARATION_SHEET = 4
     }
 }

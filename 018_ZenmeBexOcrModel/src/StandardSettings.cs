@@ -12,12 +12,7 @@ namespace ZenmeBex.Ocr.Model
         Jpeg2000 = 3,
         Flate = 2,
         JBIG2 = 4,
-        CCITT4 = 5,
-
-        // Names the OCR core (017) and the scan back end (001) use.
-        DCT = Jpeg,
-        JPX = Jpeg2000,
-        Ccitt4 = CCITT4
+        CCITT4 = 5
     }
 
     /// <summary>

@@ -12,10 +12,7 @@ namespace ZenmeBex.Ocr.Model
         ProcessingFailed,
         Deleted,
 
-        // Names the OCR core (017) and the scan back end (001) use.
-        Registered = Submitted,
-        Failed = ProcessingFailed,
-        Done = Completed,
+        // The state the OCR core (017) counts as finished besides Completed and ProcessingFailed.
         Canceled = 6
     }
 }

@@ -3,11 +3,7 @@ namespace ZenmeBex.Ocr.Model
     public enum TextEncoding
     {
         Utf8,
-        Utf16,
-
-        // Names the OCR core (017) uses.
-        UTF8 = Utf8,
-        UTF16 = Utf16
+        Utf16
     }
 
     /// <summary>

@@ -17,17 +17,7 @@ namespace ZenmeBex.Ocr.Model
         CCITTRLEW,
         PackBits,
         ThunderScan,
-        Deflate,
-
-        // Names the OCR core's TiffExporter (017) uses.
-        Rle = RLE,
-        GroupII = CCITT3,
-        GroupIV = CCITT4,
-        OJpeg = OJPEG,
-        Jpeg90 = JPEG,
-        NeXT = NEXT,
-        CcittRlew = CCITTRLEW,
-        Thunderscan = ThunderScan
+        Deflate
     }
 
     /// <summary>

@@ -7,10 +7,7 @@ namespace ZenmeBex.Ocr.Model
     {
         Text,
         Barcode,
-        Smart,
-
-        // The name the scan back end (001) uses for a zone read as text.
-        Area = Text
+        Smart
     }
 
     /// <summary>

@@ -36,8 +36,5 @@ namespace FREngine
         /// Equals 2^23 - 1, which is every flag above set at once.
         /// </summary>
         BT_Autodetect = 8388607,
-
-        // Name the zonal OCR (ZonalOcrProcessor) uses for no barcode.
-        BC_None = BT_Unknown,
     }
 }

@@ -165,7 +165,7 @@ namespace ZenmeBex.KonicaMinolta.DataLoader
                         Key = "cislo",
                         Title = "Cislo",
                         Required = false,
-                        Type = ScanParameterType.Integer
+                        Type = ScanParameterType.Number
                     },
                     DefaultValue = "3"
                 },
@@ -178,7 +178,7 @@ namespace ZenmeBex.KonicaMinolta.DataLoader
                         Key = "datum",
                         Title = "Datum",
                         Required = true,
-                        Type = ScanParameterType.DateTime
+                        Type = ScanParameterType.Date
                     },
                     DefaultValue = "[TODAY]"
                 },

@@ -16,7 +16,7 @@ namespace ZenmeBex.Contracts.Conversion
         public string Convert(string input)
         {
             // Before prepends, any other direction appends: "x" with "12" gives "x12" or "12x".
-            return _direction == Direction.Before ? _signs + input : input + _signs;
+            return _direction == Direction.Left ? _signs + input : input + _signs;
         }
     }
 }

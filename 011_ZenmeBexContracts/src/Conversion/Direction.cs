@@ -7,8 +7,6 @@ namespace ZenmeBex.Contracts.Conversion
     {
         Left,
 
-        Right,
-
-        Before = Left
+        Right
     }
 }

@@ -39,41 +39,18 @@ namespace ZenmeBex.Contracts.Entities
 
         SharePointOnline,
 
-        Zenmebex = ZenmeBex,
-
-        OneDrive = OneDrivePersonal,
-
-        OneDriveForBusiness = OneDriveBusiness,
-
-        MyDocumentsSpool = SharedQ,
-
         WebDAV = 14,
 
         Spooler = 15,
 
         Cloud = 16,
 
-        // Names the web application (016) uses.
-        Dropbox = DropBox,
-
-        Sharepoint = SharePoint,
-
-        SharepointOnline = SharePointOnline,
-
-        BusinessOneDrive = OneDriveBusiness,
-
-        WebDav = WebDAV,
-
-        Smb = Folder,
-
         S3Bucket = 17,
 
         Ftps = 18,
 
+        // The queue connector whose jobs wait for the panels (016 Api/Connector, Mfp Simple).
         PopPrint = 19,
-
-        // The queue connector of the Simple panel (016 Mfp Simple), counted as PopPrint by Api/Connector.
-        Queue = PopPrint,
 
         // Connector of pre-defined jobs (016 Api/ConnectorItems).
         UploadRedirect = 20

@@ -13,9 +13,6 @@ namespace ZenmeBex.Contracts.Entities
         Mailbox = 2,
 
         // The root scan folder, which the licence integrity check (016 Tasks) does not count.
-        ScanFolder = 3,
-
-        // The scan flows the Simple panel lists (016 Mfp Simple).
-        Permanent = ScanFlow
+        ScanFolder = 3
     }
 }

@@ -49,16 +49,6 @@ namespace ZenmeBex.Contracts.Entities
         // Formats the scan back end's OCR (001 ZenmeBexOcrHelper) also knows.
         B_SearchablePdfNoImages = 19,
 
-        B_Searchable = 20,
-
-        // Names the web application (016) uses.
-        jpeg = Jpg,
-
-        tiff = Tiff,
-
-        // Names the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses.
-        PDF = Pdf,
-
-        JPEG = Jpg
+        B_Searchable = 20
     }
 }

@@ -10,9 +10,6 @@ namespace ZenmeBex.Contracts.Entities
         /// </summary>
         Accuracy,
 
-        Speed,
-
-        // Name the scan back end's OCR (001) uses.
-        StandardOCR = Speed
+        Speed
     }
 }

@@ -11,11 +11,7 @@ namespace ZenmeBex.Contracts.Entities
 
         MobileOcr,
 
-        // Names the web application (016) uses.
-        Print = PrintSource,
-
-        Ocr = OcrDestination,
-
+        // The storages of the web application (016 StorageController).
         DAV = 3,
 
         // Destinations offered by the web application's type-ahead (016 AutocompleteController).

@@ -28,20 +28,10 @@ namespace ZenmeBex.Contracts.Entities
 
         SharepointList = 9,
 
-        Enumeration = List,
-
         // Name the scan back end's OCR (001) uses.
         ZenmeBexServerOcrData = 10,
 
-        // Names the Konica Minolta scan app (009) uses.
-        DateTime = Date,
-
-        Numeric = Number,
-
-        Integer = Number,
-
-        Static = List,
-
+        // List types the Konica Minolta scan app (009) uses.
         Dynamic = 11,
 
         ExternalStatic = 12,
@@ -52,17 +42,7 @@ namespace ZenmeBex.Contracts.Entities
 
         LdapDynamic = 15,
 
-        // Names the web application (016) uses.
-        SelectKvp = List,
-
-        SelectFileCsv = CsvList,
-
-        SelectFileJson = JsonList,
-
-        SelectFileXml = XmlList,
-
-        SelectSharepointList = SharepointList,
-
+        // Types the web application (016) uses.
         ExternalScript = 16,
 
         Range = 17,

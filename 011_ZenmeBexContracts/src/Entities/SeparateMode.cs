@@ -20,25 +20,7 @@ namespace ZenmeBex.Contracts.Entities
 
         Zone,
 
-        // Names the scan back end's OCR (001) uses.
-        WithoutSeparation = OneDocument,
-
-        BarcodeSeparation = Barcode,
-
-        QRCodeBarcodeSeparation = OneDocumentBarcode,
-
-        OneDocumentWithBarcodes = OneDocumentBarcode,
-
-        NoOfPageSeparation = NumberOfPages,
-
-        BatchSeparation = 6,
-
-        // Names the web application (016) uses.
-        SeparateNone = OneDocument,
-
-        Page = NumberOfPages,
-
-        // Name the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses.
-        BarcodesPages = Barcode
+        // The batch separation of the scan back end's OCR (001).
+        BatchSeparation = 6
     }
 }

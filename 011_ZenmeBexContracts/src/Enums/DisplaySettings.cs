@@ -16,17 +16,6 @@ namespace ZenmeBex.Contracts.Enums
 
         OnlyScan,
 
-        Intelligent,
-
-        // Names the web application (016) uses.
-        ScanFirst = DefaultScan,
-
-        PrintFirst = DefaultPrint,
-
-        PrintOnly = OnlyPrint,
-
-        ScanOnly = OnlyScan,
-
-        Auto = Intelligent
+        Intelligent
     }
 }

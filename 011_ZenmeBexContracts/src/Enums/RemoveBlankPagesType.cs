@@ -12,12 +12,6 @@ namespace ZenmeBex.Contracts.Enums
 
         UseDevice,
 
-        UseOcr,
-
-        // Name the scan back end's OCR (001) uses.
-        DELETE_PAGES = UseOcr,
-
-        // Name the Xerox scan template (016 Helpers/Xerox/XeroxScanTemplate) uses: the device drops them.
-        Drop = UseDevice
+        UseOcr
     }
 }

@@ -47,7 +47,7 @@ namespace ZenmeBex.ScanBackend
                 case DestinationTypes.GoogleDrive:
                     storage = new GoogleDriveStorage(destination.ConnectionString, descriptor.User);
                     break;
-                case DestinationTypes.OneDrive:
+                case DestinationTypes.OneDrivePersonal:
                     storage = new OneDriveStorage(destination.ConnectionString, descriptor.User, false);
                     break;
                 case DestinationTypes.OneDriveBusiness:

@@ -20,15 +20,15 @@ namespace ZenmeBex.Storage
                     return new DropBoxStorage(storage.ConnectionString, user);
                 case DestinationTypes.GoogleDrive:
                     return new GoogleDriveStorage(storage.ConnectionString, user);
-                case DestinationTypes.OneDrive:
+                case DestinationTypes.OneDrivePersonal:
                     return new OneDriveStorage(storage.ConnectionString, user, false);
-                case DestinationTypes.OneDriveForBusiness:
+                case DestinationTypes.OneDriveBusiness:
                     return new OneDriveStorage(storage.ConnectionString, user, true);
                 case DestinationTypes.SharePointOnline:
                     return new SharePointOnlineStorage(storage.ConnectionString, user, false);
 
                 case DestinationTypes.Spooler:
-                case DestinationTypes.MyDocumentsSpool:
+                case DestinationTypes.SharedQ:
                     return new ZenmeBexStorage(user, storage, jobRepo, sharedSpooler);
                 case DestinationTypes.WebDAV:
                     return new WebDAVStorage(storage.ConnectionString, user);

@@ -360,9 +360,9 @@ namespace ZenmeBex.Ocr.Core.Export
                         return PdfCompression.PdfCompressionFlate;
                     case ImageEncoding.CCITT4:
                         return PdfCompression.PdfCompressionCCITT4;
-                    case ImageEncoding.DCT:
+                    case ImageEncoding.Jpeg:
                         return PdfCompression.PdfCompressionJPEG;
-                    case ImageEncoding.JPX:
+                    case ImageEncoding.Jpeg2000:
                         return PdfCompression.PdfCompressionJPEG2000;
                 }
             }
@@ -443,13 +443,13 @@ namespace ZenmeBex.Ocr.Core.Export
             {
                 case ImageQuality.VeryLow:
                     return PDFReducerImageQuality.PDFReducerImageQualityVeryLow;
-                case ImageQuality.Low:
+                case ImageQuality.ImageQualityLow:
                     return PDFReducerImageQuality.PDFReducerImageQualityLow;
-                case ImageQuality.Medium:
+                case ImageQuality.ImageQualityMedium:
                     return PDFReducerImageQuality.PDFReducerImageQualityMedium;
-                case ImageQuality.High:
+                case ImageQuality.ImageQualityHigh:
                     return PDFReducerImageQuality.PDFReducerImageQualityHigh;
-                case ImageQuality.VeryHigh:
+                case ImageQuality.ImageQualityVeryHigh:
                     return PDFReducerImageQuality.PDFReducerImageQualityVeryHigh;
                 // Undefined enum values are rejected instead of getting a default quality.
                 default:
@@ -466,29 +466,29 @@ namespace ZenmeBex.Ocr.Core.Export
             {
                 switch (format)
                 {
-                    case PdfFormat.A1_A:
+                    case PdfFormat.PDF_A_1A:
                         return PdfConformance.PDF_A_1a;
-                    case PdfFormat.A1_B:
+                    case PdfFormat.PDF_A_1B:
                         return PdfConformance.PDF_A_1b;
-                    case PdfFormat.A2_A:
+                    case PdfFormat.PDF_A_2A:
                         return PdfConformance.PDF_A_2a;
-                    case PdfFormat.A2_B:
+                    case PdfFormat.PDF_A_2B:
                         return PdfConformance.PDF_A_2b;
-                    case PdfFormat.A2_U:
+                    case PdfFormat.PDF_A_2U:
                         return PdfConformance.PDF_A_2u;
-                    case PdfFormat.A3_A:
+                    case PdfFormat.PDF_A_3A:
                         return PdfConformance.PDF_A_3a;
-                    case PdfFormat.A3_B:
+                    case PdfFormat.PDF_A_3B:
                         return PdfConformance.PDF_A_3b;
-                    case PdfFormat.A3_U:
+                    case PdfFormat.PDF_A_3U:
                         return PdfConformance.PDF_A_3u;
                     case PdfFormat.PDF:
                         return PdfConformance.PDF;
-                    case PdfFormat.PDF_15:
+                    case PdfFormat.v_1_5:
                         return PdfConformance.PDF1_5;
-                    case PdfFormat.PDF_16:
+                    case PdfFormat.v_1_6:
                         return PdfConformance.PDF1_6;
-                    case PdfFormat.PDF_17:
+                    case PdfFormat.v_1_7:
                         return PdfConformance.PDF1_7;
                     case PdfFormat.PDF_A_4:
                         return PdfConformance.PDF_A_4;
@@ -498,9 +498,9 @@ namespace ZenmeBex.Ocr.Core.Export
                         return PdfConformance.PDF_A_4f;
                     case PdfFormat.PDF_UA_1:
                         return PdfConformance.PDF_UA_1;
-                    case PdfFormat.PDF_20:
+                    case PdfFormat.v_2_0:
                         return PdfConformance.PDF2_0;
-                    case PdfFormat.PDF_14:
+                    case PdfFormat.v_1_4:
                         return PdfConformance.PDF1_4;
                 }
             }

@@ -38,10 +38,10 @@ namespace ZenmeBex.Ocr.Core.Export
             _keepLineBreaks = settings.KeepLineBreaks == null || settings.KeepLineBreaks.Value;
             switch (settings.Encoding)
             {
-                case TextEncoding.UTF8:
+                case TextEncoding.Utf8:
                     _encoding = OCROutputTextFormat.UTF8;
                     break;
-                case TextEncoding.UTF16:
+                case TextEncoding.Utf16:
                     _encoding = OCROutputTextFormat.UTF16;
                     break;
                 // Only UTF-8 and UTF-16 are mapped. Any other TextEncoding value fails at

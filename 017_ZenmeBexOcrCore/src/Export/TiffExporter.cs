@@ -122,18 +122,18 @@ namespace ZenmeBex.Ocr.Core.Export
             switch (compression)
             {
                 case Model.TiffCompression.LZW: return TiffCompression.TiffCompressionLZW;
-                case Model.TiffCompression.GroupIV: return TiffCompression.TiffCompressionCCITT4;
-                case Model.TiffCompression.GroupII: return TiffCompression.TiffCompressionCCITT3;
-                case Model.TiffCompression.Jpeg90: return TiffCompression.TiffCompressionJPEG;
+                case Model.TiffCompression.CCITT4: return TiffCompression.TiffCompressionCCITT4;
+                case Model.TiffCompression.CCITT3: return TiffCompression.TiffCompressionCCITT3;
+                case Model.TiffCompression.JPEG: return TiffCompression.TiffCompressionJPEG;
                 case Model.TiffCompression.PackBits: return TiffCompression.TiffCompressionPACKBITS;
                 case Model.TiffCompression.Deflate: return TiffCompression.TiffCompressionDEFLATE;
-                case Model.TiffCompression.NeXT: return TiffCompression.TiffCompressionNEXT;
-                case Model.TiffCompression.Thunderscan: return TiffCompression.TiffCompressionTHUNDERSCAN;
+                case Model.TiffCompression.NEXT: return TiffCompression.TiffCompressionNEXT;
+                case Model.TiffCompression.ThunderScan: return TiffCompression.TiffCompressionTHUNDERSCAN;
                 case Model.TiffCompression.None: return TiffCompression.TiffCompressionNONE;
                 case Model.TiffCompression.AdobeDeflate: return TiffCompression.TiffCompressionADOBE_DEFLATE;
-                case Model.TiffCompression.CcittRlew: return TiffCompression.TiffCompressionCCITTRLEW;
-                case Model.TiffCompression.OJpeg: return TiffCompression.TiffCompressionOJPEG;
-                case Model.TiffCompression.Rle: return TiffCompression.TiffCompressionRLE;
+                case Model.TiffCompression.CCITTRLEW: return TiffCompression.TiffCompressionCCITTRLEW;
+                case Model.TiffCompression.OJPEG: return TiffCompression.TiffCompressionOJPEG;
+                case Model.TiffCompression.RLE: return TiffCompression.TiffCompressionRLE;
                 case Model.TiffCompression.Auto: return TiffCompression.TiffCompressionAUTO;
                 // Model enum values without a mapping fail when the exporter is constructed.
                 default: throw new GdPictureException("Unknown tiff compression: " + compression.ToString());

@@ -10,7 +10,7 @@ namespace ZenmeBex.Ocr.Core.Extensions
         /// </summary>
         public static bool IsFinished(this Status status)
         {
-            return status == Status.Completed || status == Status.Failed || status == Status.Canceled;
+            return status == Status.Completed || status == Status.ProcessingFailed || status == Status.Canceled;
         }
     }
 }

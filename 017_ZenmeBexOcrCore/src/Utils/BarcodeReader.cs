@@ -80,8 +80,8 @@ namespace ZenmeBex.Ocr.Core.Utils
 		{
 			try
 			{
-				// OcrModel.Slow selects BestQuality; every other mode selects BestSpeed.
-				var mode = _mode == OcrModel.Slow
+				// OcrModel.Best selects BestQuality; every other mode selects BestSpeed.
+				var mode = _mode == OcrModel.Best
 					? Barcode1DReaderScanMode.BestQuality
 					: Barcode1DReaderScanMode.BestSpeed;
 				// Without an explicit type mask the library overload is used, so a null
@@ -117,7 +117,7 @@ namespace ZenmeBex.Ocr.Core.Utils
 		private void ReadDataMatrix(int imageId, List<Barcode> list)
 		{
 			var mode =
-				_mode == OcrModel.Slow
+				_mode == OcrModel.Best
 					? BarcodeDataMatrixReaderScanMode.BestQuality
 					: BarcodeDataMatrixReaderScanMode.BestSpeed;
 			ReadCodes(imageId, mode, list, BarcodeType.DataMatrix,
@@ -130,11 +130,11 @@ namespace ZenmeBex.Ocr.Core.Utils
 		private void ReadQr(int imageId, List<Barcode> list)
 		{
 			var mode =
-				_mode == OcrModel.Slow
+				_mode == OcrModel.Best
 					? BarcodeQRReaderScanMode.BestQuality
 					: BarcodeQRReaderScanMode.BestSpeed;
 
-			ReadCodes(imageId, mode, list, BarcodeType.QR,
+			ReadCodes(imageId, mode, list, BarcodeType.Qr,
 				_gdImaging.BarcodeQRReaderDoScan,
 				_gdImaging.BarcodeQRReaderGetBarcodeCount,
 				_gdImaging.BarcodeQRReaderGetBarcodeValue,
@@ -145,11 +145,11 @@ namespace ZenmeBex.Ocr.Core.Utils
 		{
 			// MicroQR reuses the QR scan-mode enum because its DoScan takes that type.
 			var mode =
-				_mode == OcrModel.Slow
+				_mode == OcrModel.Best
 					? BarcodeQRReaderScanMode.BestQuality
 					: BarcodeQRReaderScanMode.BestSpeed;
 
-			ReadCodes(imageId, mode, list, BarcodeType.MicroQR,
+			ReadCodes(imageId, mode, list, BarcodeType.MicroQr,
 				_gdImaging.BarcodeMicroQRReaderDoScan,
 				_gdImaging.BarcodeMicroQRReaderGetBarcodeCount,
 				_gdImaging.BarcodeMicroQRReaderGetBarcodeValue,
@@ -159,7 +159,7 @@ namespace ZenmeBex.Ocr.Core.Utils
 		private void ReadAztec(int imageId, List<Barcode> list)
 		{
 			var mode =
-				_mode == OcrModel.Slow
+				_mode == OcrModel.Best
 					? BarcodeAztecReaderScanMode.BestQuality
 					: BarcodeAztecReaderScanMode.BestSpeed;
 
@@ -173,11 +173,11 @@ namespace ZenmeBex.Ocr.Core.Utils
 		private void ReadPdf417(int imageId, List<Barcode> list)
 		{
 			var mode =
-				_mode == OcrModel.Slow
+				_mode == OcrModel.Best
 					? BarcodePDF417ReaderScanMode.BestQuality
 					: BarcodePDF417ReaderScanMode.BestSpeed;
 
-			ReadCodes(imageId, mode, list, BarcodeType.PDF417,
+			ReadCodes(imageId, mode, list, BarcodeType.Pdf417,
 				_gdImaging.BarcodePDF417ReaderDoScan,
 				_gdImaging.BarcodePDF417ReaderGetBarcodeCount,
 				_gdImaging.BarcodePDF417ReaderGetBarcodeValue,
@@ -244,11 +244,11 @@ namespace ZenmeBex.Ocr.Core.Utils
 				case Barcode1DReaderType.Code128:
 					return BarcodeType.Code128;
 				case Barcode1DReaderType.Code93:
-					return BarcodeType.Code93;
+					return BarcodeType.CODE93;
 				case Barcode1DReaderType.Code39:
 					return BarcodeType.Code39;
 				case Barcode1DReaderType.ITF:
-					return BarcodeType.ITF;
+					return BarcodeType.Interleaved2of5;
 				case Barcode1DReaderType.EAN13:
 					return BarcodeType.EAN13;
 				case Barcode1DReaderType.EAN8:
@@ -258,11 +258,11 @@ namespace ZenmeBex.Ocr.Core.Utils
 				case Barcode1DReaderType.UPCE:
 					return BarcodeType.UPCE;
 				case Barcode1DReaderType.AddOn2:
-					return BarcodeType.AddOn2;
+					return BarcodeType.ADD2;
 				case Barcode1DReaderType.AddOn5:
-					return BarcodeType.AddOn5;
+					return BarcodeType.ADD5;
 				case Barcode1DReaderType.CodaBar:
-					return BarcodeType.CodaBar;
+					return BarcodeType.Codabar;
 				case Barcode1DReaderType.GS1128:
 					return BarcodeType.GS1128;
 				case Barcode1DReaderType.GS1DataBar:
@@ -344,16 +344,16 @@ namespace ZenmeBex.Ocr.Core.Utils
 					case BarcodeType.DataMatrix:
 						readDataMatrix = true;
 						break;
-					case BarcodeType.QR:
+					case BarcodeType.Qr:
 						readQr = true;
 						break;
-					case BarcodeType.MicroQR:
+					case BarcodeType.MicroQr:
 						readMicroQr = true;
 						break;
 					case BarcodeType.Aztec:
 						readAztec = true;
 						break;
-					case BarcodeType.PDF417:
+					case BarcodeType.Pdf417:
 						readPdf417 = true;
 						break;
 					case BarcodeType.PatchCode:
@@ -362,13 +362,13 @@ namespace ZenmeBex.Ocr.Core.Utils
 					case BarcodeType.Code128:
 						typesOneD |= Barcode1DReaderType.Code128;
 						break;
-					case BarcodeType.Code93:
+					case BarcodeType.CODE93:
 						typesOneD |= Barcode1DReaderType.Code93;
 						break;
 					case BarcodeType.Code39:
 						typesOneD |= Barcode1DReaderType.Code39;
 						break;
-					case BarcodeType.ITF:
+					case BarcodeType.Interleaved2of5:
 						typesOneD |= Barcode1DReaderType.ITF;
 						break;
 					case BarcodeType.EAN13:
@@ -383,13 +383,13 @@ namespace ZenmeBex.Ocr.Core.Utils
 					case BarcodeType.UPCE:
 						typesOneD |= Barcode1DReaderType.UPCE;
 						break;
-					case BarcodeType.AddOn2:
+					case BarcodeType.ADD2:
 						typesOneD |= Barcode1DReaderType.AddOn2;
 						break;
-					case BarcodeType.AddOn5:
+					case BarcodeType.ADD5:
 						typesOneD |= Barcode1DReaderType.AddOn5;
 						break;
-					case BarcodeType.CodaBar:
+					case BarcodeType.Codabar:
 						typesOneD |= Barcode1DReaderType.CodaBar;
 						break;
 					case BarcodeType.GS1128:

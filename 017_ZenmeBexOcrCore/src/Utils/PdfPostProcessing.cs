@@ -69,8 +69,8 @@ namespace ZenmeBex.Ocr.Core.Utils
 
                         #region PDF/A
                         if (_task.Settings.PdfSettings.Format != null &&
-                            _task.Settings.PdfSettings.Format >= PdfFormat.PdfA1a &&
-                            _task.Settings.PdfSettings.Format <= PdfFormat.PdfA3u)
+                            _task.Settings.PdfSettings.Format >= PdfFormat.PDF_A_1A &&
+                            _task.Settings.PdfSettings.Format <= PdfFormat.PDF_A_3U)
                         {
                             if (!Directory.Exists(_task.GetTempDirectoryPath()))
                             {
@@ -174,21 +174,21 @@ namespace ZenmeBex.Ocr.Core.Utils
         {
             switch (format)
             {
-                case PdfFormat.PdfA1a:
+                case PdfFormat.PDF_A_1A:
                     return PdfConformance.PDF_A_1a;
-                case PdfFormat.PdfA1b:
+                case PdfFormat.PDF_A_1B:
                     return PdfConformance.PDF_A_1b;
-                case PdfFormat.PdfA2a:
+                case PdfFormat.PDF_A_2A:
                     return PdfConformance.PDF_A_2a;
-                case PdfFormat.PdfA2b:
+                case PdfFormat.PDF_A_2B:
                     return PdfConformance.PDF_A_2b;
-                case PdfFormat.PdfA2u:
+                case PdfFormat.PDF_A_2U:
                     return PdfConformance.PDF_A_2u;
-                case PdfFormat.PdfA3a:
+                case PdfFormat.PDF_A_3A:
                     return PdfConformance.PDF_A_3a;
-                case PdfFormat.PdfA3b:
+                case PdfFormat.PDF_A_3B:
                     return PdfConformance.PDF_A_3b;
-                case PdfFormat.PdfA3u:
+                case PdfFormat.PDF_A_3U:
                     return PdfConformance.PDF_A_3u;
                 default:
                     return PdfConformance.PDF_A_1a;
@@ -199,21 +199,21 @@ namespace ZenmeBex.Ocr.Core.Utils
         {
             switch (format)
             {
-                case PdfFormat.PdfA1a:
+                case PdfFormat.PDF_A_1A:
                     return PdfConversionConformance.PDF_A_1a;
-                case PdfFormat.PdfA1b:
+                case PdfFormat.PDF_A_1B:
                     return PdfConversionConformance.PDF_A_1b;
-                case PdfFormat.PdfA2a:
+                case PdfFormat.PDF_A_2A:
                     return PdfConversionConformance.PDF_A_2a;
-                case PdfFormat.PdfA2b:
+                case PdfFormat.PDF_A_2B:
                     return PdfConversionConformance.PDF_A_2b;
-                case PdfFormat.PdfA2u:
+                case PdfFormat.PDF_A_2U:
                     return PdfConversionConformance.PDF_A_2u;
-                case PdfFormat.PdfA3a:
+                case PdfFormat.PDF_A_3A:
                     return PdfConversionConformance.PDF_A_3a;
-                case PdfFormat.PdfA3b:
+                case PdfFormat.PDF_A_3B:
                     return PdfConversionConformance.PDF_A_3b;
-                case PdfFormat.PdfA3u:
+                case PdfFormat.PDF_A_3U:
                     return PdfConversionConformance.PDF_A_3u;
                 default:
                     return PdfConversionConformance.PDF_A_1a;
@@ -231,12 +231,12 @@ namespace ZenmeBex.Ocr.Core.Utils
             var ws = _task.Settings.PdfSettings.WatermarkSettings;
             var aStamp = CreateWatermark(ws);
 
-            if (ws.Pages == SettingsPages.FirstpageOnly && aDoc.Pages.Count > 0)
+            if (ws.Pages == SettingsPages.First && aDoc.Pages.Count > 0)
             {
                 aDoc.Pages[1].AddStamp(aStamp);
             }
 
-            if (ws.Pages == SettingsPages.AllPages)
+            if (ws.Pages == SettingsPages.All)
             {
                 foreach (var page in aDoc.Pages)
                 {
@@ -463,15 +463,15 @@ namespace ZenmeBex.Ocr.Core.Utils
                         case RedactionType.Zone:
                             switch (setting.Pages)
                             {
-                                case SettingsPages.FirstpageOnly:
+                                case SettingsPages.First:
                                     if (i != 1) continue;
                                     break;
-                                case SettingsPages.AllPages:
+                                case SettingsPages.All:
                                     break;
-                                case SettingsPages.LastpageOnly:
+                                case SettingsPages.Last:
                                     if (i != resultPageCount) continue;
                                     break;
-                                case SettingsPages.Favorite:
+                                case SettingsPages.Predefined:
                                     if (!setting.PageNumbers.Contains(i)) continue;
                                     break;
                                 default:

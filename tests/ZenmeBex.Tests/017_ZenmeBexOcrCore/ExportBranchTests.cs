@@ -36,7 +36,7 @@ namespace ZenmeBex.Tests.Ocr
         {
             var scan = WritePdf("scan.pdf", TextPage("Page one"), TextPage("Page two"));
 
-            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Tiff, TiffSettings = new TiffSettings { Compression = TiffCompression.GroupIV } }, scan);
+            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Tiff, TiffSettings = new TiffSettings { Compression = TiffCompression.CCITT4 } }, scan);
 
             var file = Assert.Single(result.ResultFiles);
             Assert.EndsWith(".tiff", file.Path);
@@ -51,9 +51,9 @@ namespace ZenmeBex.Tests.Ocr
         public void StoresPdfImagesAsJpegWhenAsked()
         {
             var scan = WritePdf("scan.pdf", TextPage("Photo page"));
-            var compression = new PdfCompressionSettings { StandardSettings = new StandardSettings { ImageEncoding = ImageEncoding.DCT, ImageQuality = 60 } };
+            var compression = new PdfCompressionSettings { StandardSettings = new StandardSettings { ImageEncoding = ImageEncoding.Jpeg, ImageQuality = 60 } };
 
-            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Pdf, PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, CompressionSettings = compression } }, scan);
+            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Pdf, PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, CompressionSettings = compression } }, scan);
 
             var images = Run("pdfimages", "-list \"" + Assert.Single(result.ResultFiles).Path + "\"");
             Assert.Contains(" jpeg ", images);
@@ -65,7 +65,7 @@ namespace ZenmeBex.Tests.Ocr
             var scan = WritePdf("scan.pdf", TextPage("Reduced copy"));
             var compression = new PdfCompressionSettings { UsePdfReducer = true, PdfReducerSettings = new PdfReducerSettings { DownscaleResolution = 100 } };
 
-            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.SearchablePdf, OcrLanguage = "eng", PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, CompressionSettings = compression } }, scan);
+            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.SearchablePdf, OcrLanguage = "eng", PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, CompressionSettings = compression } }, scan);
 
             var file = Assert.Single(result.ResultFiles);
             Assert.Contains("Reduced copy", PdfText(file.Path));
@@ -81,7 +81,7 @@ namespace ZenmeBex.Tests.Ocr
 
             var task = RunTask(new TaskSettings { OutputFormat = OutputFormat.XlsX }, scan);
 
-            Assert.Equal(Status.Failed, task.Status);
+            Assert.Equal(Status.ProcessingFailed, task.Status);
             Assert.Contains("XlsX", Assert.Single(task.Errors));
             Assert.Null(task.Result);
         }

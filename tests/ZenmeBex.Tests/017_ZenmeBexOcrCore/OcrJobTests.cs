@@ -45,7 +45,7 @@ namespace ZenmeBex.Tests.Ocr
             Assert.Empty(result.ResultFiles[0].Barcodes);
             var barcode = Assert.Single(result.ResultFiles[1].Barcodes);
             Assert.Equal("CUSTOMER-0815", barcode.Text);
-            Assert.Equal(BarcodeType.QR, barcode.Type);
+            Assert.Equal(BarcodeType.Qr, barcode.Type);
             Assert.Equal(4, result.ProcessedPages);
         }
 

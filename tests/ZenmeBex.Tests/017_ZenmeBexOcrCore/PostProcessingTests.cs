@@ -22,7 +22,7 @@ namespace ZenmeBex.Tests.Ocr
             {
                 OutputFormat = OutputFormat.SearchablePdf,
                 OcrLanguage = "eng",
-                PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, RedactionSettings = new List<PdfRedactionSettings> { redaction } }
+                PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, RedactionSettings = new List<PdfRedactionSettings> { redaction } }
             }, scan);
 
             var text = PdfText(Assert.Single(result.ResultFiles).Path);
@@ -39,7 +39,7 @@ namespace ZenmeBex.Tests.Ocr
             var result = RunDone(new TaskSettings
             {
                 OutputFormat = OutputFormat.Pdf,
-                PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, Metadata = metadata, WatermarkSettings = new PdfWatermarkSettings { WatermarkText = "COPY", TextSize = 30 } }
+                PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, Metadata = metadata, WatermarkSettings = new PdfWatermarkSettings { WatermarkText = "COPY", TextSize = 30 } }
             }, scan);
 
             var file = Assert.Single(result.ResultFiles).Path;
@@ -58,7 +58,7 @@ namespace ZenmeBex.Tests.Ocr
             {
                 OutputFormat = OutputFormat.SearchablePdf,
                 OcrLanguage = "eng",
-                PdfSettings = new PdfSettings { Format = PdfFormat.PdfA2b, Metadata = new Dictionary<string, string> { { "author", "Records office" } } }
+                PdfSettings = new PdfSettings { Format = PdfFormat.PDF_A_2B, Metadata = new Dictionary<string, string> { { "author", "Records office" } } }
             }, scan);
 
             var file = Assert.Single(result.ResultFiles).Path;
@@ -76,7 +76,7 @@ namespace ZenmeBex.Tests.Ocr
             {
                 OutputFormat = OutputFormat.SearchablePdf,
                 OcrLanguage = "eng",
-                PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, Password = "s3cret" }
+                PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, Password = "s3cret" }
             }, scan);
 
             var file = Assert.Single(result.ResultFiles).Path;
@@ -101,7 +101,7 @@ namespace ZenmeBex.Tests.Ocr
                 HorizontalAlignment = HAlignment.Right
             };
 
-            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Pdf, PdfSettings = new PdfSettings { Format = PdfFormat.PDF_17, SignatureSettings = signature } }, scan);
+            var result = RunDone(new TaskSettings { OutputFormat = OutputFormat.Pdf, PdfSettings = new PdfSettings { Format = PdfFormat.v_1_7, SignatureSettings = signature } }, scan);
 
             var check = Run("pdfsig", "\"" + Assert.Single(result.ResultFiles).Path + "\"");
             Assert.Contains("Scan-Signer", check);

@@ -37,29 +37,10 @@ namespace ZenmeBex.Tests.Ocr
             var result = RunDone(new TaskSettings
             {
                 OutputFormat = OutputFormat.Pdf,
-                Separation = new SeparationSettings { Type = SeparationType.Number_of_Pages, PageCount = 2 }
+                Separation = new SeparationSettings { Type = SeparationType.PageCount, PageCount = 2 }
             }, scan);
 
             Assert.Equal(new[] { 2, 2, 1 }, result.ResultFiles.Select(f => f.Pages));
-        }
-
-        [Fact]
-        public void SplitsAtSeparationSheetsWhoseZoneReadsText()
-        {
-            var scan = WritePdf("scan.pdf", TextPage("Letter one"), TextPage("SEPARATOR Order 555"), TextPage("Letter two"));
-            var zone = new ZoneSettings { Id = "order", Type = ZoneType.Text, Pages = SettingsPages.SEPARATION_SHEET, CoordX = 0, CoordY = 6, SizeX = 100, SizeY = 7, Regex = @"SEPARATOR Order \d+" };
-
-            var result = RunDone(new TaskSettings
-            {
-                OutputFormat = OutputFormat.Pdf,
-                OcrLanguage = "eng",
-                Separation = new SeparationSettings { Type = SeparationType.Zone, DeletePage = true },
-                ZoneSettings = new List<ZoneSettings> { zone }
-            }, scan);
-
-            Assert.Equal(new[] { 1, 1 }, result.ResultFiles.Select(f => f.Pages));
-            Assert.False(result.ResultFiles[0].Zones.ContainsKey("order"));
-            Assert.Equal(new[] { "SEPARATOR Order 555" }, result.ResultFiles[1].Zones["order"]);
         }
 
         [Fact]
@@ -72,7 +53,7 @@ namespace ZenmeBex.Tests.Ocr
             {
                 OutputFormat = OutputFormat.Pdf,
                 ExtractBarcodes = true,
-                BarcodeSettings = new BarcodeSettings { Types = new List<BarcodeType> { BarcodeType.QR_CODE }, Regex = "^INV-" }
+                BarcodeSettings = new BarcodeSettings { Types = new List<BarcodeType> { BarcodeType.Qr }, Regex = "^INV-" }
             }, scan);
 
             var barcode = Assert.Single(Assert.Single(result.ResultFiles).Barcodes);

@@ -83,7 +83,7 @@ namespace ZenmeBex.ScanBackend
             // The task is fetched again so its status and result are current. Any status other
             // than Done yields an empty list, not an exception.
             task = TaskManager.Instance.GetTaskOrNull(task.Id);
-            if (task.Status != Status.Done)
+            if (task.Status != Status.Completed)
             {
                 _log.Error("Something went wrong.. {0}: {1}", task.Status, string.Join(", ", task.Errors));
                 result = new List<ScanBlock>();
@@ -124,7 +124,7 @@ namespace ZenmeBex.ScanBackend
                         // This reads back the value accumulated by AddMetadata for the zone. An
                         // empty value marks the zone report as Fail.
                         var result2 = scanBlock.Metadata[zone.Key];
-                        scanBlock.Report.AddZoneReport(zone.Key, string.IsNullOrEmpty(result2) ? ReportStatus.Fail : ReportStatus.Done, result2);
+                        scanBlock.Report.AddZoneReport(zone.Key, string.IsNullOrEmpty(result2) ? ReportStatus.Failed : ReportStatus.Ok, result2);
                     }
                 }
 
@@ -201,7 +201,7 @@ namespace ZenmeBex.ScanBackend
         {
             return new TaskSettings()
             {
-                ExtractBarcodes = Flow.Separation().Separation == SeparateMode.QRCodeBarcodeSeparation,
+                ExtractBarcodes = Flow.Separation().Separation == SeparateMode.OneDocumentBarcode,
                 BarcodeSettings = ToTesseractBarcodeSettings(),
                 OcrLanguage = ToTesseractLanguages(),
                 OutputFormat = Output.Format.ToTesseract(),
@@ -209,7 +209,7 @@ namespace ZenmeBex.ScanBackend
                 InputEnhancement = Flow.Enhancements().ToTesseract(),
                 PdfSettings = ToTesseractPdfSettings(),
                 ZoneSettings = ToTesseractZones(),
-                OcrModel = Output.OcrMode == OcrModes.StandardOCR ? OcrModel.Standard : OcrModel.Advance,
+                OcrModel = Output.OcrMode == OcrModes.Speed ? OcrModel.Fast : OcrModel.Best,
             };
         }
 
@@ -271,7 +271,7 @@ namespace ZenmeBex.ScanBackend
                         ImageQuality = 100,
                         ImageEncoding = usePdfArchive ? ImageEncoding.Jpeg : ImageEncoding.Flate,
                         ImageEncodingColor = usePdfArchive ? ImageEncoding.Jpeg : ImageEncoding.Flate,
-                        ImageEncodingBitonal = ImageEncoding.Ccitt4,
+                        ImageEncodingBitonal = ImageEncoding.CCITT4,
                     },
                 };
 
@@ -330,7 +330,7 @@ namespace ZenmeBex.ScanBackend
                     }
 
                     pdfSettings.WatermarkSettings.WatermarkText = InjectParameters(pdfSettings.WatermarkSettings.WatermarkText);
-                    pdfSettings.WatermarkSettings.Pages = ZenmeBex.Ocr.Model.SettingsPages.FirstPageOnly;
+                    pdfSettings.WatermarkSettings.Pages = ZenmeBex.Ocr.Model.SettingsPages.First;
                 }
                 else
                 {
@@ -380,7 +380,7 @@ namespace ZenmeBex.ScanBackend
 
                 // Size-based redactions are skipped, and all other target expressions get
                 // parameter injection.
-                foreach (var block in pdfSettings.RedactionSettings.Where(r => r.RedactionType != RedactionType.RedactionSize))
+                foreach (var block in pdfSettings.RedactionSettings.Where(r => r.RedactionType != RedactionType.Zone))
                 {
                     block.TargetExpression = InjectParameters(block.TargetExpression);
                 }

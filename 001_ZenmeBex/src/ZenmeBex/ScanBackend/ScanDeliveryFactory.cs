@@ -70,9 +70,9 @@ namespace ZenmeBex.ScanBackend
 
                 case DestinationTypes.Script: delivery = new ScriptDelivery(); break;
 
-                case DestinationTypes.Dropbox: delivery = new DropBoxDelivery(); break;
+                case DestinationTypes.DropBox: delivery = new DropBoxDelivery(); break;
 
-                case DestinationTypes.OneDrive: delivery = new OneDriveDelivery(false); break;
+                case DestinationTypes.OneDrivePersonal: delivery = new OneDriveDelivery(false); break;
 
                 case DestinationTypes.OneDriveBusiness: delivery = new OneDriveDelivery(true); break;
 

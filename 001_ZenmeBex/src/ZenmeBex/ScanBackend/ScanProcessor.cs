@@ -382,7 +382,7 @@ namespace ZenmeBex.ScanBackend
         private void Deliver()
         {
             var delivery = ScanDeliveryFactory.Create(_descriptor, Path, Scan2ZenmeBexRepository, CurrentNode, Config);            
-            if (_descriptor.Flow.Destination.Type == DestinationTypes.Zenmebex)
+            if (_descriptor.Flow.Destination.Type == DestinationTypes.ZenmeBex)
             {
                 delivery.DoOnDelivery += (code) =>
                 {
@@ -424,7 +424,7 @@ namespace ZenmeBex.ScanBackend
             // further delivery.
             blocks.ForEach(e => e.Reset());
             Log.Info("Trying to redeliver to ZenmeBex.");
-            var delivery = ScanDeliveryFactory.Create(new Destination() { Type = DestinationTypes.Zenmebex }, _descriptor, Path, Scan2ZenmeBexRepository, CurrentNode, Config);
+            var delivery = ScanDeliveryFactory.Create(new Destination() { Type = DestinationTypes.ZenmeBex }, _descriptor, Path, Scan2ZenmeBexRepository, CurrentNode, Config);
             delivery.DoOnDelivery += (code) =>
             {                
                 // The notification names the primary destination, even though delivery went to the
@@ -460,7 +460,7 @@ namespace ZenmeBex.ScanBackend
         private bool DeliverSecondary(SecondaryDestination secondary, List<ScanBlock> blocks)
         {
             var delivery = ScanDeliveryFactory.Create(secondary.Destination, _descriptor, Path, Scan2ZenmeBexRepository, CurrentNode, Config);
-            if (secondary.Destination.Type == DestinationTypes.Zenmebex)
+            if (secondary.Destination.Type == DestinationTypes.ZenmeBex)
             {
                 delivery.DoOnDelivery += (code) =>
                 {                    

@@ -41,7 +41,7 @@ namespace ZenmeBex.ScanBackend
 
         /// <summary>
         /// Unlisted formats fall back to plain Pdf. Both searchable PDF variants collapse to
-        /// OutputFormat.PdfA, so the engine cannot tell them apart afterwards.
+        /// OutputFormat.SearchablePdf, so the engine cannot tell them apart afterwards.
         /// </summary>
         public static OutputFormat ToTesseract(this Format format)
         {
@@ -51,7 +51,7 @@ namespace ZenmeBex.ScanBackend
                     return OutputFormat.Pdf;
                 case Format.B_SearchablePdfNoImages:
                 case Format.OdPdf:
-                    return OutputFormat.PdfA;
+                    return OutputFormat.SearchablePdf;
                 case Format.OdPdfA:
                     return OutputFormat.ImagePlusTxt;
                 case Format.B_Searchable:
@@ -172,7 +172,7 @@ namespace ZenmeBex.ScanBackend
             var set = new ZenmeBex.Ocr.Model.SeparationSettings { Type = type };
             // The page count is copied only for page-count splitting; for other split types it
             // keeps the engine model's own default.
-            if (type == SeparationType.Number_of_Pages)
+            if (type == SeparationType.PageCount)
             {
                 set.PageCount = settings.SeparationNumberOfPages;
             }
@@ -183,12 +183,12 @@ namespace ZenmeBex.ScanBackend
         }
 
         /// <summary>
-        /// Only DELETE_PAGES turns on blank-page removal; every other RemoveBlankPagesType value
+        /// Only UseOcr turns on blank-page removal; every other RemoveBlankPagesType value
         /// leaves it off.
         /// </summary>
         public static InputEnhancement ToTesseract(this ImageEnhancements enhancements)
         {
-            return new InputEnhancement { DetectOrientation = enhancements.OrientationDetection, Deskew = enhancements.Deskewing, Despeckle = enhancements.Despeckling, RemoveBorders = enhancements.RemoveBorders, RemovePunchHoles = enhancements.RemovePunchHoles, RemoveBlankPages = enhancements.RemoveBlankPages == RemoveBlankPagesType.DELETE_PAGES };
+            return new InputEnhancement { DetectOrientation = enhancements.OrientationDetection, Deskew = enhancements.Deskewing, Despeckle = enhancements.Despeckling, RemoveBorders = enhancements.RemoveBorders, RemovePunchHoles = enhancements.RemovePunchHoles, RemoveBlankPages = enhancements.RemoveBlankPages == RemoveBlankPagesType.UseOcr };
         }
 
         /// <summary>
@@ -199,10 +199,10 @@ namespace ZenmeBex.ScanBackend
             switch (mode)
             {
                 case SeparateMode.BatchSeparation: return SeparationType.BatchSeparation;
-                case SeparateMode.BarcodeSeparation: return SeparationType.Barcode;
-                case SeparateMode.WithoutSeparation: return SeparationType.SingleDocument;
-                case SeparateMode.NoOfPageSeparation: return SeparationType.Number_of_Pages;
-                default: return SeparationType.SingleDocument;
+                case SeparateMode.Barcode: return SeparationType.Barcode;
+                case SeparateMode.OneDocument: return SeparationType.None;
+                case SeparateMode.NumberOfPages: return SeparationType.PageCount;
+                default: return SeparationType.None;
             }
         }
 
@@ -218,16 +218,16 @@ namespace ZenmeBex.ScanBackend
             switch (zone.Page)
             {
                 case -1:
-                    set.Pages = SettingsPages.FIRST_PAGE;
+                    set.Pages = SettingsPages.First;
                     break;
                 case 0:
-                    set.Pages = SettingsPages.LAST_PAGE;
+                    set.Pages = SettingsPages.Last;
                     break;
                 case 1:
                     set.Pages = SettingsPages.SEPARATION_SHEET;
                     break;
                 default:
-                    set.Pages = SettingsPages.CUSTOM;
+                    set.Pages = SettingsPages.Predefined;
                     // A custom zone always gets exactly one page number in its list.
                     set.PageNumbers = new System.Collections.Generic.List<int> { zone.Page };
                     break;
@@ -249,7 +249,7 @@ namespace ZenmeBex.ScanBackend
                 case OcrZoneType.AREAOCR:
                 case OcrZoneType.AREABARCODE:
                 default:
-                    return ZoneType.Area;
+                    return ZoneType.Text;
             }
         }
 
@@ -262,33 +262,33 @@ namespace ZenmeBex.ScanBackend
             switch (type)
             {
                 case ZenmeBex.Contracts.Entities.BarcodeType.Aztec:
-                    return ZenmeBex.Ocr.Model.BarcodeType.AZTEC;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Aztec;
                 case ZenmeBex.Contracts.Entities.BarcodeType.Codabar:
-                    return ZenmeBex.Ocr.Model.BarcodeType.CODABAR;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Codabar;
                 case ZenmeBex.Contracts.Entities.BarcodeType.Code128:
-                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_128;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Code128;
                 case ZenmeBex.Contracts.Entities.BarcodeType.Code39:
-                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_39;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Code39;
                 case ZenmeBex.Contracts.Entities.BarcodeType.Code93:
-                    return ZenmeBex.Ocr.Model.BarcodeType.CODE_93;
+                    return ZenmeBex.Ocr.Model.BarcodeType.CODE93;
                 case ZenmeBex.Contracts.Entities.BarcodeType.DataMatrix:
-                    return ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX;
+                    return ZenmeBex.Ocr.Model.BarcodeType.DataMatrix;
                 case ZenmeBex.Contracts.Entities.BarcodeType.EAN13:
-                    return ZenmeBex.Ocr.Model.BarcodeType.EAN_13;
+                    return ZenmeBex.Ocr.Model.BarcodeType.EAN13;
                 case ZenmeBex.Contracts.Entities.BarcodeType.EAN8:
-                    return ZenmeBex.Ocr.Model.BarcodeType.EAN_8;
+                    return ZenmeBex.Ocr.Model.BarcodeType.EAN8;
                 case ZenmeBex.Contracts.Entities.BarcodeType.Interleaved25:
-                    return ZenmeBex.Ocr.Model.BarcodeType.ITF;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Interleaved2of5;
                 case ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE:
                     return ZenmeBex.Ocr.Model.BarcodeType.MAXICODE;
                 case ZenmeBex.Contracts.Entities.BarcodeType.PDF417:
-                    return ZenmeBex.Ocr.Model.BarcodeType.PDF_417;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Pdf417;
                 case ZenmeBex.Contracts.Entities.BarcodeType.QRCode:
-                    return ZenmeBex.Ocr.Model.BarcodeType.QR_CODE;
+                    return ZenmeBex.Ocr.Model.BarcodeType.Qr;
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPCA:
-                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_A;
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPCA;
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPCE:
-                    return ZenmeBex.Ocr.Model.BarcodeType.UPC_E;
+                    return ZenmeBex.Ocr.Model.BarcodeType.UPCE;
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION;
                 // The two enums name this kind differently (UPC_EAN_UPC_E here, UPC_EAN in the
@@ -296,7 +296,7 @@ namespace ZenmeBex.ScanBackend
                 case ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E:
                     return ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN;
                 case ZenmeBex.Contracts.Entities.BarcodeType.UCC128:
-                    return ZenmeBex.Ocr.Model.BarcodeType.GS1_128;
+                    return ZenmeBex.Ocr.Model.BarcodeType.GS1128;
                 default:
                     return null;
             }
@@ -309,39 +309,39 @@ namespace ZenmeBex.ScanBackend
         {
             switch (type)
             {
-                case ZenmeBex.Ocr.Model.BarcodeType.AZTEC:
+                case ZenmeBex.Ocr.Model.BarcodeType.Aztec:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Aztec;
-                case ZenmeBex.Ocr.Model.BarcodeType.CODABAR:
+                case ZenmeBex.Ocr.Model.BarcodeType.Codabar:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Codabar;
-                case ZenmeBex.Ocr.Model.BarcodeType.CODE_128:
+                case ZenmeBex.Ocr.Model.BarcodeType.Code128:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Code128;
-                case ZenmeBex.Ocr.Model.BarcodeType.CODE_39:
+                case ZenmeBex.Ocr.Model.BarcodeType.Code39:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Code39;
-                case ZenmeBex.Ocr.Model.BarcodeType.CODE_93:
+                case ZenmeBex.Ocr.Model.BarcodeType.CODE93:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Code93;
-                case ZenmeBex.Ocr.Model.BarcodeType.DATA_MATRIX:
+                case ZenmeBex.Ocr.Model.BarcodeType.DataMatrix:
                     return ZenmeBex.Contracts.Entities.BarcodeType.DataMatrix;
-                case ZenmeBex.Ocr.Model.BarcodeType.EAN_13:
+                case ZenmeBex.Ocr.Model.BarcodeType.EAN13:
                     return ZenmeBex.Contracts.Entities.BarcodeType.EAN13;
-                case ZenmeBex.Ocr.Model.BarcodeType.EAN_8:
+                case ZenmeBex.Ocr.Model.BarcodeType.EAN8:
                     return ZenmeBex.Contracts.Entities.BarcodeType.EAN8;
-                case ZenmeBex.Ocr.Model.BarcodeType.ITF:
+                case ZenmeBex.Ocr.Model.BarcodeType.Interleaved2of5:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Interleaved25;
                 case ZenmeBex.Ocr.Model.BarcodeType.MAXICODE:
                     return ZenmeBex.Contracts.Entities.BarcodeType.MAXICODE;
-                case ZenmeBex.Ocr.Model.BarcodeType.PDF_417:
+                case ZenmeBex.Ocr.Model.BarcodeType.Pdf417:
                     return ZenmeBex.Contracts.Entities.BarcodeType.PDF417;
-                case ZenmeBex.Ocr.Model.BarcodeType.QR_CODE:
+                case ZenmeBex.Ocr.Model.BarcodeType.Qr:
                     return ZenmeBex.Contracts.Entities.BarcodeType.QRCode;
-                case ZenmeBex.Ocr.Model.BarcodeType.UPC_A:
+                case ZenmeBex.Ocr.Model.BarcodeType.UPCA:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPCA;
-                case ZenmeBex.Ocr.Model.BarcodeType.UPC_E:
+                case ZenmeBex.Ocr.Model.BarcodeType.UPCE:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPCE;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN_EXTENSION:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_EXTENSION;
                 case ZenmeBex.Ocr.Model.BarcodeType.UPC_EAN:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UPC_EAN_UPC_E;
-                case ZenmeBex.Ocr.Model.BarcodeType.GS1_128:
+                case ZenmeBex.Ocr.Model.BarcodeType.GS1128:
                     return ZenmeBex.Contracts.Entities.BarcodeType.UCC128;
                 default:
                     return ZenmeBex.Contracts.Entities.BarcodeType.Unknown;

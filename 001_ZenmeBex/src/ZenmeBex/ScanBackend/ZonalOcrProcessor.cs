@@ -163,7 +163,7 @@ namespace ZenmeBex.ScanBackend
                                 break;
                             case BlockTypeEnum.BT_Barcode:
                                 var barcode = zone.GetAsBarcodeBlock();
-                                if (barcode.BarcodeType != FREngine.BarcodeTypeEnum.BC_None)
+                                if (barcode.BarcodeType != FREngine.BarcodeTypeEnum.BT_Unknown)
                                 {
                                     _log.Trace("Barcode #{0}.{1}: ({2}: {3})", part.Indices[i], j, zone.Name, barcode.Text);
                                     // An empty filter keeps the whole barcode text; otherwise only

@@ -13,11 +13,7 @@ namespace ZenmeBex.ScanBackend
     {
         Ok,
         Warning,
-        Failed,
-
-        // Names the scan back end's OCR (001 OcrEngineFactory) uses.
-        Fail = Failed,
-        Done = Ok
+        Failed
     }
 
     public class Report

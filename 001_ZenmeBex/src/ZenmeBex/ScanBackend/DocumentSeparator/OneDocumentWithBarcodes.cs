@@ -43,7 +43,7 @@ namespace ZenmeBex.ScanBackend.DocumentSeparator
             }
 
             // Exactly one block is always returned, even when no barcode or no page was found.
-            scanBlocks.Add(new ScanBlock(new ScanSeparator(SeparateMode.OneDocumentWithBarcodes, barcodes)) {Indices = indices});
+            scanBlocks.Add(new ScanBlock(new ScanSeparator(SeparateMode.OneDocumentBarcode, barcodes)) {Indices = indices});
 
             return scanBlocks;
         }

@@ -149,7 +149,7 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult ExternalTokens()
         {
             var user = _userRepo.Get(UserId);
-            var types = new List<DestinationTypes> { DestinationTypes.Box, DestinationTypes.Dropbox, DestinationTypes.GoogleDrive, DestinationTypes.OneDrive, DestinationTypes.OneDriveForBusiness };
+            var types = new List<DestinationTypes> { DestinationTypes.Box, DestinationTypes.DropBox, DestinationTypes.GoogleDrive, DestinationTypes.OneDrivePersonal, DestinationTypes.OneDriveBusiness };
             var model = new ExternalTokensViewModel { IsLocalhost = Request.IsLocal };
             foreach (var type in _destinationRepo.All().Select(e => e.Type).Distinct().ToList().Where(types.Contains))
             {

@@ -35,7 +35,7 @@ namespace ZenmeBex.Web.Controllers {
         /// every list, name check and new destination uses it.
         /// </summary>
         protected virtual ProcessingType Processing() {
-            return ProcessingType.Print;
+            return ProcessingType.PrintSource;
         }
 
         //
@@ -51,10 +51,10 @@ namespace ZenmeBex.Web.Controllers {
             var dest = new Destination()
             {
                 Processing = Processing(),
-                Type = DestinationTypes.Smb
+                Type = DestinationTypes.Folder
             };
             // OCR destinations start as an S3 bucket instead of the SMB default.
-            if (Processing() == ProcessingType.Ocr)
+            if (Processing() == ProcessingType.OcrDestination)
             {
                 dest.Type = DestinationTypes.S3Bucket;
             }
@@ -212,7 +212,7 @@ namespace ZenmeBex.Web.Controllers {
                 case DestinationTypes.GoogleDrive:
                     result = new RedirectResult(GoogleAuthenticationHelper.GetAuthorizationUrl(Request.Url, GetEntity(), id));
                     break;
-                case DestinationTypes.SharepointOnline:
+                case DestinationTypes.SharePointOnline:
                     // SharePoint Online needs settings from the stored configuration to build its
                     // sign-in URL, so the JSON is read first.
                     var conf = JsonConvert.DeserializeObject<SharepointOnlineConfiguration>(dest.ConnectionString);
@@ -237,7 +237,7 @@ namespace ZenmeBex.Web.Controllers {
                 var dest = _repo.Get(long.Parse(state));
                 // Only OneDrive types finish here; for these the code parameter holds a full
                 // redirect URI, and the real code is taken from its query string.
-                if (dest.Type == DestinationTypes.OneDrive || dest.Type == DestinationTypes.BusinessOneDrive) {
+                if (dest.Type == DestinationTypes.OneDrivePersonal || dest.Type == DestinationTypes.OneDriveBusiness) {
                     var uri = new Uri(code);
                     var extracted = HttpUtility.ParseQueryString(uri.Query)["code"];
                     UpdateOneDrive(dest, extracted);
@@ -253,7 +253,7 @@ namespace ZenmeBex.Web.Controllers {
             var conf = JsonConvert.DeserializeObject<OneDriveConfiguration>(destination.ConnectionString);
             // A business account needs the whole configuration updated by the helper, while a
             // personal account only gets its token replaced.
-            if (destination.Type == DestinationTypes.BusinessOneDrive)
+            if (destination.Type == DestinationTypes.OneDriveBusiness)
                 conf = OneDriveHelper.GetBusinessRefreshToken(conf, extracted);
             else
                 conf.Token = OneDriveHelper.GetPersonalRefreshToken(extracted);
@@ -266,7 +266,7 @@ namespace ZenmeBex.Web.Controllers {
         public ActionResult OneDriveRedirect(long id) {
             var dest = _repo.Get(id);
             var conf = JsonConvert.DeserializeObject<OneDriveConfiguration>(dest.ConnectionString);
-            return Redirect(OneDriveHelper.GetAuthenticationUri(conf, id, dest.Type == DestinationTypes.BusinessOneDrive));
+            return Redirect(OneDriveHelper.GetAuthenticationUri(conf, id, dest.Type == DestinationTypes.OneDriveBusiness));
         }
 
         public ActionResult OneDriveConfirm(string code, long state) {

@@ -32,7 +32,7 @@ namespace ZenmeBex.Web.Controllers
                 FlowName = flow.Name,
                 ZoneDefinition = zones != null ? JsonConvert.SerializeObject(zones) : null,
                 EnableIcr = OCREngine.IsIcrEnabled(),
-                HideSeparator = flow.Separation().Separation != SeparateMode.SeparateNone
+                HideSeparator = flow.Separation().Separation != SeparateMode.OneDocument
             };
 
             string backgroundPath = string.Format("/Content/zones/{0}.jpg", flow.Id);

@@ -86,9 +86,9 @@ namespace ZenmeBex.Web.DeviceLayer
         {
             switch(format)
             {
-                case Format.jpeg:
+                case Format.Jpg:
                     return 1;
-                case Format.tiff:
+                case Format.Tiff:
                     return 2;
                 default:
                     return 3;

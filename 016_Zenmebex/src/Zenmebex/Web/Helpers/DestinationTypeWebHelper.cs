@@ -14,15 +14,15 @@ namespace ZenmeBex.Web.Helpers
             {
                 case DestinationTypes.Box:
                     return CredentialType.Box;
-                case DestinationTypes.Dropbox:
+                case DestinationTypes.DropBox:
                     return CredentialType.Dropbox;
                 case DestinationTypes.GoogleDrive:
                     return CredentialType.GoogleDrive;
-                case DestinationTypes.OneDrive:
+                case DestinationTypes.OneDrivePersonal:
                     return CredentialType.OneDrive;
-                case DestinationTypes.OneDriveForBusiness:
+                case DestinationTypes.OneDriveBusiness:
                     return CredentialType.OneDriveForBusiness;
-                case DestinationTypes.Sharepoint:
+                case DestinationTypes.SharePoint:
                     return CredentialType.Sharepoint;
                 default:
                     // Any destination without a credential type makes this throw, so a new enum
@@ -35,7 +35,7 @@ namespace ZenmeBex.Web.Helpers
         {
             switch (input)
             {
-                case DestinationTypes.Dropbox:
+                case DestinationTypes.DropBox:
                 case DestinationTypes.GoogleDrive:
                     return true;
                 default:
@@ -51,14 +51,14 @@ namespace ZenmeBex.Web.Helpers
                     // The prefixes ending in a dash are completed elsewhere; the two "fab" values
                     // are complete Font Awesome classes.
                     return "box-";
-                case DestinationTypes.Dropbox:
+                case DestinationTypes.DropBox:
                     return "fab fa-dropbox";
                 case DestinationTypes.GoogleDrive:
                     return "fab fa-google-drive";
-                case DestinationTypes.OneDrive:
-                case DestinationTypes.OneDriveForBusiness:
+                case DestinationTypes.OneDrivePersonal:
+                case DestinationTypes.OneDriveBusiness:
                     return "onedrive-";
-                case DestinationTypes.Sharepoint:
+                case DestinationTypes.SharePoint:
                     return "sharepoint-";
                 default:
                     return "";

@@ -149,8 +149,8 @@ namespace ZenmeBex.Web.Models
 			}
 
 			ZoneDefinition = "";
-			// The separator is hidden for every mode except per-page separation.
-			HideSeparator = Separation.Separation != SeparateMode.Page;
+			// The separator is hidden for every mode except separation by page count.
+			HideSeparator = Separation.Separation != SeparateMode.NumberOfPages;
 		}
 	}
 
@@ -304,15 +304,15 @@ namespace ZenmeBex.Web.Models
 
 			switch (Type)
 			{
-				case ScanParameterType.SelectKvp:
+				case ScanParameterType.List:
 					AddItems(Configuration);
 					break;
-				case ScanParameterType.SelectFileCsv:
-				case ScanParameterType.SelectFileJson:
+				case ScanParameterType.CsvList:
+				case ScanParameterType.JsonList:
 					var confc = JsonConvert.DeserializeObject<ExternalListConfiguration>(Configuration);
 					UpdateCache(confc);
 					break;
-				case ScanParameterType.SelectFileXml:
+				case ScanParameterType.XmlList:
 					var confx = JsonConvert.DeserializeObject<XmlListConfiguration>(Configuration);
 					XmlItem = confx.Item;
 					XmlAttribute = confx.Attribute;
@@ -324,7 +324,7 @@ namespace ZenmeBex.Web.Models
 					var conf = JsonConvert.DeserializeObject<ExternalListConfiguration>(Configuration);
 					Path = conf.Path;
 					break;
-				case ScanParameterType.SelectSharepointList:
+				case ScanParameterType.SharepointList:
 					var confs = JsonConvert.DeserializeObject<SharepointListConfiguration>(Configuration);
 					UpdateSharepointCache(confs);
 					break;
@@ -466,10 +466,10 @@ namespace ZenmeBex.Web.Models
 		{
 			switch (Type)
 			{
-				case ScanParameterType.SelectKvp:
+				case ScanParameterType.List:
 					return Configuration;
-				case ScanParameterType.SelectFileCsv:
-				case ScanParameterType.SelectFileJson:
+				case ScanParameterType.CsvList:
+				case ScanParameterType.JsonList:
 					// The file's current write time is stored, so the next UpdateCache call sees
 					// no change until the file is written again.
 					return JsonConvert.SerializeObject(new ExternalListConfiguration
@@ -478,13 +478,13 @@ namespace ZenmeBex.Web.Models
 						Timestamp = File.GetLastWriteTime(Path),
 						Cache = JsonConvert.SerializeObject(ExternalListHelper.ReloadFile(Type, Path, (ExternalListConfiguration)null))
 					});
-				case ScanParameterType.SelectFileXml:
+				case ScanParameterType.XmlList:
 					var xconf = new XmlListConfiguration { Path = Path, Timestamp = File.GetLastWriteTime(Path), Item = XmlItem, Attribute = XmlAttribute, Key = XmlKey, Value = XmlValue };
 					xconf.Cache = JsonConvert.SerializeObject(ExternalListHelper.ReloadFile(Type, Path, xconf));
 					return JsonConvert.SerializeObject(xconf);
 				case ScanParameterType.ExternalScript:
 					return JsonConvert.SerializeObject(new ExternalListConfiguration { Path = Path });
-				case ScanParameterType.SelectSharepointList:
+				case ScanParameterType.SharepointList:
 					// The timestamp is set to now, which restarts the RefreshPeriod countdown.
 					var sconf = new SharepointListConfiguration { Url = Url, Web = Web, Path = Path, Timestamp = DateTime.Now, DisplayField = DisplayField, ValueField = ValueField, Login = Login, Password = Password, Domain = Domain, RefreshPeriod = RefreshPeriod };
 					sconf.Cache = JsonConvert.SerializeObject(ExternalListHelper.ReloadSharepoint(sconf));

@@ -69,23 +69,23 @@ namespace ZenmeBex.Web.Models
                     return new FtpConfiguration();
                 case DestinationTypes.GoogleDrive:
                     return new GoogleDriveConfiguration();
-                case DestinationTypes.Zenmebex:
+                case DestinationTypes.ZenmeBex:
                     return new ZenmeBexConfiguration();
                 case DestinationTypes.Script:
                     return new ScriptConfiguration();
-                case DestinationTypes.Sharepoint:
+                case DestinationTypes.SharePoint:
                     return new SharepointConfiguration();
-                case DestinationTypes.SharepointOnline:
+                case DestinationTypes.SharePointOnline:
                     return new SharepointOnlineConfiguration();
                 // WebDav is paired with MailboxConfiguration, and ParseConfiguration uses the same
                 // pairing; both switches must change together.
-                case DestinationTypes.WebDav:
+                case DestinationTypes.WebDAV:
                     return new MailboxConfiguration();
                 case DestinationTypes.SharedQ:
                     return new SharedQConfiguration();
-                case DestinationTypes.OneDrive:
+                case DestinationTypes.OneDrivePersonal:
                     return new OneDriveConfiguration();
-                case DestinationTypes.OneDriveForBusiness:
+                case DestinationTypes.OneDriveBusiness:
                     return new OneDriveConfiguration();
                 case DestinationTypes.Ftps:
                     return new FtpConfiguration();
@@ -117,21 +117,21 @@ namespace ZenmeBex.Web.Models
                     return JsonConvert.DeserializeObject<FtpConfiguration>(Destination.ConnectionString);
                 case DestinationTypes.GoogleDrive:
                     return JsonConvert.DeserializeObject<GoogleDriveConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.Zenmebex:
+                case DestinationTypes.ZenmeBex:
                     return JsonConvert.DeserializeObject<ZenmeBexConfiguration>(Destination.ConnectionString);
                 case DestinationTypes.Script:
                     return JsonConvert.DeserializeObject<ScriptConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.Sharepoint:
+                case DestinationTypes.SharePoint:
                     return JsonConvert.DeserializeObject<SharepointConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.SharepointOnline:
+                case DestinationTypes.SharePointOnline:
                     return JsonConvert.DeserializeObject<SharepointOnlineConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.WebDav:
+                case DestinationTypes.WebDAV:
                     return JsonConvert.DeserializeObject<MailboxConfiguration>(Destination.ConnectionString);
                 case DestinationTypes.SharedQ:
                     return JsonConvert.DeserializeObject<SharedQConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.OneDrive:
+                case DestinationTypes.OneDrivePersonal:
                     return JsonConvert.DeserializeObject<OneDriveConfiguration>(Destination.ConnectionString);
-                case DestinationTypes.OneDriveForBusiness:
+                case DestinationTypes.OneDriveBusiness:
                     return JsonConvert.DeserializeObject<OneDriveConfiguration>(Destination.ConnectionString);
                 case DestinationTypes.Ftps:
                     return JsonConvert.DeserializeObject<FtpConfiguration>(Destination.ConnectionString);

@@ -119,8 +119,8 @@ namespace ZenmeBex.Web.Helpers.Xerox
         {
             // Blank pages are dropped only when the blank-page setting is Drop and separation is
             // not by barcode pages. In every other case all pages are kept.
-            if (flow.Separation().Separation == SeparateMode.BarcodesPages || 
-                flow.Enhancements().RemoveBlankPages != ZenmeBex.Contracts.Enums.RemoveBlankPagesType.Drop)
+            if (flow.Separation().Separation == SeparateMode.Barcode || 
+                flow.Enhancements().RemoveBlankPages != ZenmeBex.Contracts.Enums.RemoveBlankPagesType.UseDevice)
             {
                 return BlankPageRemoval.INCLUDE_ALL_PAGES;
             }
@@ -180,8 +180,8 @@ namespace ZenmeBex.Web.Helpers.Xerox
         private DocumentFormat ParseFormat(Format format)
         {
             // Any format other than PDF or JPEG is sent as TIFF.
-            if (format == Format.PDF) return DocumentFormat.PDF;
-            if (format == Format.JPEG) return DocumentFormat.JFIF_JPEG;
+            if (format == Format.Pdf) return DocumentFormat.PDF;
+            if (format == Format.Jpg) return DocumentFormat.JFIF_JPEG;
             return DocumentFormat.TIFF_V6;
         }
 

@@ -176,8 +176,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 				}
 
 				ViewBag.ShowPrintAll = Device.AllowPrint() && !StaticHolder.Configuration.Print.DisableQueues;
-				ViewBag.ShowPrint = Device.AllowPrint() && Device.DisplaySetting != DisplaySettings.ScanOnly && LoggedUser != null && LoggedUser.AccessInfo.Print && !StaticHolder.Configuration.Print.DisableQueues;
-				ViewBag.ShowScan = Device.AllowCapture() && Device.DisplaySetting != DisplaySettings.PrintOnly && LoggedUser != null && LoggedUser.AccessInfo.Scan;
+				ViewBag.ShowPrint = Device.AllowPrint() && Device.DisplaySetting != DisplaySettings.OnlyScan && LoggedUser != null && LoggedUser.AccessInfo.Print && !StaticHolder.Configuration.Print.DisableQueues;
+				ViewBag.ShowScan = Device.AllowCapture() && Device.DisplaySetting != DisplaySettings.OnlyPrint && LoggedUser != null && LoggedUser.AccessInfo.Scan;
                 ViewBag.ShowCloud = Device.AllowPrint() && LoggedUser != null && LoggedUser.AccessInfo.Connectors > 0;
                 ViewBag.ShowProjects = StaticHolder.Configuration.Print.UseProjects && Device.Vendor == Vendors.KonicaMinolta && LoggedUser != null && LoggedUser.AccessInfo.Projects > 0 && (Device.Model == null || Device.Model.IndexOf("hideProjects") == -1);
 
@@ -301,8 +301,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			if (string.IsNullOrEmpty(operation) && Device.License == MfpLicense.PrintAndScan)
 			{
 				if ((!accessInfo.Print && !accessInfo.Scan) ||
-					(!accessInfo.Print && Device.DisplaySetting == DisplaySettings.ScanOnly) ||
-					(!accessInfo.Scan && Device.DisplaySetting == DisplaySettings.PrintOnly))
+					(!accessInfo.Print && Device.DisplaySetting == DisplaySettings.OnlyScan) ||
+					(!accessInfo.Scan && Device.DisplaySetting == DisplaySettings.OnlyPrint))
 				{
 					return InsufficientRights;
 				}
@@ -319,13 +319,13 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 
 				switch (Device.DisplaySetting)
 				{
-					case DisplaySettings.PrintFirst:
-					case DisplaySettings.PrintOnly:
+					case DisplaySettings.DefaultPrint:
+					case DisplaySettings.OnlyPrint:
 						return Print;
-					case DisplaySettings.ScanFirst:
-					case DisplaySettings.ScanOnly:
+					case DisplaySettings.DefaultScan:
+					case DisplaySettings.OnlyScan:
 						return Scan;
-					case DisplaySettings.Auto:
+					case DisplaySettings.Intelligent:
 						var printJobs = LoggedUser != null ? JobRepository.Get(StaticHolder.Configuration.Print.UseSharedSpooler, LoggedUser, JobState.Printing).Count() : 0;
 						if (printJobs <= 0)
 						{

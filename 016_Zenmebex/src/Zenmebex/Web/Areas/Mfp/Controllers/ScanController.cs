@@ -53,7 +53,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         public ActionResult Index(int page = 0)
         {
             var flows = new GroupEvaluate(_userRepo, _groupRepo, LoggedUser.Id).ScanFlows()
-                .Where(e => e.Enabled && e.Type == FlowType.Permanent).OrderBy(e => e.Order).ToList();
+                .Where(e => e.Enabled && e.Type == FlowType.ScanFlow).OrderBy(e => e.Order).ToList();
             var model = new HomeScanViewModel { Page = page, Workflows = flows };
             if (SupportsPaging())
             {

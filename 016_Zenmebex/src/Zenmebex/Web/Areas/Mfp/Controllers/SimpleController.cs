@@ -89,7 +89,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                     });
                 }
                 var acc = new GroupEvaluate(_userRepo, _groupRepo, userId);
-                var qs = acc.Connectors().Where(e => e.Type == DestinationTypes.Queue).OrderBy(e => e.Name);
+                var qs = acc.Connectors().Where(e => e.Type == DestinationTypes.PopPrint).OrderBy(e => e.Name);
 
                 var shared = StaticHolder.Configuration.Print.UseSharedSpooler;
                 foreach (var connector in qs)
@@ -142,7 +142,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             var userId = AuthHelper.Get(Device.Ip).User.Id;
             var acc = new GroupEvaluate(_userRepo, _groupRepo, userId);
             var sfs = acc.ScanFlows()
-                .Where(e => e.Enabled && e.Type == FlowType.Permanent).OrderBy(e => e.Order).Select(e => new ScanFlowFullDto(e));
+                .Where(e => e.Enabled && e.Type == FlowType.ScanFlow).OrderBy(e => e.Order).Select(e => new ScanFlowFullDto(e));
             return View(sfs.ToList());
         }
 

@@ -140,7 +140,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                     var jobs = new List<Job>();
                     if (storage.CanConnect() && storage.PrepareConnection())
                     {
-                        if (connector.Type == DestinationTypes.Spooler || connector.Type == DestinationTypes.MyDocumentsSpool)
+                        if (connector.Type == DestinationTypes.Spooler || connector.Type == DestinationTypes.SharedQ)
                         {
                             // Spooled jobs are printed as they are; only the user's listed ones.
                             jobs.AddRange(storage.Ls(null, true).Where(e => ids.Contains(e.Id)).Select(e => unitOfWork.JobRepo.Get(long.Parse(e.Id))));
