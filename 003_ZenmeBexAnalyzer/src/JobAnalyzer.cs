@@ -48,7 +48,7 @@ namespace ZenmeBex.Analyzer
                 try
                 {
                     preparedFilename = PrepareJobForAnalyzer(job);
-                    if (job.Pdl == Pdl.Ps)
+                    if (job.Pdl == Pdl.Ps3)
                     {
                         analyser.com_ReadInfoFromPSFile(preparedFilename, 1, ref width, ref pageCount,
                             ref copies, ref widthInMm, ref heightInMm, ref paperFormatName);
@@ -130,8 +130,8 @@ namespace ZenmeBex.Analyzer
                         result = stripper.Strip();
                         _pjlInfo = stripper.PjlInfo;
                         break;
-                    case MagicHeader.Ps:
-                    case MagicHeader.Pcl:
+                    case MagicHeader.Postscript:
+                    case MagicHeader.Esc:
                     case MagicHeader.XpsNoZeros:
                         result = WrapFileWithPjl(file, header);
                         break;
@@ -152,8 +152,8 @@ namespace ZenmeBex.Analyzer
             var result = Path.GetTempFileName();
             using (var cdcaReader = new CdcaReader(stream))
             {
-                using (var tmpWriter = new PjlWrapper(new BasePdlStream(File.Open(result,FileMode.Create), SidesOption.One),
-                     (pdl == Pdl.Ps ? "POSTSCRIPT" : "PCLXL")))
+                using (var tmpWriter = new PjlWrapper(new BasePdlStream(File.Open(result,FileMode.Create), SidesOption.OneSided),
+                     (pdl == Pdl.Ps3 ? "POSTSCRIPT" : "PCLXL")))
                 {
                     CdcaBlock block;
                     do
@@ -181,11 +181,11 @@ namespace ZenmeBex.Analyzer
         private static string WrapFileWithPjl(Stream input, MagicHeader header)
         {
             var result = Path.GetTempFileName();
-            var target = new BasePdlStream(File.Open(result, FileMode.Create), SidesOption.One);
+            var target = new BasePdlStream(File.Open(result, FileMode.Create), SidesOption.OneSided);
 
             var langauge = header == MagicHeader.XpsNoZeros
                 ? "PCLXL"
-                : header == MagicHeader.Ps ? "POSTSCRIPT" : "PCL";
+                : header == MagicHeader.Postscript ? "POSTSCRIPT" : "PCL";
 
             using (var destination = new PjlWrapper(target, langauge))
             {
@@ -237,12 +237,12 @@ namespace ZenmeBex.Analyzer
 
             // Fallbacks apply in order: the size from the content, then the PJL format, then A4
             // for PCL only.
-            if (result == PaperFormat.None && _pjlInfo != null)
+            if (result == PaperFormat.Unknown && _pjlInfo != null)
             {
                 result = _pjlInfo.Format;
             }
 
-            if (result == PaperFormat.None && pdl == Pdl.Pcl)
+            if (result == PaperFormat.Unknown && pdl == Pdl.Pcl5)
             {
                 result = PaperFormat.A4;
             }
@@ -260,7 +260,7 @@ namespace ZenmeBex.Analyzer
 
         private static bool CanAnalyze(Job job)
         {
-            return job.Pdl == Pdl.Ps || job.Pdl == Pdl.Pcl || job.Pdl == Pdl.Xps;
+            return job.Pdl == Pdl.Ps3 || job.Pdl == Pdl.Pcl5 || job.Pdl == Pdl.Xps;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace ZenmeBex.Analyzer
 
         public PjlInfo()
         {
-            Format = PaperFormat.None;
+            Format = PaperFormat.Unknown;
             Copies = 1;
         }
 

@@ -8,15 +8,7 @@ namespace ZenmeBex.Ipp
     {
         NotSelected = 0,
         Monochrome,
-        Color,
-
-        // The two-colour option of the web application's rules (016 RuleEncoder).
-        Bichrome,
-
-        // The names the panels' print release (016 Mfp Print views) uses for "not forced".
-        Default = NotSelected,
-        None = NotSelected,
-        Auto = NotSelected
+        Color
     }
 
     [LocalizableEnum]
@@ -36,7 +28,6 @@ namespace ZenmeBex.Ipp
         BookletMaker,
 
         // The panels' print release (016 Mfp Print/ForceButtons).
-        Booklet = BookletMaker,
         Any,
         CoverBack,
         CoverFront,
@@ -46,8 +37,7 @@ namespace ZenmeBex.Ipp
         // The Xerox print ticket (016 Helpers/Xerox/XeroxProxy).
         StapleFold,
         StapleRightTop,
-        StapleDoubleLeft,
-        Auto = NotSelected
+        StapleDoubleLeft
     }
 
     /// <summary>
@@ -152,15 +142,6 @@ namespace ZenmeBex.Ipp
         NotSelected = 0,
         OneSided,
         TwoSidedLongEdge,
-        TwoSidedShortEdge,
-        One = OneSided,
-
-        // The name the web application's rules (016 RuleEncoder) use.
-        TwoSidedPortrait = TwoSidedLongEdge,
-
-        // The names the panels' print release (016 Mfp Print views) uses for "not forced".
-        Default = NotSelected,
-        None = NotSelected,
-        Auto = NotSelected
+        TwoSidedShortEdge
     }
 }

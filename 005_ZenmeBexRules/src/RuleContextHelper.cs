@@ -8,8 +8,7 @@ namespace ZenmeBex.Rules
         {
             // The enum name becomes the file name, e.g. BeforePrint gives "BeforePrint.rules";
             // renaming an enum member orphans the existing file.
-            // Process and Print alias other members, so the name comes from the context class.
-            return string.Format("{0}.rules", context.Type().Name.Replace("RuleContext", string.Empty));
+            return string.Format("{0}.rules", context);
         }
 
         /// <summary>

@@ -7,9 +7,7 @@ namespace ZenmeBex.Rules
     {
         Login,
         BeforePrint,
-        ReleaseJob,
-        Print = ReleaseJob,
-        Process = BeforePrint
+        ReleaseJob
     }
 
     public enum Operator
@@ -22,15 +20,7 @@ namespace ZenmeBex.Rules
         StartsWith,
         Contains,
         Matches,
-        GreaterOrEqual,
-        // The editor's Match covers both "is one of" (entities) and a regular expression (text).
-        IsOneOf = Matches,
-        Match = Matches,
-        Regex = Matches,
-        IsNot = Not,
-        Excluded = Not,
-        Greater = GreaterThan,
-        Less = LessThan
+        GreaterOrEqual
     }
 
     public enum Field
@@ -47,21 +37,7 @@ namespace ZenmeBex.Rules
         DestinationId,
         Estimate,
         JobFileId,
-        JobTypeId,
-        User = UserId,
-        LoginName = Login,
-        Group = GroupsId,
-        GroupId = GroupsId,
-        Department = DepartmentId,
-        Device = DeviceId,
-        Title = JobTitle,
-        JobOwner = JobTitle,
-        Pages = PagesNumber,
-        NumberOfPages = PagesNumber,
-        JobFormat = JobType,
-        AllPassJob = JobType,
-        AccountingAmount = Consumption,
-        EstimateAmount = Estimate
+        JobTypeId
     }
 
     /// <summary>
@@ -75,13 +51,6 @@ namespace ZenmeBex.Rules
         RedirectToDevice,
         SavePreview,
         SendEmail,
-        SendEmail2,
-        Reject = RejectOperation,
-        SetPrintOptionsColor = ForceBw,
-        SetPrintOptionsSides = ForceDuplex,
-        SendMail = SendEmail,
-        SendMailFrom = SendEmail2,
-        SendEmailTo = SendEmail2,
-        SendEmailExtended = SendEmail2
+        SendEmail2
     }
 }

@@ -37,9 +37,9 @@ namespace ZenmeBex.KonicaMinolta
             switch (copy.Type)
             {
                 case JobType.Copy:
-                    var largeSheets = counter.CopyTotalLarge > 0 ? new Accounting(PaperFormat.A3L, (int)counter.CopyBlackLarge, (int)(counter.CopyBiColorLarge + counter.CopySingleColorLarge),
+                    var largeSheets = counter.CopyTotalLarge > 0 ? new Accounting(PaperFormat.A3, (int)counter.CopyBlackLarge, (int)(counter.CopyBiColorLarge + counter.CopySingleColorLarge),
                         (int)counter.CopyFullColorLarge, (int)counter.CopyTotalLarge) : null;
-                    var standardSheets = counter.CopyTotal > 0 ? new Accounting(PaperFormat.A4L, (int)counter.CopyBlack, (int)(counter.CopyBiColor + counter.CopySingleColor),
+                    var standardSheets = counter.CopyTotal > 0 ? new Accounting(PaperFormat.A4, (int)counter.CopyBlack, (int)(counter.CopyBiColor + counter.CopySingleColor),
                         (int)counter.CopyFullColor, (int)counter.CopyTotal) : null;
 
                     // Totals above the original count mean large sheets were also counted as two
@@ -61,9 +61,9 @@ namespace ZenmeBex.KonicaMinolta
                     break;
 
                 case JobType.Print:
-                    var printLarge = counter.PrintTotalLarge > 0 ? new Accounting(PaperFormat.A3L, (int)counter.PrintBlackLarge, (int)counter.PrintBiColorLarge,
+                    var printLarge = counter.PrintTotalLarge > 0 ? new Accounting(PaperFormat.A3, (int)counter.PrintBlackLarge, (int)counter.PrintBiColorLarge,
                         (int)counter.PrintFullColorLarge, (int)counter.PrintTotalLarge) : null;
-                    var printNormal = counter.PrintTotal > 0 ? new Accounting(PaperFormat.A4L, (int)counter.PrintBlack, (int)counter.PrintBiColor,
+                    var printNormal = counter.PrintTotal > 0 ? new Accounting(PaperFormat.A4, (int)counter.PrintBlack, (int)counter.PrintBiColor,
                         (int)counter.PrintFullColor, (int)counter.PrintTotal) : null;
 
                     if (counter.PrintTotalLarge + counter.PrintTotal > counter.Originals)
@@ -83,7 +83,7 @@ namespace ZenmeBex.KonicaMinolta
 
                     if (counter.ScanFaxScansLarge > 0)
                     {
-                        copy.Accountings.Add(new Accounting(PaperFormat.A3L, 0, 0, (int)counter.ScanFaxScansLarge, (int)counter.ScanFaxScansLarge));
+                        copy.Accountings.Add(new Accounting(PaperFormat.A3, 0, 0, (int)counter.ScanFaxScansLarge, (int)counter.ScanFaxScansLarge));
 
                         // Each large sheet is taken off the scan count twice, as it counts as two
                         // standard pages; with 10 scans and 3 large the standard entry gets 4
@@ -93,7 +93,7 @@ namespace ZenmeBex.KonicaMinolta
 
                     if (pages > 0)
                     {
-                        copy.Accountings.Add(new Accounting(PaperFormat.A4L, 0, 0, (int)pages, (int)pages));
+                        copy.Accountings.Add(new Accounting(PaperFormat.A4, 0, 0, (int)pages, (int)pages));
                     }
                     break;
             }

@@ -467,9 +467,9 @@ namespace ZenmeBex.KonicaMinolta
         {
             switch (pdl)
             {
-                case Pdl.PostScript:
+                case Pdl.Ps3:
                     return PrintFileFormat.PS;
-                case Pdl.Pcl:
+                case Pdl.Pcl5:
                     return PrintFileFormat.PCLXL;
                 case Pdl.Pdf:
                     return PrintFileFormat.PDF;

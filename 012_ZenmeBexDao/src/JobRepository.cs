@@ -52,11 +52,11 @@ namespace ZenmeBex.Dao
             return allJobs;
         }
 
-        public IQueryable<Job> Get(bool allFromServers, User user, JobState state=JobState.WAITING)
+        public IQueryable<Job> Get(bool allFromServers, User user, JobState state=JobState.Waiting)
         {
             var availableFromClusterNodes = Available(allFromServers).Where(e => e.Owner.Id == user.Id);
-            // Asking for DONE also returns ARCHIVED jobs. Every other state matches exactly.
-            availableFromClusterNodes = state == JobState.DONE
+            // Asking for Printed also returns ARCHIVED jobs. Every other state matches exactly.
+            availableFromClusterNodes = state == JobState.Printed
                 ? availableFromClusterNodes.Where(job => job.State == state || job.State == JobState.ARCHIVED)
                 : availableFromClusterNodes.Where(job => job.State == state);
 
@@ -75,11 +75,11 @@ namespace ZenmeBex.Dao
         }
 
         /// <summary>
-        /// Soft delete: the row stays with state DELETED and is written through Update.
+        /// Soft delete: the row stays with state Deleted and is written through Update.
         /// </summary>
         public override void Delete(Job item)
         {
-            item.State = JobState.DELETED;
+            item.State = JobState.Deleted;
             Update(item);
         }
 

@@ -103,15 +103,15 @@ namespace ZenmeBex.PrintingNode
 				{
 					switch (device.DeliveryType)
 					{
-						case DeliveryType.DefaultIpp:
-						case DeliveryType.HttpIpp:
-						case DeliveryType.HttpsIpp:
+						case DeliveryType.Ipp:
+						case DeliveryType.IppNoChunk:
+						case DeliveryType.Ipps:
 							copy.Name = IppHelper.Print(copy, null, 5, false);
 							break;
 						case DeliveryType.JetDirect:
 							JetDirect.Print(copy, null, false);
 							break;
-						case DeliveryType.Lpd:
+						case DeliveryType.Lpr:
 							copy.User.Credentials = new List<Credential>();
 							copy.User.Credentials.Add(new Credential(CredentialType.CertificateSerialNumber, printJob.Owner));
 							LprWrapper.Print(copy, null, true);

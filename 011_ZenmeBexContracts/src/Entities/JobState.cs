@@ -18,28 +18,13 @@ namespace ZenmeBex.Contracts.Entities
 
         Shared = 16,
 
-        WAITING = Waiting,
-
-        DONE = Printed,
-
-        DELETED = Deleted,
-
         ARCHIVED = 32,
-
-        Ready = Waiting,
 
         ImportComplete = 64,
 
         ExportComplete = 128,
 
         Local = 256,
-
-        // Names the web application (016) uses.
-        Printing = Processing,
-
-        Finished = Printed,
-
-        Processed = Printed,
 
         Error = 512,
 
@@ -49,29 +34,22 @@ namespace ZenmeBex.Contracts.Entities
 
         PendingCancel = 4096,
 
-        Reserved = 8192,
+        // Jobs in a queue connector (016 Mfp Simple, Api/Connector).
+        DestinationSelected = 8192,
 
         Queued = 16384,
 
         Scanned = 32768,
 
-        // The tabs of the panels' print release (016 Mfp Print/Index).
-        active = Waiting,
-
-        completed = Printed,
-
-        Held = Waiting,
-
-        CopyPrintPending = Pending,
-
         Cancelled = 65536,
 
-        // The Simple panel's lists (016 Mfp Simple): held jobs, and jobs in a queue connector
-        // (counted as Reserved by Api/Connector).
-        Prepared = Waiting,
-
-        DestinationSelected = Reserved,
         // The label of the terminal's second spooler tab (016 Terminal Print).
-        Stop = 131072
+        Stop = 131072,
+
+        // Accounted while still processing, before the delivery marks it printed (016 AccountingChecker).
+        Processed = 262144,
+
+        // The Fiery checker's job whose copy is still to be accounted (016 FieryChecker).
+        CopyPrintPending = 524288
     }
 }

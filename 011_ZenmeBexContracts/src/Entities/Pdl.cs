@@ -20,12 +20,6 @@ namespace ZenmeBex.Contracts.Entities
 
         Ps3 = 5,
 
-        Ps = Ps3,
-
-        Pcl = Pcl5,
-
-        PostScript = Ps3,
-
         TiffG4 = 6,
 
         // A file printed from a connector as it was downloaded (016 Api/ConnectorItems).

@@ -24,32 +24,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Spool3X,
 
-        ThinPrint,
-
-        DefaultIpp = Ipp,
-
-        HttpIpp = IppNoChunk,
-
-        HttpsIpp = Ipps,
-
-        Lpd = Lpr,
-
-        LpdLpr = Lpr,
-
-        // Names the web application (016) uses.
-        LPR = Lpr,
-
-        AutoDetection = Auto,
-
-        // The Xerox print service: the device pulls the job over HTTPS.
-        XeroxPrintService = Ws,
-
-        HTTPS = Ws,
-
-        IppPost = Ipp,
-
-        IppPostSsl = Ipps,
-
-        LprOnly = Lpr
+        ThinPrint
     }
 }

@@ -18,19 +18,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Days,
 
-        Projects,
-
-        // Names the web application (016) uses.
-        Device = Devices,
-
-        User = Users,
-
-        Department = Departments,
-
-        Location = Locations,
-
-        Day = Days,
-
-        Project = Projects
+        Projects
     }
 }

@@ -16,24 +16,6 @@ namespace ZenmeBex.Contracts.Enums
 
         Scan = 3,
 
-        SecurePrint = 4,
-
-        // Names the web application (016) uses.
-        Printing = Print,
-
-        Scanning = Scan,
-
-        // Names the HP statistics parsers of the web application (016) use.
-        PRINTING = Print,
-
-        COPYING = Copy,
-
-        SCANNING = Scan,
-
-        HpPrinted = Print,
-
-        HpCopy = Copy,
-
-        HpScanned = Scan
+        SecurePrint = 4
     }
 }

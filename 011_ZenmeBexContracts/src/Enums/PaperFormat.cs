@@ -33,17 +33,9 @@ namespace ZenmeBex.Contracts.Enums
 
         Unknown,
 
-        None = Unknown,
-
-        A3L = A3,
-
-        A4L = A4,
-
         B4 = 14,
 
         // Names the HP statistics parser (016 hp/AccountingParser) uses.
-        UNKNOWN = Unknown,
-
         OTHER = 15,
 
         OTHER2 = 16

@@ -23,10 +23,6 @@ namespace ZenmeBex.Contracts.Utils
 
         Esc,
 
-        Ps = Postscript,
-
-        Pcl = Esc,
-
         XpsNoZeros
     }
 }

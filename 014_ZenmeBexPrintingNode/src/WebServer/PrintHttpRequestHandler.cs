@@ -46,7 +46,7 @@ namespace ZenmeBex.PrintingNode.WebServer
                     {
                         copy.Name = IppHelper.Print(copy, options, 5, true);
                     }
-                    else if (deliveryType == DeliveryType.LpdLpr)
+                    else if (deliveryType == DeliveryType.Lpr)
                     {
                         LprWrapper.Print(copy, options, true);
                     }

@@ -39,7 +39,7 @@ namespace ZenmeBex.Storage
             var jobsResult = Queue.Type == DestinationTypes.Spooler
                 ? JobRepo.Get(SharedSpool, User, Queue.Id == -1 ? JobState.ImportComplete : JobState.ExportComplete)
                 : JobRepo.Available(SharedSpool)
-                .Where(e => e.Queue.Id == Queue.Id && e.State == JobState.Ready);
+                .Where(e => e.Queue.Id == Queue.Id && e.State == JobState.Waiting);
 
             if (!string.IsNullOrEmpty(search))
             {

@@ -274,7 +274,7 @@ namespace ASP
           Write(Html.Raw(String.Format("sendEmail.Body = '{0}';", _js(action.StringValue2))));
           break;
 
-        case ZenmeBex.Rules.Actions.SendEmailTo:
+        case ZenmeBex.Rules.Actions.SendEmail2:
           Write(Html.Raw(String.Format("sendEmail2.Subject = '{0}';", _js(action.StringValue))));
           Write(Html.Raw(String.Format("sendEmail2.Body = '{0}';", _js(action.StringValue2))));
           Write(Html.Raw(String.Format("sendEmail2.Email = '{0}';", _js(action.StringValue3))));

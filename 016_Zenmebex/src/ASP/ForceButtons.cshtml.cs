@@ -34,7 +34,7 @@ namespace ASP
 
 
 PrinterCapabilities capabilities = (PrinterCapabilities)Session["capabilities"];
-if ((id == ColorOption.Auto) || capabilities.ColorOptions.Contains(id)) {
+if ((id == ColorOption.NotSelected) || capabilities.ColorOptions.Contains(id)) {
                   WriteTo(__razor_helper_writer, Html.Button(true, Model.ForceColor == id, "cBtn" + id.ToString(), "changeColor('" + id.ToString() +"')", __(id.ToString())));
 }
             });
@@ -53,7 +53,7 @@ if ((id == ColorOption.Auto) || capabilities.ColorOptions.Contains(id)) {
 
 
 PrinterCapabilities capabilities = (PrinterCapabilities)Session["capabilities"];
-if ((id == SidesOption.Auto) || capabilities.SideOptions.Contains(id)) {
+if ((id == SidesOption.NotSelected) || capabilities.SideOptions.Contains(id)) {
                   WriteTo(__razor_helper_writer, Html.Button(true, Model.ForceSides == id, "sBtn" + id.ToString(), "changeSides('" + id.ToString() + "')", __(id.ToString())));
 }
             });
@@ -122,7 +122,7 @@ WriteLiteral("  ");
 
             
             #line 63 "..\..\Areas\Mfp\Views\Print\ForceButtons.cshtml"
-Write(ColorButton(ZenmeBex.Ipp.ColorOption.Auto));
+Write(ColorButton(ZenmeBex.Ipp.ColorOption.NotSelected));
 
             
             #line default
@@ -159,7 +159,7 @@ WriteLiteral("  ");
 
             
             #line 74 "..\..\Areas\Mfp\Views\Print\ForceButtons.cshtml"
-Write(SideButton(ZenmeBex.Ipp.SidesOption.Auto));
+Write(SideButton(ZenmeBex.Ipp.SidesOption.NotSelected));
 
             
             #line default
@@ -282,7 +282,7 @@ WriteLiteral("\r\n");
 
 WriteLiteral("  ");
 
-Write(FinishingButton(FinishingOption.Booklet));
+Write(FinishingButton(FinishingOption.BookletMaker));
 
 WriteLiteral("\r\n  \r\n");
 

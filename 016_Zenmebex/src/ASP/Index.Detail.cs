@@ -51,13 +51,13 @@ WriteLiteral(">\r\n");
 
 WriteLiteral("  ");
 
-            Write(Connector(ZenmeBex.Contracts.Entities.JobState.active));
+            Write(Connector(ZenmeBex.Contracts.Entities.JobState.Waiting));
             
             WriteLiteral("\r\n");
 
 WriteLiteral("  ");
 
-            Write(Connector(ZenmeBex.Contracts.Entities.JobState.completed));
+            Write(Connector(ZenmeBex.Contracts.Entities.JobState.Printed));
             
             WriteLiteral("\r\n</ul>\r\n\r\n");
             if (base.Model.Jobs.Count == 0)
@@ -241,7 +241,7 @@ WriteLiteral("  ");
 
             
             #line 45 "Areas/Mfp/Views/Print/Index.cshtml"
-Write(Html.Raw(Model.ForceColor != ZenmeBex.Ipp.ColorOption.None ? string.Format("highlightIcon('cBtn{0}', 'btn-ForceColor');", Model.ForceColor) : string.Empty));
+Write(Html.Raw(Model.ForceColor != ZenmeBex.Ipp.ColorOption.NotSelected ? string.Format("highlightIcon('cBtn{0}', 'btn-ForceColor');", Model.ForceColor) : string.Empty));
 
             
             #line default
@@ -252,7 +252,7 @@ WriteLiteral("  ");
 
             
             #line 46 "Areas/Mfp/Views/Print/Index.cshtml"
-Write(Html.Raw(Model.ForceSides != ZenmeBex.Ipp.SidesOption.None ? string.Format("highlightIcon('sBtn{0}', 'btn-ForceSides');", Model.ForceSides) : string.Empty));
+Write(Html.Raw(Model.ForceSides != ZenmeBex.Ipp.SidesOption.NotSelected ? string.Format("highlightIcon('sBtn{0}', 'btn-ForceSides');", Model.ForceSides) : string.Empty));
 
             
             #line default

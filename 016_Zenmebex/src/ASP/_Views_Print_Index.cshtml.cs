@@ -964,7 +964,7 @@ WriteLiteral("          ");
 
             
             #line 166 "..\..\Areas\Terminal\Views\Print\Index.cshtml"
-     Write(ColorDiv(ColorOption.Auto));
+     Write(ColorDiv(ColorOption.NotSelected));
 
             
             #line default

@@ -18,7 +18,7 @@ namespace ZenmeBex.Tests.Analyzer
             var data = Uel + "@PJL JOB NAME=\"Report\"\r\n@PJL SET RESOLUTION=600\r\n@PJL ENTER LANGUAGE=POSTSCRIPT\r\n"
                        + PostScript(1, "%%DocumentMedia: A4 595 842 80 white ()\n") + Uel + "@PJL EOJ\r\n" + Uel;
 
-            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Ps));
+            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Ps3));
 
             Assert.Equal(new Accounting(PaperFormat.A4, 1, 0, 1, 2), accounting);
         }
@@ -28,7 +28,7 @@ namespace ZenmeBex.Tests.Analyzer
         {
             var data = "\u001bE\u001b&l27A\u001b&l2X\u001b&a1R" + "Page one\f" + "Page two\f" + "\u001bE";
 
-            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Pcl));
+            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Pcl5));
 
             Assert.Equal(new Accounting(PaperFormat.A3, 4, 0, 0, 4), accounting);
         }
@@ -37,7 +37,7 @@ namespace ZenmeBex.Tests.Analyzer
         public void StripsThePjlOfAJob()
         {
             var document = PostScript(0);
-            var job = _jobs.Job(XpifHeader(3, "monochrome-grayscale", 21000, 29700, "POSTSCRIPT") + document, Pdl.Ps);
+            var job = _jobs.Job(XpifHeader(3, "monochrome-grayscale", 21000, 29700, "POSTSCRIPT") + document, Pdl.Ps3);
 
             using (var input = File.OpenRead(job.DataFile))
             {

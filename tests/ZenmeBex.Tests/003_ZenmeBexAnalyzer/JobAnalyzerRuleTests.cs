@@ -23,7 +23,7 @@ namespace ZenmeBex.Tests.Analyzer
             var data = XpifHeader(pjlCopies, colourEffects, 21000, 29700, "POSTSCRIPT")
                        + PostScript(1, $"%%BeginSetup\n<< /NumCopies {documentCopies} >> setpagedevice\n%%EndSetup\n");
 
-            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Ps));
+            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, Pdl.Ps3));
 
             Assert.Equal(blackWhite, accounting.BlackwhiteImpression);
             Assert.Equal(colour, accounting.StandardColourImpression);
@@ -31,14 +31,14 @@ namespace ZenmeBex.Tests.Analyzer
         }
 
         [Theory]
-        [InlineData("%%DocumentMedia: Letter 612 792 75 white ()\n", "", Pdl.Ps, PaperFormat.Letter)]
-        [InlineData("<< /PageSize [842 1191] >> setpagedevice\n", "", Pdl.Ps, PaperFormat.A3)]
-        [InlineData("", "xpif", Pdl.Ps, PaperFormat.A3)]
-        [InlineData("", "", Pdl.Ps, PaperFormat.Unknown)]
-        [InlineData("", "", Pdl.Pcl, PaperFormat.A4)]
+        [InlineData("%%DocumentMedia: Letter 612 792 75 white ()\n", "", Pdl.Ps3, PaperFormat.Letter)]
+        [InlineData("<< /PageSize [842 1191] >> setpagedevice\n", "", Pdl.Ps3, PaperFormat.A3)]
+        [InlineData("", "xpif", Pdl.Ps3, PaperFormat.A3)]
+        [InlineData("", "", Pdl.Ps3, PaperFormat.Unknown)]
+        [InlineData("", "", Pdl.Pcl5, PaperFormat.A4)]
         public void ThePaperComesFromTheDocumentThenThePjlThenTheLanguage(string setup, string header, Pdl pdl, PaperFormat expected)
         {
-            var document = pdl == Pdl.Ps ? PostScript(0, setup) : "\u001bEPage\f";
+            var document = pdl == Pdl.Ps3 ? PostScript(0, setup) : "\u001bEPage\f";
             var data = header == "xpif" ? XpifHeader(1, "", 29700, 42000, "POSTSCRIPT") + document : document;
 
             var accounting = new JobAnalyzer().Analyze(_jobs.Job(data, pdl));
@@ -54,14 +54,14 @@ namespace ZenmeBex.Tests.Analyzer
             data.AddRange(CdcaBlock(0x02, 2, new byte[] { 0xFF }.Concat(Latin1.GetBytes(PostScript(1))).ToArray()));
             data.AddRange(CdcaBlock(0x00, 19, new byte[0]));
 
-            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data.ToArray(), Pdl.Ps));
+            var accounting = new JobAnalyzer().Analyze(_jobs.Job(data.ToArray(), Pdl.Ps3));
 
             Assert.Equal(new Accounting(PaperFormat.Unknown, 1, 0, 1, 2), accounting);
         }
 
         [Theory]
         [InlineData(true, Pdl.Pdf)]
-        [InlineData(false, Pdl.Ps)]
+        [InlineData(false, Pdl.Ps3)]
         public void AJobThatCannotBeAnalyzedGivesNoAccounting(bool fileExists, Pdl pdl)
         {
             var job = _jobs.Job(PostScript(1), pdl);

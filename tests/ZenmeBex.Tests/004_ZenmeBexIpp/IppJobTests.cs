@@ -20,7 +20,7 @@ namespace ZenmeBex.Tests.Ipp
         [Fact]
         public void PrintsAJobAndReadsItsState()
         {
-            var copy = _jobs.Copy("%!PS-Adobe-3.0\n<< /Duplex false >> setpagedevice\nshowpage\n", new TestPrinter(Queue), Pdl.Ps);
+            var copy = _jobs.Copy("%!PS-Adobe-3.0\n<< /Duplex false >> setpagedevice\nshowpage\n", new TestPrinter(Queue), Pdl.Ps3);
 
             copy.Name = IppHelper.Print(copy, new PrintOptions { Copies = 2, Sides = SidesOption.TwoSidedLongEdge }, 1);
 
@@ -49,7 +49,7 @@ namespace ZenmeBex.Tests.Ipp
         [Fact]
         public void AJobRefusedByThePrinterGetsNoJobId()
         {
-            var copy = _jobs.Copy("%!PS\nshowpage\n", new TestPrinter("http://127.0.0.1:631/printers/zbtest-missing"), Pdl.Ps);
+            var copy = _jobs.Copy("%!PS\nshowpage\n", new TestPrinter("http://127.0.0.1:631/printers/zbtest-missing"), Pdl.Ps3);
 
             Assert.Null(IppHelper.Print(copy, null, 1, false));
         }

@@ -49,7 +49,7 @@ namespace ZenmeBex.Tests.Ipp
         {
             using (var printer = new FakeIppPrinter())
             {
-                var copy = _jobs.Copy("%!PS\nshowpage\n", new TestPrinter(printer.Uri, Vendors.Epson), Pdl.Ps);
+                var copy = _jobs.Copy("%!PS\nshowpage\n", new TestPrinter(printer.Uri, Vendors.Epson), Pdl.Ps3);
                 var options = new PrintOptions { Copies = copies, Sides = sides, Color = color, Finishings = finishings };
 
                 Assert.Equal("42", IppHelper.Print(copy, options, 1));
@@ -71,7 +71,7 @@ namespace ZenmeBex.Tests.Ipp
             using (var printer = new FakeIppPrinter())
             {
                 var job = TestJobs.Uel + "@PJL SET QTY=1\r\n@PJL ENTER LANGUAGE=POSTSCRIPT\r\n%!PS\nshowpage\n";
-                var copy = _jobs.Copy(job, new TestPrinter(printer.Uri, vendor), Pdl.Ps);
+                var copy = _jobs.Copy(job, new TestPrinter(printer.Uri, vendor), Pdl.Ps3);
 
                 IppHelper.Print(copy, new PrintOptions { Copies = 4 }, 1, enableChanger);
 

@@ -74,7 +74,7 @@ namespace ZenmeBex.Tests.Rules
             Assert.True(over.Reject);
             Assert.False(unknown.Reject);
             Assert.True(holder.HasConsumptionCondition(RuleContext.Login));
-            Assert.False(holder.HasConsumptionCondition(RuleContext.Print));
+            Assert.False(holder.HasConsumptionCondition(RuleContext.ReleaseJob));
             Assert.False(holder.HasEstimatedCondition(RuleContext.Login));
         }
 

@@ -52,7 +52,7 @@ namespace ZenmeBex.Tests.Web
                 Assert.Equal(2, copies.Count);
                 Assert.Equal("jn-" + tag, copies[0].User.Credentials.First(e => e.Type == CredentialType.Login).Value);
                 Assert.Equal(JobType.Copy, copies[0].Type);
-                Assert.Equal(CopyState.Accounted, copies[0].State);
+                Assert.Equal(CopyState.Printed, copies[0].State);
                 Assert.Equal(JobState.ProcessedCopied, copies[0].Job.State);
                 var first = copies[0].Id;
                 var accounting = db.Set<Accounting>().Single(e => e.Copy.Id == first);

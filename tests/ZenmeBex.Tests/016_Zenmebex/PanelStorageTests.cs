@@ -171,7 +171,7 @@ namespace ZenmeBex.Tests.Web
                 using (var db = new ZenmeBexDbContext())
                 {
                     var copy = new CopyRepository(db).All(e => e.Device).SingleOrDefault(e => e.Job.Title == title);
-                    if (copy != null && copy.State != CopyState.InProgress || i == 120)
+                    if (copy != null && copy.State != CopyState.Printing || i == 120)
                     {
                         return copy;
                     }

@@ -215,7 +215,7 @@ namespace ZenmeBex.Tests.Web
             ClusterNodeHelper.CurrentNode = node;
             var name = Guid.NewGuid().ToString("N") + ".ps";
             File.WriteAllBytes(Path.Combine(StaticHolder.SpoolerDirectory, name), Latin1.GetBytes(PostScript(1)));
-            var job = new Job { Title = "panel.ps", DataFile = name, Pdl = Pdl.Ps, Owner = db.Users.Find(1L), Source = node, Received = DateTime.Now, State = JobState.Held };
+            var job = new Job { Title = "panel.ps", DataFile = name, Pdl = Pdl.Ps3, Owner = db.Users.Find(1L), Source = node, Received = DateTime.Now, State = JobState.Waiting };
             new JobRepository(db).Update(job);
             return job.Id;
         }
@@ -234,7 +234,7 @@ namespace ZenmeBex.Tests.Web
                 using (var db = new ZenmeBexDbContext())
                 {
                     var copy = new CopyRepository(db).All(e => e.Device).SingleOrDefault(e => e.Job.Id == jobId);
-                    if (copy != null && copy.State != CopyState.InProgress || i == 120)
+                    if (copy != null && copy.State != CopyState.Printing || i == 120)
                     {
                         return copy;
                     }

@@ -51,7 +51,7 @@ namespace ZenmeBex.Tests.Web
                 }
 
                 // IppChecker asks the queue for the job's state every 15 s.
-                var copy = WaitForCopy(jobId, e => e.State != CopyState.InProgress);
+                var copy = WaitForCopy(jobId, e => e.State != CopyState.Printing);
                 Assert.Equal(CopyState.Printed, copy.State);
                 Assert.Equal(JobState.Printed, copy.Job.State);
                 Assert.True(int.Parse(copy.Name) > 0);
@@ -81,9 +81,9 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void TheDeliveryIsDetectedOnTheDeviceAndFieryAlwaysGetsLpr()
         {
-            Assert.Equal(DeliveryType.IppPost, new PrinterInfo(new Device { Ip = "127.0.0.1", Vendor = Vendors.NetworkDevice }).SelectedDelivery);
+            Assert.Equal(DeliveryType.Ipp, new PrinterInfo(new Device { Ip = "127.0.0.1", Vendor = Vendors.NetworkDevice }).SelectedDelivery);
             Assert.Equal(DeliveryType.Lpr, new PrinterInfo(new Device { Ip = "127.0.0.2", Vendor = Vendors.NetworkDevice, DeliveryType = DeliveryType.Ipp }).SelectedDelivery);
-            Assert.Equal(DeliveryType.LprOnly, new PrinterInfo(new Device { Ip = "127.0.0.1", Vendor = Vendors.Fiery, DeliveryType = DeliveryType.Ipp }).SelectedDelivery);
+            Assert.Equal(DeliveryType.Lpr, new PrinterInfo(new Device { Ip = "127.0.0.1", Vendor = Vendors.Fiery, DeliveryType = DeliveryType.Ipp }).SelectedDelivery);
         }
 
         [Fact]
@@ -95,12 +95,12 @@ namespace ZenmeBex.Tests.Web
                 device = NewDevice(db, "Plain printer", "127.0.0.3", true);
             }
             var file = SpoolFile(PostScript(1, "%%DocumentMedia: A4 595 842 80 white ()\n"));
-            var copy = new Copy { Job = new Job { Title = "estimate.ps", DataFile = file, Pdl = Pdl.Ps, Source = new ClusterNode { Type = NodeType.Server } } };
+            var copy = new Copy { Job = new Job { Title = "estimate.ps", DataFile = file, Pdl = Pdl.Ps3, Source = new ClusterNode { Type = NodeType.Server } } };
 
             new EmptyChecker(device).Account(copy);
 
-            Assert.Equal(CopyState.Valid, copy.State);
-            Assert.Equal(JobState.Finished, copy.Job.State);
+            Assert.Equal(CopyState.Printed, copy.State);
+            Assert.Equal(JobState.Printed, copy.Job.State);
             Assert.Equal(new Accounting(PaperFormat.A4, 1, 0, 1, 2), copy.Accountings.Single());
             Assert.Equal(file, copy.Job.DataFile);
         }
@@ -124,7 +124,7 @@ namespace ZenmeBex.Tests.Web
             var owner = new User { Name = "Eva", Surname = "Printer", Department = db.Departments.Find(1L), UpdatedAt = DateTime.Now };
             owner.Credentials.Add(new Credential(CredentialType.Login, "eprinter-" + tag));
             new UserRepository(db).Update(owner);
-            var job = new Job { Title = "release.ps", DataFile = SpoolFile(document), Pdl = Pdl.Ps, Owner = owner, Source = node, Received = DateTime.Now, State = JobState.Held };
+            var job = new Job { Title = "release.ps", DataFile = SpoolFile(document), Pdl = Pdl.Ps3, Owner = owner, Source = node, Received = DateTime.Now, State = JobState.Waiting };
             new JobRepository(db).Update(job);
             return job.Id;
         }

@@ -66,14 +66,14 @@ namespace ZenmeBex.Epson {
         private static CopyState ToZenmeBexState(this State state) {
             switch (state) {
             case State.done:
-                return CopyState.Copied;
+                return CopyState.Printed;
             case State.processing:
             case State.approved:
-                return CopyState.Initialized;
+                return CopyState.Printing;
             case State.aborted:
                 return CopyState.Canceled;
             default:
-                return CopyState.Failed;
+                return CopyState.Error;
             }
         }
 
@@ -88,9 +88,9 @@ namespace ZenmeBex.Epson {
             case JobType.mem_print:
             case JobType.usb_print:
             case JobType.box_print:
-                return ContractJobType.Printing;
+                return ContractJobType.Print;
             case JobType.scan:
-                return ContractJobType.Scanning;
+                return ContractJobType.Scan;
             default:
                 return ContractJobType.Unknown;
             }

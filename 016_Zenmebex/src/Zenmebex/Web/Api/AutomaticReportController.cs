@@ -129,13 +129,13 @@ namespace ZenmeBex.Web.Api {
 			Map(m => m.UserId).Ignore();
 			Map(m => m.DeviceId).Ignore();
 
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Day, m => m.Date);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.User, m => m.Login);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.User, m => m.Name);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Department || GroupBy == Contracts.Enums.GroupReportBy.User, m => m.Department);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Device, m => m.DeviceName);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Location || GroupBy == Contracts.Enums.GroupReportBy.Device, m => m.Location);
-			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Project, m => m.Project);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Days, m => m.Date);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Users, m => m.Login);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Users, m => m.Name);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Departments || GroupBy == Contracts.Enums.GroupReportBy.Users, m => m.Department);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Devices, m => m.DeviceName);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Locations || GroupBy == Contracts.Enums.GroupReportBy.Devices, m => m.Location);
+			AddMap(GroupBy == Contracts.Enums.GroupReportBy.Projects, m => m.Project);
 
 			Map(m => m.Ip).Ignore();
 			Map(m => m.Format).Ignore();

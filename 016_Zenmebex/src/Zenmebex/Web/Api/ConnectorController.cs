@@ -43,9 +43,9 @@ namespace ZenmeBex.Web.Api
             bool shared = Helpers.StaticHolder.Configuration.Print.UseSharedSpooler;
             foreach (Destination connector in connectors) {
                 if (connector.Type == DestinationTypes.PopPrint) {      // PopPrint
-                    int count = JobRepo.Available(shared).Count(e => e.Queue.Id == connector.Id && e.State == JobState.Reserved);
+                    int count = JobRepo.Available(shared).Count(e => e.Queue.Id == connector.Id && e.State == JobState.DestinationSelected);
                     if (count > 0) {
-                        result.Add(new PrintDirectory() { Id = connector.Id, Name = connector.Name, Count = count, State = JobState.Reserved });
+                        result.Add(new PrintDirectory() { Id = connector.Id, Name = connector.Name, Count = count, State = JobState.DestinationSelected });
                     }
                 } else if (showConnectors && DestinationTypesHelper.IsVisibleOnTerminal(connector.Type)) {
                     result.Add(new PrintDirectory() { Id = connector.Id, Name = connector.Name, State = JobState.Unknown });

@@ -63,7 +63,7 @@ namespace ZenmeBex.Web.Api
                 User = owner,
                 Started = log.Started == default(System.DateTime) ? log.Finished : log.Started,
                 Finished = log.Finished,
-                State = log.State == CopyState.NotAccounted ? CopyState.Accounted : log.State,
+                State = log.State == CopyState.Printing ? CopyState.Printed : log.State,
                 Project = project,
                 Job = new Job()
                 {

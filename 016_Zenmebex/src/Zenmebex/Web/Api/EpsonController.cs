@@ -251,7 +251,7 @@ namespace ZenmeBex.Web.Api
                 bool useSharedSpooler = StaticHolder.Configuration.Print.UseSharedSpooler;
                 // If the user has ready jobs and the device allows printing, the print-all prompt
                 // comes up. This returns early, so no CardLogin event is logged on this path.
-                if (_jobRepo.Get(useSharedSpooler, user, JobState.Ready).Count() > 0 && handshake.Device.AllowPrint())
+                if (_jobRepo.Get(useSharedSpooler, user, JobState.Waiting).Count() > 0 && handshake.Device.AllowPrint())
                 {
                     handshake.State = AuthenticationState.PrintAllPrompt;
                     return;

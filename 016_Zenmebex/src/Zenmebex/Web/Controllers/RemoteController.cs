@@ -30,7 +30,7 @@ namespace ZenmeBex.Web.Controllers
                 {
                     copy.Name = IppHelper.Print(copy, options, this.RetriesCount, true);
                 }
-                else if (type == DeliveryType.LPR)
+                else if (type == DeliveryType.Lpr)
                 {
                     LprWrapper.Print(copy, options, true);
                 }

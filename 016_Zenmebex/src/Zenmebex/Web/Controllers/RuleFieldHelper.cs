@@ -15,16 +15,16 @@ namespace ZenmeBex.Web.Controllers
             // Unlisted fields keep an empty key and are passed to the translator as is.
             switch (field)
             {
-                case Field.User:
+                case Field.UserId:
                     fieldId = "User";
                     break;
-                case Field.Device:
+                case Field.DeviceId:
                     fieldId = "Device";
                     break;
-                case Field.Department:
+                case Field.DepartmentId:
                     fieldId = "Department";
                     break;
-                case Field.Group:
+                case Field.GroupsId:
                     fieldId = "User's group";
                     break;
                 case Field.Login:
@@ -33,11 +33,11 @@ namespace ZenmeBex.Web.Controllers
                 case Field.JobTitle:
                     fieldId = "Job title";
                     break;
-                // The key for JobFormat is "JobType", which need not match the enum name.
-                case Field.JobFormat:
+                // The key for JobType is "JobType".
+                case Field.JobType:
                     fieldId = "JobType";
                     break;
-                case Field.Pages:
+                case Field.PagesNumber:
                     fieldId = "Number of pages";
                     break;
             }

@@ -94,7 +94,7 @@ namespace ZenmeBex.Web.Helpers
                             .FirstOrDefault(e => e.Name == deviceId && e.Device.Id == this.Device.Id);
                         if (dbState != null)
                         {
-                            if (dbState.State == CopyState.Processing)
+                            if (dbState.State == CopyState.Printing)
                             {
                                 AccountCopy(job, dbState, currentRepo);
                             }
@@ -195,7 +195,7 @@ namespace ZenmeBex.Web.Helpers
             }
             
 			dbState.Finished = log.Finished;
-			dbState.State = CopyState.Accounted; // Also Copy could be skipped because it's not over!!
+			dbState.State = CopyState.Printed; // Also Copy could be skipped because it's not over!!
 
 			if (dbState.Job.State == JobState.Processing)
 			{

@@ -47,9 +47,9 @@ namespace ZenmeBex.Web.Helpers
 
         public void Account(Copy copy)
         {
-            copy.State = CopyState.Valid;
+            copy.State = CopyState.Printed;
             // The copy and job are marked done whether or not accounting succeeds.
-            copy.Job.State = JobState.Finished;
+            copy.Job.State = JobState.Printed;
 
             // Offline accounting needs both accounting turned on for the device and a vendor that
             // allows it.

@@ -80,7 +80,7 @@ namespace ZenmeBex.Web.Helpers
                             var dbState = currentRepo.All().FirstOrDefault(e => e.Id == printedJob.Id);
                             if (dbState != null)
                             {
-                                if (dbState.State == Contracts.Enums.CopyState.Pending) // copy is not already accounted
+                                if (dbState.State == Contracts.Enums.CopyState.Printing) // copy is not already accounted
                                 {
                                     AccountCopy(log, dbState, currentRepo);
                                 }
@@ -123,9 +123,9 @@ namespace ZenmeBex.Web.Helpers
                     accounting.ApplyPricelist(this.Device.PriceList);
             }
             dbState.Finished = log.Finished;
-            dbState.State = Contracts.Enums.CopyState.Finished;
+            dbState.State = Contracts.Enums.CopyState.Printed;
             if (dbState.Job.State == JobState.CopyPrintPending)
-                dbState.Job.State = JobState.Finished;
+                dbState.Job.State = JobState.Printed;
 
             currentRepo.Update(dbState);
         }

@@ -61,20 +61,20 @@ namespace ZenmeBex.Web.Helpers {
                     _log.Trace(data);
                     IppHeader header = data.Headers.FirstOrDefault(e => e.Name == "job-state");
                     // A response without a job-state attribute is treated as finished.
-                    CopyState jobState = CopyState.Finished;
+                    CopyState jobState = CopyState.Printed;
                     if (header != null) {
                         // Only the first value of the job-state attribute is read.
                         jobState = CopyStateHelper.ParseIpp(header.Values[0]);
                     }
                     _log.Trace("Job state: {0}", jobState);
-                    if (jobState != CopyState.InProgress) {
+                    if (jobState != CopyState.Printing) {
                         var update = IppCopyRepository.Get(copy.Id);
                         update.Finished = DateTime.Now;
                         update.State = jobState;
 
                         // Page estimation runs only for successfully finished jobs on Lexmark
                         // devices with accounting enabled.
-                        if (jobState == CopyState.Finished && Device.Vendor == Vendors.Lexmark && Device.UseAccounting) {
+                        if (jobState == CopyState.Printed && Device.Vendor == Vendors.Lexmark && Device.UseAccounting) {
                             var tmp = update.Job.DataFile;
                             ZenmeBex.Analyzer.JobAnalyzer jAnalyzer;
                             if (StaticHolder.Configuration.Print.UsePreviewAnalyzer) {

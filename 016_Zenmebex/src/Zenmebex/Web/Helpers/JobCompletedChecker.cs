@@ -128,7 +128,7 @@ namespace ZenmeBex.Web.Helpers {
         }
 
         /// <summary>
-        /// Drops copies whose stored state is no longer InProgress, for example because another
+        /// Drops copies whose stored state is no longer Printing, for example because another
         /// checker already recorded them.
         /// </summary>
         private void TryRemoveAccounted() {
@@ -139,7 +139,7 @@ namespace ZenmeBex.Web.Helpers {
             
                 foreach (var copy in copies) {
                     var fr = _copyRepo.Get(copy.Id);
-                    if (fr.State != Contracts.Enums.CopyState.InProgress) {
+                    if (fr.State != Contracts.Enums.CopyState.Printing) {
                         _log.Trace("Copy {0} has been assumed as accounted by another checker.", copy.Id);
                         toRemove.Add(copy);
                     }

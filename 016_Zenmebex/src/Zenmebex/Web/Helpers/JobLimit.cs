@@ -188,7 +188,7 @@ namespace ZenmeBex.Web.Helpers
                     {
                         var name = jobId.Substring(jobId.IndexOf(":", StringComparison.InvariantCulture)+1);
                         var copy = copyRepository.All(e => e.User).OrderByDescending(e => e.Id)
-                            .FirstOrDefault(e => e.Name == name && e.Device.Id == device.Id && e.State == CopyState.Created);
+                            .FirstOrDefault(e => e.Name == name && e.Device.Id == device.Id && e.State == CopyState.Printing);
 
                         if (copy != null)
                         {
@@ -238,7 +238,7 @@ namespace ZenmeBex.Web.Helpers
                         Device = _session.Device,
                         JobType = JobTypeHelper.Parse(jobType),
                         Consumption =
-                            RuleHolder.Instance.HasConsumptionCondition(RuleContext.Print) ? userRepository.GetMonthConsumption(user) : Consumption.Empty,
+                            RuleHolder.Instance.HasConsumptionCondition(RuleContext.ReleaseJob) ? userRepository.GetMonthConsumption(user) : Consumption.Empty,
                         Accountings = accountingList
                     };
 

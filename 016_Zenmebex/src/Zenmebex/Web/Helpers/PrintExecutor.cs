@@ -36,7 +36,7 @@ namespace ZenmeBex.Web.Helpers
                     var shared = StaticHolder.Configuration.Print.UseSharedSpooler; 
                     // Held jobs are printed oldest first, in order of receipt. When there are
                     // none, nothing is logged or sent.
-                    var jobs = uow.JobRepo.Get(shared, user, JobState.Held).OrderBy(j => j.Received).ToList();
+                    var jobs = uow.JobRepo.Get(shared, user, JobState.Waiting).OrderBy(j => j.Received).ToList();
                     if (jobs.Count > 0)
                     {
                         Log.Info("Print all jobs ({0}) for user {1} on device {2}", jobs.Count, user.UserName, device);

@@ -256,7 +256,7 @@ namespace ZenmeBex.Web.Helpers
                 Job = job,
                 User = User,
                 Started = DateTime.Now,
-                State = CopyState.Queued,
+                State = CopyState.Printing,
                 Type = JobType.Copy,
                 Project = project
             };
@@ -273,7 +273,7 @@ namespace ZenmeBex.Web.Helpers
 
             if (_context.Reject)
             {
-                copy.State = CopyState.Cancelled;
+                copy.State = CopyState.Canceled;
                 copy.Reason = "Rejected by Rule Based Engine";
                 copy.Job.State = JobState.Cancelled;
                 CopyRepo.Update(copy);
@@ -308,7 +308,7 @@ namespace ZenmeBex.Web.Helpers
             // OnFail removes it.
             checker.Prepare(copy);
 
-            if (printer.SelectedDelivery == Contracts.Enums.DeliveryType.HTTPS)
+            if (printer.SelectedDelivery == Contracts.Enums.DeliveryType.Ws)
             {
                 // An empty or null id from the HTTPS delivery counts as failure.
                 string id = XeroxProxy.DeliverPrintJob(device, copy, _context.PrintOptions);
@@ -379,7 +379,7 @@ namespace ZenmeBex.Web.Helpers
                     return;
                 }
 
-                if (printer.SelectedDelivery == Contracts.Enums.DeliveryType.LPR)
+                if (printer.SelectedDelivery == Contracts.Enums.DeliveryType.Lpr)
                 {
                     try
                     {

@@ -28,34 +28,34 @@ namespace ZenmeBex.Web.Helpers
 
         /// <summary>
         /// The order of checks sets precedence: the Xerox print service first (probing the device),
-        /// then IPP (probing the device), then LPR. Explicit LprOnly is honoured only when the
+        /// then IPP (probing the device), then LPR. Explicit Lpr is honoured only when the
         /// earlier probes do not apply.
         /// </summary>
         private void DetectDeliveryType()
         {
-            if ((Device.DeliveryType == DeliveryType.AutoDetection || Device.DeliveryType == DeliveryType.XeroxPrintService)
+            if ((Device.DeliveryType == DeliveryType.Auto || Device.DeliveryType == DeliveryType.Ws)
                 && Device.Vendor == Vendors.Xerox && XeroxProxy.CheckPrintService(Device))
             {
-                SelectedDelivery = DeliveryType.XeroxPrintService;
+                SelectedDelivery = DeliveryType.Ws;
             }
-            else if ((Device.DeliveryType == DeliveryType.AutoDetection || Device.DeliveryType.SupportsIpp())
+            else if ((Device.DeliveryType == DeliveryType.Auto || Device.DeliveryType.SupportsIpp())
                 && IppHelper.IsIppEnabeld(Device))
             {
-                SelectedDelivery = Device.PreferSsl ? DeliveryType.IppPostSsl : DeliveryType.IppPost;
+                SelectedDelivery = Device.PreferSsl ? DeliveryType.Ipps : DeliveryType.Ipp;
             }
-            else if (Device.DeliveryType == DeliveryType.LprOnly)
+            else if (Device.DeliveryType == DeliveryType.Lpr)
             {
-                SelectedDelivery = DeliveryType.LprOnly;
+                SelectedDelivery = DeliveryType.Lpr;
             }
             else
             {
                 SelectedDelivery = DeliveryType.Lpr;
             }
-            // Fiery devices always end up on LprOnly, overriding whatever was detected above,
+            // Fiery devices always end up on Lpr, overriding whatever was detected above,
             // including an explicit IPP setting.
             if (Device.Vendor == Vendors.Fiery)
             {
-                SelectedDelivery = DeliveryType.LprOnly;
+                SelectedDelivery = DeliveryType.Lpr;
             }
             _log.Trace("Detected job delivery {0} on device {1}", SelectedDelivery, Device);
         }

@@ -48,14 +48,14 @@ namespace ZenmeBex.Web.Helpers
                             Parameters = { Primitive(cond.Value) }
                         };
                         break;
-                    case Field.Title:
+                    case Field.JobTitle:
                         condition = new CodeMethodInvokeExpression
                         {
                             Method = new CodeMethodReferenceExpression(InnerProperty(ThisProperty("Job"), "Title"), CreateMethodForString(cond.Operator)),
                             Parameters = { Primitive(cond.Value) }
                         };
                         break;
-                    case Field.NumberOfPages:
+                    case Field.PagesNumber:
                         condition = new CodeBinaryOperatorExpression
                         {
                             Left = ThisMethod("Pages", Primitive(cond.Field1), Primitive(cond.Field2)),
@@ -63,7 +63,7 @@ namespace ZenmeBex.Web.Helpers
                             Right = Primitive(Int32.Parse(cond.Value))
                         };
                         break;
-                    case Field.AccountingAmount:
+                    case Field.Consumption:
                         condition = new CodeBinaryOperatorExpression
                         {
                             Left = ThisMethod("CurrentConsumption", Primitive(cond.Field1)),
@@ -71,7 +71,7 @@ namespace ZenmeBex.Web.Helpers
                             Right = Primitive(Decimal.Parse(cond.Value))
                         };
                         break;
-                    case Field.EstimateAmount:
+                    case Field.Estimate:
                         condition = new CodeBinaryOperatorExpression
                         {
                             Left = ThisMethod("EstimateConsumption", Primitive(cond.Field1)),
@@ -79,11 +79,11 @@ namespace ZenmeBex.Web.Helpers
                             Right = Primitive(Decimal.Parse(cond.Value))
                         };
                         break;
-                    case Field.AllPassJob:
-                        // Enum.Parse throws when the value is not a JobType name. Excluded wraps
+                    case Field.JobType:
+                        // Enum.Parse throws when the value is not a JobType name. Not wraps
                         // the test as (JobType == value) == false.
                         CodeExpression ce = Equals(ThisProperty("JobType"), EnumField((JobType)Enum.Parse(typeof(JobType), cond.Value)));
-                        if (cond.Operator == Operator.Excluded)
+                        if (cond.Operator == Operator.Not)
                         {
                             ce = Equals(ce, Primitive(false));
                         }
@@ -119,9 +119,9 @@ namespace ZenmeBex.Web.Helpers
         private static CodeExpression CreateEntityExpression(Condition cond)
         {
             var invoke = new CodeMethodInvokeExpression();
-            // Match means IsOneOf, and every other operator means IsNotOneOf. Each selected id
+            // Is means IsOneOf, and every other operator means IsNotOneOf. Each selected id
             // becomes one argument.
-            string method = cond.Operator == Operator.Match ? "IsOneOf" : "IsNotOneOf";
+            string method = cond.Operator == Operator.Is ? "IsOneOf" : "IsNotOneOf";
             invoke.Method = new CodeMethodReferenceExpression(ThisProperty(CreateEntityName(cond.Identifier)), method);
 
             foreach (long id in cond.Entities)
@@ -140,14 +140,14 @@ namespace ZenmeBex.Web.Helpers
 
         private static string CreateMethodForString(Operator oper)
         {
-            // Regex maps to the member Match, and any operator not listed maps to Equals.
+            // Matches maps to the member Match, and any operator not listed maps to Equals.
             switch (oper)
             {
                 case Operator.Contains:
                     return "Contains";
                 case Operator.StartsWith:
                     return "StartsWith";
-                case Operator.Regex:
+                case Operator.Matches:
                     return "Match";
                 default:
                     return "Equals";
@@ -161,9 +161,9 @@ namespace ZenmeBex.Web.Helpers
             {
                 case Operator.GreaterOrEqual:
                     return CodeBinaryOperatorType.ValueEquality;
-                case Operator.Greater:
+                case Operator.GreaterThan:
                     return CodeBinaryOperatorType.GreaterThan;
-                case Operator.Less:
+                case Operator.LessThan:
                     return CodeBinaryOperatorType.LessThan;
                 default:
                     return CodeBinaryOperatorType.ValueEquality;
@@ -181,17 +181,17 @@ namespace ZenmeBex.Web.Helpers
 
             switch (action.Identifier)
             {
-                case Actions.SetPrintOptionsColor:
+                case Actions.ForceBw:
                     assign.Left = InnerProperty(ThisProperty("PrintOptions"), "Color");
-                    // The color action always sets Bichrome, and the sides action below always
-                    // sets TwoSidedPortrait, whatever the action's values.
-                    assign.Right = EnumField(ColorOption.Bichrome);
+                    // The color action always sets Monochrome, and the sides action below always
+                    // sets TwoSidedLongEdge, whatever the action's values.
+                    assign.Right = EnumField(ColorOption.Monochrome);
                     break;
-                case Actions.SetPrintOptionsSides:
+                case Actions.ForceDuplex:
                     assign.Left = InnerProperty(ThisProperty("PrintOptions"), "Sides");
-                    assign.Right = EnumField(SidesOption.TwoSidedPortrait);
+                    assign.Right = EnumField(SidesOption.TwoSidedLongEdge);
                     break;
-                case Actions.Reject:
+                case Actions.RejectOperation:
                     assign.Left = ThisProperty("Reject");
                     assign.Right = Primitive(true);
                     break;
@@ -207,10 +207,10 @@ namespace ZenmeBex.Web.Helpers
                     assign.Left = ThisProperty("SavePreview");
                     assign.Right = Primitive(action.LongValue);
                     break;
-                case Actions.SendMail:
+                case Actions.SendEmail:
                     rule = new RuleStatementAction(ThisMethod("SendEmail", Primitive(action.StringValue), Primitive(action.StringValue2)));
                     break;
-                case Actions.SendMailFrom:
+                case Actions.SendEmail2:
                     rule = new RuleStatementAction(ThisMethod("SendEmail", Primitive(action.StringValue), Primitive(action.StringValue2), Primitive(action.StringValue3)));
                     break;
                 default:
@@ -238,7 +238,7 @@ namespace ZenmeBex.Web.Helpers
         }
 
         /// <summary>
-        /// Refers to the enum member by its type and name, for example ColorOption.Bichrome.
+        /// Refers to the enum member by its type and name, for example ColorOption.Monochrome.
         /// </summary>
         private static CodeExpression EnumField(Enum value)
         {

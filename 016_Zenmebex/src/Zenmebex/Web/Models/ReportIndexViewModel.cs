@@ -93,11 +93,11 @@ namespace ZenmeBex.Web.Models
             {
                 switch (GroupBy)
                 {
-                    case GroupReportBy.Department: return "Department";
-                    case GroupReportBy.Location: return "Location";
-                    case GroupReportBy.User: return "Login";
-                    case GroupReportBy.Day: return "XDate";
-                    case GroupReportBy.Project: return "Project";
+                    case GroupReportBy.Departments: return "Department";
+                    case GroupReportBy.Locations: return "Location";
+                    case GroupReportBy.Users: return "Login";
+                    case GroupReportBy.Days: return "XDate";
+                    case GroupReportBy.Projects: return "Project";
                     default: return "DeviceName";
                 }
             }
@@ -275,7 +275,7 @@ namespace ZenmeBex.Web.Models
             From = DateTime.Now.AddDays(-7);
             To = DateTime.Now;
             Department = new SearchInfo();
-            GroupBy = GroupReportBy.Device;
+            GroupBy = GroupReportBy.Devices;
         }
 
         /// <summary>

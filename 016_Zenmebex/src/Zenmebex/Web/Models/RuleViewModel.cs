@@ -27,7 +27,7 @@ namespace ZenmeBex.Web.Models
 
         public RuleViewModel(TranslateHandler onTranslate)
         {
-            Context = RuleContext.Process;
+            Context = RuleContext.BeforePrint;
             Rules = new Dictionary<RuleContext, IList<RuleWrapper>>();
             OnTranslate = onTranslate;
         }

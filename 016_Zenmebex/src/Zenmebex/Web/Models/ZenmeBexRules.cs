@@ -17,12 +17,12 @@ namespace ZenmeBex.Web.Models
         public static IDictionary<Field, string> Mapping = new Dictionary<Field, string>
         {
             {Field.UserId, "userCondition"},
-            {Field.LoginName, "loginCondition"},
-            {Field.GroupId, "groupCondition"},
+            {Field.Login, "loginCondition"},
+            {Field.GroupsId, "groupCondition"},
             {Field.DepartmentId, "deptCondition"},
-            {Field.Device, "deviceCondition"},
-            {Field.JobOwner, "jobCondition"},
-            {Field.Pages, "pagesCondition"},
+            {Field.DeviceId, "deviceCondition"},
+            {Field.JobTitle, "jobCondition"},
+            {Field.PagesNumber, "pagesCondition"},
             {Field.JobType, "jobTypeCondition" },
             {Field.Consumption, "consumptionCondition" },
             {Field.Estimate, "estimateCondition" }
@@ -58,12 +58,12 @@ namespace ZenmeBex.Web.Models
         {
             {Actions.ForceBw, "forceBw"},
             {Actions.ForceDuplex, "forceDuplex"},
-            {Actions.Reject, "rejectOperation"},
+            {Actions.RejectOperation, "rejectOperation"},
             {Actions.PrintAll, "printAll"},
             {Actions.RedirectToDevice, "redirectToDevice"},
             {Actions.SavePreview, "savePreview" },
             {Actions.SendEmail, "sendEmail" },
-            {Actions.SendEmailExtended, "sendEmail2" }
+            {Actions.SendEmail2, "sendEmail2" }
         };
 
         public Actions Id { get; set; }
@@ -322,7 +322,7 @@ namespace ZenmeBex.Web.Models
 
         /// <summary>
         /// Returns null when a loader finds nothing, through the ?. operator. Fields without a
-        /// loader, such as LoginName or Pages, get an "unknown object" text instead.
+        /// loader, such as Login or PagesNumber, get an "unknown object" text instead.
         /// </summary>
         private string LoadName(Field type, long id)
         {
@@ -332,9 +332,9 @@ namespace ZenmeBex.Web.Models
                     return _model.OnLoadUser(id)?.UserName;
                 case Field.DepartmentId:
                     return _model.OnLoadDepartment(id)?.Title;
-                case Field.Device:
+                case Field.DeviceId:
                     return _model.OnLoadDevice(id)?.Name;
-                case Field.GroupId:
+                case Field.GroupsId:
                     return _model.OnLoadGroup(id)?.Name;
                 case Field.DestinationId:
                     return _model.OnLoadDestination(id)?.Name;
@@ -378,7 +378,7 @@ namespace ZenmeBex.Web.Models
                 // The assigned literal must be boxed as a long; an int literal makes this unboxing
                 // throw.
                 var id = (long)((System.CodeDom.CodePrimitiveExpression)value.Right).Value;
-                var name = LoadName(Field.Device, id);
+                var name = LoadName(Field.DeviceId, id);
                 return string.Format("{0} '{1}'", __("Redirect to device"), name);
                 
             }
@@ -457,7 +457,7 @@ namespace ZenmeBex.Web.Models
                 case "IsOneOf":
                 case "IsNotOneOf":
                     condition.Values = new Dictionary<long, string>();
-                    condition.Operator = expression.Method.MethodName.Contains("Not") ? Operator.IsNot : Operator.IsOneOf;
+                    condition.Operator = expression.Method.MethodName.Contains("Not") ? Operator.Not : Operator.Is;
                     foreach (System.CodeDom.CodePrimitiveExpression parameter in expression.Parameters)
                     {
                         // This uses the same long/int unboxing as LoadNames. Duplicate ids are
@@ -475,7 +475,7 @@ namespace ZenmeBex.Web.Models
                     condition.Value = FormatExpression(expression.Parameters[0], true);
                     break;
                 case "Match":
-                    condition.Operator = Operator.Match;
+                    condition.Operator = Operator.Matches;
                     condition.Value = FormatExpression(expression.Parameters[0], true);
                     break;
                 case "StartsWith":
@@ -487,7 +487,7 @@ namespace ZenmeBex.Web.Models
                     condition.Value = FormatExpression(expression.Parameters[0], true);
                     break;
                 case "Pages":
-                    condition.Id = Field.Pages;
+                    condition.Id = Field.PagesNumber;
                     condition.Field1 = FormatExpression(expression.Parameters[0], true);
                     condition.Field2 = FormatExpression(expression.Parameters[1], true);
                     break;
@@ -546,9 +546,9 @@ namespace ZenmeBex.Web.Models
                     {
                         // This is the same "(a == b) == false" unwrapping as in
                         // ParseBinaryOperator. The editor receives the inner comparison with
-                        // Operator.IsNot instead of Operator.Equal.
+                        // Operator.Not instead of Operator.Equal.
                         expression = (System.CodeDom.CodeBinaryOperatorExpression)expression.Left;
-                        operatorType = Operator.IsNot;
+                        operatorType = Operator.Not;
                     }
 
                     // ParseSingleCondition returns null for left sides it does not recognise,
@@ -601,7 +601,7 @@ namespace ZenmeBex.Web.Models
                         action.Id = ZenmeBex.Rules.Actions.ForceDuplex;
                         break;
                     case "this.Reject = True":
-                        action.Id = ZenmeBex.Rules.Actions.Reject;
+                        action.Id = ZenmeBex.Rules.Actions.RejectOperation;
                         break;
                     case "this.PrintAll = True":
                         action.Id = ZenmeBex.Rules.Actions.PrintAll;
@@ -615,7 +615,7 @@ namespace ZenmeBex.Web.Models
                                     ((System.CodeDom.CodeAssignStatement)((RuleStatementAction)ruleAction).CodeDomStatement)
                                         .Right).Value;
                             action.LongValue = (long)longValue;
-                            action.StringValue = LoadName(Field.Device, action.LongValue);
+                            action.StringValue = LoadName(Field.DeviceId, action.LongValue);
                         }
                         else if (codeString.StartsWith("this.SavePreview"))
                         {
@@ -643,7 +643,7 @@ namespace ZenmeBex.Web.Models
                                 // The presence of a recipient parameter switches the kind to
                                 // SendEmailExtended. Unlike subject and body, this value has no
                                 // null guard.
-                                action.Id = ZenmeBex.Rules.Actions.SendEmailExtended;
+                                action.Id = ZenmeBex.Rules.Actions.SendEmail2;
                                 action.StringValue3 =
                                     ((System.CodeDom.CodePrimitiveExpression)methodInvoke.Parameters[2]).Value
                                         .ToString();

@@ -112,7 +112,7 @@ namespace ZenmeBex.Web.Tasks
             }
 
             sw.Start();
-            var jobsToDelete = jobRepository.All().Where(e => (e.State == JobState.Printing || e.State == JobState.Printed) 
+            var jobsToDelete = jobRepository.All().Where(e => (e.State == JobState.Processing || e.State == JobState.Printed) 
                                                          && e.Received < minPrinted 
                                                          && (e.Source == null 
                                                                 || e.Source.Id == ClusterNodeHelper.CurrentNode.Id))
@@ -125,14 +125,14 @@ namespace ZenmeBex.Web.Tasks
                 jobsDeleted++;
                 if (job.State == JobState.Printed)
                 {
-                    var copies = copyRepository.GetForJob(job).Where(e => e.State == CopyState.NotAccounted).OrderBy(e => e.Started).ToList();
+                    var copies = copyRepository.GetForJob(job).Where(e => e.State == CopyState.Printing).OrderBy(e => e.Started).ToList();
                     deleteJob = copies.Count > 0 || job.Received < maxPrintedHard;
                     foreach (var copy in copies)
                     {
                         deleteJob = true;
                         if ((DateTime.Now - copy.Started).Days > 1)
                         {
-                            copy.State = CopyState.Broken;
+                            copy.State = CopyState.Error;
                             copy.Reason = "No accounting info after day.";
                             copyRepository.Update(copy);
                         }

@@ -30,7 +30,7 @@ namespace ZenmeBex.Web.hp
                 {
                     Device = new Device() { Ip = serverContextId },
                     Finished = data.jobInfo.jobDoneTimestamp.time,
-                    Type = JobType.PRINTING
+                    Type = JobType.Print
                 };
 
                 if (data.driverInfo != null)
@@ -44,7 +44,7 @@ namespace ZenmeBex.Web.hp
                 if (data.jobInfo.jobDataSource == OXPd.Domain.Job.JobDataSource.SOURCE_LOCAL_COPY)
                 {
                     if (String.IsNullOrEmpty(data.jobInfo.applicationName) || data.jobInfo.applicationName.Contains("Copy")) {
-                        copy.Type = JobType.COPYING;
+                        copy.Type = JobType.Copy;
                     }
                 }
 
@@ -98,7 +98,7 @@ namespace ZenmeBex.Web.hp
                     {
                         Device = new Device() { Ip = serverContextId },
                         Finished = data.jobInfo.jobDoneTimestamp.time,
-                        Type = JobType.SCANNING
+                        Type = JobType.Scan
                     };
 
                     // Scan jobs take the owner only from extendedUserInfo, with no driver
@@ -152,9 +152,9 @@ namespace ZenmeBex.Web.hp
             switch (status)
             {
                 default:
-                    return CopyState.Success;
+                    return CopyState.Printed;
                 case OXPd.Domain.Job.JobDoneStatus.DONE_FAILED:
-                    return CopyState.Failed;
+                    return CopyState.Error;
                 case OXPd.Domain.Job.JobDoneStatus.DONE_CANCELED:
                     return CopyState.Canceled;
             }
@@ -198,7 +198,7 @@ namespace ZenmeBex.Web.hp
 
                 default:
                     Log.Warn("Unknown media size: {0}", mediaSizeId);
-                    return PaperFormat.UNKNOWN;
+                    return PaperFormat.Unknown;
 
             }
         }

@@ -193,7 +193,7 @@ namespace ZenmeBex.Web.hp
                             {
                                 bool useSharedSpooler = StaticHolder.Configuration.Print.UseSharedSpooler;
                                 JobRepository jobRepo = new JobRepository(db, true);
-                                int ready = jobRepo.Get(useSharedSpooler, user, JobState.Ready).Count();
+                                int ready = jobRepo.Get(useSharedSpooler, user, JobState.Waiting).Count();
                                 if(ready > 0)
                                 {
                                     auth.State = AuthenticationState.PrintAllPrompt;

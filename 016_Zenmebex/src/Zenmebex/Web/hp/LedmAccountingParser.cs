@@ -24,7 +24,7 @@ namespace ZenmeBex.Web.hp
                     {
                         Device = new Device { Ip = serverContextId },
                         Finished = data.Statistics.Processing.DateTimeAtCompleted,
-                        Type = JobType.HpPrinted,
+                        Type = JobType.Print,
                     };
                 if (data.Source != null)
                 {
@@ -38,7 +38,7 @@ namespace ZenmeBex.Web.hp
                 {
                     if (string.IsNullOrEmpty(data.Source.Client.Application) || data.Source.Client.Application.Contains("Copy"))
                     {
-                        copy.Type = JobType.HpCopy;
+                        copy.Type = JobType.Copy;
                     }
 
                 }
@@ -67,7 +67,7 @@ namespace ZenmeBex.Web.hp
                     {
                         Device = new Device { Ip = serverContextId },
                         Finished = data.Statistics.Processing.DateTimeAtCompleted,
-                        Type = JobType.HpScanned,
+                        Type = JobType.Scan,
                     };
                     if (data.Source.Client != null)
                     {

@@ -619,7 +619,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                 {
                     output.Copies = options.Copies.ToString();
                 }
-                if (options.Color != ColorOption.Auto)
+                if (options.Color != ColorOption.NotSelected)
                 {
                     output.ColorEffectsType = PrintOptionsHelper.ToXeroxWs(options.Color);
                 }
@@ -627,7 +627,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                 {
                     output.Sides = PrintOptionsHelper.ToXeroxWs(options.Sides);
                 }
-                if (options.Finishings != FinishingOption.Auto)
+                if (options.Finishings != FinishingOption.NotSelected)
                 {
                     output.Finishings = new CTFinishings();
                     switch (options.Finishings)

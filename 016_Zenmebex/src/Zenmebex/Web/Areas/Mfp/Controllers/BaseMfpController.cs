@@ -326,7 +326,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 					case DisplaySettings.ScanOnly:
 						return Scan;
 					case DisplaySettings.Auto:
-						var printJobs = LoggedUser != null ? JobRepository.Get(StaticHolder.Configuration.Print.UseSharedSpooler, LoggedUser, JobState.Printing).Count() : 0;
+						var printJobs = LoggedUser != null ? JobRepository.Get(StaticHolder.Configuration.Print.UseSharedSpooler, LoggedUser, JobState.Processing).Count() : 0;
 						if (printJobs <= 0)
 						{
 							return Scan;

@@ -47,7 +47,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			if (System.IO.File.Exists(copy.Job.SpoolerPath()))
 			{
 				// prevent duplicite printing
-				copy.Job.State = JobState.Printing;
+				copy.Job.State = JobState.Processing;
 				CopyRepository.Update(copy);
 				_log.Trace("Requesting data for copy {0} ({1})", copy.Job.Title, id);
 				return File(copy.Job.SpoolerPath(), "application/octet-stream");

@@ -79,8 +79,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 {
                     directories.Add(new PrintDirectory
                     {
-                        State = JobState.Prepared,
-                        Name = JobState.Prepared.ToString()
+                        State = JobState.Waiting,
+                        Name = JobState.Waiting.ToString()
                     });
                     directories.Add(new PrintDirectory
                     {

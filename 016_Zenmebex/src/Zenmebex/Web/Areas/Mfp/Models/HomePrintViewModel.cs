@@ -41,9 +41,9 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
 
         public HomePrintViewModel()
         {
-            Connector = JobState.Ready;
-            ForceColor = ColorOption.Default;
-            ForceSides = SidesOption.Default;
+            Connector = JobState.Waiting;
+            ForceColor = ColorOption.NotSelected;
+            ForceSides = SidesOption.NotSelected;
             Finishing = FinishingOption.None;
         }
 

@@ -52,8 +52,8 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
 
         public StorageViewModel()
         {
-            ForceColor = ColorOption.Default;
-            ForceSides = SidesOption.Default;
+            ForceColor = ColorOption.NotSelected;
+            ForceSides = SidesOption.NotSelected;
             Finishing = FinishingOption.None;
         }
 

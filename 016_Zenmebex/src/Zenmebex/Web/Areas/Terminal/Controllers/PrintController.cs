@@ -32,7 +32,7 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
 
             if (!StaticHolder.Configuration.Print.DisableQueues)
             {
-                connectors.Add(new Destination { Id = -1, Type = DestinationTypes.Spooler, Name = __(JobState.Ready) });
+                connectors.Add(new Destination { Id = -1, Type = DestinationTypes.Spooler, Name = __(JobState.Waiting) });
                 connectors.Add(new Destination { Id = -2, Type = DestinationTypes.Spooler, Name = __(JobState.Stop) });
             }
 
