@@ -1620,7 +1620,7 @@ WriteLiteral("</span></a>\r\n                </li>\r\n                <!--\r\n  
 
 WriteLiteral("\" aria-haspopup=\"true\">\r\n                  <a href=\"");
 
-            Write(Url.Action("ShowLog", "Diagnostic", new { logType = LogType.Web }));
+            Write(Url.Action("ShowLog", "Diagnostic", new { type = LogType.Web }));
 
 WriteLiteral("\" class=\"kt-menu__link \"><i class=\"kt-menu__link-bullet kt-menu__link-bullet--dot" +
 "\"><span></span></i><span class=\"kt-menu__link-text\">");
@@ -1633,7 +1633,7 @@ WriteLiteral("</span></a>\r\n                </li>\r\n                <li class=
 
 WriteLiteral("\" aria-haspopup=\"true\">\r\n                  <a href=\"");
 
-            Write(Url.Action("ShowLog", "Diagnostic", new { logType = LogType.Service }));
+            Write(Url.Action("ShowLog", "Diagnostic", new { type = LogType.Service }));
 
 WriteLiteral("\" class=\"kt-menu__link \"><i class=\"kt-menu__link-bullet kt-menu__link-bullet--dot" +
 "\"><span></span></i><span class=\"kt-menu__link-text\">");

@@ -5,9 +5,13 @@ using System.Linq;
 using System.Net;
 using System.Web;
 using System.Web.Mvc;
+using Newtonsoft.Json;
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
+using ZenmeBex.Contracts.Utils;
+using ZenmeBex.ScanBackend;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Models;
@@ -29,10 +33,11 @@ namespace ZenmeBex.Web.Controllers
         private readonly IGroupRepository _groupRepo;
         private readonly IAccountingRepository _accountingRepo;
         private readonly IDestinationRepository _destinationRepo;
+        private readonly ICredentialRepository _credentialRepo;
 
         public DashboardController(LicenseInfo license, IUserRepository userRepo, IDeviceRepository deviceRepo,
             IDepartmentRepository departmentRepo, IScanFlowRepository flowRepo, IGroupRepository groupRepo,
-            IAccountingRepository accountingRepo, IDestinationRepository destinationRepo)
+            IAccountingRepository accountingRepo, IDestinationRepository destinationRepo, ICredentialRepository credentialRepo)
         {
             _license = license;
             _userRepo = userRepo;
@@ -42,6 +47,7 @@ namespace ZenmeBex.Web.Controllers
             _groupRepo = groupRepo;
             _accountingRepo = accountingRepo;
             _destinationRepo = destinationRepo;
+            _credentialRepo = credentialRepo;
         }
 
         private long UserId => ((ZenmeBexPrincipal)User).Id;
@@ -127,6 +133,85 @@ namespace ZenmeBex.Web.Controllers
                 Type = 0,
                 Pin = user.Credentials.FirstOrDefault(e => e.Type == CredentialType.Pin)
             };
+        }
+
+        /// <summary>
+        /// A new PIN for the signed-in user; the page shows the value that comes back.
+        /// </summary>
+        public ActionResult GeneratePin()
+        {
+            return Content(PinGenerator.GeneratePin(_userRepo.Get(UserId), _credentialRepo));
+        }
+
+        /// <summary>
+        /// The uploaded documents go to the chosen scan flow of the signed-in user, as a mobile
+        /// upload: in a folder of their own, with a JSON descriptor that names the flow and the user.
+        /// </summary>
+        [HttpPost]
+        public ActionResult ImportDocument(long defFlow)
+        {
+            var dir = FileUtils.CreateRandomDirectory(Server.MapPath("~/App_Data/Upload"), 6);
+            foreach (string name in Request.Files)
+            {
+                var file = Request.Files[name];
+                file.SaveAs(Path.Combine(dir.FullName, Path.GetFileName(file.FileName)));
+            }
+            var descriptor = Path.Combine(dir.FullName, "document.json");
+            System.IO.File.WriteAllText(descriptor, JsonConvert.SerializeObject(new Dictionary<string, long> { { "flowID", defFlow }, { "userID", UserId } }));
+            ScanPool.AddJob(new ScanRequest { Path = descriptor, BaseDirectory = Server.MapPath("~/App_Data/Scan2ZenmeBex") });
+            return RedirectToAction("Index");
+        }
+
+        /// <summary>
+        /// The code the user copied from a cloud service's sign-in. For OneDrive it is the whole
+        /// address the sign-in ended at, whose query holds the code.
+        /// </summary>
+        [HttpPost]
+        public ActionResult FinishAuthorization(DestinationTypes type, string code)
+        {
+            if (type == DestinationTypes.OneDrivePersonal && code != null)
+            {
+                SaveToken(CredentialType.OneDrivePersonalToken, OneDriveHelper.GetPersonalRefreshToken(HttpUtility.ParseQueryString(new Uri(code).Query)["code"]));
+            }
+            else
+            {
+                Log.Warn("Unprocessed token: {0}", type);
+            }
+            return RedirectToAction("Index");
+        }
+
+        /// <summary>
+        /// OneDrive for Business sends the user back here with the code (state 0), which is redeemed
+        /// with the settings of the business OneDrive destination.
+        /// </summary>
+        public ActionResult OneDriveConfirm(string code)
+        {
+            var destination = _destinationRepo.All().First(e => e.Type == DestinationTypes.OneDriveBusiness);
+            var conf = OneDriveHelper.GetBusinessRefreshToken(JsonConvert.DeserializeObject<OneDriveConfiguration>(destination.ConnectionString), code, true);
+            SaveToken(CredentialType.OneDriveBusinessToken, JsonConvert.SerializeObject(conf));
+            return RedirectToAction("Index");
+        }
+
+        /// <summary>
+        /// The user's token of a cloud service; a token the service did not give is not kept.
+        /// </summary>
+        private void SaveToken(CredentialType type, string value)
+        {
+            if (value == null)
+            {
+                return;
+            }
+            var user = _userRepo.Get(UserId);
+            var credential = user.Credentials.FirstOrDefault(e => e.Type == type);
+            if (credential == null)
+            {
+                user.Credentials.Add(new Credential(user, type, value));
+            }
+            else
+            {
+                credential.Value = value;
+            }
+            _userRepo.Update(user);
         }
 
         /// <summary>

@@ -13,11 +13,10 @@ namespace ZenmeBex.Web.Helpers
         /// NotUniqueException from CheckUniqueness simply triggers another draw. An exception from
         /// Update is not caught and leaves the loop.
         /// </summary>
-        public static string GeneratePin(User user, ICredentialRepository credRepo)
+        public static string GeneratePin(User user, ICredentialRepository credRepo, int length = 6)
         {
-            // Six digits gives 1,000,000 possible values, 000000 to 999999. "D6" keeps the leading
+            // The default six digits give 1,000,000 values, 000000 to 999999. "D6" keeps the leading
             // zeros.
-            var length = 6;
             var max = (int)Math.Pow(10, length);
             using (var rnd = RandomNumberGenerator.Create())
             {
