@@ -8,7 +8,7 @@ namespace ZenmeBex.Tests.Web
 {
     /// <summary>
     /// Gives a controller the request context it has in the web application: a System.Web request
-    /// and response for the URL, no signed-in user, the route values and a URL helper.
+    /// and response for the URL (with its query string), no signed-in user, the route values and a URL helper.
     /// </summary>
     internal static class ControllerContextFactory
     {
@@ -20,7 +20,7 @@ namespace ZenmeBex.Tests.Web
             {
                 System.AppDomain.CurrentDomain.SetData(".appVPath", "/");
             }
-            var context = new HttpContext(new HttpRequest(string.Empty, url, string.Empty), new HttpResponse(new StringWriter()))
+            var context = new HttpContext(new HttpRequest(string.Empty, url, new System.Uri(url).Query.TrimStart('?')), new HttpResponse(new StringWriter()))
             {
                 User = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0])
             };

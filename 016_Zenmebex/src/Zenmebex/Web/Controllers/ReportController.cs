@@ -28,6 +28,15 @@ namespace ZenmeBex.Web.Controllers
             AccountingRepo = accountingRepository;
         }
 
+        /// <summary>
+        /// The standard report: totals of the period and the filter in the query string.
+        /// </summary>
+        [Authorize(Roles = "Admin,Manager,DepartmentManager")]
+        public ActionResult Index()
+        {
+            return View(ToModel(Request.QueryString.ToString()));
+        }
+
         [Authorize(Roles = "Admin,Manager,DepartmentManager")]
         public ActionResult Export()
         {
