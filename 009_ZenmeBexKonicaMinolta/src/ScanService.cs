@@ -354,7 +354,7 @@ namespace ZenmeBex.KonicaMinolta
             {
                 Enabled = true
             };
-            settings.FileType = new ScanFileTypeSetting { Visible = true, AllowEdit = false, Default = ParseFileType(flow.Output().Format) };
+            settings.FileType = new ScanFileTypeSetting { Visible = true, AllowEdit = false, Default = ParseFileType(flow.Output.Format) };
             bool black = settings.FileType.Default == ScanFileType.Pdf;
             settings.BindingPosition = new ScanBindingPositionSetting { Default = ScanBindingPositionType.Position1 };
             ScanParameterConfiguration p = parameters.Single(e => e.Parameter.Key == ScanFlow.Resolution);

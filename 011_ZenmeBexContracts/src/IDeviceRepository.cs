@@ -17,7 +17,7 @@ namespace ZenmeBex.Contracts
         /// </summary>
         IQueryable<Device> All(bool active = true, params Expression<Func<Device, IBaseEntity>>[] includes);
 
-        Device Get(long id, bool activeOnly = true);
+        Device Get(long id, bool active = true);
 
         /// <summary>
         /// Looks up a device by network address, also filtered on the active flag.
@@ -32,6 +32,11 @@ namespace ZenmeBex.Contracts
         /// Checks the device against stored devices for duplicates before it is saved.
         /// </summary>
         void CheckUniqueness(Device device);
+
+        /// <summary>
+        /// The flag picks whether multifunction devices or plain printers are counted.
+        /// </summary>
+        int Count(bool mfp);
 
         /// <summary>
         /// Active devices that hold the licence.

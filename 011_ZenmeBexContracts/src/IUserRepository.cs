@@ -16,7 +16,7 @@ namespace ZenmeBex.Contracts
         /// </summary>
         IQueryable<User> All(int display = 0, params Expression<Func<User, IBaseEntity>>[] includes);
 
-        User Get(long id, int level = 0);
+        User Get(long id, int display = 0);
 
         void Update(User user);
 

@@ -12,8 +12,17 @@ namespace ZenmeBex.Dao {
 	public abstract class BaseRepository<TEntity> where TEntity : class, IBaseEntity {
 		protected readonly ZenmeBexDbContext Context;
 
+		/// <summary>
+		/// Whether Update and Delete save at once; without it the caller saves the context.
+		/// </summary>
+		protected readonly bool AutoSave = true;
+
 		public BaseRepository(ZenmeBexDbContext context) {
 			Context = context;
+		}
+
+		public BaseRepository(ZenmeBexDbContext context, bool autoSave) : this(context) {
+			AutoSave = autoSave;
 		}
 
 		public virtual IQueryable<TEntity> All(params Expression<Func<TEntity, IBaseEntity>>[] includes) {
@@ -38,20 +47,22 @@ namespace ZenmeBex.Dao {
 
 		/// <summary>
 		/// Inserts when no row with the Id exists, otherwise marks the item modified. Either way it
-		/// saves at once.
+		/// saves at once when AutoSave is on.
 		/// </summary>
 		public virtual void Update(TEntity item) {
 			if (Get(item.Id) != null)
 				Context.Entry(item).State = EntityState.Modified;
 			else
 				Context.Set<TEntity>().Add(item);
-			Context.SaveChanges();
+			if (AutoSave)
+				Context.SaveChanges();
 		}
 
 		public virtual void Delete(TEntity item) {
 			try {
 				Context.Set<TEntity>().Remove(item);
-				Context.SaveChanges();
+				if (AutoSave)
+					Context.SaveChanges();
 			} catch (DbUpdateException e) {
 				// Resets the entity so that the failed removal does not stay pending and repeat on
 				// the next SaveChanges.

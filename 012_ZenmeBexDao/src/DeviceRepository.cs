@@ -27,6 +27,17 @@ namespace ZenmeBex.Dao
         }
 
         /// <summary>
+        /// Active multifunction devices (full, print or capture licence), or else active plain
+        /// printers (network device licence).
+        /// </summary>
+        public int Count(bool mfp)
+        {
+            return mfp
+                ? All().Count(e => e.License == MfpLicense.Full || e.License == MfpLicense.Print || e.License == MfpLicense.Capture)
+                : Count(MfpLicense.NetworkDevice);
+        }
+
+        /// <summary>
         /// Active devices that hold the licence.
         /// </summary>
         public int Count(MfpLicense license)

@@ -28,7 +28,7 @@ namespace ZenmeBex.Dao
         /// Enables defere loading to get the navigation properties more easily to write the filter functions.
         /// </summary>
         /// <param name="context">Context to use</param>
-        public EventLogRepository(ZenmeBexDbContext context) : base(context) { }
+        public EventLogRepository(ZenmeBexDbContext context) : base(context, true) { }
 
         /// <summary>
         /// Delete method, to delete event logs via their value

@@ -14,10 +14,9 @@ namespace ZenmeBex.Dao
         }
 
         /// <summary>
-        /// The form the HP card agent uses, with autoSave true: Update and Delete save at once, as
-        /// this repository always does.
+        /// With autoSave false, Update and Delete leave saving to the caller.
         /// </summary>
-        public JobRepository(ZenmeBexDbContext context, bool autoSave) : this(context)
+        public JobRepository(ZenmeBexDbContext context, bool autoSave) : base(context, autoSave)
         {
         }
 

@@ -13,6 +13,6 @@ namespace ZenmeBex.Dao
         /// Enables defere loading to get the navigation properties more easily to write the filter functions.
         /// </summary>
         /// <param name="context">Context to use</param>
-        public TagRepository(ZenmeBexDbContext context) : base(context) { }
+        public TagRepository(ZenmeBexDbContext context) : base(context, true) { }
     }
 }

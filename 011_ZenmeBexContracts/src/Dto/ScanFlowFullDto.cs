@@ -41,8 +41,8 @@ namespace ZenmeBex.Contracts.Dto
             Enabled = true;
             Name = flow.Name;
             Order = flow.Order;
-            // Output is computed by a method on the flow, not copied from a stored field.
-            Output = flow.Output();
+            // The flow's Output object is shared, not copied.
+            Output = flow.Output;
             Icon = flow.Icon;
             Description = flow.Description;
             ScanParameters = flow.ScanParameters.Select(f => new ScanParameterConfiguration { Id = f.Id, Order = f.Order, Editable = f.Editable, DefaultValue = f.DefaultValue, Parameter = f.Parameter }).ToList();

@@ -55,18 +55,26 @@ namespace ZenmeBex.Contracts.Entities
         /// <summary>
         /// Output setting, for the Scan functionality
         /// </summary>
+        public OutputSettings Output { get; set; }
+
         /// <summary>
-        /// Settings kept as JSON columns; the methods below read them, with defaults where a
-        /// column is empty.
+        /// Settings kept as JSON columns: OutputJson holds Output (with the zone editor's
+        /// Output.Zones); the methods below read the others, with defaults where a column is empty.
         /// </summary>
-        public string OutputJson { get; set; }
+        public string OutputJson
+        {
+            get { return JsonConvert.SerializeObject(Output); }
+            set { Output = FromJson<OutputSettings>(value); }
+        }
         public string SeparationSettingsJson { get; set; }
         public string ImageEnhancementsJson { get; set; }
-        public string ZonesJson { get; set; }
 
-        public OutputSettings Output()
+        /// <summary>
+        /// Output.Zones (a JSON array of OcrZone) as {"Zones": [...]}.
+        /// </summary>
+        public string ZonesJson
         {
-            return FromJson<OutputSettings>(OutputJson);
+            get { return JsonConvert.SerializeObject(ZonesDefinition()); }
         }
 
         public SeparationSettings Separation()
@@ -81,7 +89,7 @@ namespace ZenmeBex.Contracts.Entities
 
         public ZonesDefinition ZonesDefinition()
         {
-            return FromJson<ZonesDefinition>(ZonesJson);
+            return new ZonesDefinition { Zones = string.IsNullOrEmpty(Output.Zones) ? new List<OcrZone>() : JsonConvert.DeserializeObject<List<OcrZone>>(Output.Zones) };
         }
 
         private static T FromJson<T>(string json) where T : new()
@@ -102,6 +110,7 @@ namespace ZenmeBex.Contracts.Entities
 
         public ScanFlow()
         {
+            Output = new OutputSettings();
             ScanParameters = new List<ScanParameterConfiguration>();
             Destinations = new List<SecondaryDestination>();
             Type = FlowType.ScanFlow;

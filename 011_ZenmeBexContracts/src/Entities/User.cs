@@ -83,9 +83,12 @@ namespace ZenmeBex.Contracts.Entities
             return CredentialValue(CredentialType.Login);
         }
 
+        /// <summary>
+        /// The user's e-mail address; empty when the user has none.
+        /// </summary>
         public string Email()
         {
-            return CredentialValue(CredentialType.Email);
+            return CredentialValue(CredentialType.Email) ?? string.Empty;
         }
 
         private string CredentialValue(CredentialType type)

@@ -19,7 +19,7 @@ namespace ZenmeBex.Contracts.Utils
             Config = config;
         }
 
-        public void Notify(string address, string subject, string message, string filename = null)
+        public void Notify(string address, string subject, string message, string filename = null, bool isBodyHtml = false)
         {
             if (String.IsNullOrEmpty(Config.Sender))
             {
@@ -41,7 +41,8 @@ namespace ZenmeBex.Contracts.Utils
                 {
                     From = new MailAddress(Config.Sender),
                     Subject = subject,
-                    Body = message
+                    Body = message,
+                    IsBodyHtml = isBodyHtml
                 };
 
                 msg.To.Add(address);

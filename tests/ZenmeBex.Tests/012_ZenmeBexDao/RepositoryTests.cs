@@ -139,6 +139,48 @@ namespace ZenmeBex.Tests.Dao
                 Assert.Null(users.Get(user.Id));
                 Assert.DoesNotContain(users.All().ToList(), e => e.Id == user.Id);
                 Assert.Contains(users.All(1).ToList(), e => e.Id == user.Id);
+                // The user editor's lookup (level 2) finds deleted users too.
+                Assert.Same(user, users.Get(user.Id, level: 2));
+            }
+        }
+
+        [Fact]
+        public void MultifunctionDevicesAndPlainPrintersAreCountedApart()
+        {
+            using (var context = new ZenmeBexDbContext())
+            {
+                var devices = new DeviceRepository(context);
+                int mfps = devices.Count(true), printers = devices.Count(false);
+                var licences = new[] { MfpLicense.Full, MfpLicense.Capture, MfpLicense.NetworkDevice, MfpLicense.NoLicense };
+                for (int i = 0; i < licences.Length; i++)
+                {
+                    devices.Update(new Device { Name = "Counted " + i, Ip = "127.0.8." + (i + 1), License = licences[i] });
+                }
+                devices.Update(new Device { Name = "Switched off", Ip = "127.0.8.9", License = MfpLicense.Full, Active = false });
+
+                Assert.Equal(mfps + 2, devices.Count(true));
+                Assert.Equal(printers + 1, devices.Count(false));
+            }
+        }
+
+        [Fact]
+        public void ARepositoryWithoutAutoSaveLeavesSavingToItsCaller()
+        {
+            using (var context = new ZenmeBexDbContext())
+            {
+                var title = Guid.NewGuid() + ".pdf";
+                var job = new Job { Title = title, Received = DateTime.Now };
+                new JobRepository(context, false).Update(job);
+                using (var other = new ZenmeBexDbContext())
+                {
+                    Assert.False(other.Jobs.Any(e => e.Title == title));
+                }
+
+                context.SaveChanges();
+                using (var other = new ZenmeBexDbContext())
+                {
+                    Assert.True(other.Jobs.Any(e => e.Title == title));
+                }
             }
         }
 

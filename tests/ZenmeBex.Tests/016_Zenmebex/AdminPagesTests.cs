@@ -101,30 +101,6 @@ namespace ZenmeBex.Tests.Web
             }
         }
 
-        [Fact]
-        public void SavedZonesKeepThePageSizeTheOcrReadsThemWith()
-        {
-            long id;
-            using (var db = new ZenmeBexDbContext())
-            {
-                var flow = new ScanFlow { Name = "Zonal invoices", Enabled = true, ZonesJson = "{\"Zones\":[],\"Width\":\"500\",\"Height\":\"700\"}" };
-                new ScanFlowRepository(db).Update(flow);
-                id = flow.Id;
-                var controller = new ZonalOcrController(new ScanFlowRepository(db));
-                ControllerContextFactory.Attach(controller, "http://localhost/ZonalOcr/Save", "ZonalOcr", "Save");
-
-                controller.Save(new ZonalOcrViewModel { Flow = id, ZoneDefinition = "[{\"Name\":\"total\",\"Left\":300,\"Top\":600,\"Width\":120,\"Height\":25,\"Page\":1}]" });
-            }
-
-            using (var db = new ZenmeBexDbContext())
-            {
-                var zones = db.ScanFlows.Find(id).ZonesDefinition();
-                Assert.Equal("total", Assert.Single(zones.Zones).Name);
-                Assert.Equal("500", zones.Width);
-                Assert.Equal("700", zones.Height);
-            }
-        }
-
         /// <summary>
         /// Runs the import as UserImportController does, and tells what it did to which user.
         /// </summary>

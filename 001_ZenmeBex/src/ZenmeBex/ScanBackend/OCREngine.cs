@@ -50,7 +50,7 @@ namespace ZenmeBex.ScanBackend
         public OCREngine(ScanFlow flow, IScanFlowRepository flowRepository, IScanParameterRepository parameterRepository, IDictionary<string, string> parameters, User user)
         {
             _flow = flow;
-            _output = flow.Output();
+            _output = flow.Output;
             _parameterRepository = parameterRepository;
             _parameters = parameters;
 

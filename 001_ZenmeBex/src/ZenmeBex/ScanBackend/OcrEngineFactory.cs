@@ -27,7 +27,7 @@ namespace ZenmeBex.ScanBackend
         /// </summary>
         public static IOcrEngine CreateEngine(OcrRequest request)
         {
-            if (!FormatHelper.IsAbbyyOcr(request.Descriptor.Flow.Output().Format))
+            if (!FormatHelper.IsAbbyyOcr(request.Descriptor.Flow.Output.Format))
             {
                 return new ZenmeBexOcrEngineFacade(request);
             }
@@ -155,7 +155,7 @@ namespace ZenmeBex.ScanBackend
                     fullFilename = new DynamicString(fullFilename, scanBlock.Metadata).ToString();
                 }
 
-                scanBlock.Filename = $"{fullFilename}.{FileUtils.FileExtension(_request.Descriptor.Flow.Output().Format)}";
+                scanBlock.Filename = $"{fullFilename}.{FileUtils.FileExtension(_request.Descriptor.Flow.Output.Format)}";
                 // Both names are set to the same generated name with its extension.
                 scanBlock.OriginalFilename = scanBlock.Filename;
 
@@ -189,7 +189,7 @@ namespace ZenmeBex.ScanBackend
 
         private Descriptor Desc { get { return _request.Descriptor; } }
         private ScanFlow Flow { get { return _request.Descriptor.Flow; } }
-        private OutputSettings Output { get { return Flow.Output(); } }
+        private OutputSettings Output { get { return Flow.Output; } }
 
         public TaskSettingsBuilder(OcrRequest request, string url)
         {
@@ -216,11 +216,6 @@ namespace ZenmeBex.ScanBackend
         private List<ZoneSettings> ToTesseractZones()
         {
             var zones = new List<ZoneSettings>();
-            // A flow without zones has no zone JSON.
-            if (string.IsNullOrEmpty(Flow.ZonesJson))
-            {
-                return zones;
-            }
             // Zones come from the "Zones" array of the flow's zone JSON. Fixed zones are left out,
             // and a missing key makes the parse fail.
             var zoneConfigs = JsonConvert.DeserializeObject<List<OcrZone>>(JObject.Parse(Flow.ZonesJson).GetValue("Zones").ToString()).Where(z => z.Type != OcrZoneType.Fixed);

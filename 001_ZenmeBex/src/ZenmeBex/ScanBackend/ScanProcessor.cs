@@ -340,7 +340,7 @@ namespace ZenmeBex.ScanBackend
 
         private void PrepareMetadata(IList<ScanBlock> blocks)
         {
-            if (_descriptor.Flow.Output().Metadata != MetadataTypes.None)
+            if (_descriptor.Flow.Output.Metadata != MetadataTypes.None)
             {
                 var loginCredential = _descriptor.User.Credentials.FirstOrDefault(e => e.Type == CredentialType.Login);
                 foreach (var block in blocks)
@@ -356,7 +356,7 @@ namespace ZenmeBex.ScanBackend
                         block.Metadata.Add("deviceIp", _descriptor.Device.Ip);
                     }
                     block.Metadata.Add("processTime", DateTime.Now.ToString());
-                    block.MetadataPath = MetadataGeneratorFactory.CreateWithBarcodes(_descriptor.Flow.Output(), block.FilePath, block.Metadata, block.Barcodes);
+                    block.MetadataPath = MetadataGeneratorFactory.CreateWithBarcodes(_descriptor.Flow.Output, block.FilePath, block.Metadata, block.Barcodes);
                 }
             }
         }
@@ -390,7 +390,7 @@ namespace ZenmeBex.ScanBackend
                 };                
             }
             // Separated scans go through OCR unless the output is XML.
-            var blocks = NeedsOcr(_descriptor.Flow.Output(), _isSeparatedScan) ? ProcessOcr(_files) : ProcessWithoutOcr(_files);
+            var blocks = NeedsOcr(_descriptor.Flow.Output, _isSeparatedScan) ? ProcessOcr(_files) : ProcessWithoutOcr(_files);
             PrepareMetadata(blocks);
 
             var connectionString = PrepareDynamicString(_descriptor.Flow.Destination.ConnectionString, string.Empty, _descriptor.Parameters,true);
@@ -568,7 +568,7 @@ namespace ZenmeBex.ScanBackend
             {
                 var request = new OcrRequest { Descriptor = _descriptor, FlowRepository = flowRepository, Files = files.Where(selector).ToList(), ParameterRepository= parameterRepository, TemporaryPath = _temporaryPath, Filename = _filename, Config = Config };
                 result = OcrPool.AddJob(request);
-                if (_descriptor.Flow.Output().Format == Format.Word2005)
+                if (_descriptor.Flow.Output.Format == Format.Word2005)
                 {
                     ConvertWordToWord2005(result);
                 }
@@ -583,7 +583,7 @@ namespace ZenmeBex.ScanBackend
         private List<ScanBlock> ProcessWithoutOcr(IList<string> files)
         {
             var blocks = new List<ScanBlock>();
-            var extension = _descriptor.Flow.Output().Format.FileExtension();
+            var extension = _descriptor.Flow.Output.Format.FileExtension();
             Func<string, bool> selector = (x => x.ToLower().EndsWith(extension));
             var count = files.Count(selector);
             // Several matching files are named with a 1-based counter. With "output" and "pdf",
@@ -637,7 +637,7 @@ namespace ZenmeBex.ScanBackend
 
         private void PrepareFilename()
         {
-            var output = _descriptor.Flow.Output();
+            var output = _descriptor.Flow.Output;
             var name = _files.First();
             // Without a configured file name, "output" is used.
             _filename = String.IsNullOrEmpty(output.Filename) ? "output" : new DynamicString(output.Filename, _descriptor.Parameters).Inject(_descriptor.Device).Inject(_descriptor.User).Inject(_descriptor.Flow).InjectDateTime(DateTime.Now).Inject(name).ToString();

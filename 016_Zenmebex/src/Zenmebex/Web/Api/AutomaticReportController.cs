@@ -64,7 +64,7 @@ namespace ZenmeBex.Web.Api {
 			PrepareExcel(report, excelFile);
 			try {
 				NotifyHelper nHelp = new NotifyHelper(Config.Mail);
-				nHelp.Notify(report.Destination, report.Subject ?? "ZenmeBex report", report.Body ?? "See attached file(s).", excelFile);
+				nHelp.Notify(report.Destination, report.Subject ?? "ZenmeBex report", report.Body ?? "See attached file(s).", excelFile, false);
 			} finally {
 				File.Delete(excelFile);
 			}

@@ -35,22 +35,22 @@ namespace ZenmeBex.Web.Api
             var flow = _flowRepository.Get(id);
             // The MIME type is guessed from the first character of the stored base64 text: an "i"
             // gives png, and anything else gives jpeg.
-            var ext = (flow.Output().PdfWatermarkImageFile ?? "").StartsWith("i") ? "png" : "jpeg";
-            return new FileResult(flow.Output().PdfWatermarkImageFile, "image/"+ext);
+            var ext = (flow.Output.PdfWatermarkImageFile ?? "").StartsWith("i") ? "png" : "jpeg";
+            return new FileResult(flow.Output.PdfWatermarkImageFile, "image/"+ext);
         }
 
         [Route("api/file/signature/{id}")]
         public IHttpActionResult GetSignature(long id)
         {
             var flow = _flowRepository.Get(id);
-            return new FileResult(flow.Output().PdfSignatureImageFile, "image/jpeg");
+            return new FileResult(flow.Output.PdfSignatureImageFile, "image/jpeg");
         }
 
         [Route("api/file/flowcertificate/{id}")]
         public IHttpActionResult GetFlowCertificate(long id)
         {
             var flow = _flowRepository.Get(id);
-            return new FileResult(flow.Output().PdfSignatureCertificateFile, "application/x-pkcs12");
+            return new FileResult(flow.Output.PdfSignatureCertificateFile, "application/x-pkcs12");
         }
 
         [Route("api/file/usercertificate/{id}")]

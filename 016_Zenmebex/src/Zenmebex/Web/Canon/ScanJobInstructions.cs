@@ -21,7 +21,7 @@ namespace ZenmeBex.Web.Canon
     {
       ConstructJobInstructionScanSettings();
       _instruction.documentFormatSpecified = true;
-      _instruction.documentFormat = ParseFormat(_flow.Output().Format);
+      _instruction.documentFormat = ParseFormat(_flow.Output.Format);
       _instruction.webdavSettings = ConstructJobInstructionWebDAVSettings();
       _instruction.httpLogSettings = ConstructJobInstructionSystemSettings();
       _instruction.jobName = "xyz";

@@ -25,12 +25,11 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Index(long id)
         {
             var flow = FlowRepository.Get(id);
-            var zones = flow.ZonesDefinition().Zones;
             var model = new ZonalOcrViewModel
             {
                 Flow = id,
                 FlowName = flow.Name,
-                ZoneDefinition = zones != null ? JsonConvert.SerializeObject(zones) : null,
+                ZoneDefinition = flow.Output.Zones,
                 EnableIcr = OCREngine.IsIcrEnabled(),
                 HideSeparator = flow.Separation().Separation != SeparateMode.SeparateNone
             };
@@ -50,10 +49,7 @@ namespace ZenmeBex.Web.Controllers
         public ActionResult Save(ZonalOcrViewModel model)
         {
             var flow = FlowRepository.Get(model.Flow);
-            // The zones are kept with the page size in ZonesJson ({Zones, Width, Height}).
-            var zones = flow.ZonesDefinition();
-            zones.Zones = JsonConvert.DeserializeObject<List<OcrZone>>(model.ZoneDefinition ?? string.Empty);
-            flow.ZonesJson = JsonConvert.SerializeObject(zones);
+            flow.Output.Zones = model.ZoneDefinition;
             FlowRepository.Update(flow);
             if (model.BackgroundImage != null)
             {

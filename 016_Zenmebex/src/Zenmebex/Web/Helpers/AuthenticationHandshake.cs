@@ -91,7 +91,7 @@ namespace ZenmeBex.Web.Helpers
             AcctUserID = acctUserId,
             NetworkUserName = userLogin,
             NetworkPassword = userPass,
-            EmailAddress = StringUtils.MaxBytes(User.Email() ?? string.Empty, 255)
+            EmailAddress = StringUtils.MaxBytes(User.Email(), 255)
          };
          return acc;
       }

@@ -88,7 +88,7 @@ namespace ZenmeBex.Web.Models
 			Enhancements = flow.Enhancements();
 			Separation = flow.Separation();
 			ZonesDefinition = flow.ZonesDefinition();
-			Output = flow.Output();
+			Output = flow.Output;
 
 			// A missing input destination becomes an empty one, so the ConnectionString checks
 			// below never hit null.

@@ -29,9 +29,11 @@ namespace ZenmeBex.Web.Models
         /// </summary>
         public bool IsFilled => Credential != null;
 
-        public CredentialModel(Credential credential, bool isRequired, bool editable)
+        public CredentialModel(Credential credential, bool showPlus = false, bool showTrash = false, bool isRequired = false, bool editable = false)
         {
             Credential = credential;
+            ShowPlus = showPlus;
+            ShowTrash = showTrash;
             IsRequired = isRequired;
             Editable = editable;
         }

@@ -26,7 +26,7 @@ namespace ZenmeBex.Web.Models
         public HotFolderEditorViewModel(ScanFlow flow, IEnumerable<Destination> destinations)
         {
             ScanFlow = flow;
-            Zones = (!string.IsNullOrEmpty(flow.Output().Zones)) ? JsonConvert.DeserializeObject<IList<OcrZone>>(flow.Output().Zones) : new List<OcrZone>();
+            Zones = (!string.IsNullOrEmpty(flow.Output.Zones)) ? JsonConvert.DeserializeObject<IList<OcrZone>>(flow.Output.Zones) : new List<OcrZone>();
             DestinationList = destinations.Select(e => new SelectListItem { Value = e.Id.ToString(), Text = e.Name, Selected = e.Id == flow.Id });
         }
     }

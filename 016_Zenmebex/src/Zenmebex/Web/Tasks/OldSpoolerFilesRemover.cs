@@ -36,8 +36,8 @@ namespace ZenmeBex.Web.Tasks
                     {
                         try
                         {
-                            JobRepository jobRepository = new JobRepository(db);
-                            Dao.CopyRepository copyRepository = new Dao.CopyRepository(db);
+                            JobRepository jobRepository = new JobRepository(db, false);
+                            Dao.CopyRepository copyRepository = new Dao.CopyRepository(db, false);
                             DeletePrintedJobs(jobRepository, copyRepository);
                             if (_conf.HoldUnprinted > 0)
                             {

@@ -70,7 +70,7 @@ namespace ZenmeBex.Web.Helpers.HewlettPackard {
                 ticket.basicOptions.blankImageRemovalMode = ParseBlankPageRemoval(flow);
             }
 
-            ticket.basicOptions.fileType = ParseFormat(flow.Output().Format, _profile.fileTypesByColorModes);
+            ticket.basicOptions.fileType = ParseFormat(flow.Output.Format, _profile.fileTypesByColorModes);
             ticket.basicOptions.colorMode = ParseColor(settings, ticket.basicOptions.fileType, _profile.fileTypesByColorModes);
 
             if (_profile.jobAssemblyModes.Length > 1) {
@@ -132,7 +132,7 @@ namespace ZenmeBex.Web.Helpers.HewlettPackard {
                 ticket.basicOptions.blankImageRemovalMode = ParseBlankPageRemoval(flow);
             }
 
-            ticket.basicOptions.fileType = ParseFormat(flow.Output().Format, _profile2.fileTypesByColorModes);
+            ticket.basicOptions.fileType = ParseFormat(flow.Output.Format, _profile2.fileTypesByColorModes);
             ticket.basicOptions.colorMode = ParseColor(settings, ticket.basicOptions.fileType, _profile2.fileTypesByColorModes);
 
             if (_profile2.jobAssemblyModes.Length > 1) {

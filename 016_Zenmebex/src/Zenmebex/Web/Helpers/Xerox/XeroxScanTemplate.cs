@@ -58,7 +58,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             // Every lowercase p is replaced, which holds only while no size name has another
             // lowercase p.
             _Update(ScanTemplateVariable.MEDIA_SIZE, ParseSize(settings).ToString().Replace("p", "."));
-            _Update(ScanTemplateVariable.DOCUMENT_FORMAT, ParseFormat(flow.Output().Format));
+            _Update(ScanTemplateVariable.DOCUMENT_FORMAT, ParseFormat(flow.Output.Format));
             InjectDestination(binding);
             // Metadata is filled last, so no placeholder is replaced after metadata values are
             // written into the template.

@@ -216,7 +216,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             }
             if (Device.Vendor == Vendors.Kyocera)
             {
-                var result = new KyoceraLayer(Device).StartScan(settings, scanFlow.Output().Format);
+                var result = new KyoceraLayer(Device).StartScan(settings, scanFlow.Output.Format);
                 if (!result.Result)
                 {
                     throw new InvalidOperationException("The device did not start the scan.");

@@ -93,7 +93,7 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
             }
 
             model2.Settings2.Add("scanContext", scanContext);
-            model2.Settings2.Add("format", ((int)scanFlow.Output().Format).ToString() ?? "");
+            model2.Settings2.Add("format", ((int)scanFlow.Output.Format).ToString() ?? "");
 
             var errors = ModelState.Values.SelectMany(v => v.Errors.Select(b => b.ErrorMessage));
 
