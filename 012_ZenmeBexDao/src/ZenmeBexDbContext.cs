@@ -50,7 +50,7 @@ namespace ZenmeBex.Dao
             modelBuilder.Entity<Scan2ZenmeBex>().ToTable("Scan2ZenmeBex");
             // ScanSettings is a view of ScanParameters (the system keys), not a relation of its own.
             modelBuilder.Entity<ScanFlow>().Ignore(e => e.ScanSettings);
-            // Output is stored as OutputJson.
+            // Output is stored in OutputJson and ZonesJson.
             modelBuilder.Entity<ScanFlow>().Ignore(e => e.Output);
             modelBuilder.Entity<Group>().HasMany(e => e.Users).WithMany(e => e.Groups)
                 .Map(m => m.ToTable("GroupUsers").MapLeftKey("Group_Id").MapRightKey("User_Id"));

@@ -180,8 +180,7 @@ namespace Dropbox.Api
                 return new FolderMetadata(name, entry.DisplayPath, IdOf(entry.DisplayPath));
 
             var info = new FileInfo(entry.LocalPath);
-            return new FileMetadata(name, entry.DisplayPath, IdOf(entry.DisplayPath), info.LastWriteTimeUtc,
-                info.LastWriteTimeUtc, info.LastWriteTimeUtc.Ticks.ToString("x"), (ulong)info.Length);
+            return new FileMetadata(name, entry.DisplayPath, info.LastWriteTimeUtc, (ulong)info.Length);
         }
 
         private static string IdOf(string displayPath)

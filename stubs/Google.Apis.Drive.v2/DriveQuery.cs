@@ -9,9 +9,9 @@ using File = Google.Apis.Drive.v2.Data.File;
 namespace Google.Apis.Drive.v2
 {
     /// <summary>
-    /// Terms: 'id' in parents; title, mimeType with =, != or contains; trashed with = or !=
-    /// (true/false). Joined with and, or, not and parentheses. String literals take \' and \\.
-    /// "title contains" matches a prefix of the title or of one of its words, ignoring case, as
+    /// The forms the storage (015) writes. Terms: 'id' in parents; title, mimeType with = or
+    /// contains; trashed=false. Joined with and, or and parentheses. String literals take \' and
+    /// \\. "title contains" matches a prefix of the title or of one of its words, ignoring case, as
     /// Drive does; "mimeType contains" matches anywhere. Anything else is a 400 "Invalid Value".
     /// </summary>
     internal abstract class DriveQuery
@@ -74,16 +74,6 @@ namespace Google.Apis.Drive.v2
             }
         }
 
-        private class Not : DriveQuery
-        {
-            internal DriveQuery Inner;
-
-            internal override bool Matches(File file)
-            {
-                return !Inner.Matches(file);
-            }
-        }
-
         private class InParents : DriveQuery
         {
             internal string Id;
@@ -103,33 +93,24 @@ namespace Google.Apis.Drive.v2
         {
             internal string Field;
             internal string Operator;
-            internal object Value;
+            internal string Value;
 
             internal override bool Matches(File file)
             {
+                // trashed=false: nothing in the local folder is trashed.
                 if (Field == "trashed")
-                {
-                    // Nothing in the local folder is trashed.
-                    var trashed = (bool)Value;
-                    return Operator == "=" ? !trashed : trashed;
-                }
+                    return true;
 
                 var actual = Field == "title" ? file.Title : file.MimeType;
                 var expected = (string)Value;
-                switch (Operator)
-                {
-                    case "=":
-                        return string.Equals(actual, expected, StringComparison.Ordinal);
-                    case "!=":
-                        return !string.Equals(actual, expected, StringComparison.Ordinal);
-                    default:
-                        if (actual == null)
-                            return false;
-                        if (Field == "mimeType")
-                            return actual.IndexOf(expected, StringComparison.OrdinalIgnoreCase) >= 0;
-                        return actual.StartsWith(expected, StringComparison.OrdinalIgnoreCase)
-                            || Words(actual).Any(w => w.StartsWith(expected, StringComparison.OrdinalIgnoreCase));
-                }
+                if (Operator == "=")
+                    return string.Equals(actual, expected, StringComparison.Ordinal);
+                if (actual == null)
+                    return false;
+                if (Field == "mimeType")
+                    return actual.IndexOf(expected, StringComparison.OrdinalIgnoreCase) >= 0;
+                return actual.StartsWith(expected, StringComparison.OrdinalIgnoreCase)
+                    || Words(actual).Any(w => w.StartsWith(expected, StringComparison.OrdinalIgnoreCase));
             }
 
             private static IEnumerable<string> Words(string text)
@@ -184,7 +165,7 @@ namespace Google.Apis.Drive.v2
 
             private DriveQuery ParseAnd()
             {
-                var first = ParseUnary();
+                var first = ParsePrimary();
                 if (!IsKeyword("and"))
                     return first;
 
@@ -193,18 +174,13 @@ namespace Google.Apis.Drive.v2
                 while (IsKeyword("and"))
                 {
                     _position++;
-                    and.Parts.Add(ParseUnary());
+                    and.Parts.Add(ParsePrimary());
                 }
                 return and;
             }
 
-            private DriveQuery ParseUnary()
+            private DriveQuery ParsePrimary()
             {
-                if (IsKeyword("not"))
-                {
-                    _position++;
-                    return new Not { Inner = ParseUnary() };
-                }
                 if (Peek() == "(")
                 {
                     _position++;
@@ -235,16 +211,12 @@ namespace Google.Apis.Drive.v2
                 var value = Next();
                 if (field == "title" || field == "mimeType")
                 {
-                    if ((op != "=" && op != "!=" && op != "contains") || !IsString(value))
+                    if ((op != "=" && op != "contains") || !IsString(value))
                         throw Invalid(_q);
                     return new Compare { Field = field, Operator = op, Value = Unquote(value) };
                 }
-                if (field == "trashed")
-                {
-                    if ((op != "=" && op != "!=") || (value != "true" && value != "false"))
-                        throw Invalid(_q);
-                    return new Compare { Field = field, Operator = op, Value = value == "true" };
-                }
+                if (field == "trashed" && op == "=" && value == "false")
+                    return new Compare { Field = field };
                 throw Invalid(_q);
             }
 
@@ -313,15 +285,10 @@ namespace Google.Apis.Drive.v2
                         _tokens.Add(c.ToString());
                         i++;
                     }
-                    else if (c == '=' )
+                    else if (c == '=')
                     {
                         _tokens.Add("=");
                         i++;
-                    }
-                    else if (c == '!' && i + 1 < _q.Length && _q[i + 1] == '=')
-                    {
-                        _tokens.Add("!=");
-                        i += 2;
                     }
                     else if (char.IsLetter(c))
                     {

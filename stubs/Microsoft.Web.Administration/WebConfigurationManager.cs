@@ -1,6 +1,5 @@
 // Stand-in for Microsoft.Web.Administration: reads IIS configuration sections from a settings file.
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Web.Hosting;
@@ -17,17 +16,15 @@ namespace Microsoft.Web.Administration
     /// &lt;/sites&gt;&lt;/system.applicationHost&gt;&lt;/configuration&gt;
     /// </code>
     /// (the outer &lt;configuration&gt; may be left out). The file is the appSetting
-    /// "Microsoft.Web.Administration.ApplicationHostConfig", else the environment variable
-    /// ZENMEBEX_APPLICATIONHOST_CONFIG, else App_Data/applicationHost.config; a relative path is
-    /// taken from the application's folder. A &lt;site&gt; without a name is this application's
-    /// site (its name is HostingEnvironment.SiteName). With no file, or no such section in it, the
+    /// "Microsoft.Web.Administration.ApplicationHostConfig" of the application's configuration
+    /// file; a relative path is taken from the application's folder (its AppDomain's base
+    /// directory). A &lt;site&gt; without a name is this application's site (its name is
+    /// HostingEnvironment.SiteName). With no file, or no such section in it, the
     /// section is empty (a site list with no sites).
     /// </summary>
     public static class WebConfigurationManager
     {
-        public const string FileSetting = "Microsoft.Web.Administration.ApplicationHostConfig";
-        public const string FileVariable = "ZENMEBEX_APPLICATIONHOST_CONFIG";
-        private const string DefaultFile = "App_Data/applicationHost.config";
+        private const string FileSetting = "Microsoft.Web.Administration.ApplicationHostConfig";
 
         /// <summary>
         /// The section (path like "system.applicationHost/sites"); siteName and virtualPath pick
@@ -41,7 +38,7 @@ namespace Microsoft.Web.Administration
             }
 
             var file = SettingsFile();
-            var element = File.Exists(file) ? Find(XDocument.Load(file).Root, sectionPath) : null;
+            var element = file != null && File.Exists(file) ? Find(XDocument.Load(file).Root, sectionPath) : null;
             return new ConfigurationSection(element ?? new XElement(sectionPath.Split('/').Last()), CurrentSiteName());
         }
 
@@ -58,19 +55,14 @@ namespace Microsoft.Web.Administration
 
         private static string SettingsFile()
         {
-            var file = ConfigurationManager.AppSettings[FileSetting];
-            if (string.IsNullOrEmpty(file))
-            {
-                file = Environment.GetEnvironmentVariable(FileVariable);
-            }
-
-            if (string.IsNullOrEmpty(file))
-            {
-                file = DefaultFile;
-            }
-
-            var root = HostingEnvironment.IsHosted ? HostingEnvironment.ApplicationPhysicalPath : AppDomain.CurrentDomain.BaseDirectory;
-            return Path.GetFullPath(Path.Combine(root, file));
+            // Read from the application's configuration file itself (Web.config when hosted): under
+            // Mono, ConfigurationManager.AppSettings of a process that is not hosted is empty once
+            // System.Web has started.
+            var config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            var file = File.Exists(config)
+                ? XDocument.Load(config).Root.Elements("appSettings").Elements("add").FirstOrDefault(e => (string)e.Attribute("key") == FileSetting)?.Attribute("value")?.Value
+                : null;
+            return string.IsNullOrEmpty(file) ? null : Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
         }
 
         private static string CurrentSiteName()

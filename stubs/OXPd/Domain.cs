@@ -1,6 +1,7 @@
 // Stand-in for the HP OXPd SDK (OXPdLib), namespaces OXPd.Domain.*: only the members the code calls.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 
@@ -43,12 +44,15 @@ namespace OXPd.Domain.ServiceDiscovery
     public static class DiscoveryTreeTranslator
     {
         /// <summary>
-        /// Devices are not rebuilt here: no device answers discovery, so the tree is empty and
-        /// every proxy factory reports the service as not found.
+        /// The tree the device publishes at http://hostname/OXPdDiscoveryTree.xml, in the XML form
+        /// of OXPdDiscoveryTree. When no device answers, the request's WebException is thrown.
         /// </summary>
         public static OXPdDiscoveryTree GetOXPdDiscoveryTree(string hostname)
         {
-            return new OXPdDiscoveryTree();
+            using (var reader = new StringReader(OXPd.Helpers.Http.GetUriAsString(hostname, false, "/OXPdDiscoveryTree.xml")))
+            {
+                return (OXPdDiscoveryTree)new XmlSerializer(typeof(OXPdDiscoveryTree)).Deserialize(reader);
+            }
         }
     }
 }

@@ -101,8 +101,8 @@ namespace OXPd.Helpers
     }
 
     /// <summary>
-    /// Devices are not rebuilt here: a service proxy finds its service in the discovery tree only,
-    /// and the stand-in's tree publishes none, so each factory reports the service as not found.
+    /// The devices' own services are not rebuilt here, so no factory makes a proxy: each reports
+    /// its service as not found in the device's discovery tree.
     /// </summary>
     public abstract class DeviceServiceProxyFactory<T> : ProxyFactory<T>
     {

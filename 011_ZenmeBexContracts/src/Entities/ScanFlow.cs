@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ZenmeBex.Contracts.Dto;
 using ZenmeBex.Contracts.Enums;
 
@@ -58,23 +59,31 @@ namespace ZenmeBex.Contracts.Entities
         public OutputSettings Output { get; set; }
 
         /// <summary>
-        /// Settings kept as JSON columns: OutputJson holds Output (with the zone editor's
-        /// Output.Zones); the methods below read the others, with defaults where a column is empty.
+        /// Settings kept as JSON columns, with defaults where a column is empty: OutputJson holds
+        /// Output without its zones, ZonesJson the zones ({"Zones": [...]}), whose "Zones" array is
+        /// Output.Zones. The methods below read the other columns.
         /// </summary>
         public string OutputJson
         {
-            get { return JsonConvert.SerializeObject(Output); }
-            set { Output = FromJson<OutputSettings>(value); }
+            get
+            {
+                var output = JObject.FromObject(Output);
+                output.Remove("Zones");
+                return output.ToString(Formatting.None);
+            }
+            set
+            {
+                var zones = Output?.Zones;
+                Output = FromJson<OutputSettings>(value);
+                Output.Zones = zones;
+            }
         }
         public string SeparationSettingsJson { get; set; }
         public string ImageEnhancementsJson { get; set; }
-
-        /// <summary>
-        /// Output.Zones (a JSON array of OcrZone) as {"Zones": [...]}.
-        /// </summary>
         public string ZonesJson
         {
-            get { return JsonConvert.SerializeObject(ZonesDefinition()); }
+            get { return "{\"Zones\":" + (string.IsNullOrEmpty(Output.Zones) ? "[]" : Output.Zones) + "}"; }
+            set { Output.Zones = string.IsNullOrEmpty(value) ? null : JObject.Parse(value)["Zones"]?.ToString(Formatting.None); }
         }
 
         public SeparationSettings Separation()
@@ -89,7 +98,7 @@ namespace ZenmeBex.Contracts.Entities
 
         public ZonesDefinition ZonesDefinition()
         {
-            return new ZonesDefinition { Zones = string.IsNullOrEmpty(Output.Zones) ? new List<OcrZone>() : JsonConvert.DeserializeObject<List<OcrZone>>(Output.Zones) };
+            return FromJson<ZonesDefinition>(ZonesJson);
         }
 
         private static T FromJson<T>(string json) where T : new()

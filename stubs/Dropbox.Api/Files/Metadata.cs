@@ -10,7 +10,6 @@ namespace Dropbox.Api.Files
         {
             Name = name;
             PathDisplay = pathDisplay;
-            PathLower = pathDisplay == null ? null : pathDisplay.ToLowerInvariant();
         }
 
         public string Name { get; private set; }
@@ -18,39 +17,24 @@ namespace Dropbox.Api.Files
         /// <summary>The path with the casing stored on disk, e.g. "/Scans/a.pdf".</summary>
         public string PathDisplay { get; private set; }
 
-        public string PathLower { get; private set; }
-
         public bool IsFile { get { return this is FileMetadata; } }
 
         public bool IsFolder { get { return this is FolderMetadata; } }
 
-        public bool IsDeleted { get { return false; } }
-
         public FileMetadata AsFile { get { return this as FileMetadata; } }
-
-        public FolderMetadata AsFolder { get { return this as FolderMetadata; } }
     }
 
     public class FileMetadata : Metadata
     {
-        internal FileMetadata(string name, string pathDisplay, string id, DateTime clientModified, DateTime serverModified, string rev, ulong size)
+        internal FileMetadata(string name, string pathDisplay, DateTime clientModified, ulong size)
             : base(name, pathDisplay)
         {
-            Id = id;
             ClientModified = clientModified;
-            ServerModified = serverModified;
-            Rev = rev;
             Size = size;
         }
 
-        public string Id { get; private set; }
-
         /// <summary>UTC; the last write time of the local file.</summary>
         public DateTime ClientModified { get; private set; }
-
-        public DateTime ServerModified { get; private set; }
-
-        public string Rev { get; private set; }
 
         public ulong Size { get; private set; }
     }
@@ -71,16 +55,10 @@ namespace Dropbox.Api.Files
         internal ListFolderResult(IList<Metadata> entries)
         {
             Entries = entries;
-            Cursor = string.Empty;
-            HasMore = false;
         }
 
+        /// <summary>The whole folder, in one page.</summary>
         public IList<Metadata> Entries { get; private set; }
-
-        /// <summary>The whole folder comes in one page, so there is never more.</summary>
-        public string Cursor { get; private set; }
-
-        public bool HasMore { get; private set; }
     }
 
     /// <summary>What an upload does when the path is taken.</summary>
@@ -89,8 +67,6 @@ namespace Dropbox.Api.Files
         private WriteMode()
         {
         }
-
-        public bool IsAdd { get { return this is Add; } }
 
         public bool IsOverwrite { get { return this is Overwrite; } }
 
@@ -125,14 +101,6 @@ namespace Dropbox.Api.Files
 
         public string Tag { get; private set; }
 
-        public bool IsNotFound { get { return Tag == "not_found"; } }
-
-        public bool IsNotFile { get { return Tag == "not_file"; } }
-
-        public bool IsNotFolder { get { return Tag == "not_folder"; } }
-
-        public bool IsMalformedPath { get { return Tag == "malformed_path"; } }
-
         public override string ToString()
         {
             return Tag;
@@ -148,10 +116,6 @@ namespace Dropbox.Api.Files
         }
 
         public string Tag { get; private set; }
-
-        public bool IsConflict { get { return Tag.StartsWith("conflict", StringComparison.Ordinal); } }
-
-        public bool IsMalformedPath { get { return Tag == "malformed_path"; } }
 
         public override string ToString()
         {

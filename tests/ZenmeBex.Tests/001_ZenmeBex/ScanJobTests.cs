@@ -162,16 +162,13 @@ namespace ZenmeBex.Tests.ScanBackend
                 var flow = NewFlow(db, PdfOutput("[customer]_[user_login]", MetadataTypes.Csv), Folder(target));
                 File.WriteAllText(Path.Combine(job, "odMetadata.hp"), JsonConvert.SerializeObject(Ids(user, device, flow, "customer", "acme")));
                 File.WriteAllBytes(Path.Combine(job, "od0001.pdf"), Pdf);
-                using (var check = new ZenmeBexDbContext())
-                {
-                    Assert.NotNull(check.Users.Find(user.Id));
-                }
             }
 
             Run(Path.Combine(job, "odMetadata.hp"), ScanSupport.Config());
 
             var pdf = Assert.Single(Names(target), e => e.EndsWith(".pdf"));
             Assert.StartsWith("acme_hugo", pdf);
+            Assert.Equal(Pdf, File.ReadAllBytes(Path.Combine(target, pdf)));
             Assert.Contains("deviceIp,10.0.0.16", File.ReadAllLines(Path.Combine(target, Path.ChangeExtension(pdf, "csv"))));
         }
 

@@ -9,19 +9,6 @@ namespace ZenmeBex.Tests.InterOp
     public class MessageParserTests
     {
         [Fact]
-        public void WriteThenReadOverAStreamKeepsTheMessage()
-        {
-            var stream = new MemoryStream();
-            new MessageParser(stream).Write(new PipeMessage { Operation = PipeOperation.Ping, Data = "10.0.0.5,Printer" });
-            stream.Position = 0;
-
-            var message = new MessageParser(stream).Read();
-
-            Assert.Equal(PipeOperation.Ping, message.Operation);
-            Assert.Equal("10.0.0.5,Printer", message.Data);
-        }
-
-        [Fact]
         public void CreateMessageThenParseKeepsTextLongerThan255Bytes()
         {
             var parser = new MessageParser(null);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -39,7 +40,8 @@ namespace ZenmeBex.Tests.Service
                 Assert.Equal("Pdf", accept.Form["pdl"]);
                 Assert.Equal("lp", accept.Form["queue"]);
                 Assert.Equal("127.0.0.1", accept.Form["sourceIP"]);
-                Assert.StartsWith(accept.Form["hostname"], Dns.GetHostName());
+                // The control file's host: this machine's name, cut to 31 characters.
+                Assert.Equal(new string(Dns.GetHostName().Take(31).ToArray()), accept.Form["hostname"]);
                 var spooled = accept.Form["filename"];
                 Assert.True(WaitUntil(() => !File.Exists(spooled)), "the data file was kept");
             }

@@ -107,6 +107,9 @@ namespace ZenmeBex.Tests.Converter
 
             PdfText(PathOf("xps.pdf"));
             Assert.Matches(@"Pages:\s+1\s", PdfInfo(PathOf("xps.pdf")));
+            // The XPS holds the text as outlines, so the page is read back by OCR.
+            Run("pdftoppm", "-r 150 -png -singlefile \"" + PathOf("xps.pdf") + "\" \"" + PathOf("xps") + "\"");
+            Assert.Contains("From XPS", Run("tesseract", "\"" + PathOf("xps.png") + "\" -"));
         }
 
         [Fact]

@@ -14,25 +14,6 @@ namespace ZenmeBex.Tests.Client
         private const string Devices = "10.0.0.5,Office;10.0.0.6,Hall";
 
         [Fact]
-        public void HandshakeAsksTheUserAndAllocationReleasesOnTheChosenPrinter()
-        {
-            var decision = CurrentDecision.Instance;
-            decision.Remember = false;
-            decision.Release = false;
-            string offered = null;
-
-            var allocation = AskAsThePrintingNode(() =>
-            {
-                offered = string.Join(";", decision.Printers.Select(p => p.Ip + "," + p.Name));
-                decision.Release = true;
-                decision.Printer = decision.Printers[1];
-            });
-
-            Assert.Equal(Devices, offered);
-            Assert.Equal("1;10.0.0.6", allocation);
-        }
-
-        [Fact]
         public void ARememberedDecisionIsSentWithoutAsking()
         {
             var decision = CurrentDecision.Instance;

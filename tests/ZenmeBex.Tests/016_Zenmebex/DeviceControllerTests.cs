@@ -27,7 +27,6 @@ namespace ZenmeBex.Tests.Web
     [Collection("Database")]
     public class DeviceControllerTests : IDisposable
     {
-        private readonly string _config = Environment.GetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG");
         private readonly string _siteName = HostingEnvironment.SiteName;
         private readonly ZenmeBexDbContext _db = new ZenmeBexDbContext();
         private readonly List<Device> _devices = new List<Device>();
@@ -35,10 +34,8 @@ namespace ZenmeBex.Tests.Web
         public DeviceControllerTests()
         {
             // The server's own http binding, as IIS gives it (see RestDeviceLayerTests).
-            var config = Path.Combine(Path.GetTempPath(), "zenmebex-device-applicationHost.config");
-            File.WriteAllText(config, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
+            File.WriteAllText(RestDeviceLayerTests.ApplicationHostConfig, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
                 "</bindings></site></sites></system.applicationHost>");
-            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
             SetSiteName("Default Web Site");
             IISHelper.GetBinding("127.0.0.1");
         }
@@ -48,7 +45,7 @@ namespace ZenmeBex.Tests.Web
             _devices.ForEach(e => e.Active = false);
             _db.SaveChanges();
             _db.Dispose();
-            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", _config);
+            File.Delete(RestDeviceLayerTests.ApplicationHostConfig);
             SetSiteName(_siteName);
             typeof(IISHelper).GetField("_nodeBinding", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, BindingHelper.Empty);
         }
@@ -74,7 +71,7 @@ namespace ZenmeBex.Tests.Web
         {
             // The licence an administrator gave the device.
             var device = new Device { Name = "Epson " + ip, Ip = ip, Vendor = Vendors.Epson, Location = "Office", Active = true, License = license,
-                SnmpConfig = _db.SnmpConfigs.Find(1L), Resolution = ScreenResolution.R800x480 };
+                SnmpConfig = _db.SnmpConfigs.Find(1L), Language = "en", Resolution = ScreenResolution.Display1280_768 };
             new DeviceRepository(_db).Update(device);
             _devices.Add(device);
             return device;
@@ -89,17 +86,30 @@ namespace ZenmeBex.Tests.Web
         public void InstallAndStatusOfALicensedEpsonGoThroughItsLayer()
         {
             var device = AddDevice("127.0.0.1:18550", MfpLicense.MFP);
-            using (var epson = new FakeEpson("127.0.0.1:18550"))
+            using (var epson = new RestDeviceLayerTests.FakeEpson("127.0.0.1:18550"))
             {
                 var install = Json(Controller("Install").Install(device.Id));
                 Assert.True((bool)install["result"], (string)install["msg"]);
 
-                var settings = epson.Config["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0];
+                var sent = epson.Config;
+                Assert.Equal(3, (int)sent["AccessControlSettings"]["AccessControlBasic"]);
+                var user = sent["AccessControlSettings"]["AccessControlUserSetting"][0];
+                Assert.Equal("zenmebex", (string)user["UserName"]);
+                Assert.Equal(new[] { "copy", "color_print", "scan", "mem_print", "com_print" }, user["FuncControlFlag"].Select(e => (string)e).ToArray());
+                var settings = sent["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0];
+                Assert.Equal("http://127.0.0.1:8016/terminal/Authentication/Epson?language=en", (string)settings["InitialWebPageURL"]);
                 Assert.Equal("http://127.0.0.1:8016/api/epson", (string)settings["NotificationURL"]);
-                // The layer's updates are stored, and the installation is logged as done.
+                Assert.Equal("http://127.0.0.1:8016/terminal?language=en", (string)settings["RepresentativeWebPageURL"]);
+                // The layer's updates are stored (the server's token, the job log position and the
+                // panel size the device reports), and the installation is logged as done.
                 _db.Entry(device).Reload();
                 Assert.Equal((string)settings["AccessToken"], device.Config);
+                // The device did not know the server's token yet: the layer asked again without it.
+                Assert.Equal(new[] { "getconfig?access_token=" + device.Config, "getconfig", "configure", "getdevicedata?access_token=" + device.Config, "getdevicedata?access_token=" + device.Config },
+                    epson.Calls.Select(e => e.Key).ToArray());
+                Assert.Equal("job_log", (string)JObject.Parse(epson.Calls[3].Value)["section"][0]);
                 Assert.Equal("41", device.DeviceLogin);
+                Assert.Equal(ScreenResolution.R800x480, device.Resolution);
                 var events = _db.EventLogs.Where(e => e.Device.Id == device.Id && e.Source == EventSource.Installation).Select(e => e.Level).ToArray();
                 Assert.Equal(new[] { EventLevel.Info, EventLevel.Ok }, events);
 
@@ -113,7 +123,7 @@ namespace ZenmeBex.Tests.Web
         public void AnUnlicensedDeviceIsNotContacted()
         {
             var device = AddDevice("127.0.0.1:18551", MfpLicense.NONE);
-            using (var epson = new FakeEpson("127.0.0.1:18551"))
+            using (var epson = new RestDeviceLayerTests.FakeEpson("127.0.0.1:18551"))
             {
                 // The factory gives it the NullLayer, which reports it fine; installing is refused.
                 Assert.True((bool)Json(Controller("Status").Status(device.Id))["result"]);
@@ -147,64 +157,6 @@ namespace ZenmeBex.Tests.Web
 
             Assert.Equal("ZB LaserJet 500", Assert.IsType<JsonResult>(Controller("Model").Model("127.0.0.1", 1)).Data);
             Assert.Equal("ZB0123456789", Assert.IsType<JsonResult>(Controller("Sn").Sn("127.0.0.1", 1)).Data);
-        }
-
-        /// <summary>
-        /// An Epson device's API (POST /epsonhello/{api}) as far as installing and status use it.
-        /// </summary>
-        private sealed class FakeEpson : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-
-            public readonly List<string> Calls = new List<string>();
-
-            public JObject Config = JObject.Parse("{'AccessControlSettings':{'AccessControlBasic':0,'AccessControlUserSetting':[]}}");
-
-            public string Token;
-
-            public FakeEpson(string address)
-            {
-                _listener.Prefixes.Add("http://" + address + "/epsonhello/");
-                _listener.Start();
-                new Thread(Listen) { IsBackground = true }.Start();
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-            }
-
-            private void Listen()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var context = _listener.GetContext();
-                        var body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                        var api = context.Request.Url.Segments.Last();
-                        Calls.Add(api);
-                        var token = context.Request.QueryString["access_token"];
-                        var answer = token != null && token != Token ? "{\"error\":\"invalid_access_token\"}"
-                            : api == "getconfig" ? Config.ToString()
-                            : api == "getdevicedata" ? "{\"job_log\":[{\"sequential_number\":41,\"job_type\":\"copy\",\"state\":\"done\"}]}"
-                            : "{\"error\":\"none\"}";
-                        if (api == "configure")
-                        {
-                            Config = JObject.Parse(body);
-                            Token = (string)Config["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0]["AccessToken"];
-                        }
-                        var bytes = Encoding.UTF8.GetBytes(answer);
-                        context.Response.ContentType = "application/json";
-                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
-                {
-                    // Dispose closed the listener.
-                }
-            }
         }
     }
 }

@@ -37,29 +37,6 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void TheStatusModelAndSerialNumberOfAPrinterAreReadOverSnmp()
-        {
-            var device = Printer("127.0.0.1", new SnmpConfig { Version = SnmpVersions.V2c, GetCommunity = "public" });
-
-            var worker = SnmpWorkerFactory.Create(device);
-            var status = worker.DeviceStatus();
-
-            Assert.Equal("ZB test printer", status.Name);
-            Assert.Equal(DeviceSnmpStatus.Warning, status.DeviceStatus);
-            Assert.Equal(PrinterStatus.Idle, status.PrinterStatus);
-            Assert.Equal(DeviceState.Warning, status.ToDeviceState());
-            // Only the automatic tray is reported; the bypass is manual feed.
-            var tray = Assert.Single(status.Trays);
-            Assert.Equal("Tray 1 (A4): 50%", $"{tray.Name} ({tray.MediaName()}): {tray.Available}%");
-            Assert.Equal(new[] { "Black Toner Black Toner 15", "Waste Toner Undefined OtherSupply 40" },
-                status.Supplies.Select(e => $"{e.Name} {e.Color} {e.ToFilter()} {e.Available}"));
-            var alert = Assert.Single(status.Alerts);
-            Assert.Equal("Warning Trained 1101 Toner low", $"{alert.Severity} {alert.TrainingLevel} {alert.Location} {alert.Description}");
-            Assert.Equal("ZB LaserJet 500", worker.DeviceModel());
-            Assert.Equal("ZB0123456789", worker.SerialNumber());
-        }
-
-        [Fact]
         public void AnSnmpV3PrinterIsReadWithItsUserAndKey()
         {
             var worker = SnmpWorkerFactory.Create(Printer("127.0.0.1", V3("zbpassword1")));
@@ -109,8 +86,18 @@ namespace ZenmeBex.Tests.Web
                     Assert.Equal("{ Message = OK }", result.Data.ToString());
                     var condition = db.DeviceConditions.Single(e => e.Device.Id == device.Id);
                     Assert.Equal(DeviceState.Warning, condition.State);
-                    Assert.Contains("\"Name\":\"Black Toner\"", condition.Condition);
                     Assert.True(condition.LastCheck > DateTime.Now.AddMinutes(-1));
+                    var status = Newtonsoft.Json.JsonConvert.DeserializeObject<MfpStatus>(condition.Condition);
+                    Assert.Equal("ZB test printer", status.Name);
+                    Assert.Equal(DeviceSnmpStatus.Warning, status.DeviceStatus);
+                    Assert.Equal(PrinterStatus.Idle, status.PrinterStatus);
+                    // Only the automatic tray is reported; the bypass is manual feed.
+                    var tray = Assert.Single(status.Trays);
+                    Assert.Equal("Tray 1 (A4): 50%", $"{tray.Name} ({tray.MediaName()}): {tray.Available}%");
+                    Assert.Equal(new[] { "Black Toner Black Toner 15", "Waste Toner Undefined OtherSupply 40" },
+                        status.Supplies.Select(e => $"{e.Name} {e.Color} {e.ToFilter()} {e.Available}"));
+                    var alert = Assert.Single(status.Alerts);
+                    Assert.Equal("Warning Trained 1101 Toner low", $"{alert.Severity} {alert.TrainingLevel} {alert.Location} {alert.Description}");
                 }
                 finally
                 {

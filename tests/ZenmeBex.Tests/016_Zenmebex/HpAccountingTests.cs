@@ -9,7 +9,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web.Hosting;
 using System.Xml;
-using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
 using OXPd.Common;
 using OXPd.Domain.Job;
 using OXPd.Domain.Media;
@@ -17,7 +17,10 @@ using OXPd.Domain.Security;
 using OXPd.Domain.Statistics;
 using OXPd.Service.StatisticsAgent;
 using Xunit;
+using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
+using ZenmeBex.Dao;
+using CopyController = ZenmeBex.Web.Api.CopyController;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.hp;
 using JobInfo = OXPd.Domain.Statistics.JobInfo;
@@ -29,8 +32,9 @@ namespace ZenmeBex.Tests.Web
     /// the endpoint MyServiceHostFactory sets up, here self-hosted on 127.0.0.1:18602),
     /// AccountingParser turns the job statistics into a Copy with its accounting, and the agent
     /// posts it to api/Copy on this machine (here a listener on port 18601, the port of the http
-    /// binding in the applicationHost.config that ZENMEBEX_APPLICATIONHOST_CONFIG names).
+    /// binding in the tests' applicationHost.config), where Api/CopyController saves it.
     /// </summary>
+    [Collection("Database")]
     public class HpAccountingTests
     {
         private const int Port = 18601;
@@ -49,41 +53,43 @@ namespace ZenmeBex.Tests.Web
 </JobStatisticsData>";
 
         [Fact]
-        public async Task ACopyJobsStatisticsFromTheDeviceArePostedToTheCopyApiOfThisServer()
+        public void ACopyJobsStatisticsFromTheDeviceAreSavedForTheSignedInUserOrElseForTheAdministrator()
         {
-            var config = Path.Combine(Path.GetTempPath(), "hp-accounting-applicationHost.config");
-            File.WriteAllText(config, $"<configuration><system.applicationHost><sites><site name=\"ZenmeBex\"><bindings><binding protocol=\"http\" bindingInformation=\"*:{Port}:\" /></bindings></site></sites></system.applicationHost></configuration>");
-            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
-            // IISHelper looks for the site the application runs in, which only a web host names.
-            typeof(HostingEnvironment).GetField("site_name", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ZenmeBex");
-            var host = new HostFactory().Create(typeof(StatisticAgent), new Uri(AgentUri));
-            host.Open();
-            using (var listener = new HttpListener())
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var ip = "10.9." + (tag[0] % 200) + "." + (tag[1] % 200);
+            using (var db = new ZenmeBexDbContext())
             {
-                listener.Prefixes.Add($"http://localhost:{Port}/");
-                listener.Start();
-                var received = listener.GetContextAsync();
+                new DeviceRepository(db).Update(new Device { Name = "HP " + tag, Ip = ip, Vendor = Vendors.Hp, License = MfpLicense.NoLicense });
+                var user = new User { Name = "Jan", Surname = "Novak", Department = db.Departments.Find(1L), UpdatedAt = DateTime.Now };
+                user.Credentials.Add(new Credential(CredentialType.Login, "jn-" + tag));
+                new UserRepository(db).Update(user);
+            }
+            // On a thread of its own: under Mono the service host leaves its completed transaction
+            // scope on the thread that opens and closes it, where no database connection opens.
+            var body = Task.Factory.StartNew(() => Post(CopyJob.Replace("jnovak", "jn-" + tag), ip), TaskCreationOptions.LongRunning).Result;
 
-                var device = new ChannelFactory<IStatisticsAgentService>(
-                    new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressingAugust2004, Encoding.UTF8), new HttpTransportBindingElement()),
-                    new EndpointAddress(AgentUri)).CreateChannel();
-                var ack = device.EndJobNotification("dev-1", "job-1", 1, Payload(CopyJob), "10.0.0.7");
-                host.Close();
-
-                Assert.Equal(Ack.OK, ack);
-                Assert.True(await Task.WhenAny(received, Task.Delay(20000)) == received, "nothing was posted");
-                var context = received.Result;
-                Assert.Equal("POST", context.Request.HttpMethod);
-                Assert.Equal("/api/Copy", context.Request.Url.AbsolutePath);
-                var copy = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
-                context.Response.Close();
-                Assert.Equal((int)JobType.Copy, (int)copy["Type"]);
-                Assert.Equal("jnovak", (string)copy["JobOwner"]);
-                Assert.Equal("10.0.0.7", (string)copy["Device"]["Ip"]);
-                var accounting = Assert.Single((JArray)copy["Accountings"]);
-                Assert.Equal(2, (int)accounting["Sheets"]);
-                Assert.Equal(2, (int)accounting["StandardColourImpression"]);
-                Assert.Equal(2, (int)accounting["BlackwhiteImpression"]);
+            // The body as the web application's /api/Copy gets it: for the signed-in user, for a user
+            // it does not know (saved for the Administrator), and from a device it does not know.
+            using (var db = new ZenmeBexDbContext())
+            {
+                var controller = new CopyController(new CopyRepository(db), new UserRepository(db), new DeviceRepository(db), new ProjectRepository(db));
+                Assert.True(controller.Post(JsonConvert.DeserializeObject<Copy>(body)));
+                Assert.True(controller.Post(JsonConvert.DeserializeObject<Copy>(body.Replace("jn-" + tag, "nobody-" + tag))));
+                Assert.False(controller.Post(JsonConvert.DeserializeObject<Copy>(body.Replace(ip, "10.255.255.254"))));
+            }
+            using (var db = new ZenmeBexDbContext())
+            {
+                var copies = new CopyRepository(db).All(e => e.User, e => e.Device, e => e.Job).Where(e => e.Device.Ip == ip).OrderBy(e => e.Id).ToList();
+                Assert.Equal(2, copies.Count);
+                Assert.Equal("jn-" + tag, copies[0].User.Credentials.First(e => e.Type == CredentialType.Login).Value);
+                Assert.Equal(JobType.Copy, copies[0].Type);
+                Assert.Equal(CopyState.Accounted, copies[0].State);
+                Assert.Equal(JobState.ProcessedCopied, copies[0].Job.State);
+                var first = copies[0].Id;
+                var accounting = db.Set<Accounting>().Single(e => e.Copy.Id == first);
+                Assert.Equal(new[] { 2, 2, 2 }, new[] { accounting.Sheets, accounting.BlackwhiteImpression, accounting.StandardColourImpression });
+                Assert.Equal(1, copies[1].User.Id);
+                Assert.StartsWith("nobody-" + tag + ": ", copies[1].Job.Title);
             }
         }
 
@@ -182,6 +188,40 @@ namespace ZenmeBex.Tests.Web
             Assert.Equal(JobType.Copy, copy.Type);
             Assert.Equal(expected, copy.State);
             Assert.Empty(copy.Accountings);
+        }
+
+        /// <summary>
+        /// The device's call to the agent, and what the agent posts to this server's api/Copy.
+        /// </summary>
+        private static string Post(string job, string ip)
+        {
+            File.WriteAllText(RestDeviceLayerTests.ApplicationHostConfig, $"<configuration><system.applicationHost><sites><site name=\"ZenmeBex\"><bindings><binding protocol=\"http\" bindingInformation=\"*:{Port}:\" /></bindings></site></sites></system.applicationHost></configuration>");
+            // IISHelper looks for the site the application runs in, which only a web host names.
+            typeof(HostingEnvironment).GetField("site_name", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ZenmeBex");
+            var host = new HostFactory().Create(typeof(StatisticAgent), new Uri(AgentUri));
+            host.Open();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://localhost:{Port}/");
+                listener.Start();
+                var received = listener.GetContextAsync();
+
+                var device = new ChannelFactory<IStatisticsAgentService>(
+                    new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressingAugust2004, Encoding.UTF8), new HttpTransportBindingElement()),
+                    new EndpointAddress(AgentUri)).CreateChannel();
+                var ack = device.EndJobNotification("dev-1", "job-1", 1, Payload(job), ip);
+                host.Close();
+                File.Delete(RestDeviceLayerTests.ApplicationHostConfig);
+
+                Assert.Equal(Ack.OK, ack);
+                Assert.True(received.Wait(20000), "nothing was posted");
+                var context = received.Result;
+                Assert.Equal("POST", context.Request.HttpMethod);
+                Assert.Equal("/api/Copy", context.Request.Url.AbsolutePath);
+                var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                context.Response.Close();
+                return body;
+            }
         }
 
         private class HostFactory : MyServiceHostFactory

@@ -24,16 +24,18 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void WithoutALicenseFileTheServerIsNotActivated()
+        public void WithoutALicenseFileAReloadLeavesTheServerNotActivated()
         {
+            // As after the deactivation removed the licence file; other files are no licence.
             File.WriteAllText(Path.Combine(_folder, "README.txt"), "not a licence");
-            var license = new LicenseInfo();
+            var license = new LicenseInfo { Number = "ODS1-1234-5678-9012", Filename = "ODS1-1234-5678-9012.lic", Full = 5, Print = 2 };
 
-            license.Load(_folder);
+            license.Reload(_folder);
 
             Assert.False(license.IsActivated());
+            Assert.Null(license.Filename);
+            Assert.Equal(0, license.Mfps);
             Assert.False(license.AllowPrint);
-            Assert.False(license.AllowCapture);
         }
 
         [Fact]

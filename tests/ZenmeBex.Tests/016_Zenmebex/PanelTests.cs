@@ -92,8 +92,10 @@ namespace ZenmeBex.Tests.Web
                 var result = Assert.IsType<RedirectToRouteResult>(print.Print(new HomePrintViewModel { Id = jobId }));
 
                 Assert.Equal("PrintConfirmation", result.RouteValues["action"]);
-                var copy = WaitForCopy(jobId);
+                // IppChecker asks the queue for the job's state every 15 s.
+                var copy = PrintReleaseTests.WaitForCopy(jobId, e => e.State != CopyState.InProgress);
                 Assert.Equal(CopyState.Printed, copy.State);
+                Assert.Equal(JobState.Printed, copy.Job.State);
                 Assert.Equal("Panel", copy.Device.Name);
                 Assert.True(int.Parse(copy.Name) > 0);
             }
@@ -225,22 +227,6 @@ namespace ZenmeBex.Tests.Web
             var node = new ClusterNode { Hostname = "panel-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = "127.0.0.1", Type = NodeType.Server, Active = true, Master = true, LastAction = DateTime.Now };
             new ClusterNodeRepository(db).Update(node);
             return node;
-        }
-
-        private static Copy WaitForCopy(long jobId)
-        {
-            for (var i = 0; ; i++)
-            {
-                using (var db = new ZenmeBexDbContext())
-                {
-                    var copy = new CopyRepository(db).All(e => e.Device).SingleOrDefault(e => e.Job.Id == jobId);
-                    if (copy != null && copy.State != CopyState.InProgress || i == 120)
-                    {
-                        return copy;
-                    }
-                }
-                Thread.Sleep(250);
-            }
         }
 
         /// <summary>

@@ -36,30 +36,6 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void AHeldJobIsPrintedOverIppAndMarkedPrintedWhenTheQueueCompletesIt()
-        {
-            using (new IppRelay())
-            {
-                long jobId;
-                using (var db = new ZenmeBexDbContext())
-                {
-                    var uow = new UnitOfWork(db);
-                    var device = NewDevice(db, "IPP release", "127.0.0.1");
-                    jobId = HeldJob(db, PostScript(1));
-
-                    new PrintWrapper(uow, device).PrintJob(uow.JobRepo.Get(jobId), null);
-                }
-
-                // IppChecker asks the queue for the job's state every 15 s.
-                var copy = WaitForCopy(jobId, e => e.State != CopyState.InProgress);
-                Assert.Equal(CopyState.Printed, copy.State);
-                Assert.Equal(JobState.Printed, copy.Job.State);
-                Assert.True(int.Parse(copy.Name) > 0);
-                Assert.Equal("IPP release", copy.Device.Name);
-            }
-        }
-
-        [Fact]
         public void ADeliveryThatFailsMarksTheCopyFailedAndTheJobCancelled()
         {
             using (var db = new ZenmeBexDbContext())
@@ -136,7 +112,7 @@ namespace ZenmeBex.Tests.Web
             return name;
         }
 
-        private static Copy WaitForCopy(long jobId, Func<Copy, bool> done)
+        internal static Copy WaitForCopy(long jobId, Func<Copy, bool> done)
         {
             for (var i = 0; ; i++)
             {

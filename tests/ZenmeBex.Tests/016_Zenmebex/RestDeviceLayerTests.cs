@@ -17,13 +17,18 @@ namespace ZenmeBex.Tests.Web
 {
     /// <summary>
     /// The REST device layers (EpsonLayer, RicohLayer) against a device played on loopback. The
-    /// Epson device is reached at the address Device.Ip gives, here with a port of the test.
+    /// Epson device is reached at the address Device.Ip gives, here with a port of the test; its
+    /// installation through DeviceController is in DeviceControllerTests.
     /// </summary>
     public class RestDeviceLayerTests : IDisposable
     {
         private const string EpsonIp = "127.0.0.1:18520";
 
-        private readonly string _config = Environment.GetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG");
+        /// <summary>
+        /// IIS's site bindings, in the file the tests' appSetting Microsoft.Web.Administration.ApplicationHostConfig names.
+        /// </summary>
+        internal static readonly string ApplicationHostConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "applicationHost.config");
+
         private readonly string _siteName = HostingEnvironment.SiteName;
 
         public RestDeviceLayerTests()
@@ -31,10 +36,8 @@ namespace ZenmeBex.Tests.Web
             // The server's own bindings, as IIS gives them to the web application: http on 8016 and
             // https on 8443 on any address, in the site a web host names (Mono's host as below). The
             // web application resolves them from a device's address at start (IISHelper.LoadBinding).
-            var config = Path.Combine(Path.GetTempPath(), "zenmebex-rest-applicationHost.config");
-            File.WriteAllText(config, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
+            File.WriteAllText(ApplicationHostConfig, "<system.applicationHost><sites><site><bindings><binding protocol=\"http\" bindingInformation=\"*:8016:\" />" +
                 "<binding protocol=\"https\" bindingInformation=\"*:8443:\" /></bindings></site></sites></system.applicationHost>");
-            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", config);
             SetSiteName("Default Web Site");
             IISHelper.GetBinding("127.0.0.1");
             IISHelper.GetSslBinding("127.0.0.1");
@@ -43,7 +46,7 @@ namespace ZenmeBex.Tests.Web
         public void Dispose()
         {
             // IISHelper keeps the bindings for the process: the next test resolves its own.
-            Environment.SetEnvironmentVariable("ZENMEBEX_APPLICATIONHOST_CONFIG", _config);
+            File.Delete(ApplicationHostConfig);
             SetSiteName(_siteName);
             foreach (var field in new[] { "_nodeBinding", "_nodeSslBinding" })
             {
@@ -57,47 +60,10 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void EpsonInstallConfiguresTheDeviceAndStatusReadsItBack()
-        {
-            var server = IISHelper.GetBinding("127.0.0.1").ToUrl(true);
-            Assert.StartsWith("http://127.0.0.1:", server);
-            var device = new Device { Ip = EpsonIp, Language = "en", Resolution = ScreenResolution.Display1280_768 };
-            using (var epson = new FakeEpson())
-            {
-                var layer = new EpsonLayer(device);
-                var updates = 0;
-                layer.Update += () => updates++;
-
-                Assert.True(layer.Install(null));
-
-                // The device did not know the server's token yet: the layer asked again without it.
-                Assert.Equal(new[] { "getconfig?access_token=" + device.Config, "getconfig", "configure", "getdevicedata?access_token=" + device.Config, "getdevicedata?access_token=" + device.Config },
-                    epson.Calls.Select(e => e.Key).ToArray());
-                var sent = epson.Config;
-                Assert.Equal(3, (int)sent["AccessControlSettings"]["AccessControlBasic"]);
-                var user = sent["AccessControlSettings"]["AccessControlUserSetting"][0];
-                Assert.Equal("zenmebex", (string)user["UserName"]);
-                Assert.Equal(new[] { "copy", "color_print", "scan", "mem_print", "com_print" }, user["FuncControlFlag"].Select(e => (string)e).ToArray());
-                var settings = sent["OpenPlatformSettings"]["ServerConnection"]["ServerSettings"][0];
-                Assert.Equal(device.Config, (string)settings["AccessToken"]);
-                Assert.Equal(server + "/terminal/Authentication/Epson?language=en", (string)settings["InitialWebPageURL"]);
-                Assert.Equal(server + "/api/epson", (string)settings["NotificationURL"]);
-                Assert.Equal(server + "/terminal?language=en", (string)settings["RepresentativeWebPageURL"]);
-                Assert.Equal("job_log", (string)JObject.Parse(epson.Calls[3].Value)["section"][0]);
-                // The job log position and the panel size are taken over from the device.
-                Assert.Equal("41", device.DeviceLogin);
-                Assert.Equal(ScreenResolution.R800x480, device.Resolution);
-                Assert.Equal(2, updates);
-
-                Assert.True(layer.Status());
-            }
-        }
-
-        [Fact]
         public void DeviceErrorsAndUnreachableDevicesGiveFalse()
         {
             var device = new Device { Ip = EpsonIp };
-            using (var epson = new FakeEpson())
+            using (var epson = new FakeEpson(EpsonIp))
             {
                 var layer = new EpsonLayer(device);
                 layer.Update += () => { };
@@ -128,7 +94,7 @@ namespace ZenmeBex.Tests.Web
         /// An Epson device's API (POST /epsonhello/{api}) as far as the layer uses it: it keeps the
         /// configuration it is sent and answers getconfig with it when the access token is its own.
         /// </summary>
-        private sealed class FakeEpson : IDisposable
+        internal sealed class FakeEpson : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
 
@@ -144,9 +110,9 @@ namespace ZenmeBex.Tests.Web
             /// </summary>
             public string Refuse;
 
-            public FakeEpson()
+            public FakeEpson(string address)
             {
-                _listener.Prefixes.Add("http://" + EpsonIp + "/epsonhello/");
+                _listener.Prefixes.Add("http://" + address + "/epsonhello/");
                 _listener.Start();
                 new Thread(Listen) { IsBackground = true }.Start();
             }

@@ -4,11 +4,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     // GetInterfaceVersion serves all three clients, whose answers differ.
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void EnumeratePathwayListCompletedEventHandler(object sender, EnumeratePathwayListCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class EnumeratePathwayListCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -22,11 +20,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void EnumerateApplicationListCompletedEventHandler(object sender, EnumerateApplicationListCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class EnumerateApplicationListCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -40,11 +36,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetDefaultPathwayCompletedEventHandler(object sender, GetDefaultPathwayCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDefaultPathwayCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -58,11 +52,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetDefaultPathwayCompletedEventHandler(object sender, SetDefaultPathwayCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetDefaultPathwayCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -76,11 +68,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetPathwayDefaultApplicationCompletedEventHandler(object sender, GetPathwayDefaultApplicationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetPathwayDefaultApplicationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -94,11 +84,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetPathwayDefaultApplicationCompletedEventHandler(object sender, SetPathwayDefaultApplicationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetPathwayDefaultApplicationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -112,11 +100,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetDADHDefaultApplicationCompletedEventHandler(object sender, GetDADHDefaultApplicationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDADHDefaultApplicationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -130,11 +116,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetDADHDefaultApplicationCompletedEventHandler(object sender, SetDADHDefaultApplicationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetDADHDefaultApplicationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -148,11 +132,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetInterfaceVersionCompletedEventHandler(object sender, GetInterfaceVersionCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetInterfaceVersionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -166,11 +148,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetAccessConfigInfoCompletedEventHandler(object sender, GetAccessConfigInfoCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetAccessConfigInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -184,11 +164,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetAccessConfigInfoCompletedEventHandler(object sender, SetAccessConfigInfoCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetAccessConfigInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -202,11 +180,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetAccountingMethodConfigurationCompletedEventHandler(object sender, GetAccountingMethodConfigurationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetAccountingMethodConfigurationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -220,11 +196,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetAccountingMethodConfigurationCompletedEventHandler(object sender, SetAccountingMethodConfigurationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetAccountingMethodConfigurationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -238,11 +212,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetAccessConfigurationCompletedEventHandler(object sender, GetAccessConfigurationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetAccessConfigurationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -256,11 +228,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetAccessConfigurationCompletedEventHandler(object sender, SetAccessConfigurationCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetAccessConfigurationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -274,11 +244,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void GetApplicationFeatureAccessConfigInfoCompletedEventHandler(object sender, GetApplicationFeatureAccessConfigInfoCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetApplicationFeatureAccessConfigInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -292,11 +260,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void SetApplicationFeatureAccessConfigInfoCompletedEventHandler(object sender, SetApplicationFeatureAccessConfigInfoCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class SetApplicationFeatureAccessConfigInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -310,11 +276,9 @@ namespace ZenmeBex.Web.Helpers.Xerox {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public delegate void InitiatePrintJobURLCompletedEventHandler(object sender, InitiatePrintJobURLCompletedEventArgs e);
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class InitiatePrintJobURLCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
