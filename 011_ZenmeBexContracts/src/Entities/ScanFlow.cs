@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ZenmeBex.Contracts.Dto;
 using ZenmeBex.Contracts.Enums;
 
@@ -55,18 +56,34 @@ namespace ZenmeBex.Contracts.Entities
         /// <summary>
         /// Output setting, for the Scan functionality
         /// </summary>
+        public OutputSettings Output { get; set; }
+
         /// <summary>
-        /// Settings kept as JSON columns; the methods below read them, with defaults where a
-        /// column is empty.
+        /// Settings kept as JSON columns, with defaults where a column is empty: OutputJson holds
+        /// Output without its zones, ZonesJson the zones ({"Zones": [...]}), whose "Zones" array is
+        /// Output.Zones. The methods below read the other columns.
         /// </summary>
-        public string OutputJson { get; set; }
+        public string OutputJson
+        {
+            get
+            {
+                var output = JObject.FromObject(Output);
+                output.Remove("Zones");
+                return output.ToString(Formatting.None);
+            }
+            set
+            {
+                var zones = Output?.Zones;
+                Output = FromJson<OutputSettings>(value);
+                Output.Zones = zones;
+            }
+        }
         public string SeparationSettingsJson { get; set; }
         public string ImageEnhancementsJson { get; set; }
-        public string ZonesJson { get; set; }
-
-        public OutputSettings Output()
+        public string ZonesJson
         {
-            return FromJson<OutputSettings>(OutputJson);
+            get { return "{\"Zones\":" + (string.IsNullOrEmpty(Output.Zones) ? "[]" : Output.Zones) + "}"; }
+            set { Output.Zones = string.IsNullOrEmpty(value) ? null : JObject.Parse(value)["Zones"]?.ToString(Formatting.None); }
         }
 
         public SeparationSettings Separation()
@@ -102,6 +119,7 @@ namespace ZenmeBex.Contracts.Entities
 
         public ScanFlow()
         {
+            Output = new OutputSettings();
             ScanParameters = new List<ScanParameterConfiguration>();
             Destinations = new List<SecondaryDestination>();
             Type = FlowType.ScanFlow;

@@ -57,7 +57,7 @@ namespace ZenmeBex.Tests.Web
             if (_node == null)
             {
                 // A server node that is no live cluster node: its jobs stay available.
-                _node = new ClusterNode { Hostname = "list-" + _tag, Ip = "127.0.0.1", Type = NodeType.Server, Active = true, LastAction = DateTime.Now.AddHours(-1) };
+                _node = new ClusterNode { Hostname = "list-" + _tag, Ip = "http://127.0.0.9:8016", Type = NodeType.Server, Active = true, LastAction = DateTime.Now.AddHours(-1) };
                 new ClusterNodeRepository(_db).Update(_node);
             }
             var job = new Job { Title = _tag + "-" + minutes, Owner = _db.Users.Find(1L), Source = _node, Received = DateTime.Now.AddMinutes(-minutes), State = state, Pdl = Pdl.Ps3 };
