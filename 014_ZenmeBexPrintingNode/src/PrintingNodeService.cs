@@ -222,6 +222,7 @@ namespace ZenmeBex.PrintingNode
 
             _webServer.AddHttpRequestHandler(new PreviewHttpRequestHandler());
             _webServer.AddHttpRequestHandler(new NumberOfPagesHttpRequestHandler());
+            _webServer.AddHttpRequestHandler(new AccountingHttpRequestHandler());
             _webServer.AddHttpRequestHandler(new DeleteHttpRequestHandler());
             _webServer.AddHttpRequestHandler(new StatusHttpRequestHandler());
             _webServer.AddHttpRequestHandler(new LogHttpRequestHandler());

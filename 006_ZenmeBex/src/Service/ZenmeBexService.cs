@@ -188,7 +188,7 @@ namespace ZenmeBex.Service
 
             if (config.Enable)
             {
-                config.Ip = node?.ParseIp();
+                config.Ip = node.ParseIp();
                 global::Common.Logging.LogManager.Adapter = new NLogLoggerFactoryAdapter(new NameValueCollection { { "showDateTime", "true" } });
                 var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webdav");
                 _webdav = new WebDavServer(new WebDavDiskStore(path));

@@ -8,8 +8,17 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenmeBex.Client;
+using ZenmeBex.Contracts.Configuration;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Contracts.Enums;
+using ZenmeBex.Dao;
+using ZenmeBex.Rules;
+using ZenmeBex.Tests.Web;
+using ZenmeBex.Web.Helpers;
+using WebException = System.Net.WebException;
 using ZenmeBex.Tests.Lpd;
 using ZenmeBex.Tests.Service;
+using static ZenmeBex.Tests.Analyzer.AnalyzerJobs;
 
 namespace ZenmeBex.Tests.PrintingNode
 {
@@ -129,6 +138,70 @@ namespace ZenmeBex.Tests.PrintingNode
             Assert.False(File.Exists(path));
             Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "zenmebex", "preview", id.ToString())));
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)Assert.Throws<WebException>(() => Request("GET", "File?file=" + name)).Response).StatusCode);
+        }
+
+        [Fact]
+        public void TheServerReleasesANodesJobThroughTheNode()
+        {
+            using (new PrintReleaseTests.IppRelay())
+            using (var db = new ZenmeBexDbContext())
+            {
+                var uow = new UnitOfWork(db);
+                var device = Server(db, false);
+                var job = new Job { Title = "node.ps", DataFile = NodeJob(), Pdl = Pdl.Ps, Owner = db.Users.Find(1L), Source = Node(db), Received = DateTime.Now, State = JobState.Waiting };
+                uow.JobRepo.Update(job);
+
+                new PrintWrapper(uow, device).PrintJob(job, null);
+
+                var copy = new CopyRepository(new ZenmeBexDbContext()).All().Single(e => e.Job.Id == job.Id);
+                Assert.True(int.Parse(copy.Name) > 0, "no job id from the queue");
+            }
+        }
+
+        [Fact]
+        public void TheServerCountsTheNodesJobWithTheNodesAnalysis()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var copy = new Copy { Job = new Job { Id = 7, DataFile = NodeJob(), Source = Node(db) } };
+
+                new EmptyChecker(Server(db, true)).Account(copy);
+
+                Assert.Equal(new Accounting(PaperFormat.A4, 1, 0, 1, 2), copy.Accountings.Single());
+            }
+        }
+
+        /// <summary>
+        /// The server's side: its node, configuration and rules, and a device at 127.0.0.1 (IPP, or
+        /// counted offline).
+        /// </summary>
+        private static Device Server(ZenmeBexDbContext db, bool accounting)
+        {
+            var rules = Path.Combine(Path.GetTempPath(), "zb-node-rules");
+            Directory.CreateDirectory(rules);
+            RuleHolder.Instance = new RuleHolder(rules);
+            StaticHolder.Configuration = new Config();
+            ClusterNodeHelper.CurrentNode = new ClusterNode { Id = -1 };
+            var device = new Device { Name = "Node printer", Ip = "127.0.0.1", Vendor = Vendors.NetworkDevice, License = MfpLicense.Print, DeliveryType = DeliveryType.Ipp, UseAccounting = accounting };
+            new DeviceRepository(db).Update(device);
+            return device;
+        }
+
+        /// <summary>
+        /// This node as the server knows it: a printing node at the address its web server answers.
+        /// </summary>
+        private ClusterNode Node(ZenmeBexDbContext db)
+        {
+            var node = new ClusterNode { Hostname = "node-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = _fixture.Url, Type = NodeType.PrintingNode, LastAction = DateTime.Now };
+            new ClusterNodeRepository(db).Update(node);
+            return node;
+        }
+
+        private static string NodeJob()
+        {
+            var name = Guid.NewGuid().ToString("N") + ".ps";
+            File.WriteAllText(Path.Combine(PrintingNodeFixture.Spooler, name), PostScript(1, "%%DocumentMedia: A4 595 842 80 white ()\n"));
+            return name;
         }
 
         private string Request(string method, string path)

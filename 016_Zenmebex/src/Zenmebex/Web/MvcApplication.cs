@@ -75,6 +75,16 @@ namespace ZenmeBex.Web
             // areas keep their default caching.
             EndRequest += DisableCache;
             AuthenticateRequest += Application_AuthenticationRequest;
+            BeginRequest += KeepNodeAlive;
+        }
+
+        /// <summary>
+        /// The job lists leave out the jobs of nodes not seen for ten minutes, so each request
+        /// marks this server as seen (written at most every three minutes).
+        /// </summary>
+        private void KeepNodeAlive(Object sender, EventArgs e)
+        {
+            ClusterNodeHelper.UpdateLastAction();
         }
 
         private void DisableCache(Object sender, EventArgs e)
