@@ -60,6 +60,14 @@ namespace ZenmeBex.Tests.Web
                 Assert.Equal("Quarterly", job.Title);
                 Assert.Equal(Pdl.Ps, job.Pdl);
                 Assert.Equal(File.ReadAllBytes(_file), File.ReadAllBytes(job.SpoolerPath()));
+
+                // A queue named like a PopPrint destination holds the job there.
+                var queue = new Destination { Name = "Pop " + Guid.NewGuid().ToString("N"), Type = DestinationTypes.PopPrint };
+                new DestinationRepository(db).Update(queue);
+                var model = Model("Shared", "admin");
+                model.Queue = queue.Name;
+                Spooler(db).Accept(model);
+                Assert.Equal(JobState.Reserved, new JobRepository(db).All().Single(e => e.Queue.Id == queue.Id).State);
             }
         }
 
