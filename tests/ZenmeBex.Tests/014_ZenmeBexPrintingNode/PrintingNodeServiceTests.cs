@@ -148,7 +148,7 @@ namespace ZenmeBex.Tests.PrintingNode
             {
                 var uow = new UnitOfWork(db);
                 var device = Server(db, false);
-                var job = new Job { Title = "node.ps", DataFile = NodeJob(), Pdl = Pdl.Ps, Owner = db.Users.Find(1L), Source = Node(db), Received = DateTime.Now, State = JobState.Waiting };
+                var job = new Job { Title = "node.ps", DataFile = NodeJob(), Pdl = Pdl.Ps3, Owner = db.Users.Find(1L), Source = Node(db), Received = DateTime.Now, State = JobState.Waiting };
                 uow.JobRepo.Update(job);
 
                 new PrintWrapper(uow, device).PrintJob(job, null);

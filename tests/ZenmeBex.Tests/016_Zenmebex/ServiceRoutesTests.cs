@@ -58,7 +58,7 @@ namespace ZenmeBex.Tests.Web
                 PanelTests.Enter(print, "Print", _panel.SignIn(db, "admin"));
                 var job = ((HomePrintViewModel)((ViewResult)print.Index(new HomePrintViewModel())).Model).Jobs.First();
                 Assert.Equal("Quarterly", job.Title);
-                Assert.Equal(Pdl.Ps, job.Pdl);
+                Assert.Equal(Pdl.Ps3, job.Pdl);
                 Assert.Equal(File.ReadAllBytes(_file), File.ReadAllBytes(job.SpoolerPath()));
 
                 // A queue named like a PopPrint destination holds the job there.
@@ -67,7 +67,7 @@ namespace ZenmeBex.Tests.Web
                 var model = Model("Shared", "admin");
                 model.Queue = queue.Name;
                 Spooler(db).Accept(model);
-                Assert.Equal(JobState.Reserved, new JobRepository(db).All().Single(e => e.Queue.Id == queue.Id).State);
+                Assert.Equal(JobState.DestinationSelected, new JobRepository(db).All().Single(e => e.Queue.Id == queue.Id).State);
             }
         }
 
@@ -208,7 +208,7 @@ namespace ZenmeBex.Tests.Web
         /// </summary>
         private SpoolerAcceptJobModel Model(string title, string user, string filename = null)
         {
-            return new SpoolerAcceptJobModel { Filename = filename ?? _file, User = user, Title = title, Pdl = Pdl.Ps, Queue = "lp", Hostname = "pc", SourceIp = "127.0.0.1" };
+            return new SpoolerAcceptJobModel { Filename = filename ?? _file, User = user, Title = title, Pdl = Pdl.Ps3, Queue = "lp", Hostname = "pc", SourceIp = "127.0.0.1" };
         }
 
         private static T Wait<T>(Func<T> value)

@@ -85,7 +85,7 @@ namespace ZenmeBex.Web.Controllers
             }
             if (job.Queue != null)
             {
-                job.State = JobState.Reserved;
+                job.State = JobState.DestinationSelected;
             }
             if (model.NodeId > 0)
             {
