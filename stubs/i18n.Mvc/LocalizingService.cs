@@ -40,6 +40,15 @@ namespace i18n
         }
 
         /// <summary>
+        /// Every translated text of the language (msgid to msgstr); none when it has no messages.po.
+        /// </summary>
+        public IDictionary<string, string> GetTexts(string language)
+        {
+            var available = Available(language);
+            return available == null ? new Dictionary<string, string>() : Load(available);
+        }
+
+        /// <summary>
         /// The first of the languages (browser forms like "cs-CZ" or "de;q=0.8" allowed; a language
         /// with a region falls back to its two letters) that has a messages.po; else the default
         /// language when it has one; else null.

@@ -1,5 +1,4 @@
 // Stand-in for the Konica Minolta OpenAPI SDK: the input controls of the panel's forms and their values.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -125,18 +124,11 @@ namespace KONICAMINOLTA.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input
     /// <summary>
     /// The values of a form; a control that sent no value gives null.
     /// </summary>
-    public class InputControlValueCollection : IEnumerable
+    public class InputControlValueCollection : List<InputControlValue>
     {
-        private readonly List<InputControlValue> _values = new List<InputControlValue>();
-
         public InputControlValue this[string controlId]
         {
-            get { return _values.FirstOrDefault(e => e.ControlID == controlId); }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _values.GetEnumerator();
+            get { return this.FirstOrDefault(e => e.ControlID == controlId); }
         }
     }
 

@@ -7,7 +7,7 @@ namespace KONICAMINOLTA.OpenAPISDK.SequenceScanLibrary.Facade
 {
     /// <summary>
     /// The scan server that devices connect to. It raises an event for each request a device
-    /// sends; the stand-in listens on its port, but no device sends it requests.
+    /// sends; the stand-in raises them for the requests sent to its port (SDKServicePointManager).
     /// </summary>
     public class ScanServer : SDKServer
     {

@@ -114,6 +114,18 @@ namespace ZenmeBex.Tests.Service
                     return "{\"Id\":1,\"Hostname\":\"localhost\",\"Ip\":\"https://127.0.0.1:18264\"}";
                 case "mfp/upload/start":
                     return "\"done\"";
+                // A Konica Minolta panel at 127.0.0.1 (login and password) with one job held for alice.
+                case "api/device":
+                    return "{\"Id\":3,\"Ip\":\"127.0.0.1\",\"License\":1,\"AuthenticationMethod\":2}";
+                case "api/connector":
+                    return "[{\"Id\":-1,\"Name\":\"Pending\",\"State\":2048}]";
+                case "api/job":
+                    return "[{\"Id\":11,\"Title\":\"report.pdf\"}]";
+                case "api/print":
+                case "api/parameter":
+                    return "true";
+                case "localization/index":
+                    return "{}";
                 default:
                     return "0";
             }

@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using KONICAMINOLTA.OpenAPISDK.CommonLibrary.Facade;
 using KONICAMINOLTA.OpenAPISDK.SequenceAuthLibrary.Facade;
 using KONICAMINOLTA.OpenAPISDK.SequenceAuthLibrary.Facade.DevRequests;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
@@ -37,6 +40,56 @@ namespace ZenmeBex.Tests.KonicaMinolta
                 Assert.Equal("en", webApp.Next("Localization/Index").Query["language"]);
                 Assert.Throws<TimeoutException>(() => webApp.Next("Localization/Index", 1));
             }
+        }
+    }
+
+    /// <summary>
+    /// A Konica Minolta panel's requests, raised through the SDK stand-in's port on the running
+    /// service: the sign-in, the print app's job list and print, the scan app's notice of a scan.
+    /// </summary>
+    [Collection(ServicesCollection.Name)]
+    public class PanelAppTests : IClassFixture<ZenmeBexServiceFixture>
+    {
+        private readonly ZenmeBexServiceFixture _fixture;
+
+        public PanelAppTests(ZenmeBexServiceFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static JObject Raise(string request)
+        {
+            using (var device = new TcpClient("127.0.0.1", ZenmeBexServiceFixture.KonicaMinoltaPort))
+            {
+                new StreamWriter(device.GetStream()) { AutoFlush = true }.WriteLine(request.Replace('\'', '"'));
+                return JObject.Parse(new StreamReader(device.GetStream()).ReadLine());
+            }
+        }
+
+        [Fact]
+        public void APanelsSignInJobListPrintAndScanReachTheWebApplication()
+        {
+            var login = Raise("AuthServer.UserAuthenticate {'MacAddress':'m1','Request':{'AuthenticationScreen':{'ScreenID':'LOGIN'," +
+                              "'InputControlValues':[{'ControlID':'Login','Value':'alice'},{'ControlID':'Password','Value':'pw'}]}}}");
+            Assert.Equal("7", (string)login["Response"]["User"]["UserID"]);
+            var credentials = JObject.Parse(_fixture.WebApp.Next("api/Authentication", call => call.Body.Contains("pw")).Body);
+            Assert.Equal("alice", (string)credentials["Login"]);
+            Assert.Equal("127.0.0.1", (string)credentials["Ip"]);
+
+            Raise("PullPrintServer.SessionBegin {'MacAddress':'m1','Request':{'SessionID':'s1'}}");
+            Assert.Equal("Q0", (string)Raise("PullPrintServer.DirectoryScreenItemsRequest {'MacAddress':'m1','Request':{'SessionID':'s1'}}")["Response"]["DirectoryControls"][0]["ID"]);
+            var jobs = Raise("PullPrintServer.PrintObjectScreenItemsRequest {'Request':{'SessionID':'s1','ScreenID':'Q0','UserID':'7','Length':10}}");
+            Assert.Equal("report.pdf", (string)jobs["Response"]["PrintObjects"][0]["Name"]);
+            Assert.Equal("Pending", _fixture.WebApp.Next("api/Job").Query["connector"]);
+            Raise("PullPrintServer.JobStart {'Request':{'SessionID':'s1','UserID':'7','SelectedPrintObjects':[{'ID':'11'}]}}");
+            var print = JObject.Parse(_fixture.WebApp.Next("api/Print").Body);
+            Assert.Equal(new[] { 7L, 11L }, new[] { (long)print["User"], (long)print["Jobs"][0] });
+
+            Raise("ScanServer.SessionBegin {'Request':{'SessionID':'s2'}}");
+            Raise("ScanServer.JobStatusNotify {'Report':{'SessionID':'s2','JobID':'5'}}");
+            var scan = JObject.Parse(_fixture.WebApp.Next("api/Parameter").Body);
+            Assert.Equal("s2-5", (string)scan["sessionId"]);
+            Assert.Equal("127.0.0.1", (string)scan["parameters"]["DeviceIP"]);
         }
     }
 

@@ -26,6 +26,8 @@ using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.hp;
 using ZenmeBex.Web.License;
 using static ZenmeBex.Tests.Analyzer.AnalyzerJobs;
+using AuthenticationController = ZenmeBex.Web.Areas.Mfp.Controllers.AuthenticationController;
+using PrintController = ZenmeBex.Web.Areas.Mfp.Controllers.PrintController;
 
 namespace ZenmeBex.Tests.Web
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using Xunit;
 using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
@@ -11,6 +12,9 @@ using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
 using ZenmeBex.Ipp;
 using ZenmeBex.Rules;
+using ZenmeBex.Service;
+using ZenmeBex.Tests.Service;
+using ZenmeBex.Web.Api;
 using ZenmeBex.Web.Helpers;
 using static ZenmeBex.Tests.Analyzer.AnalyzerJobs;
 
@@ -103,6 +107,53 @@ namespace ZenmeBex.Tests.Web
             Assert.Equal(JobState.Finished, copy.Job.State);
             Assert.Equal(new Accounting(PaperFormat.A4, 1, 0, 1, 2), copy.Accountings.Single());
             Assert.Equal(file, copy.Job.DataFile);
+        }
+
+        [Fact]
+        public void APanelsPrintReleasesTheListedJobToTheDeviceAtItsAddress()
+        {
+            long jobId, owner;
+            using (var db = new ZenmeBexDbContext())
+            {
+                NewDevice(db, "Refusing panel", "127.0.0.2");
+                jobId = HeldJob(db, PostScript(0));
+                owner = new JobRepository(db).Get(jobId).Owner.Id;
+            }
+            // 006's request, as the web application's api/Print reads it.
+            using (new WebAppSink(call => JsonConvert.SerializeObject(new PrintController().Post(JsonConvert.DeserializeObject<PrintInfo>(call.Body)))))
+            {
+                Assert.True(new ZenmeBexProvider(WebAppSink.Url).Print(owner, "127.0.0.2", new[] { jobId }, new PrintOptions()));
+            }
+
+            var copy = WaitForCopy(jobId, e => true);
+            Assert.Equal("127.0.0.2", copy.Device.Ip);
+        }
+
+        [Fact]
+        public void APanelDeletesTheListedJobsOrAllJobsOfAState()
+        {
+            using (var db = new ZenmeBexDbContext())
+            using (new WebAppSink(call => JsonConvert.SerializeObject(new JobController(new JobRepository(db)).Delete(JsonConvert.DeserializeObject<PrintInfo>(call.Body)))))
+            {
+                var repository = new JobRepository(db);
+                var listed = repository.Get(HeldJob(db, PostScript(0)));
+                var held = repository.Get(HeldJob(db, PostScript(0)));
+                // Both spooled on this node (the last one HeldJob made).
+                listed.Source = held.Source;
+                db.SaveChanges();
+                var provider = new ZenmeBexProvider(WebAppSink.Url);
+
+                // Another user's job in the list stays.
+                Assert.True(provider.Delete(listed.Owner.Id, new[] { listed.Id, held.Id }));
+                db.Entry(listed).Reload();
+                db.Entry(held).Reload();
+                Assert.Equal(JobState.Deleted, listed.State);
+                Assert.Equal(JobState.Waiting, held.State);
+
+                Assert.True(provider.DeleteAll(held.Owner.Id, JobState.Waiting, 0));
+                db.Entry(held).Reload();
+                Assert.Equal(JobState.Deleted, held.State);
+            }
         }
 
         private static Device NewDevice(ZenmeBexDbContext db, string name, string ip, bool accounting = false)

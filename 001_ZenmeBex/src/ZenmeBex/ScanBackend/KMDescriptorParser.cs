@@ -46,7 +46,7 @@ namespace ZenmeBex.ScanBackend
             return settings;
         }
 
-        private static string ResolveParameterFile(string fileName)
+        public static string ResolveParameterFile(string fileName)
         {
             var baseFolder = Path.GetFullPath(Path.Combine(Path.GetTempPath(), ParameterFolder));
             var path = Path.GetFullPath(Path.Combine(baseFolder, fileName));

@@ -84,8 +84,9 @@ namespace ZenmeBex.Web.Api
             }
             if (!String.IsNullOrEmpty(Card))
             {
-                // The card value is stored as an NFC tag credential.
-                credentials.Add(new Credential(CredentialType.Nfc, Card));
+                // A card is looked up as the card credential that the user editor, the user import
+                // and the card assignment store.
+                credentials.Add(new Credential(CredentialType.Card, Card));
             }
             return credentials;
         }

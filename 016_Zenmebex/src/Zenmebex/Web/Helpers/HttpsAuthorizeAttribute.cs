@@ -27,7 +27,11 @@ namespace ZenmeBex.Web.Helpers
                 actionContext.Response = resp;
                 return;
             }
-            base.OnAuthorization(actionContext);
+            //-> a local service (006, 014) calls without a signed-in user
+            if (!req.IsLocal())
+            {
+                base.OnAuthorization(actionContext);
+            }
         }
     }
 }

@@ -1,0 +1,107 @@
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using NLog;
+using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Dto;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Dao;
+using ZenmeBex.Ipp;
+using ZenmeBex.Rules;
+using ZenmeBex.Web.Helpers;
+
+namespace ZenmeBex.Web.Api
+{
+    /// <summary>
+    /// Signs in and out the users of the services (006): a card at a network card reader, a
+    /// Konica Minolta panel's login, card or PIN, a mail's sender.
+    /// </summary>
+    [HttpsAuthorize]
+    public class AuthenticationController : BaseApiController
+    {
+        private readonly Logger _log = LogManager.GetCurrentClassLogger();
+
+        private IUserRepository UserRepo { get; set; }
+        private ICredentialRepository CredRepo { get; set; }
+        private IDeviceRepository DeviceRepo { get; set; }
+        private IGroupRepository GroupRepo { get; set; }
+
+        public AuthenticationController(IUserRepository userRepo, ICredentialRepository credRepo, IDeviceRepository deviceRepo, IGroupRepository groupRepo)
+        {
+            UserRepo = userRepo;
+            CredRepo = credRepo;
+            DeviceRepo = deviceRepo;
+            GroupRepo = groupRepo;
+        }
+
+        /// <summary>
+        /// The user whom all the credentials name, or null. With the address of a device the user is
+        /// signed in there as the HP card agent does: the login rules may refuse the user (403, the
+        /// reason in the status line) or print all the user's jobs, as a card reader asks.
+        /// </summary>
+        public HttpResponseMessage Post([FromBody]AuthenticationInfo info)
+        {
+            var user = new AuthenticationService(UserRepo, CredRepo, StaticHolder.Configuration).Login(info.ToCredentials());
+            if (user != null && !string.IsNullOrEmpty(info.Ip))
+            {
+                var device = DeviceRepo.GetByIp(info.Ip, true);
+                if (device == null)
+                {
+                    return Refuse("Unknown device");
+                }
+                AuthenticationHandshake auth;
+                try
+                {
+                    auth = AuthHelper.Create(device);
+                }
+                catch (System.Exception e)
+                {
+                    return Refuse(e.Message);
+                }
+                auth.User = user;
+                var context = new LoginRuleContext
+                {
+                    User = user,
+                    Device = device,
+                    Consumption = RuleHolder.Instance.HasConsumptionCondition(RuleContext.Login) ? UserRepo.GetMonthConsumption(user) : Consumption.Empty
+                };
+                RuleHolder.Instance.Execute(context);
+                auth.State = context.Reject ? AuthenticationState.Failed : AuthenticationState.Authenticated;
+                if (context.Reject)
+                {
+                    _log.Warn("Authentication of {0} on {1} was rejected by RBE.", user.UserName, device);
+                    return Refuse("Rejected by Rule Based Engine");
+                }
+                var group = new GroupEvaluate(user, GroupRepo.Get(1));
+                if ((info.PrintAll == true || context.PrintAll) && device.AllowPrint() && group.ShouldPrint())
+                {
+                    auth.PrintAll = true;
+                    var options = new PrintOptions();
+                    if (!group.ShouldUseColor())
+                    {
+                        options.Color = ColorOption.Monochrome;
+                    }
+                    PrintExecutor.PrintAll(auth, options);
+                }
+            }
+            return Request.CreateResponse(user == null ? null : new User(user.Id, user.Name, user.Surname)
+            {
+                Credentials = user.Credentials.Select(e => new Credential(e.Type, e.Value)).ToList()
+            });
+        }
+
+        /// <summary>
+        /// Ends the user's session on the device.
+        /// </summary>
+        public bool Delete(long userId, string ip)
+        {
+            return AuthHelper.Remove(ip);
+        }
+
+        private HttpResponseMessage Refuse(string reason)
+        {
+            return new HttpResponseMessage(HttpStatusCode.Forbidden) { ReasonPhrase = reason };
+        }
+    }
+}
