@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -55,7 +56,7 @@ namespace ZenmeBex.Web.Api
                 {
                     auth = AuthHelper.Create(device);
                 }
-                catch (System.Exception e)
+                catch (Exception e)
                 {
                     return Refuse(e.Message);
                 }
