@@ -100,7 +100,7 @@ namespace ZenmeBex.Tests.Web
                     var provider = new ZenmeBexProvider(WebAppSink.Url);
 
                     var listed = provider.Flows(1).Single(e => e.Id == flow.Id);
-                    Assert.Equal(Format.Pdf, listed.Output().Format);
+                    Assert.Equal(Format.Pdf, listed.Output.Format);
                     Assert.Equal("300", listed.ScanSettings.Single(e => e.Parameter.Key == ScanFlow.Resolution).DefaultValue);
                     Assert.Equal(list.Id, provider.Parameters(flow.Id).Single(e => !e.Parameter.System).Parameter.Id);
                     Assert.Equal(new[] { "Alpha", "Beta" }, provider.ListItems(list.Id).Values);

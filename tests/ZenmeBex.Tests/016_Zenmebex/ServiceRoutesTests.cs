@@ -21,6 +21,7 @@ using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Models;
 using static ZenmeBex.Tests.Analyzer.AnalyzerJobs;
+using PrintController = ZenmeBex.Web.Areas.Mfp.Controllers.PrintController;
 
 namespace ZenmeBex.Tests.Web
 {
