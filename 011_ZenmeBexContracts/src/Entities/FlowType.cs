@@ -13,6 +13,12 @@ namespace ZenmeBex.Contracts.Entities
         Mailbox = 2,
 
         // The root scan folder, which the licence integrity check (016 Tasks) does not count.
-        ScanFolder = 3
+        ScanFolder = 3,
+
+        // Tabs of the web application's flow list (016 ScanFlow Index): flows started from the web
+        // and from mobile devices.
+        Web = 4,
+
+        Mobile = 5
     }
 }

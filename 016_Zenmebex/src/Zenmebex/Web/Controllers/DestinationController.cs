@@ -89,6 +89,7 @@ namespace ZenmeBex.Web.Controllers {
             var fromDb = _groupRepo.All().Where(g => groups.Contains(g.Id)).ToList();
 
             try {                
+                destination.ConnectionString = PostedConfiguration(destination.ConnectionString);
                 destination.Group = fromDb;
                 _repo.Update(destination);
                 return Json(new { success = true});
@@ -143,6 +144,7 @@ namespace ZenmeBex.Web.Controllers {
                 // Applies the posted form values onto the loaded entity after the groups are set,
                 // then saves that tracked entity instead of the posted one.
                 UpdateModel(fromDb);
+                fromDb.ConnectionString = PostedConfiguration(fromDb.ConnectionString);
                 _repo.Update(fromDb);
 
                 return Json(new { success = true});
@@ -150,6 +152,15 @@ namespace ZenmeBex.Web.Controllers {
                 Log.Error(ex, "Error during updating destination.");
                 throw new WebException(string.Format(__("Cannot update destination {0}." + ex), destination.Name));
             }
+        }
+
+        /// <summary>
+        /// The "_Type_" partials post each configuration field as "conf" + its name; the filled ones
+        /// make up the connection string. Without such fields the given one stays.
+        /// </summary>
+        private string PostedConfiguration(string connectionString) {
+            var keys = Request.Form.AllKeys.Where(e => e != null && e.StartsWith("conf") && Request.Form[e] != "").ToList();
+            return keys.Count == 0 ? connectionString : JsonConvert.SerializeObject(keys.ToDictionary(e => e.Substring(4), e => Request.Form[e]));
         }
 
         [HttpPost]
@@ -176,10 +187,11 @@ namespace ZenmeBex.Web.Controllers {
             var connected = false;
             // Tests the posted settings, not the saved ones, so unsaved edits can be checked
             // before they are stored.
+            destination.ConnectionString = PostedConfiguration(destination.ConnectionString);
             var storage = StorageFactory.CreateStorage(destination, ((ZenmeBexPrincipal)User).User, StaticHolder.Configuration.Print.UseSharedSpooler);            
 
-            // CanConnect runs only when PrepareConnection succeeds.
-            connected = storage.PrepareConnection() && storage.CanConnect();
+            // PrepareConnection runs only when CanConnect, which reads the configuration, succeeds.
+            connected = storage.CanConnect() && storage.PrepareConnection();
             return Json(new { success = connected, message = connected ? __("Connection was successfully tested!") : __("Connection test failed!") });
         }
 

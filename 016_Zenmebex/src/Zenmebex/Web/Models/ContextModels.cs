@@ -80,8 +80,8 @@ namespace ZenmeBex.Web.Models
 		{
 
 			ScanFlow = flow;
-			// Marks a destination selected when its Id equals the flow Id.
-			DestinationList = destinations.Select(e => new SelectListItem { Value = e.Id.ToString(), Text = e.Name, Selected = e.Id == flow.Id });
+			// Marks the flow's destination selected.
+			DestinationList = destinations.Select(e => new SelectListItem { Value = e.Id.ToString(), Text = e.Name, Selected = flow.Destination != null && e.Id == flow.Destination.Id });
 			// Null entries in the flow's settings are dropped, and an empty list is used when none
 			// remain, so the view never has to check for null.
 			ScanSettings = flow.ScanSettings.Where(e => e != null).Count()>0 ? flow.ScanSettings.Where(e => e != null).Select(e => new ScanSetting(localizing, e)).ToList(): new List<ScanSetting>();

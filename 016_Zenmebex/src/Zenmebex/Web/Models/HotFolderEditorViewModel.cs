@@ -27,7 +27,7 @@ namespace ZenmeBex.Web.Models
         {
             ScanFlow = flow;
             Zones = (!string.IsNullOrEmpty(flow.Output().Zones)) ? JsonConvert.DeserializeObject<IList<OcrZone>>(flow.Output().Zones) : new List<OcrZone>();
-            DestinationList = destinations.Select(e => new SelectListItem { Value = e.Id.ToString(), Text = e.Name, Selected = e.Id == flow.Id });
+            DestinationList = destinations.Select(e => new SelectListItem { Value = e.Id.ToString(), Text = e.Name, Selected = flow.Destination != null && e.Id == flow.Destination.Id });
         }
     }
 }
