@@ -130,14 +130,16 @@ namespace ZenmeBex.Tests.Web
                 var controller = NewFlowController(db);
                 Post(controller, "ScanFlow.Name", name, "ScanFlow.Enabled", "true", "Output.Format", "Pdf");
                 controller.Edit(0, destination, null, new[] { first, second }, null, true);
-                flowId = db.ScanFlows.Single(e => e.Name == name).Id;
+                var created = db.ScanFlows.Single(e => e.Name == name);
+                Assert.Equal(new[] { first, second }, created.Parameters.Select(e => e.Parameter.Id).OrderBy(e => e));
+                flowId = created.Id;
             }
             // Each request has a context of its own.
             using (var db = new ZenmeBexDbContext())
             {
                 var controller = NewFlowController(db);
                 Post(controller, "ScanFlow.Name", name, "ScanFlow.Description", "edited");
-                controller.Edit(flowId, destination, new List<ScanSetting> { new ScanSetting { ParameterId = 1, DefaultValue = "600" } }, new[] { first, second }, null, true);
+                controller.Edit(flowId, destination, new List<ScanSetting> { new ScanSetting { ParameterId = 1, DefaultValue = "600" } }, new[] { second }, null, true);
             }
             using (var db = new ZenmeBexDbContext())
             {
@@ -153,7 +155,7 @@ namespace ZenmeBex.Tests.Web
                 Assert.Equal(3, flows.Count);
                 Assert.All(flows, flow =>
                 {
-                    Assert.Equal(new[] { first, second }, flow.Parameters.Select(e => e.Parameter.Id).OrderBy(e => e));
+                    Assert.Equal(new[] { second }, flow.Parameters.Select(e => e.Parameter.Id));
                     Assert.Equal("600", flow.ScanParameters.Single(e => e.Parameter.Key == ScanFlow.Resolution).DefaultValue);
                     Assert.Equal(destination, flow.Destination.Id);
                     Assert.Equal(Format.Pdf, flow.Output().Format);
