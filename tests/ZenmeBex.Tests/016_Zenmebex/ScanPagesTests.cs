@@ -158,7 +158,7 @@ namespace ZenmeBex.Tests.Web
                     Assert.Equal(new[] { second }, flow.Parameters.Select(e => e.Parameter.Id));
                     Assert.Equal("600", flow.ScanParameters.Single(e => e.Parameter.Key == ScanFlow.Resolution).DefaultValue);
                     Assert.Equal(destination, flow.Destination.Id);
-                    Assert.Equal(Format.Pdf, flow.Output().Format);
+                    Assert.Equal(Format.Pdf, JsonConvert.DeserializeObject<OutputSettings>(flow.OutputJson).Format);
                     Assert.Equal("edited", flow.Description);
                 });
                 Assert.Contains(db.ScanFlows.Find(flowId).Groups, e => e.Id == 1);
@@ -180,16 +180,16 @@ namespace ZenmeBex.Tests.Web
                 controller.ParameterConfigurations = new ScanParameterConfigurationRepository(db);
                 var destination = ScanSupport.Folder(target);
                 new DestinationRepository(db).Update(destination);
-                Post(controller, "ScanFlow.Name", "Hot " + Run, "ScanFlow.Icon", folder, "ScanFlow.Enabled", "true", "Output.Format", "Pdf");
+                Post(controller, "ScanFlow.Name", "Hot " + Run, "ScanFlow.Enabled", "true", "Output.Format", "Pdf");
                 var parameters = new List<HotFolderParameterViewModel> { new HotFolderParameterViewModel { Name = "project", Order = 1 }, new HotFolderParameterViewModel { Order = 2 } };
-                controller.Edit(0, destination.Id, parameters);
+                controller.Edit(0, folder, destination.Id, parameters);
             }
             var file = Path.Combine(folder, "scan.pdf");
             File.WriteAllBytes(file, ScanSupport.Pdf);
 
             using (var db = new ZenmeBexDbContext())
             {
-                Assert.Single(db.ScanFlows.Single(e => e.Icon == folder).ScanParameters, e => e.Name == "project" && e.Order == 1);
+                Assert.Single(db.ScanFlows.Single(e => e.Name == "Hot " + Run).ScanParameters, e => e.Name == "project" && e.Order == 1);
                 var config = ScanSupport.Config();
                 new ScanProcessor(config, ScanSupport.NewDirectory("store"), new AuthenticationService(new UserRepository(db), new CredentialRepository(db), config), new ScanFlowRepository(db),
                     new ScanParameterRepository(db), new DeviceRepository(db), new Scan2ZenmeBexRepository(db), new ClusterNode { Hostname = "node", Ip = "127.0.0.1", LastAction = DateTime.Now, Active = true })

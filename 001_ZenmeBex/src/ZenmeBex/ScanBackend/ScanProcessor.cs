@@ -180,7 +180,9 @@ namespace ZenmeBex.ScanBackend
             {
                 // First throws when no hot-folder flow matches the path. The finally block still
                 // deletes the file.
-                var flow = flowRepository.All().First(e => e.Type == FlowType.HotFolder && e.Icon == flowPath);
+                // The flow's folder is the path of its input destination.
+                var flow = flowRepository.All(e => e.Input).Where(e => e.Type == FlowType.HotFolder && e.Input != null).ToList()
+                    .First(e => Newtonsoft.Json.JsonConvert.DeserializeObject<FolderConfiguration>(e.Input.ConnectionString).Path == flowPath);
                 Log.Debug("Scan {0} will be processed by flow {1}", info.Name, flow.Name);
                 var pathParts = FileUtils.SplitPath(info, flowPath);
                 

@@ -3,15 +3,16 @@ using System.Linq;
 using System.Web.Mvc;
 using Newtonsoft.Json;
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Web.Models;
 
 namespace ZenmeBex.Web.Controllers
 {
     /// <summary>
-    /// The hot folder flows' editor. The watched folder is the flow's Icon, the path that the scan
-    /// processor (ScanProcessor.RunForHotFolder) matches a file's folder against; the parameters are
-    /// the path parts below it.
+    /// The hot folder flows' editor. The watched folder is the path of the flow's input destination,
+    /// which the scan processor (ScanProcessor.RunForHotFolder) matches a file's folder against; the
+    /// parameters are the path parts below it.
     /// </summary>
     public partial class HotFolderController : BaseController
     {
@@ -35,11 +36,13 @@ namespace ZenmeBex.Web.Controllers
         /// </summary>
         [HttpPost]
         [Authorize(Roles = "Admin")]
-        public ActionResult Edit(long id, long? destination, IList<HotFolderParameterViewModel> parameters)
+        public ActionResult Edit(long id, string folder, long? destination, IList<HotFolderParameterViewModel> parameters)
         {
             var flow = id == 0 ? new ScanFlow { Type = FlowType.HotFolder } : Flows.Get(id);
-            UpdateModel(flow, "ScanFlow", new[] { "Name", "Description", "Icon", "Enabled" });
-            var output = flow.Output();
+            UpdateModel(flow, "ScanFlow", new[] { "Name", "Description", "Enabled" });
+            flow.Input = flow.Input ?? new Destination { Name = flow.Name, Type = DestinationTypes.Folder };
+            flow.Input.ConnectionString = JsonConvert.SerializeObject(new FolderConfiguration { Path = folder });
+            var output = JsonConvert.DeserializeObject<OutputSettings>(flow.OutputJson ?? "") ?? new OutputSettings();
             UpdateModel(output, "Output");
             flow.OutputJson = JsonConvert.SerializeObject(output);
             var chosen = Destinations.Get(destination ?? 0);

@@ -78,7 +78,7 @@ namespace ZenmeBex.Web.Controllers
         {
             var flow = id == 0 ? NewFlow() : _flowRepo.Get(id);
             UpdateModel(flow, "ScanFlow", new[] { "Name", "Description", "Icon", "Enabled" });
-            var output = flow.Output();
+            var output = JsonConvert.DeserializeObject<OutputSettings>(flow.OutputJson ?? "") ?? new OutputSettings();
             UpdateModel(output, "Output");
             flow.OutputJson = JsonConvert.SerializeObject(output);
             var separation = flow.Separation();
