@@ -169,7 +169,7 @@ namespace ZenmeBex.Tests.Web
                 var flow = new ScanFlow { Name = "Hot", Type = FlowType.HotFolder, Enabled = true, OutputJson = JsonConvert.SerializeObject(ScanSupport.PdfOutput()),
                     Destination = ScanSupport.Folder(target), Input = ScanSupport.Folder(watched) };
                 new ScanFlowRepository(db).Update(flow);
-                var hotFolders = new HotFolderController(new ScanFlowRepository(db));
+                var hotFolders = new HotFolderController(new ScanFlowRepository(db), new DestinationRepository(db), new ScanParameterConfigurationRepository(db));
                 Assert.Contains(watched, (IEnumerable<string>)((JsonResult)hotFolders.List()).Data);
 
                 var file = Path.Combine(watched, "invoice.pdf");
