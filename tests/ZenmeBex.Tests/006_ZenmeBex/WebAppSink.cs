@@ -85,9 +85,9 @@ namespace ZenmeBex.Tests.Service
                     Calls(call.Path).Add(call);
                 }
             }
-            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException || e is IOException)
             {
-                // Dispose closed the listener.
+                // Dispose closed the listener, or the connection of a call being read.
             }
         }
 
