@@ -51,11 +51,12 @@ namespace ZenmeBex.Contracts.Entities
         }
 
         /// <summary>
-        /// Connectors a terminal lists for printing from: the types that support print.
+        /// Connectors a terminal lists for printing from: the types that support print, and the
+        /// FTP, WebDAV and SharePoint Online storages that the terminal browses too.
         /// </summary>
         public static bool IsVisibleOnTerminal(this DestinationTypes input)
         {
-            return input.SupportsPrint();
+            return input.SupportsPrint() || input == DestinationTypes.Ftp || input == DestinationTypes.WebDAV || input == DestinationTypes.SharePointOnline;
         }
 
         /// <summary>

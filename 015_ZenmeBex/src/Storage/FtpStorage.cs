@@ -164,7 +164,7 @@ namespace ZenmeBex.Storage
 
         public override IStorageItem ParseListItem(string id, string parent)
         {
-            return new BaseStorageItem {Id = $"/{_ftpConf?.Path}/{parent?.Substring(1) ?? string.Empty}/{id}"};
+            return new BaseStorageItem {Id = $"{parent?.Substring(1) ?? string.Empty}/{id}", Name = id};
         }
 
         public override void Disconnect()

@@ -21,7 +21,7 @@ namespace ZenmeBex.Tests.Web
 {
     /// <summary>
     /// The panel's scan screen on an Epson device played on loopback (port of this test): the
-    /// signed-in administrator's flows, and the scan of a flow started on the device.
+    /// signed-in administrator's flows, the scan of a flow started on the device, and its end.
     /// </summary>
     [Collection("Database")]
     public class PanelScanTests : IDisposable
@@ -90,6 +90,33 @@ namespace ZenmeBex.Tests.Web
                 var refused = JObject.FromObject(((JsonResult)Controller<Terminal.ScanController>(db).FlowDetail(model())).Data);
                 Assert.Equal(-1, (int)refused["Pages"]);
                 Assert.Equal(JTokenType.Null, refused["Code"].Type);
+            }
+        }
+
+        [Fact]
+        public void AnEpsonScanIsTickedAndEndedAndItsFileReachesTheFlowsFolder()
+        {
+            var target = ScanSupport.NewDirectory("epson-folder");
+            using (var epson = new FakeEpson())
+            using (var db = new ZenmeBexDbContext())
+            {
+                var flow = ScanSupport.NewFlow(db, ScanSupport.PdfOutput(), ScanSupport.Folder(target));
+                db.Groups.Find(1L).Flows.Add(flow);
+                db.SaveChanges();
+                var scan = Controller<ScanController>(db);
+                scan.FlowDetail(new FlowDetailViewModel { Id = flow.Id });
+                Assert.Equal(200, ((HttpStatusCodeResult)scan.Tick()).StatusCode);
+
+                // The device scans to the server's FTP folder under the name it was given.
+                var file = Path.Combine(ScanSupport.NewDirectory("ftp"), epson.Requests.Single()["file_parameters"]["file_header_name"] + "_0001.pdf");
+                File.WriteAllBytes(file, ScanSupport.Pdf);
+                ScanSupport.Run(file, ScanSupport.Config());
+                Assert.Equal(new[] { "output.pdf" }, ScanSupport.Names(target));
+
+                // A separated scan ends with the number of its parts beside them for the scan back end.
+                var code = Guid.NewGuid().ToString("N");
+                Assert.IsType<RedirectToRouteResult>(scan.End(code, 2));
+                Assert.Equal("2", File.ReadAllText(Path.Combine(Path.GetTempPath(), "zenmebex", code, ".end")));
             }
         }
 

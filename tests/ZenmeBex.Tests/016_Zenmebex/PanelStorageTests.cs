@@ -18,6 +18,7 @@ using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
 using ZenmeBex.Rules;
+using ZenmeBex.Tests.ScanBackend;
 using ZenmeBex.Web.Areas.Mfp.Controllers;
 using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.Helpers;
@@ -28,7 +29,7 @@ namespace ZenmeBex.Tests.Web
 {
     /// <summary>
     /// The terminal's print screen (Terminal PrintController on the Mfp StorageController): the
-    /// seeded administrator's folder connector, browsed and printed from to CUPS's raw queue zbtest
+    /// seeded administrator's folder, Dropbox and FTP connectors, browsed and printed from to CUPS's raw queue zbtest
     /// (the panel device is 127.0.0.1, PrintReleaseTests.IppRelay plays its IPP endpoint).
     /// </summary>
     [Collection("Database")]
@@ -115,6 +116,38 @@ namespace ZenmeBex.Tests.Web
                 StaticHolder.Configuration.Print.DisableQueues = true;
                 var noQueues = (StorageViewModel)((ViewResult)print.Index(new StorageViewModel())).Model;
                 Assert.DoesNotContain(noQueues.AvailableConnectors, e => e.Id < 0);
+            }
+        }
+
+        [Fact]
+        public void FilesOfDropboxAndFtpConnectorsInABaseFolderPrintFromTheTerminal()
+        {
+            var dropbox = ScanSupport.NewDirectory("dropbox");
+            Environment.SetEnvironmentVariable("DROPBOX_STUB_DIR", dropbox);
+            File.WriteAllBytes(Path.Combine(Directory.CreateDirectory(Path.Combine(dropbox, "Base")).FullName, "from-dropbox.pdf"), Pdf());
+            using (var ftp = new FtpServer())
+            using (new PrintReleaseTests.IppRelay())
+            using (var db = new ZenmeBexDbContext())
+            {
+                File.WriteAllBytes(Path.Combine(Directory.CreateDirectory(Path.Combine(ftp.Root, "Base")).FullName, "from-ftp.pdf"), Pdf());
+                var connectors = new[]
+                {
+                    new Destination { Name = "Dropbox", Type = DestinationTypes.DropBox, ConnectionString = JsonConvert.SerializeObject(new DropBoxConfiguration { Token = "token", Path = "Base" }) },
+                    new Destination { Name = "FTP", Type = DestinationTypes.Ftp, ConnectionString = JsonConvert.SerializeObject(new FtpConfiguration { Server = "127.0.0.1:" + ftp.Port, Login = "u", Password = "p", Path = "Base" }) }
+                };
+                foreach (var connector in connectors)
+                {
+                    db.Groups.Find(_groupId).Connectors.Add(connector);
+                }
+                db.SaveChanges();
+                var print = Terminal(db);
+
+                foreach (var connector in connectors)
+                {
+                    var item = ((StorageViewModel)((ViewResult)print.Index(new StorageViewModel { ConnectorId = connector.Id })).Model).Items.Single();
+                    print.Print(new StorageViewModel { ConnectorId = connector.Id, Id = item.Id });
+                    Assert.Equal(CopyState.Printed, WaitForCopy(item.Name).State);
+                }
             }
         }
 

@@ -177,17 +177,17 @@ namespace ZenmeBex.Tests.Web
         /// (the device by the request's address, the signed-in user, the access check). Returns the
         /// filter's result if it stops the request.
         /// </summary>
-        internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null)
+        internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null, string area = "Mfp")
         {
             if (AppDomain.CurrentDomain.GetData(".appVPath") == null)
             {
                 AppDomain.CurrentDomain.SetData(".appVPath", "/");
             }
-            var http = new HttpContext(new PanelRequest("Mfp/" + name)) { User = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]) };
+            var http = new HttpContext(new PanelRequest(area + "/" + name)) { User = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]) };
             var routeData = new RouteData();
             routeData.Values["controller"] = name;
             routeData.Values["action"] = "Index";
-            routeData.DataTokens["area"] = "Mfp";
+            routeData.DataTokens["area"] = area;
             var requestContext = new RequestContext(new HttpContextWrapper(http), routeData);
             controller.ControllerContext = new ControllerContext(requestContext, controller);
             controller.Url = new UrlHelper(requestContext, new RouteCollection());
@@ -209,13 +209,13 @@ namespace ZenmeBex.Tests.Web
         /// <summary>
         /// A job spooled on this node and held for the seeded administrator.
         /// </summary>
-        private static long HeldJob(ZenmeBexDbContext db)
+        internal static long HeldJob(ZenmeBexDbContext db, string title = "panel.ps")
         {
             var node = Node(db);
             ClusterNodeHelper.CurrentNode = node;
             var name = Guid.NewGuid().ToString("N") + ".ps";
             File.WriteAllBytes(Path.Combine(StaticHolder.SpoolerDirectory, name), Latin1.GetBytes(PostScript(1)));
-            var job = new Job { Title = "panel.ps", DataFile = name, Pdl = Pdl.Ps, Owner = db.Users.Find(1L), Source = node, Received = DateTime.Now, State = JobState.Held };
+            var job = new Job { Title = title, DataFile = name, Pdl = Pdl.Ps, Owner = db.Users.Find(1L), Source = node, Received = DateTime.Now, State = JobState.Held };
             new JobRepository(db).Update(job);
             return job.Id;
         }
@@ -227,7 +227,7 @@ namespace ZenmeBex.Tests.Web
             return node;
         }
 
-        private static Copy WaitForCopy(long jobId)
+        internal static Copy WaitForCopy(long jobId)
         {
             for (var i = 0; ; i++)
             {

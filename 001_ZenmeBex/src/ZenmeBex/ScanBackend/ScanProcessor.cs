@@ -643,10 +643,10 @@ namespace ZenmeBex.ScanBackend
             _filename = String.IsNullOrEmpty(output.Filename) ? "output" : new DynamicString(output.Filename, _descriptor.Parameters).Inject(_descriptor.Device).Inject(_descriptor.User).Inject(_descriptor.Flow).InjectDateTime(DateTime.Now).Inject(name).ToString();
 
             _descriptor.Parameters.TryGetValue("separationCode", out _separationCode);
-            if (_separationCode == null)
+            if (string.IsNullOrEmpty(_separationCode))
             {
-                // Non-separated scans get a fresh random directory, which is removed in the
-                // finally block of the run.
+                // Non-separated scans (no code, or the empty code of an Epson file name) get a
+                // fresh random directory, which is removed in the finally block of the run.
                 _temporaryPath = FileUtils.CreateRandomDirectory().FullName;
                 return;
             }

@@ -2,6 +2,7 @@ using ZenmeBex.Contracts;
 using NLog;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace ZenmeBex.ScanBackend.DescriptorParsers
@@ -17,8 +18,8 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
         protected override bool FindDescriptorFile(IEnumerable<string> files)
         {
             bool ret = false;
-            // Matches only the name after the last backslash, ignoring case. The first match wins.
-            var descFile = files.FirstOrDefault(e => e.Substring(e.LastIndexOf('\\') + 1).StartsWith("epson", StringComparison.InvariantCultureIgnoreCase));
+            // Matches only the file name, ignoring case. The first match wins.
+            var descFile = files.FirstOrDefault(e => Path.GetFileName(e).StartsWith("epson", StringComparison.InvariantCultureIgnoreCase));
 
             // Reset first, so a missing or short name leaves an empty map.
             _ids = new Dictionary<string, string>();

@@ -62,9 +62,12 @@ namespace ZenmeBex.Web.Helpers
                                                           scanFlowRepository, scanParameterRepository, deviceRepository, scanRepository,
                                                           ClusterNodeHelper.CurrentNode);
 
-                    // An empty or null Flow means a normal scan; any other value names the
+                    // A separated scan's ".end" file (Scan/End) finishes it; otherwise an empty
+                    // or null Flow means a normal scan, and any other value names the
                     // watched-folder flow to run.
-                    if (string.IsNullOrEmpty(request.Flow))
+                    if (request.Path.EndsWith(".end"))
+                        scanProcessor.Finish(request.Path);
+                    else if (string.IsNullOrEmpty(request.Flow))
                         scanProcessor.Run(request.Path, false);
                     else
                         scanProcessor.RunForHotFolder(request.Flow, request.Path);

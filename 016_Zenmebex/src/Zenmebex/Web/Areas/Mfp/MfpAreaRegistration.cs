@@ -16,7 +16,7 @@ namespace ZenmeBex.Web.Areas.Mfp
             context.MapRoute(
                 "Mfp_default",
                 "Mfp/{controller}/{action}/{id}",
-                new { action = "Index", controller = "authentication", id = UrlParameter.Optional },
+                new { action = "Index", controller = "Authentication", id = UrlParameter.Optional },
                 new { }, 
                 new [] { "ZenmeBex.Web.Areas.Mfp.Controllers" }
             );

@@ -14,7 +14,7 @@ namespace ZenmeBex.Web.Areas.Terminal
             context.MapRoute(
                 "Terminal_default",
                 "Terminal/{controller}/{action}/{id}",
-                new { action = "Index", controller = "authentication", id = UrlParameter.Optional }
+                new { action = "Index", controller = "Authentication", id = UrlParameter.Optional }
             );
         }
     }

@@ -127,6 +127,20 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             return View(Device);
         }
 
+        /// <summary>
+        /// The Epson panel's sign-out (_signout.epson): the user is signed out on the device too.
+        /// </summary>
+        public ActionResult EpsonExit()
+        {
+            var session = AuthHelper.Get(Device.Ip);
+            if (session?.User != null)
+            {
+                new EpsonLayer(Device).RemoteLogout(session);
+                AuthHelper.Remove(Device.Ip);
+            }
+            return Exit();
+        }
+
         private AuthenticationHandshake LoadSessionWithoutTimeouted(string ip)
         {
             var session = AuthHelper.Get(Device.Ip);

@@ -40,5 +40,20 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             Log.Debug("User {0} has been authenticated on device {1}.", user.UserName, Device.Name);
         }
 
+        /// <summary>
+        /// The controller whose sign-in pages this one shows: the controller of an authentication
+        /// method that signs in like another (PIN, login and password, single sign-on) names it.
+        /// </summary>
+        protected virtual string MirroredController => null;
+
+        protected override ViewResult View(string viewName, string masterName, object model)
+        {
+            if (MirroredController != null && (viewName == null || !viewName.StartsWith("~")))
+            {
+                viewName = string.Format("~/Areas/{0}/Views/{1}/{2}.cshtml", RouteData.DataTokens["area"], MirroredController, viewName ?? RouteData.GetRequiredString("action"));
+            }
+            return base.View(viewName, masterName, model);
+        }
+
     }
 }

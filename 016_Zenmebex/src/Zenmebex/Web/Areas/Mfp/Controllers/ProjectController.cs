@@ -67,11 +67,11 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 			return new ListSelectViewModel(scanParameter, list.ToList(), filters) { Page = page, Filter = filter, Search = search, EnableNext = enableNext };
 		}
 
-		public ActionResult ProjectSelected(string key, long value)
+		public ActionResult ProjectSelected(string key, long selected)
 		{
 			var model = new ProjectSelectedViewModel()
 			{
-				Project = value,
+				Project = selected,
 				UserId = LoggedUser.Id,
 				IsVersaLink = Device.IsVersaLink()
 			};

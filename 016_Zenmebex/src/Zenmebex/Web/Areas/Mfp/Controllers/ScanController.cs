@@ -126,6 +126,30 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             return View("FlowDetail", model);
         }
 
+        /// <summary>
+        /// The panel script's keep-alive (_script): answers while the server is up.
+        /// </summary>
+        public ActionResult Tick()
+        {
+            return new HttpStatusCodeResult(200);
+        }
+
+        /// <summary>
+        /// Finishes a separated scan: the number of its parts goes beside them, and the scan back
+        /// end delivers them once that many have arrived.
+        /// </summary>
+        public ActionResult End(string code, int pages)
+        {
+            if (!string.IsNullOrEmpty(code))
+            {
+                var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zenmebex", Path.GetFileName(code)));
+                var endFile = Path.Combine(directory.FullName, ".end");
+                System.IO.File.WriteAllText(endFile, pages.ToString());
+                ScanPool.AddJob(new ScanRequest { Path = endFile, BaseDirectory = Path.Combine(StaticHolder.HomeDirectory, "App_Data", "Scan2ZenmeBex") });
+            }
+            return RedirectToAction("Index");
+        }
+
         private static IEnumerable<AbstractParameter> Parameters(FlowDetailViewModel model)
         {
             return model.Parameters.Cast<AbstractParameter>().Concat(model.Settings);

@@ -170,9 +170,10 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             {
                 item.Name = storage.Detail(item).Title;
             }
+            // Some storages name the item only when they download it (Dropbox).
+            var file = storage.DownloadItem(item);
             var job = new Job { Owner = user, Pdl = Pdl.Original, Received = DateTime.Now, State = JobState.Pending, Title = item.Name, Source = ClusterNodeHelper.CurrentNode };
             job.DataFile = string.Format("{0:yyyyMMddHHmmss}-{1}.{2}", job.Received, Guid.NewGuid().ToString("N").Substring(0, 6), job.Pdl.ToExtension());
-            var file = storage.DownloadItem(item);
             if (!file.EndsWith(".pdf"))
             {
                 DocumentConverterFactory.Convert(file, job.SpoolerPath());

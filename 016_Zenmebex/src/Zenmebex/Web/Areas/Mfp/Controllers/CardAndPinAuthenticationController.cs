@@ -1,0 +1,18 @@
+using ZenmeBex.Contracts;
+using ZenmeBex.Web.License;
+
+namespace ZenmeBex.Web.Areas.Mfp.Controllers
+{
+    /// <summary>
+    /// The CardAndPin sign-in: the PIN page (the card is read by the device).
+    /// </summary>
+    public class CardAndPinAuthenticationController : PinAuthenticationController
+    {
+        public CardAndPinAuthenticationController(IGroupRepository groupRepo, IAuthenticationService authenticationService, IDeviceRepository deviceRepo, IJobRepository jobRepo, LicenseInfo license)
+            : base(groupRepo, authenticationService, deviceRepo, jobRepo, license)
+        {
+        }
+
+        protected override string MirroredController => "PinAuthentication";
+    }
+}

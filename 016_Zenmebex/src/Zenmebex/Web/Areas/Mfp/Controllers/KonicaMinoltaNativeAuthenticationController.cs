@@ -1,0 +1,18 @@
+using ZenmeBex.Contracts;
+using ZenmeBex.Web.License;
+
+namespace ZenmeBex.Web.Areas.Mfp.Controllers
+{
+    /// <summary>
+    /// The KonicaMinoltaNative sign-in: the single sign-on page (the device signs the user in and passes the login).
+    /// </summary>
+    public class KonicaMinoltaNativeAuthenticationController : SingleSignOnAuthenticationController
+    {
+        public KonicaMinoltaNativeAuthenticationController(IGroupRepository groupRepo, IAuthenticationService service, IDeviceRepository deviceRepo, IJobRepository jobRepo, LicenseInfo license)
+            : base(groupRepo, service, deviceRepo, jobRepo, license)
+        {
+        }
+
+        protected override string MirroredController => "SingleSignOnAuthentication";
+    }
+}

@@ -1,0 +1,13 @@
+using ZenmeBex.Contracts;
+using ZenmeBex.Web.License;
+
+namespace ZenmeBex.Web.Areas.Terminal.Controllers
+{
+    public class DeviceAuthenticationAuthenticationController : Mfp.Controllers.DeviceAuthenticationAuthenticationController
+    {
+        public DeviceAuthenticationAuthenticationController(IGroupRepository groupRepo, IAuthenticationService service, IDeviceRepository deviceRepo, IJobRepository jobRepo, LicenseInfo license)
+            : base(groupRepo, service, deviceRepo, jobRepo, license)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using ZenmeBex.Contracts;
+using ZenmeBex.Web.License;
+
+namespace ZenmeBex.Web.Areas.Terminal.Controllers
+{
+    public class LinkAuthenticationController : Mfp.Controllers.LinkAuthenticationController
+    {
+        public LinkAuthenticationController(IGroupRepository groupRepo, IAuthenticationService service, IDeviceRepository deviceRepo, IJobRepository jobRepo, LicenseInfo license)
+            : base(groupRepo, service, deviceRepo, jobRepo, license)
+        {
+        }
+    }
+}
