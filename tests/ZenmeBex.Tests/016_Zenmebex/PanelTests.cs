@@ -260,6 +260,15 @@ namespace ZenmeBex.Tests.Web
 
         public void Dispose()
         {
+            using (var db = new ZenmeBexDbContext())
+            {
+                // The nodes of the held jobs would count as live cluster nodes for ten minutes.
+                foreach (var node in db.ClusterNodes.Where(e => e.Hostname.StartsWith("panel-") && e.Active))
+                {
+                    node.Active = false;
+                }
+                db.SaveChanges();
+            }
             Directory.Delete(_home, true);
         }
     }
