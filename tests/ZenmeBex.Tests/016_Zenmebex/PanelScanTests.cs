@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Web.Mvc;
+using System.Web.Security;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenmeBex.Contracts.Entities;
@@ -20,7 +21,7 @@ using Terminal = ZenmeBex.Web.Areas.Terminal.Controllers;
 namespace ZenmeBex.Tests.Web
 {
     /// <summary>
-    /// The panel's scan screen on an Epson device played on loopback (port of this test): the
+    /// The panel of an Epson device played on loopback (port of this test): its sign-in form, the
     /// signed-in administrator's flows, the scan of a flow started on the device, and its end.
     /// </summary>
     [Collection("Database")]
@@ -117,6 +118,29 @@ namespace ZenmeBex.Tests.Web
                 var code = Guid.NewGuid().ToString("N");
                 Assert.IsType<RedirectToRouteResult>(scan.End(code, 2));
                 Assert.Equal("2", File.ReadAllText(Path.Combine(Path.GetTempPath(), "zenmebex", code, ".end")));
+            }
+        }
+
+        [Fact]
+        public void TheSignInFormRefusesAWrongPinAndSignsTheUserInHereAndAtTheDevice()
+        {
+            using (var epson = new FakeEpson())
+            using (var db = new ZenmeBexDbContext())
+            {
+                StaticHolder.License = new LicenseInfo();
+                var service = new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration);
+                var auth = new Terminal.AuthenticationController(new GroupRepository(db), new DeviceRepository(db), new JobRepository(db), service, null, new LicenseInfo(), StaticHolder.Configuration);
+                Assert.Null(PanelTests.Enter(auth, "Authentication", null, EpsonIp, "Terminal"));
+
+                Assert.Equal("fail", ((JsonResult)auth.Epson(new AuthenticationInfo { Pin = "wrong" })).Data);
+                Assert.Empty(auth.Response.Cookies);
+                Assert.Equal("ok", ((JsonResult)auth.Epson(new AuthenticationInfo { Pin = "admin" })).Data);
+
+                Assert.Contains(FormsAuthentication.FormsCookieName, auth.Response.Cookies.AllKeys);
+                var authorize = epson.Requests.Single();
+                Assert.Equal("login", (string)authorize["action"]);
+                Assert.Equal("admin", (string)authorize["sso_user_id"]);
+                AuthHelper.Remove(EpsonIp);
             }
         }
 

@@ -3,13 +3,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using NLog;
 using ZenmeBex.Contracts;
-using ZenmeBex.Contracts.Dto;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Dao;
-using ZenmeBex.Ipp;
-using ZenmeBex.Rules;
 using ZenmeBex.Web.Helpers;
 
 namespace ZenmeBex.Web.Api
@@ -21,8 +17,6 @@ namespace ZenmeBex.Web.Api
     [HttpsAuthorize]
     public class AuthenticationController : BaseApiController
     {
-        private readonly Logger _log = LogManager.GetCurrentClassLogger();
-
         private IUserRepository UserRepo { get; set; }
         private ICredentialRepository CredRepo { get; set; }
         private IDeviceRepository DeviceRepo { get; set; }
@@ -61,29 +55,10 @@ namespace ZenmeBex.Web.Api
                     return Refuse(e.Message);
                 }
                 auth.User = user;
-                var context = new LoginRuleContext
+                auth.PrintAll = info.PrintAll == true;
+                if (!auth.SignIn(UserRepo, GroupRepo.Get(1)))
                 {
-                    User = user,
-                    Device = device,
-                    Consumption = RuleHolder.Instance.HasConsumptionCondition(RuleContext.Login) ? UserRepo.GetMonthConsumption(user) : Consumption.Empty
-                };
-                RuleHolder.Instance.Execute(context);
-                auth.State = context.Reject ? AuthenticationState.Failed : AuthenticationState.Authenticated;
-                if (context.Reject)
-                {
-                    _log.Warn("Authentication of {0} on {1} was rejected by RBE.", user.UserName, device);
                     return Refuse("Rejected by Rule Based Engine");
-                }
-                var group = new GroupEvaluate(user, GroupRepo.Get(1));
-                if ((info.PrintAll == true || context.PrintAll) && device.AllowPrint() && group.ShouldPrint())
-                {
-                    auth.PrintAll = true;
-                    var options = new PrintOptions();
-                    if (!group.ShouldUseColor())
-                    {
-                        options.Color = ColorOption.Monochrome;
-                    }
-                    PrintExecutor.PrintAll(auth, options);
                 }
             }
             return Request.CreateResponse(user == null ? null : new User(user.Id, user.Name, user.Surname)

@@ -6,6 +6,10 @@ using System.Linq;
 using ZenmeBex.Contracts.Utils;
 using ZenmeBex.Contracts.HelperObjects;
 using ZenmeBex.Contracts.Enums;
+using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Dto;
+using ZenmeBex.Ipp;
+using ZenmeBex.Rules;
 
 namespace ZenmeBex.Web.Helpers
 {
@@ -247,6 +251,41 @@ namespace ZenmeBex.Web.Helpers
       public double ElapsedTime()
       {
          return (DateTime.Now - AuthenticatedAt).TotalSeconds;
+      }
+
+      /// <summary>
+      /// Signs User in at the device under the login rules, as the HP card agent does: the rules may
+      /// refuse the user (state Failed, false) or print all the user's jobs, as PrintAll may ask
+      /// too, where the device prints and the user's groups allow printing.
+      /// </summary>
+      public bool SignIn(IUserRepository userRepo, Group everyone)
+      {
+         var context = new LoginRuleContext
+         {
+            User = User,
+            Device = Device,
+            Consumption = RuleHolder.Instance.HasConsumptionCondition(RuleContext.Login) ? userRepo.GetMonthConsumption(User) : Consumption.Empty
+         };
+         RuleHolder.Instance.Execute(context);
+         State = context.Reject ? AuthenticationState.Failed : AuthenticationState.Authenticated;
+         AuthenticatedAt = DateTime.Now;
+         if (context.Reject)
+         {
+            LogManager.GetCurrentClassLogger().Warn("Authentication of {0} on {1} was rejected by RBE.", User.UserName, Device);
+            return false;
+         }
+         var group = new GroupEvaluate(User, everyone);
+         PrintAll |= context.PrintAll;
+         if (PrintAll && Device.AllowPrint() && group.ShouldPrint())
+         {
+            var options = new PrintOptions();
+            if (!group.ShouldUseColor())
+            {
+               options.Color = ColorOption.Monochrome;
+            }
+            PrintExecutor.PrintAll(this, options);
+         }
+         return true;
       }
 
       public bool IsCardAndXxxLogin()

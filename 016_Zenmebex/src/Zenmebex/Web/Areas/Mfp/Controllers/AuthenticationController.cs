@@ -166,7 +166,18 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 ViewBag.ShowExit = false;
             }
 
-            return View(model);
+            return View("Hp", model);
+        }
+
+        /// <summary>
+        /// The HP panels' sign-in form: the device's authentication agent answers the device with
+        /// the session's state.
+        /// </summary>
+        [HttpPost]
+        public ActionResult Hp(AuthenticationInfo info)
+        {
+            var session = LoadSessionWithoutTimeouted(Device.Ip) ?? AuthHelper.Create(Device);
+            return Json(SignIn(session, info) ? "ok" : "fail");
         }
 
         public ActionResult Epson()
@@ -178,6 +189,50 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             var model = session != null ? new WebAuthenticationViewModel(session, __) : new WebAuthenticationViewModel(Device, __);
 
             return View("LoginForm", model);
+        }
+
+        /// <summary>
+        /// The Epson panel's sign-in form: the device is told of the signed-in user as of one who
+        /// showed a card (Api/EpsonController).
+        /// </summary>
+        [HttpPost]
+        public ActionResult Epson(AuthenticationInfo info)
+        {
+            var session = AuthHelper.Get(Device.Ip) ?? AuthHelper.Create(Device);
+            if (!SignIn(session, info))
+            {
+                return Json("fail");
+            }
+            new EpsonLayer(Device).RemoteLogin(session);
+            return Json("ok");
+        }
+
+        /// <summary>
+        /// Takes the form into the session and signs its user in at the device and here: the user
+        /// whom the session's credentials name, the card of a card assignment then assigned to the
+        /// user, or with no credentials given (the print-all prompt) the session's user. Returns
+        /// false, the session failed, when no user is found or the login rules refuse the user.
+        /// </summary>
+        private bool SignIn(AuthenticationHandshake session, AuthenticationInfo info)
+        {
+            session.Fill(info);
+            if (!info.IsEmpty())
+            {
+                var user = session.IsComplete() ? AuthenticationService.Login(session.ToCredentialList()) : null;
+                if (user != null && session.State == AuthenticationState.CardAssignment)
+                {
+                    AuthenticationService.AssignCard(user, session.CardId);
+                }
+                session.User = user;
+            }
+            if (session.User == null || !session.SignIn(AuthenticationService.UserRepo(), GroupRepo.Get(1)))
+            {
+                session.State = AuthenticationState.Failed;
+                return false;
+            }
+            PersistUserSession(session.User);
+            session.AccessInfo = LoggedUser.AccessInfo;
+            return true;
         }
     }
 

@@ -19,7 +19,7 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
             var h = AuthHelper.Get(Device.Ip);
             var m = h != null ? new WebAuthenticationViewModel(h, __) : new WebAuthenticationViewModel(Device, __);
 
-            return View(m);
+            return View("Kyocera", m);
         }
     }
 }
