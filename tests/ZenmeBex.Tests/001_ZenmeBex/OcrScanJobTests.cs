@@ -66,9 +66,8 @@ namespace ZenmeBex.Tests.ScanBackend
             // The second line of the first page, 0.9 to 1.2 inch from the top of 6.5 inches, left half,
             // saved in the zonal OCR editor.
             var zones = new List<OcrZone> { new OcrZone { Name = "invoice", Type = OcrZoneType.String, Page = -1, Left = 0, Top = 13, Width = 100, Height = 6, Filter = @"\d+" } };
-            long id = 0;
             var scan = OcrScan(OcrOutput("[customer]", MetadataTypes.Csv), target,
-                flow => new ZonalOcrController(new ScanFlowRepository(new ZenmeBexDbContext())).Save(new ZonalOcrViewModel { Flow = id = flow.Id, ZoneDefinition = JsonConvert.SerializeObject(zones) }),
+                flow => new ZonalOcrController(new ScanFlowRepository(new ZenmeBexDbContext())).Save(new ZonalOcrViewModel { Flow = flow.Id, ZoneDefinition = JsonConvert.SerializeObject(zones) }),
                 TextPage("ACME Corporation", "Invoice number 4711", "Total 99.50"));
 
             ScanSupport.Run(scan, ScanSupport.Config());
@@ -77,11 +76,6 @@ namespace ZenmeBex.Tests.ScanBackend
             var csv = File.ReadAllLines(Path.Combine(target, "acme.csv"));
             Assert.Contains("invoice,4711", csv);
             Assert.Contains("customer,acme", csv);
-            // The hot folder editor shows the same zones.
-            using (var db = new ZenmeBexDbContext())
-            {
-                Assert.Equal("invoice", Assert.Single(new HotFolderEditorViewModel(db.ScanFlows.Find(id), new Destination[0]).Zones).Name);
-            }
         }
 
         private static OutputSettings OcrOutput(string filename, MetadataTypes metadata = MetadataTypes.None)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.IO;
 using System.Linq;
 using Xunit;
 using Xunit.Abstractions;
@@ -25,7 +26,9 @@ namespace ZenmeBex.Tests.Dao
 
     /// <summary>
     /// Starts every database test run on a new database, made and seeded the way the web
-    /// application does it: MigrateDatabaseToLatestVersion with 012's Configuration.
+    /// application does it: MigrateDatabaseToLatestVersion with 012's Configuration; and with the
+    /// temporary folder of the panels' session files (capabilities, scan), which the web
+    /// application's start makes (MvcApplication.Application_Start).
     /// </summary>
     public class DatabaseFixture
     {
@@ -43,6 +46,7 @@ namespace ZenmeBex.Tests.Dao
             {
                 context.Database.Initialize(true);
             }
+            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zenmebex", "sessions"));
         }
     }
 

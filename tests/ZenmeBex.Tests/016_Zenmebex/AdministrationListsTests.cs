@@ -16,6 +16,7 @@ using ZenmeBex.Dao;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.Models;
+using static ZenmeBex.Tests.Web.ControllerContextFactory;
 
 namespace ZenmeBex.Tests.Web
 {
@@ -33,18 +34,6 @@ namespace ZenmeBex.Tests.Web
         public void Dispose()
         {
             _db.Dispose();
-        }
-
-        /// <summary>
-        /// Attaches the controller to a request of the administrator (user 1, role Admin), with
-        /// the form values UpdateModel reads.
-        /// </summary>
-        internal static T Admin<T>(T controller, string url, NameValueCollection form = null) where T : Controller
-        {
-            var context = ControllerContextFactory.Attach(controller, "http://localhost/" + url, typeof(T).Name.Replace("Controller", string.Empty), url.Split('/', '?')[1]);
-            context.User = new ZenmeBexPrincipal(new User(1, "ZenmeBex", "Administrator"), new GenericIdentity("admin"), new[] { "Admin" });
-            controller.ValueProvider = new NameValueCollectionValueProvider(form ?? new NameValueCollection(), CultureInfo.InvariantCulture);
-            return controller;
         }
 
         private JobListController JobList(string url)
@@ -162,7 +151,7 @@ namespace ZenmeBex.Tests.Web
             new ProjectRepository(_db).Update(new Project { Code = _tag + "A", Name = "Old" });
             var csv = "Code,Name,Description\n" + _tag + "A,Renamed,first\n" + _tag + "B,New,second\n";
 
-            var result = Admin(new ProjectController(new ProjectRepository(_db), new GroupRepository(_db)), "Project/Import").Import(new CsvFile(csv));
+            var result = Admin(new ProjectController(new ProjectRepository(_db), new GroupRepository(_db)), "Project/Import").Import(new PostedFile(Encoding.UTF8.GetBytes(csv)));
 
             Assert.Equal("Index", ((RedirectToRouteResult)result).RouteValues["action"]);
             var projects = _db.Projects.Where(e => e.Code.StartsWith(_tag)).OrderBy(e => e.Code).ToList();
@@ -185,18 +174,6 @@ namespace ZenmeBex.Tests.Web
             Assert.Equal(5, shown.Start);
             Assert.Equal("Hall", shown.Filter.Location);
             Assert.Equal("ZenmeBex Administrator", shown.User);
-        }
-
-        private sealed class CsvFile : HttpPostedFileBase
-        {
-            private readonly Stream _stream;
-
-            public CsvFile(string text)
-            {
-                _stream = new MemoryStream(Encoding.UTF8.GetBytes(text));
-            }
-
-            public override Stream InputStream => _stream;
         }
     }
 }

@@ -9,7 +9,7 @@ using ZenmeBex.Dao;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.License;
 using ZenmeBex.Web.Models;
-using static ZenmeBex.Tests.Web.AdministrationListsTests;
+using static ZenmeBex.Tests.Web.ControllerContextFactory;
 
 namespace ZenmeBex.Tests.Web
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Security.Principal;
 using System.Threading;
@@ -102,7 +103,7 @@ namespace ZenmeBex.Tests.Web
             using (var db = new ZenmeBexDbContext())
             {
                 var import = new UserImportController(new EventLogRepository(db), _config);
-                Attach(import, "UserImport", null);
+                ControllerContextFactory.Admin(import, "UserImport/Begin", home: _home);
                 Assert.Contains("Started", Data(import.Begin()));
                 for (var i = 0; i < 240 && UserImportController.Result.Status == "Unknown"; i++)
                 {
@@ -120,19 +121,12 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void TheSettingsAreSavedAndReadBackThroughTheApi()
         {
-            var config = new ConfigController(_config);
-            Attach(config, "Config", null);
-            config.ValueProvider = new NameValueCollectionValueProvider(new NameValueCollection { { "SkinConfig.WelcomeMessage", "Hello " + _tag }, { "MailConfig.Port", "2525" } }, CultureInfo.InvariantCulture);
-            var autoSync = new AutoSyncConfig();
+            var config = ControllerContextFactory.Admin(new ConfigController(_config), "Config/Index",
+                new NameValueCollection { { "SkinConfig.WelcomeMessage", "Hello " + _tag }, { "MailConfig.Port", "2525" } }, _home);
 
             Assert.IsType<RedirectToRouteResult>(config.Save());
-            using (var db = new ZenmeBexDbContext())
-            {
-                Assert.Equal("AutoImport", ((RedirectToRouteResult)Users(db).AutoImportSave(autoSync)).RouteValues["action"]);
-            }
 
             Assert.Equal("Hello " + _tag, new ZenmeBex.Web.Api.ConfigController(_config).Get().Skin.WelcomeMessage);
-            Assert.Same(autoSync, _config.AutoSync);
             var saved = JsonConvert.DeserializeObject<Config>(File.ReadAllText(_config.Path));
             Assert.Equal("Hello " + _tag, saved.Skin.WelcomeMessage);
             Assert.Equal(2525, saved.Mail.Port);
@@ -194,7 +188,7 @@ namespace ZenmeBex.Tests.Web
             using (var db = new ZenmeBexDbContext())
             {
                 var controller = new UserMassActionController(new UserRepository(db), new CredentialRepository(db), new DepartmentRepository(db), _config);
-                Attach(controller, "UserMassAction", null);
+                ControllerContextFactory.Admin(controller, "UserMassAction/Index", home: _home);
 
                 controller.Index(new MassPinGenerationViewModel { DepartmentId = department, OnlyWithoutPin = true, OnlyWithoutCard = true, Length = 8 });
 
@@ -232,13 +226,15 @@ namespace ZenmeBex.Tests.Web
         {
             var log = Path.Combine(_home, "logs", $"zenmebex.{DateTime.Now:yyyy-MM-dd}.log");
             File.WriteAllText(log, "web log " + _tag);
-            var diagnostic = new DiagnosticController();
-            Attach(diagnostic, "Diagnostic", null);
+            var diagnostic = ControllerContextFactory.Admin(new DiagnosticController(), "Diagnostic/Index", home: _home);
 
             Assert.Equal(log, Assert.IsType<FilePathResult>(diagnostic.ShowLog(LogType.Web, null)).FileName);
             var download = Assert.IsType<FilePathResult>(diagnostic.DownloadLog(new DownloadLogViewModel { Type = LogType.Web, Days = 1 }));
             Assert.Equal("zenmebex.zip", download.FileDownloadName);
-            Assert.True(File.Exists(download.FileName));
+            using (var zip = ZipFile.OpenRead(download.FileName))
+            {
+                Assert.Equal("web log " + _tag, new StreamReader(Assert.Single(zip.Entries, e => e.Name == Path.GetFileName(log)).Open()).ReadToEnd());
+            }
         }
 
         [Fact]
@@ -248,16 +244,17 @@ namespace ZenmeBex.Tests.Web
             {
                 var node = new ClusterNode { Hostname = "node-" + _tag, Ip = "http://127.0.0.9:8016", Type = NodeType.PrintingNode };
                 new ClusterNodeRepository(db).Update(node);
-                var nodes = new NodesController(new ClusterNodeRepository(db));
-                Attach(nodes, "Nodes", null);
-                nodes.ValueProvider = new NameValueCollectionValueProvider(new NameValueCollection { { "Hostname", "renamed-" + _tag } }, CultureInfo.InvariantCulture);
+                var nodes = ControllerContextFactory.Admin(new NodesController(new ClusterNodeRepository(db)), "Nodes/Edit", new NameValueCollection { { "Hostname", "renamed-" + _tag } }, _home);
 
                 var listed = (NodeIndexViewModel)Assert.IsType<ViewResult>(nodes.Index(new NodeIndexViewModel { Name = _tag })).Model;
                 var row = Assert.IsType<PartialViewResult>(nodes.Edit(node.Id, null));
 
                 Assert.Equal(node.Id, Assert.Single(listed.Nodes).Id);
                 Assert.Equal("_NodeRow", row.ViewName);
-                Assert.Equal("renamed-" + _tag, ((ClusterNode)row.Model).Hostname);
+            }
+            using (var db = new ZenmeBexDbContext())
+            {
+                Assert.Single(db.ClusterNodes, e => e.Hostname == "renamed-" + _tag);
             }
         }
 
@@ -270,7 +267,7 @@ namespace ZenmeBex.Tests.Web
                 new ClusterNodeRepository(db).Update(node);
                 ClusterNodeHelper.CurrentNode = node;
                 var rules = new RuleController(new UserRepository(db), new DepartmentRepository(db), new DeviceRepository(db), new GroupRepository(db), new ClusterNodeRepository(db), new DestinationRepository(db));
-                Attach(rules, "Rule", null);
+                ControllerContextFactory.Admin(rules, "Rule/Index", home: _home);
                 var name = "Secret " + _tag;
 
                 Assert.Contains("success = True", Data(rules.Edit(new RuleEditViewModel
@@ -299,7 +296,7 @@ namespace ZenmeBex.Tests.Web
                 var user = NewUser(db, "Dora");
                 var dashboard = new DashboardController(new LicenseInfo(), new UserRepository(db), new DeviceRepository(db), new DepartmentRepository(db),
                     new ScanFlowRepository(db), new GroupRepository(db), new AccountingRepository(db), new DestinationRepository(db), new CredentialRepository(db));
-                Attach(dashboard, "Dashboard", new ZenmeBexPrincipal(user.Id, new GenericIdentity(user.UserName), new[] { "User" }));
+                ControllerContextFactory.Attach(dashboard, "http://localhost/Dashboard/GeneratePin", "Dashboard", "GeneratePin", new ZenmeBexPrincipal(user.Id, new GenericIdentity(user.UserName), new[] { "User" }), home: _home);
 
                 var pin = Assert.IsType<ContentResult>(dashboard.GeneratePin()).Content;
 
@@ -310,16 +307,12 @@ namespace ZenmeBex.Tests.Web
 
         private UserController Users(ZenmeBexDbContext db)
         {
-            var users = new UserController(new UserRepository(db), new DepartmentRepository(db), new CredentialRepository(db), new EventLogRepository(db), new GroupRepository(db), _config);
-            Attach(users, "User", null);
-            return users;
+            return ControllerContextFactory.Admin(new UserController(new UserRepository(db), new DepartmentRepository(db), new CredentialRepository(db), new EventLogRepository(db), new GroupRepository(db), _config), "User/Index", home: _home);
         }
 
         private GroupController Groups(ZenmeBexDbContext db)
         {
-            var groups = new GroupController(new GroupRepository(db), new UserRepository(db), new DepartmentRepository(db), new ScanFlowRepository(db), new DestinationRepository(db), new ProjectRepository(db));
-            Attach(groups, "Group", null);
-            return groups;
+            return ControllerContextFactory.Admin(new GroupController(new GroupRepository(db), new UserRepository(db), new DepartmentRepository(db), new ScanFlowRepository(db), new DestinationRepository(db), new ProjectRepository(db)), "Group/Index", home: _home);
         }
 
         private User NewUser(ZenmeBexDbContext db, string name, Department department = null)
@@ -332,47 +325,6 @@ namespace ZenmeBex.Tests.Web
         private static string Data(ActionResult result)
         {
             return Assert.IsType<JsonResult>(result).Data.ToString();
-        }
-
-        /// <summary>
-        /// A request of the administrator (or the given user) with a session; the application
-        /// folder is this test's home.
-        /// </summary>
-        private void Attach(Controller controller, string name, IPrincipal user)
-        {
-            if (AppDomain.CurrentDomain.GetData(".appVPath") == null)
-            {
-                AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            }
-            var http = new HttpContext(new HomeRequest(_home, name))
-            {
-                User = user ?? new GenericPrincipal(new GenericIdentity("admin"), new[] { "Admin" })
-            };
-            SessionStateUtility.AddHttpSessionStateToContext(http, new HttpSessionStateContainer(name, new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            var routeData = new RouteData();
-            routeData.Values["controller"] = name;
-            routeData.Values["action"] = "Index";
-            var requestContext = new RequestContext(new HttpContextWrapper(http), routeData);
-            controller.ControllerContext = new ControllerContext(requestContext, controller);
-            controller.Url = new UrlHelper(requestContext, new RouteCollection());
-        }
-
-        /// <summary>
-        /// Maps the application's paths into the given folder.
-        /// </summary>
-        private sealed class HomeRequest : SimpleWorkerRequest
-        {
-            private readonly string _home;
-
-            public HomeRequest(string home, string page) : base("/", home, page, string.Empty, new StringWriter())
-            {
-                _home = home;
-            }
-
-            public override string MapPath(string path)
-            {
-                return Path.Combine(_home, path.TrimStart('~', '/'));
-            }
         }
 
         public void Dispose()

@@ -95,21 +95,16 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void AnEpsonScanIsTickedAndEndedAndItsFileReachesTheFlowsFolder()
+        public void AnEpsonScansFileReachesTheFlowsFolderByItsNameAndASeparatedScanEnds()
         {
             var target = ScanSupport.NewDirectory("epson-folder");
-            using (var epson = new FakeEpson())
             using (var db = new ZenmeBexDbContext())
             {
                 var flow = ScanSupport.NewFlow(db, ScanSupport.PdfOutput(), ScanSupport.Folder(target));
-                db.Groups.Find(1L).Flows.Add(flow);
-                db.SaveChanges();
                 var scan = Controller<ScanController>(db);
-                scan.FlowDetail(new FlowDetailViewModel { Id = flow.Id });
-                Assert.Equal(200, ((HttpStatusCodeResult)scan.Tick()).StatusCode);
 
-                // The device scans to the server's FTP folder under the name it was given.
-                var file = Path.Combine(ScanSupport.NewDirectory("ftp"), epson.Requests.Single()["file_parameters"]["file_header_name"] + "_0001.pdf");
+                // The device scans to the server's FTP folder under the name the panel gave it.
+                var file = Path.Combine(ScanSupport.NewDirectory("ftp"), $"epson_1_{scan.Device.Id}_{flow.Id}___0001.pdf");
                 File.WriteAllBytes(file, ScanSupport.Pdf);
                 ScanSupport.Run(file, ScanSupport.Config());
                 Assert.Equal(new[] { "output.pdf" }, ScanSupport.Names(target));

@@ -44,7 +44,6 @@ namespace ZenmeBex.Tests.Web
         {
             Directory.CreateDirectory(Path.Combine(_home, "App_Data", "Spooler"));
             Directory.CreateDirectory(Path.Combine(_home, "Rules"));
-            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zenmebex", "sessions"));
             _folder = Directory.CreateDirectory(Path.Combine(_home, "cloud", "sub")).Parent.FullName;
             StaticHolder.HomeDirectory = _home;
             StaticHolder.Configuration = new Config();
@@ -154,7 +153,7 @@ namespace ZenmeBex.Tests.Web
         private TerminalPrintController Terminal(ZenmeBexDbContext db)
         {
             var print = new TerminalPrintController(new UserRepository(db), new GroupRepository(db), new DestinationRepository(db), new DeviceRepository(db), new JobRepository(db), new LicenseInfo());
-            Assert.Null(Enter(print, "Print", SignIn(db)));
+            Assert.Null(PanelTests.Enter(print, "Print", SignIn(db), area: "Terminal"));
             return print;
         }
 
@@ -166,35 +165,11 @@ namespace ZenmeBex.Tests.Web
         {
             var service = new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration);
             var pin = new PinAuthenticationController(new GroupRepository(db), service, new DeviceRepository(db), new JobRepository(db), new LicenseInfo());
-            Enter(pin, "PinAuthentication", null);
+            PanelTests.Enter(pin, "PinAuthentication", null, area: "Terminal");
             Assert.IsType<RedirectToRouteResult>(pin.Index(new PinViewModel { Pin = "admin" }));
             var ticket = FormsAuthentication.Decrypt(pin.Response.Cookies[FormsAuthentication.FormsCookieName].Value);
             var user = JsonConvert.DeserializeObject<User>(ticket.UserData);
             return new ZenmeBexPrincipal(user, new FormsIdentity(ticket), new[] { user.Interface.ToString() });
-        }
-
-        /// <summary>
-        /// A terminal request from the device's address with a session, then the controller's
-        /// action filter; returns the filter's result if it stops the request.
-        /// </summary>
-        private static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user)
-        {
-            if (AppDomain.CurrentDomain.GetData(".appVPath") == null)
-            {
-                AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            }
-            var http = new HttpContext(new TerminalRequest("Terminal/" + name)) { User = user ?? new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]) };
-            var routeData = new RouteData();
-            routeData.Values["controller"] = name;
-            routeData.Values["action"] = "Index";
-            routeData.DataTokens["area"] = "Terminal";
-            var requestContext = new RequestContext(new HttpContextWrapper(http), routeData);
-            controller.ControllerContext = new ControllerContext(requestContext, controller);
-            controller.Url = new UrlHelper(requestContext, new RouteCollection());
-            SessionStateUtility.AddHttpSessionStateToContext(http, new HttpSessionStateContainer("terminal", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            var filter = new ActionExecutingContext(controller.ControllerContext, new ReflectedControllerDescriptor(controller.GetType()).FindAction(controller.ControllerContext, "Index"), new System.Collections.Generic.Dictionary<string, object>());
-            typeof(Controller).GetMethod("OnActionExecuting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { filter });
-            return filter.Result;
         }
 
         private static Copy WaitForCopy(string title)
@@ -229,18 +204,6 @@ namespace ZenmeBex.Tests.Web
             var start = pdf.Length;
             pdf.Append(xref).Append($"trailer\n<</Size {objects.Length + 1}/Root 1 0 R>>\nstartxref\n{start}\n%%EOF\n");
             return Encoding.ASCII.GetBytes(pdf.ToString());
-        }
-
-        private sealed class TerminalRequest : SimpleWorkerRequest
-        {
-            public TerminalRequest(string page) : base("/", AppDomain.CurrentDomain.BaseDirectory, page, string.Empty, new StringWriter())
-            {
-            }
-
-            public override string GetRemoteAddress()
-            {
-                return "127.0.0.1";
-            }
         }
 
         public void Dispose()

@@ -46,8 +46,6 @@ namespace ZenmeBex.Tests.Web
         {
             Directory.CreateDirectory(Path.Combine(_home, "App_Data", "Spooler"));
             Directory.CreateDirectory(Path.Combine(_home, "Rules"));
-            // The panel's session files (capabilities, scan) live here.
-            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zenmebex", "sessions"));
             StaticHolder.HomeDirectory = _home;
             StaticHolder.Configuration = new Config();
             RuleHolder.Instance = new RuleHolder(Path.Combine(_home, "Rules"));
@@ -183,27 +181,12 @@ namespace ZenmeBex.Tests.Web
         /// </summary>
         internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null, string area = "Mfp")
         {
-            if (AppDomain.CurrentDomain.GetData(".appVPath") == null)
-            {
-                AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            }
-            var http = new HttpContext(new PanelRequest(area + "/" + name)) { User = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]) };
-            var routeData = new RouteData();
-            routeData.Values["controller"] = name;
-            routeData.Values["action"] = "Index";
-            routeData.DataTokens["area"] = area;
-            var requestContext = new RequestContext(new HttpContextWrapper(http), routeData);
-            controller.ControllerContext = new ControllerContext(requestContext, controller);
-            controller.Url = new UrlHelper(requestContext, new RouteCollection());
-            SessionStateUtility.AddHttpSessionStateToContext(http, new HttpSessionStateContainer("panel", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            var http = ControllerContextFactory.Attach(controller, "http://localhost/" + area + "/" + name, name, "Index", user);
+            controller.RouteData.DataTokens["area"] = area;
             if (ip != null)
             {
                 // A device that passed its address once (?ip=) is known by it for the session.
                 http.Session["ip"] = ip;
-            }
-            if (user != null)
-            {
-                http.User = user;
             }
             var filter = new ActionExecutingContext(controller.ControllerContext, new ReflectedControllerDescriptor(controller.GetType()).FindAction(controller.ControllerContext, "Index"), new System.Collections.Generic.Dictionary<string, object>());
             typeof(Controller).GetMethod("OnActionExecuting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { filter });
@@ -229,21 +212,6 @@ namespace ZenmeBex.Tests.Web
             var node = new ClusterNode { Hostname = "panel-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = "127.0.0.1", Type = NodeType.Server, Active = true, Master = true, LastAction = DateTime.Now };
             new ClusterNodeRepository(db).Update(node);
             return node;
-        }
-
-        /// <summary>
-        /// The panel's request comes from the device's address.
-        /// </summary>
-        private sealed class PanelRequest : SimpleWorkerRequest
-        {
-            public PanelRequest(string page) : base("/", AppDomain.CurrentDomain.BaseDirectory, page, string.Empty, new StringWriter())
-            {
-            }
-
-            public override string GetRemoteAddress()
-            {
-                return "127.0.0.1";
-            }
         }
 
         public void Dispose()

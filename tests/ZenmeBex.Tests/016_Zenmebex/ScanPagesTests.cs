@@ -19,6 +19,7 @@ using ZenmeBex.Tests.ScanBackend;
 using ZenmeBex.Web.Controllers;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.Models;
+using static ZenmeBex.Tests.Web.ControllerContextFactory;
 
 namespace ZenmeBex.Tests.Web
 {
@@ -41,17 +42,17 @@ namespace ZenmeBex.Tests.Web
                 var controller = new DestinationController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db));
                 var name = "FTP " + Run;
                 var server = "127.0.0.1:" + ftp.Port;
-                Post(controller, "Name", name, "Type", "Ftp", "confServer", server, "confLogin", "u", "confPassword", "p", "confPath", "");
+                Admin(controller, "Destination/Create", new NameValueCollection { { "Name", name }, { "Type", "Ftp" }, { "confServer", server }, { "confLogin", "u" }, { "confPassword", "p" }, { "confPath", "" } });
                 Assert.Equal("{ success = True }", ((JsonResult)controller.Create(new Destination { Name = name, Type = DestinationTypes.Ftp, Processing = ProcessingType.PrintSource }, null)).Data.ToString());
                 var id = db.Destinations.Single(e => e.Name == name).Id;
 
                 // The test takes the posted fields: without a server it fails, with one it logs in.
-                Post(controller, "confPath", "scans");
+                Admin(controller, "Destination/TestConnection", new NameValueCollection { { "confPath", "scans" } });
                 Assert.Contains("success = False", controller.TestConnection(id, new Destination { Type = DestinationTypes.Ftp }).Data.ToString());
-                Post(controller, "confServer", server, "confLogin", "u", "confPassword", "p");
+                Admin(controller, "Destination/TestConnection", new NameValueCollection { { "confServer", server }, { "confLogin", "u" }, { "confPassword", "p" } });
                 Assert.Contains("success = True", controller.TestConnection(id, new Destination { Type = DestinationTypes.Ftp }).Data.ToString());
 
-                Post(controller, "Name", name, "confServer", server, "confLogin", "u", "confPassword", "p", "confPath", "scans");
+                Admin(controller, "Destination/Edit", new NameValueCollection { { "Name", name }, { "confServer", server }, { "confLogin", "u" }, { "confPassword", "p" }, { "confPath", "scans" } });
                 controller.Edit(id, new Destination(), null);
             }
             using (var db = new ZenmeBexDbContext())
@@ -63,37 +64,26 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void ADropboxConnectorIsListedAndItsAuthorizationGoesToTheService()
+        public void EachPageListsItsOwnDestinationsAndADropboxConnectorsAuthorizationGoesToTheService()
         {
             using (var db = new ZenmeBexDbContext())
             {
-                var controller = new StorageController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db));
-                Post(controller, "confPath", "/scans");
+                var controller = Admin(new StorageController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db)), "Storage/Create", new NameValueCollection { { "confPath", "/scans" } });
                 controller.Create(new Destination { Name = "Dropbox " + Run, Type = DestinationTypes.DropBox, Processing = ProcessingType.DAV }, null);
+                var mobile = Admin(new MobileOcrController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db)), "MobileOcr/Create", new NameValueCollection { { "confPath", "/tmp/mobile" } });
+                mobile.Create(new Destination { Name = "Mobile " + Run, Type = DestinationTypes.Folder, Processing = ProcessingType.MobileOcr }, null);
 
                 var connectors = (IList<Destination>)((ViewResult)controller.Index()).Model;
+                var listed = (IList<Destination>)((ViewResult)mobile.Index()).Model;
                 var connector = Assert.Single(connectors, e => e.Name == "Dropbox " + Run);
                 Assert.All(connectors, e => Assert.Equal(ProcessingType.DAV, e.Processing));
+                Assert.Contains(listed, e => e.Name == "Mobile " + Run);
+                Assert.All(listed, e => Assert.Equal(ProcessingType.MobileOcr, e.Processing));
                 var authorization = Assert.IsType<RedirectResult>(controller.StartAuthorization(connector.Id)).Url;
                 Assert.StartsWith("https://www.dropbox.com/oauth2/authorize?", authorization);
                 var state = OAuthState.Decode(HttpUtility.ParseQueryString(new Uri(authorization).Query)["state"]);
                 Assert.Equal("Storage", state.Entity);
                 Assert.Equal(connector.Id, state.Id);
-            }
-        }
-
-        [Fact]
-        public void AMobileOcrDestinationIsListedOnItsOwnPage()
-        {
-            using (var db = new ZenmeBexDbContext())
-            {
-                var controller = new MobileOcrController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db));
-                Post(controller, "confPath", "/tmp/mobile");
-                controller.Create(new Destination { Name = "Mobile " + Run, Type = DestinationTypes.Folder, Processing = ProcessingType.MobileOcr }, null);
-
-                var listed = (IList<Destination>)((ViewResult)controller.Index()).Model;
-                Assert.Contains(listed, e => e.Name == "Mobile " + Run);
-                Assert.All(listed, e => Assert.Equal(ProcessingType.MobileOcr, e.Processing));
             }
         }
 
@@ -128,7 +118,7 @@ namespace ZenmeBex.Tests.Web
                 second = NewParameter(db, "b").Id;
                 destination = NewDestination(db, "Flow target ").Id;
                 var controller = NewFlowController(db);
-                Post(controller, "ScanFlow.Name", name, "ScanFlow.Enabled", "true", "Output.Format", "Pdf");
+                Admin(controller, "ScanFlow/Edit", new NameValueCollection { { "ScanFlow.Name", name }, { "ScanFlow.Enabled", "true" }, { "Output.Format", "Pdf" } });
                 controller.Edit(0, destination, null, new[] { first, second }, null, true);
                 var created = db.ScanFlows.Single(e => e.Name == name);
                 Assert.Equal(new[] { first, second }, created.Parameters.Select(e => e.Parameter.Id).OrderBy(e => e));
@@ -138,13 +128,13 @@ namespace ZenmeBex.Tests.Web
             using (var db = new ZenmeBexDbContext())
             {
                 var controller = NewFlowController(db);
-                Post(controller, "ScanFlow.Name", name, "ScanFlow.Description", "edited");
+                Admin(controller, "ScanFlow/Edit", new NameValueCollection { { "ScanFlow.Name", name }, { "ScanFlow.Description", "edited" } });
                 controller.Edit(flowId, destination, new List<ScanSetting> { new ScanSetting { ParameterId = 1, DefaultValue = "600" } }, new[] { second }, null, true);
             }
             using (var db = new ZenmeBexDbContext())
             {
                 var controller = NewFlowController(db);
-                Post(controller);
+                Admin(controller, "ScanFlow/Copy", new NameValueCollection());
                 controller.Copy(flowId);
                 var export = (FileContentResult)controller.Export(flowId);
                 controller.Import(new PostedFile(export.FileContents));
@@ -175,7 +165,7 @@ namespace ZenmeBex.Tests.Web
                 var controller = new HotFolderController(new ScanFlowRepository(db), new DestinationRepository(db), new ScanParameterConfigurationRepository(db));
                 var destination = ScanSupport.Folder(target);
                 new DestinationRepository(db).Update(destination);
-                Post(controller, "ScanFlow.Name", "Hot " + Run, "ScanFlow.Enabled", "true", "Output.Format", "Pdf");
+                Admin(controller, "HotFolder/Edit", new NameValueCollection { { "ScanFlow.Name", "Hot " + Run }, { "ScanFlow.Enabled", "true" }, { "Output.Format", "Pdf" } });
                 var parameters = new List<HotFolderParameterViewModel> { new HotFolderParameterViewModel { Name = "project", Order = 1 }, new HotFolderParameterViewModel { Order = 2 } };
                 controller.Edit(0, folder, destination.Id, parameters);
             }
@@ -200,7 +190,7 @@ namespace ZenmeBex.Tests.Web
             {
                 var mailbox = new MailboxController(new ScanFlowRepository(db), new ScanParameterRepository(db), new ScanParameterConfigurationRepository(db),
                     new DestinationRepository(db), new DepartmentRepository(db), new GroupRepository(db));
-                Post(mailbox, "ScanFlow.Name", "Mailbox " + Run);
+                Admin(mailbox, "Mailbox/Edit", new NameValueCollection { { "ScanFlow.Name", "Mailbox " + Run } });
                 mailbox.Edit(0, null, null, null, null);
                 var id = db.ScanFlows.Single(e => e.Name == "Mailbox " + Run).Id;
                 var zonal = new ZonalOcrController(new ScanFlowRepository(db));
@@ -233,62 +223,6 @@ namespace ZenmeBex.Tests.Web
             var destination = new Destination { Name = name + Run, Type = DestinationTypes.Folder, Processing = ProcessingType.PrintSource };
             new DestinationRepository(db).Update(destination);
             return destination;
-        }
-
-        /// <summary>
-        /// The request of a posted form (field, value, ...) by the administrator: Request.Form and
-        /// the value provider that UpdateModel reads.
-        /// </summary>
-        private static void Post(Controller controller, params string[] fields)
-        {
-            var form = new NameValueCollection();
-            for (var i = 0; i < fields.Length; i += 2)
-            {
-                form.Add(fields[i], fields[i + 1]);
-            }
-            controller.ControllerContext = new ControllerContext(new FormContext(form), new RouteData(), controller);
-            controller.ValueProvider = new NameValueCollectionValueProvider(form, CultureInfo.InvariantCulture);
-        }
-
-        private class FormContext : HttpContextBase
-        {
-            private readonly HttpRequestBase _request;
-
-            public FormContext(NameValueCollection form)
-            {
-                _request = new FormRequest(form);
-                User = new ZenmeBexPrincipal(ZenmeBex.Contracts.Entities.User.Empty, new GenericIdentity("admin"), new[] { "Admin" });
-            }
-
-            public override HttpRequestBase Request => _request;
-
-            public override IPrincipal User { get; set; }
-        }
-
-        private class FormRequest : HttpRequestBase
-        {
-            private readonly NameValueCollection _form;
-
-            public FormRequest(NameValueCollection form)
-            {
-                _form = form;
-            }
-
-            public override NameValueCollection Form => _form;
-
-            public override Uri Url => new Uri("http://localhost:8016/");
-        }
-
-        private class PostedFile : HttpPostedFileBase
-        {
-            private readonly Stream _stream;
-
-            public PostedFile(byte[] content)
-            {
-                _stream = new MemoryStream(content);
-            }
-
-            public override Stream InputStream => _stream;
         }
     }
 }

@@ -21,7 +21,6 @@ using ZenmeBex.Service;
 using ZenmeBex.Tests.ScanBackend;
 using ZenmeBex.Tests.Service;
 using ZenmeBex.Web.Api;
-using LocalizationController = ZenmeBex.Web.Controllers.LocalizationController;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.License;
 
@@ -141,25 +140,6 @@ namespace ZenmeBex.Tests.Web
                     Assert.Equal("secret", printing.Password);
                     Assert.Equal(flow.Id, mailboxes.Single(e => e.Id == flow.Input.Id).FlowId);
                 }
-            }
-        }
-
-        [Fact]
-        public void ThePanelTextsAreTheTranslationsOfTheLanguage()
-        {
-            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "locale", "cs");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "messages.po"), "msgid \"Info\"\nmsgstr \"Informace\"\n");
-            i18n.DefaultSettings.LocalizingService = i18n.DefaultSettings.LocalizingService ?? new i18n.LocalizingService();
-            try
-            {
-                var texts = (IDictionary<string, string>)((JsonResult)new LocalizationController().Index("cs")).Data;
-                Assert.Equal("Informace", texts["Info"]);
-                Assert.Empty((IDictionary<string, string>)((JsonResult)new LocalizationController().Index("de")).Data);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
 

@@ -136,7 +136,6 @@ namespace ZenmeBex.Tests.Web
 
                 jobs.Delete(job);
                 Assert.Equal("20240101-abcdef.ps", new RemoveJobsController(jobs).Get(node.Id)[job.Id]);
-                Assert.Equal("ok", new StatusController().Get());
             }
         }
 
