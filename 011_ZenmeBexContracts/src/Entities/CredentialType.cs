@@ -68,8 +68,6 @@ namespace ZenmeBex.Contracts.Entities
 
         Barcode = 30,
 
-        Unknown = 31,
-
         // The user import's own kinds (016 UserImport/UserComparer).
         QuickLogin = 32,
 

@@ -20,10 +20,6 @@ namespace ZenmeBex.Contracts.Entities
 
         ARCHIVED = 32,
 
-        ImportComplete = 64,
-
-        ExportComplete = 128,
-
         Local = 256,
 
         Error = 512,
@@ -31,8 +27,6 @@ namespace ZenmeBex.Contracts.Entities
         ProcessedCopied = 1024,
 
         Pending = 2048,
-
-        PendingCancel = 4096,
 
         // Jobs in a queue connector (016 Mfp Simple, Api/Connector).
         DestinationSelected = 8192,
@@ -43,7 +37,7 @@ namespace ZenmeBex.Contracts.Entities
 
         Cancelled = 65536,
 
-        // The label of the terminal's second spooler tab (016 Terminal Print).
+        // The second spooler folder (016 Terminal Print, Api/Connector, 015 ZenmeBexStorage).
         Stop = 131072,
 
         // Accounted while still processing, before the delivery marks it printed (016 AccountingChecker).

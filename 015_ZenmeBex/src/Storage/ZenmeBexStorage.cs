@@ -37,7 +37,7 @@ namespace ZenmeBex.Storage
             List<IStorageItem> result = new List<IStorageItem>();
 
             var jobsResult = Queue.Type == DestinationTypes.Spooler
-                ? JobRepo.Get(SharedSpool, User, Queue.Id == -1 ? JobState.ImportComplete : JobState.ExportComplete)
+                ? JobRepo.Get(SharedSpool, User, Queue.Id == -1 ? JobState.Waiting : JobState.Stop)
                 : JobRepo.Available(SharedSpool)
                 .Where(e => e.Queue.Id == Queue.Id && e.State == JobState.Waiting);
 

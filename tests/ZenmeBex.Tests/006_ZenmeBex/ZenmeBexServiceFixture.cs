@@ -118,7 +118,7 @@ namespace ZenmeBex.Tests.Service
                 case "api/device":
                     return "{\"Id\":3,\"Ip\":\"127.0.0.1\",\"License\":1,\"AuthenticationMethod\":2}";
                 case "api/connector":
-                    return "[{\"Id\":-1,\"Name\":\"Pending\",\"State\":2048}]";
+                    return "[{\"Id\":-1,\"Name\":\"Waiting\",\"State\":1}]";
                 case "api/job":
                     return "[{\"Id\":11,\"Title\":\"report.pdf\"}]";
                 case "api/print":

@@ -80,7 +80,7 @@ namespace ZenmeBex.Tests.KonicaMinolta
             Assert.Equal("Q0", (string)Raise("PullPrintServer.DirectoryScreenItemsRequest {'MacAddress':'m1','Request':{'SessionID':'s1'}}")["Response"]["DirectoryControls"][0]["ID"]);
             var jobs = Raise("PullPrintServer.PrintObjectScreenItemsRequest {'Request':{'SessionID':'s1','ScreenID':'Q0','UserID':'7','Length':10}}");
             Assert.Equal("report.pdf", (string)jobs["Response"]["PrintObjects"][0]["Name"]);
-            Assert.Equal("Pending", _fixture.WebApp.Next("api/Job").Query["connector"]);
+            Assert.Equal("Waiting", _fixture.WebApp.Next("api/Job").Query["connector"]);
             Raise("PullPrintServer.JobStart {'Request':{'SessionID':'s1','UserID':'7','SelectedPrintObjects':[{'ID':'11'}]}}");
             var print = JObject.Parse(_fixture.WebApp.Next("api/Print").Body);
             Assert.Equal(new[] { 7L, 11L }, new[] { (long)print["User"], (long)print["Jobs"][0] });

@@ -98,6 +98,117 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
+        public void ACardAssignedAtThePanelSignsItsUserInNextTime()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var card = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var pin = PinUser(db, null);
+                var device = new DeviceRepository(db).GetByIp("127.0.0.1");
+                device.AuthenticationMethod = AuthenticationMethods.CardAndPin;
+                device.CardAssignmentMethod = CardAssignmentMethod.Pin;
+                db.SaveChanges();
+                StaticHolder.License = new LicenseInfo();
+                var service = new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration);
+                Func<AuthenticationController> panel = () =>
+                {
+                    var auth = new AuthenticationController(new GroupRepository(db), new DeviceRepository(db), new JobRepository(db), service, null, new LicenseInfo(), StaticHolder.Configuration);
+                    PanelTests.Enter(auth, "Authentication", null);
+                    return auth;
+                };
+
+                // The device read a card that nobody holds: the user assigns it with the PIN.
+                var session = AuthHelper.Create(device);
+                session.CardId = card;
+                session.State = AuthenticationState.CardAssignment;
+                Assert.Equal("ok", ((JsonResult)panel().Hp(new AuthenticationInfo { Pin = pin })).Data);
+                // Next time the device reads the card.
+                AuthHelper.Create(device).CardId = card;
+                Assert.Equal("ok", ((JsonResult)panel().Hp(new AuthenticationInfo { Pin = pin })).Data);
+                AuthHelper.Remove(device.Ip);
+            }
+        }
+
+        [Fact]
+        public void CardAndPinSignsInOnlyWithTheCardTheDeviceReadAndLoginOrPinTakesAPin()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var card = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var pin = PinUser(db, card);
+                var device = new DeviceRepository(db).GetByIp("127.0.0.1");
+                device.AuthenticationMethod = AuthenticationMethods.CardAndPin;
+                db.SaveChanges();
+                StaticHolder.License = new LicenseInfo();
+                var service = new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration);
+                Func<CardAndPinAuthenticationController> page = () =>
+                {
+                    var controller = new CardAndPinAuthenticationController(new GroupRepository(db), service, new DeviceRepository(db), new JobRepository(db), new LicenseInfo());
+                    PanelTests.Enter(controller, "CardAndPinAuthentication", null);
+                    return controller;
+                };
+
+                AuthHelper.Remove(device.Ip);
+                Assert.IsType<ViewResult>(page().Index(new PinViewModel { Pin = pin }));
+                AuthHelper.Create(device).CardId = card;
+                Assert.Equal("Print", Assert.IsType<RedirectToRouteResult>(page().Index(new PinViewModel { Pin = pin })).RouteValues["controller"]);
+                AuthHelper.Remove(device.Ip);
+
+                var loginOrPin = new LoginOrPinAuthenticationController(new GroupRepository(db), service, StaticHolder.Configuration, new DeviceRepository(db), new JobRepository(db), new LicenseInfo());
+                PanelTests.Enter(loginOrPin, "LoginOrPinAuthentication", null);
+                Assert.IsType<RedirectToRouteResult>(loginOrPin.Index(new LoginPasswordViewModel { UserName = pin }));
+            }
+        }
+
+        [Fact]
+        public void SingleSignOnSignsAKnownLoginInAndRefusesAnUnknownOne()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var service = new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration);
+                var sso = new SingleSignOnAuthenticationController(new GroupRepository(db), service, new DeviceRepository(db), new JobRepository(db), new LicenseInfo());
+                PanelTests.Enter(sso, "SingleSignOnAuthentication", null);
+
+                Assert.IsType<ViewResult>(sso.Login("nobody-" + Guid.NewGuid().ToString("N")));
+                Assert.IsType<RedirectToRouteResult>(sso.Login("admin"));
+                Assert.Contains(FormsAuthentication.FormsCookieName, sso.Response.Cookies.AllKeys);
+            }
+        }
+
+        [Fact]
+        public void BeforeSignInTheScanTickSendsThePanelToItsSignIn()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var scan = new ScanController(new CredentialRepository(db), new ScanFlowRepository(db), new GroupRepository(db), new UserRepository(db),
+                    new ScanParameterRepository(db), new DeviceRepository(db), new JobRepository(db), StaticHolder.Configuration, new LicenseInfo());
+                var http = ControllerContextFactory.Attach(scan, "http://localhost/Mfp/Scan/Tick", "Scan", "Tick");
+                scan.RouteData.DataTokens["area"] = "Mfp";
+
+                Assert.True(new ControllerActionInvoker().InvokeAction(scan.ControllerContext, "Tick"));
+
+                Assert.Equal(302, http.Response.StatusCode);
+                Assert.Equal("/Mfp", http.Response.RedirectLocation);
+            }
+        }
+
+        /// <summary>
+        /// A new user with a PIN (returned) and the card, if any.
+        /// </summary>
+        private static string PinUser(ZenmeBexDbContext db, string card)
+        {
+            var pin = new Random().Next(10000000, 99999999).ToString();
+            var user = ScanBackend.ScanSupport.NewUser(db, "two");
+            user.Credentials.Add(new Credential(CredentialType.PIN, pin));
+            if (card != null)
+            {
+                user.Credentials.Add(new Credential(CredentialType.Card, card));
+            }
+            new UserRepository(db).Update(user);
+            return pin;
+        }
+
+        [Fact]
         public void AJobOfThePrintListIsShownInDetailAndAnotherIsDeleted()
         {
             using (var db = new ZenmeBexDbContext())

@@ -53,13 +53,16 @@ namespace ZenmeBex.Tests.Web
             {
                 var flow = Flow(db, true);
                 var other = Flow(db, false);
+                flow.ScanParameters.Single(e => e.Parameter.Key == ScanFlow.Resolution).Editable = true;
+                db.SaveChanges();
                 var scan = Controller<ScanController>(db);
 
                 var list = (HomeScanViewModel)Assert.IsType<ViewResult>(scan.Index()).Model;
                 Assert.Contains(list.Workflows, e => e.Id == flow.Id);
                 Assert.DoesNotContain(list.Workflows, e => e.Id == other.Id);
 
-                var result = Assert.IsType<ViewResult>(scan.FlowDetail(new FlowDetailViewModel { Id = flow.Id }));
+                // The resolution the user chose on the flow's form (its Setting editor).
+                var result = Assert.IsType<ViewResult>(scan.FlowDetail(new FlowDetailViewModel { Id = flow.Id, Settings = new List<Setting> { new Setting { Key = ScanFlow.Resolution, Value = "600" } } }));
 
                 Assert.Equal("PerformScan", result.ViewName);
                 Assert.False(((PerformScanViewModel)result.Model).Separate);
@@ -68,6 +71,7 @@ namespace ZenmeBex.Tests.Web
                 var request = epson.Requests.Single();
                 Assert.Equal($"epson_1_{scan.Device.Id}_{flow.Id}__", (string)request["file_parameters"]["file_header_name"]);
                 Assert.Equal("ftp://127.0.0.1", (string)request["folder_parameters"]["destination"]);
+                Assert.Equal(600, (int)request["scan_parameters"]["resolution"]);
             }
         }
 

@@ -119,6 +119,28 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
+        public void AHeldJobIsInTheFirstFolderOfTheKonicaMinoltaPanelAndInTheTerminalsWaitingTab()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                // A job held on a node seen now that is no longer active (the cluster tests count no other live node).
+                var node = new ClusterNode { Hostname = "held-" + Guid.NewGuid().ToString("N").Substring(0, 8), Ip = "127.0.0.1", Type = NodeType.Server, Active = false, LastAction = DateTime.Now };
+                new ClusterNodeRepository(db).Update(node);
+                var held = new Job { Title = "held.ps", Owner = db.Users.Find(1L), Source = node, Received = DateTime.Now, State = JobState.Waiting, Pdl = Pdl.Ps3 };
+                new JobRepository(db).Update(held);
+                var job = held.Id;
+                // The Konica Minolta panel lists a folder's jobs through 006, which asks api/Job for the folder's state.
+                var folder = new ZenmeBex.Web.Api.ConnectorController(new UserRepository(db), new GroupRepository(db), new JobRepository(db)).Get(1).First();
+                var jobs = new ZenmeBex.Web.Api.JobController(new JobRepository(db)) { Request = new System.Net.Http.HttpRequestMessage() }
+                    .Get(new ZenmeBex.Web.Api.JobRequest { User = 1, Connector = folder.State });
+                var waiting = (StorageViewModel)((ViewResult)Terminal(db).Index(new StorageViewModel { ConnectorId = -1 })).Model;
+
+                Assert.Contains(jobs, e => e.Id == job);
+                Assert.Contains(waiting.Items, e => e.Id == job.ToString());
+            }
+        }
+
+        [Fact]
         public void FilesOfDropboxAndFtpConnectorsInABaseFolderPrintFromTheTerminal()
         {
             var dropbox = ScanSupport.NewDirectory("dropbox");

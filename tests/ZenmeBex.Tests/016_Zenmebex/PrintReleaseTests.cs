@@ -96,7 +96,8 @@ namespace ZenmeBex.Tests.Web
                 owner = new JobRepository(db).Get(jobId).Owner.Id;
             }
             // 006's request, as the web application's api/Print reads it.
-            using (new WebAppSink(call => JsonConvert.SerializeObject(new PrintController().Post(JsonConvert.DeserializeObject<PrintInfo>(call.Body)))))
+            using (var db = new ZenmeBexDbContext())
+            using (new WebAppSink(call => JsonConvert.SerializeObject(new PrintController(new UserRepository(db), new DeviceRepository(db), new GroupRepository(db)).Post(JsonConvert.DeserializeObject<PrintInfo>(call.Body)))))
             {
                 Assert.True(new ZenmeBexProvider(WebAppSink.Url).Print(owner, "127.0.0.2", new[] { jobId }, new PrintOptions()));
             }

@@ -53,7 +53,7 @@ namespace ZenmeBex.Tests.Web
                 var user = ScanSupport.NewUser(db, "card");
                 user.Credentials.Add(new Credential(CredentialType.Card, "C" + _tag));
                 new UserRepository(db).Update(user);
-                Func<AuthenticationController> controller = () => new AuthenticationController(new UserRepository(db), new CredentialRepository(db), new DeviceRepository(db), new GroupRepository(db))
+                Func<AuthenticationController> controller = () => new AuthenticationController(new AuthenticationService(new UserRepository(db), new CredentialRepository(db), StaticHolder.Configuration), new DeviceRepository(db), new GroupRepository(db))
                 {
                     Request = new HttpRequestMessage(),
                     Configuration = new HttpConfiguration()

@@ -17,15 +17,13 @@ namespace ZenmeBex.Web.Api
     [HttpsAuthorize]
     public class AuthenticationController : BaseApiController
     {
-        private IUserRepository UserRepo { get; set; }
-        private ICredentialRepository CredRepo { get; set; }
+        private IAuthenticationService AuthService { get; set; }
         private IDeviceRepository DeviceRepo { get; set; }
         private IGroupRepository GroupRepo { get; set; }
 
-        public AuthenticationController(IUserRepository userRepo, ICredentialRepository credRepo, IDeviceRepository deviceRepo, IGroupRepository groupRepo)
+        public AuthenticationController(IAuthenticationService authService, IDeviceRepository deviceRepo, IGroupRepository groupRepo)
         {
-            UserRepo = userRepo;
-            CredRepo = credRepo;
+            AuthService = authService;
             DeviceRepo = deviceRepo;
             GroupRepo = groupRepo;
         }
@@ -37,7 +35,7 @@ namespace ZenmeBex.Web.Api
         /// </summary>
         public HttpResponseMessage Post([FromBody]AuthenticationInfo info)
         {
-            var user = new AuthenticationService(UserRepo, CredRepo, StaticHolder.Configuration).Login(info.ToCredentials());
+            var user = AuthService.Login(info.ToCredentials());
             if (user != null && !string.IsNullOrEmpty(info.Ip))
             {
                 var device = DeviceRepo.GetByIp(info.Ip, true);
@@ -56,7 +54,7 @@ namespace ZenmeBex.Web.Api
                 }
                 auth.User = user;
                 auth.PrintAll = info.PrintAll == true;
-                if (!auth.SignIn(UserRepo, GroupRepo.Get(1)))
+                if (!auth.SignIn(AuthService.UserRepo(), GroupRepo.Get(1)))
                 {
                     return Refuse("Rejected by Rule Based Engine");
                 }

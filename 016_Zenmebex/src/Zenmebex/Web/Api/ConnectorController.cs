@@ -35,8 +35,8 @@ namespace ZenmeBex.Web.Api
         {
             List<PrintDirectory> result = new List<PrintDirectory>();
             if (!Helpers.StaticHolder.Configuration.Print.DisableQueues) {
-                result.Add(new PrintDirectory() { Id = -1, State = JobState.Pending, Name = JobState.Pending.ToString() });
-                result.Add(new PrintDirectory() { Id = -2, State = JobState.PendingCancel, Name = JobState.PendingCancel.ToString() });
+                result.Add(new PrintDirectory() { Id = -1, State = JobState.Waiting, Name = JobState.Waiting.ToString() });
+                result.Add(new PrintDirectory() { Id = -2, State = JobState.Stop, Name = JobState.Stop.ToString() });
             }
             GroupEvaluate eval = new GroupEvaluate(UserRepo, GroupRepo, user);
             var connectors = eval.Connectors().OrderBy(e => e.Name);

@@ -221,7 +221,7 @@ namespace ZenmeBex.Web.Helpers
          // credentials used for lookup.
          if (State != AuthenticationState.CardAssignment)
          {
-            AddCredential(result, CredentialType.Mifare, CardId);
+            AddCredential(result, CredentialType.Card, CardId);
          }
 
          return result;

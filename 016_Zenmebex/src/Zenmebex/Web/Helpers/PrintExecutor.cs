@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NLog;
@@ -15,14 +16,14 @@ namespace ZenmeBex.Web.Helpers
 
         /// <summary>
         /// Fire and forget. The caller returns immediately, and any failure is only logged inside
-        /// PrintAllInternal.
+        /// PrintAllInternal. The jobs are the user's held jobs, or those that select chooses.
         /// </summary>
-        public static void PrintAll(AuthenticationHandshake session, PrintOptions po)
+        public static void PrintAll(AuthenticationHandshake session, PrintOptions po, Func<IJobRepository, IEnumerable<Job>> select = null)
         {
-            Task.Factory.StartNew(() => PrintAllInternal(session, po));
+            Task.Factory.StartNew(() => PrintAllInternal(session, po, select));
         }
 
-        private static string PrintAllInternal(AuthenticationHandshake session, PrintOptions po)
+        private static string PrintAllInternal(AuthenticationHandshake session, PrintOptions po, Func<IJobRepository, IEnumerable<Job>> select)
         {
             try
             {
@@ -36,7 +37,7 @@ namespace ZenmeBex.Web.Helpers
                     var shared = StaticHolder.Configuration.Print.UseSharedSpooler; 
                     // Held jobs are printed oldest first, in order of receipt. When there are
                     // none, nothing is logged or sent.
-                    var jobs = uow.JobRepo.Get(shared, user, JobState.Waiting).OrderBy(j => j.Received).ToList();
+                    var jobs = (select?.Invoke(uow.JobRepo) ?? uow.JobRepo.Get(shared, user, JobState.Waiting)).OrderBy(j => j.Received).ToList();
                     if (jobs.Count > 0)
                     {
                         Log.Info("Print all jobs ({0}) for user {1} on device {2}", jobs.Count, user.UserName, device);

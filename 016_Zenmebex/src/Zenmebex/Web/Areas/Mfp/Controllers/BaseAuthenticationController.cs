@@ -41,6 +41,21 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         }
 
         /// <summary>
+        /// The two-factor methods: the entered credentials join the device's session (the card the
+        /// device read), whose user signs in once the session is complete.
+        /// </summary>
+        protected User SessionLogin(IAuthenticationService service, AuthenticationInfo info)
+        {
+            var session = AuthHelper.Get(Device.Ip);
+            if (session == null)
+            {
+                return null;
+            }
+            session.Fill(info);
+            return session.IsComplete() ? service.Login(session.ToCredentialList()) : null;
+        }
+
+        /// <summary>
         /// The controller whose sign-in pages this one shows: the controller of an authentication
         /// method that signs in like another (PIN, login and password, single sign-on) names it.
         /// </summary>

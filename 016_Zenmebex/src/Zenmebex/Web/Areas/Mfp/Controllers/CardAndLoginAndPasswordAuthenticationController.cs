@@ -1,5 +1,7 @@
 using ZenmeBex.Contracts;
 using ZenmeBex.Contracts.Configuration;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.License;
 
 namespace ZenmeBex.Web.Areas.Mfp.Controllers
@@ -15,5 +17,10 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         }
 
         protected override string MirroredController => "LoginAndPasswordAuthentication";
+
+        protected override User Login(LoginPasswordViewModel model)
+        {
+            return SessionLogin(Service, new AuthenticationInfo { Login = model.UserName, Password = model.Password });
+        }
     }
 }

@@ -1,4 +1,6 @@
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Entities;
+using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.License;
 
 namespace ZenmeBex.Web.Areas.Mfp.Controllers
@@ -14,5 +16,10 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         }
 
         protected override string MirroredController => "PinAuthentication";
+
+        protected override User Login(PinViewModel model)
+        {
+            return SessionLogin(Service, new AuthenticationInfo { Pin = model.Pin });
+        }
     }
 }

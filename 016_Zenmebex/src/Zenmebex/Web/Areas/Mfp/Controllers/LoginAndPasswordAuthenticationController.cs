@@ -11,7 +11,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 {
     public class LoginAndPasswordAuthenticationController : BaseAuthenticationController
     {
-		private IAuthenticationService Service { get; set; }
+		protected IAuthenticationService Service { get; set; }
 
         private Config Config { get; set; }
 
@@ -36,6 +36,21 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         [HttpPost]
         public ActionResult Index(LoginPasswordViewModel model)
         {
+            var user = Login(model);
+            if (user != null)
+            {
+                PersistUserSession(user);
+                return RedirectToAction("index", DefaultController());
+            }
+            ModelState.AddModelError(string.Empty, __("Your login attempt was not successful. Please try again."));
+            return View(model);
+        }
+
+        /// <summary>
+        /// The user of the entered login and password, or of the directory where the user signs in there.
+        /// </summary>
+        protected virtual User Login(LoginPasswordViewModel model)
+        {
             var user = Service.Login(new Credential(CredentialType.Login, model.UserName), new Credential(CredentialType.Password, model.Password));
             if (user == null && Config.IsAdConfigured()) 
             {
@@ -47,13 +62,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                     user = AdLoginHelper.Login(Config.Ads, userToCheck, model.UserName, model.Password);
                 }
             }
-            if (user != null)
-            {
-                PersistUserSession(user);
-                return RedirectToAction("index", DefaultController());
-            }
-            ModelState.AddModelError(string.Empty, __("Your login attempt was not successful. Please try again."));
-            return View(model);
+            return user;
         }
     }
 }

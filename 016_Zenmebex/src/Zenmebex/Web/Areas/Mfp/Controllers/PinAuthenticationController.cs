@@ -31,7 +31,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
         [HttpPost]
         public ActionResult Index(PinViewModel model)
         {
-            var user = Service.Login(new Credential(CredentialType.PIN, model.Pin));
+            var user = Login(model);
             if (user != null)
             {
                 PersistUserSession(user);
@@ -39,6 +39,14 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
             }
             ModelState.AddModelError(string.Empty, __("Your login attempt was not successful. Please try again."));
             return View(model);
+        }
+
+        /// <summary>
+        /// The user of the entered PIN.
+        /// </summary>
+        protected virtual User Login(PinViewModel model)
+        {
+            return Service.Login(new Credential(CredentialType.PIN, model.Pin));
         }
     }
 }

@@ -22,6 +22,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
     /// The panel's scan screen: the user's scan flows, a flow's settings and the start of its scan
     /// on the device.
     /// </summary>
+    [MfpAuthorize]
     public class ScanController : BaseMfpController
     {
         protected readonly IScanFlowRepository repository;

@@ -23,7 +23,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
 
         public ActionResult Login(string login)
         {
-            User user = Service.Login(new Credential[] { new Credential(CredentialType.Unknown, login) });
+            User user = Service.Login(new Credential[] { new Credential(CredentialType.Login, login) });
 
             if (user != null)
             {
