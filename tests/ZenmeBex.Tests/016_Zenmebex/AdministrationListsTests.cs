@@ -10,6 +10,7 @@ using System.Web;
 using System.Web.Mvc;
 using Xunit;
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Dao;
@@ -81,10 +82,43 @@ namespace ZenmeBex.Tests.Web
             new CopyRepository(_db).Update(new Copy { Job = printed, User = printed.Owner, Started = DateTime.Now, Type = JobType.Print, State = CopyState.Printed });
 
             var copies = (CopyListViewModel)((ViewResult)JobList("JobList/ActivityLog").ActivityLog(new CopyListViewModel { Title = _tag })).Model;
+            // The jobs of a server node that is no live cluster node are there with the shared spooler only.
+            StaticHolder.Configuration = new Config();
+            var local = (List<Job>)((PartialViewResult)JobList("JobList/MyJobs").MyJobs()).Model;
+            StaticHolder.Configuration.Print.UseSharedSpooler = true;
             var mine = (List<Job>)((PartialViewResult)JobList("JobList/MyJobs").MyJobs()).Model;
 
             Assert.Equal(printed.Id, Assert.Single(copies.Copies).Job.Id);
+            Assert.DoesNotContain(local, e => e.Id == waiting.Id);
             Assert.Equal(waiting.Id, Assert.Single(mine, e => e.Title.StartsWith(_tag)).Id);
+        }
+
+        [Fact]
+        public void ADepartmentManagerSeesTheJobsAndCopiesOfTheDepartment()
+        {
+            var department = new Department { Title = "Lists " + _tag, Active = true };
+            new DepartmentRepository(_db).Update(department);
+            var member = new User { Name = "Member", Surname = _tag, Department = department, UpdatedAt = DateTime.Now };
+            new UserRepository(_db).Update(member);
+            var theirs = AddJob(1, JobState.Waiting);
+            theirs.Owner = member;
+            _db.SaveChanges();
+            var other = AddJob(2, JobState.Waiting);
+            new CopyRepository(_db).Update(new Copy { Job = theirs, User = member, Started = DateTime.Now, Type = JobType.Print, State = CopyState.Printed });
+            new CopyRepository(_db).Update(new Copy { Job = other, User = other.Owner, Started = DateTime.Now, Type = JobType.Print, State = CopyState.Printed });
+            var manager = new ZenmeBexPrincipal(new User(2, "Dep", "Manager") { Department = department }, new GenericIdentity("manager"), new[] { "DepartmentManager" });
+            Func<string, JobListController> asManager = url =>
+            {
+                var controller = new JobListController(new JobRepository(_db), new CopyRepository(_db));
+                ControllerContextFactory.Attach(controller, "http://localhost/" + url, "JobList", url.Split('/')[1], manager);
+                return controller;
+            };
+
+            var jobs = (JobListViewModel)((ViewResult)asManager("JobList/Index").Index(new JobListViewModel { Title = _tag })).Model;
+            var copies = (CopyListViewModel)((ViewResult)asManager("JobList/ActivityLog").ActivityLog(new CopyListViewModel { Title = _tag })).Model;
+
+            Assert.Equal(theirs.Id, Assert.Single(jobs.Jobs).Id);
+            Assert.Equal(theirs.Id, Assert.Single(copies.Copies).Job.Id);
         }
 
         [Fact]

@@ -71,7 +71,22 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void AnSnmpConfigurationIsCreatedAndDuplicated()
+        public void EditingADeviceWithoutAPasswordKeepsItsPassword()
+        {
+            var device = Create(Vendors.Epson, "127.0.8.4");
+            device.DevicePassword = "secret";
+            _db.SaveChanges();
+            // The form posts the password field empty.
+            var form = new System.Collections.Specialized.NameValueCollection { { "Device.Name", device.Name }, { "Device.Ip", device.Ip }, { "Device.DevicePassword", "" } };
+
+            Admin(new DeviceController(new DeviceRepository(_db), new PriceListRepository(_db), new SnmpConfigRepository(_db), new UserRepository(_db), new TagRepository(_db),
+                new EventLogRepository(_db), new LicenseInfo()), "Device/Edit", form).Edit(device.Id, new DeviceEditViewModel { Device = new Device { Name = device.Name, Ip = device.Ip, License = MfpLicense.NoLicense, PriceList = new PriceList { Id = 1 }, SnmpConfig = new SnmpConfig { Id = 1 } } });
+
+            Assert.Equal("secret", new ZenmeBexDbContext().Devices.Find(device.Id).DevicePassword);
+        }
+
+        [Fact]
+        public void AnSnmpConfigurationIsCreatedAndDuplicatedAndDeletedOnlyWhenNoDeviceUsesIt()
         {
             var repo = new SnmpConfigRepository(_db);
             Admin(new SnmpConfigController(repo, new DeviceRepository(_db)), "SnmpConfig/Create").Create(new SnmpConfig { Name = _tag, Version = SnmpVersions.v3, SecurityName = "zb" });
@@ -82,6 +97,15 @@ namespace ZenmeBex.Tests.Web
             Assert.Equal("Create", copy.ViewName);
             Assert.Equal(_tag + " (copy)", ((SnmpConfig)copy.Model).Name);
             Assert.Equal("zb", ((SnmpConfig)copy.Model).SecurityName);
+
+            var device = new Device { Name = "Snmp " + _tag, Ip = "127.0.8.5", Vendor = Vendors.NetworkDevice, SnmpConfig = _db.SnmpConfigs.Find(id) };
+            new DeviceRepository(_db).Update(device);
+            var delete = Admin(new SnmpConfigController(repo, new DeviceRepository(_db)), "SnmpConfig/Delete");
+            Assert.Contains("still referenced by 1 devices", delete.Delete(id).Data.ToString());
+            new DeviceRepository(_db).Delete(device);
+            device.SnmpConfig = _db.SnmpConfigs.Find(1L);
+            _db.SaveChanges();
+            Assert.Contains("success = True", delete.Delete(id).Data.ToString());
         }
 
         [Fact]

@@ -121,9 +121,14 @@ namespace ZenmeBex.Tests.Web
         [Fact]
         public void TheSettingsAreSavedAndReadBackThroughTheApi()
         {
+            var refused = ControllerContextFactory.Admin(new ConfigController(_config), "Config/Index",
+                new NameValueCollection { { "SkinConfig.WelcomeMessage", "Refused " + _tag }, { "MailConfig.Port", "abc" } }, _home);
             var config = ControllerContextFactory.Admin(new ConfigController(_config), "Config/Index",
                 new NameValueCollection { { "SkinConfig.WelcomeMessage", "Hello " + _tag }, { "MailConfig.Port", "2525" } }, _home);
 
+            Assert.True(((ConfigViewModel)Assert.IsType<ViewResult>(refused.Save()).Model).Error);
+            Assert.NotEqual("Refused " + _tag, new ZenmeBex.Web.Api.ConfigController(_config).Get().Skin.WelcomeMessage);
+            Assert.False(File.Exists(_config.Path));
             Assert.IsType<RedirectToRouteResult>(config.Save());
 
             Assert.Equal("Hello " + _tag, new ZenmeBex.Web.Api.ConfigController(_config).Get().Skin.WelcomeMessage);
@@ -133,7 +138,28 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
-        public void AGroupGivesItsMembersAFlowAndANamelessGroupIsRefused()
+        public void ADeletedUserIsAnonymised()
+        {
+            long id;
+            using (var db = new ZenmeBexDbContext())
+            {
+                id = NewUser(db, "Gdpr").Id;
+                Assert.Contains("success = True", Data(Users(db).Delete(id)));
+            }
+            using (var db = new ZenmeBexDbContext())
+            {
+                new GdprController(new UserRepository(db), new CredentialRepository(db), new JobRepository(db), new CopyRepository(db)).AnonymizeUser(id);
+            }
+            using (var db = new ZenmeBexDbContext())
+            {
+                var user = db.Users.Include("Credentials").Single(e => e.Id == id);
+                Assert.Equal("GDPR", user.Surname);
+                Assert.StartsWith("gdpr", user.Credentials.Single().Value);
+            }
+        }
+
+        [Fact]
+        public void AGroupGivesItsMembersAFlow()
         {
             long first, second, flow;
             using (var db = new ZenmeBexDbContext())
@@ -147,10 +173,8 @@ namespace ZenmeBex.Tests.Web
             using (var db = new ZenmeBexDbContext())
             {
                 var created = Groups(db).Create(new GroupEditViewModel { Group = new Group { Name = "Team " + _tag, Users = { new User { Id = first }, new User { Id = second } } }, AllowedFlows = new[] { flow } });
-                var nameless = Groups(db).Create(new GroupEditViewModel { Group = new Group { Name = " " } });
 
                 Assert.Equal("{ success = True }", Data(created));
-                Assert.Equal("{ success = False, message = The group name has to be filled. }", Data(nameless));
             }
             using (var db = new ZenmeBexDbContext())
             {

@@ -194,14 +194,52 @@ namespace ZenmeBex.Tests.Web
                 mailbox.Edit(0, null, null, null, null);
                 var id = db.ScanFlows.Single(e => e.Name == "Mailbox " + Run).Id;
                 var zonal = new ZonalOcrController(new ScanFlowRepository(db));
-                ControllerContextFactory.Attach(zonal, "http://localhost/ZonalOcr/Save", "ZonalOcr", "Save");
+                // The application's folder, where the background image goes.
+                var app = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
+                ControllerContextFactory.Attach(zonal, "http://localhost/ZonalOcr/Save", "ZonalOcr", "Save", Administrator, home: app);
+                var image = new MemoryStream();
+                new System.Drawing.Bitmap(40, 60).Save(image, System.Drawing.Imaging.ImageFormat.Png);
 
-                var back = Assert.IsType<RedirectToRouteResult>(zonal.Save(new ZonalOcrViewModel { Flow = id, ZoneDefinition = "[{\"Name\":\"Total\"}]" }));
+                var back = Assert.IsType<RedirectToRouteResult>(zonal.Save(new ZonalOcrViewModel { Flow = id, ZoneDefinition = "[{\"Name\":\"Total\"}]", BackgroundImage = new PostedFile(image.ToArray()) }));
+                var background = Path.Combine(app, "Content", "zones", id + ".jpg");
+                Assert.True(File.Exists(background));
+                File.Delete(background);
                 Assert.Equal("Mailbox", back.RouteValues["controller"]);
                 Assert.Equal("Edit", back.RouteValues["action"]);
                 var editor = Assert.IsType<ViewResult>(mailbox.Edit(id));
                 Assert.Equal(FlowType.Mailbox, ((ScanFlowEditorViewModel)editor.Model).ScanFlow.Type);
                 Assert.Equal("Total", ((ScanFlowEditorViewModel)editor.Model).ZonesDefinition.Zones.Single().Name);
+            }
+        }
+
+        [Fact]
+        public void TheMailboxesOfMailboxFlowsAndOfMobilePrintAreServedACopyHasItsOwnAndADeletedFlowsGoes()
+        {
+            using (var db = new ZenmeBexDbContext())
+            {
+                var mailbox = new MailboxController(new ScanFlowRepository(db), new ScanParameterRepository(db), new ScanParameterConfigurationRepository(db),
+                    new DestinationRepository(db), new DepartmentRepository(db), new GroupRepository(db));
+                Admin(mailbox, "Mailbox/Edit", new NameValueCollection { { "ScanFlow.Name", "Mail " + Run }, { "MailboxDestConf.Server", "pop." + Run }, { "MailboxDestConf.Port", "995" },
+                    { "MailboxDestConf.UseSsl", "true" }, { "MailboxDestConf.Username", "scan" }, { "MailboxDestConf.Password", "secret" } });
+                mailbox.Edit(0, null, null, null, null);
+                var flow = db.ScanFlows.Single(e => e.Name == "Mail " + Run).Id;
+                Admin(mailbox, "Mailbox/Copy");
+                mailbox.Copy(flow);
+                var copy = db.ScanFlows.Single(e => e.Name == "Copy of Mail " + Run).Id;
+                var mobile = Admin(new MobileOcrController(new DestinationRepository(db), new ScanFlowRepository(db), new GroupRepository(db)), "MobileOcr/Create",
+                    new NameValueCollection { { "confServer", "print." + Run }, { "confPort", "110" }, { "confUsername", "print" } });
+                mobile.Create(new Destination { Name = "Mobile print " + Run, Type = DestinationTypes.WebDAV, Processing = ProcessingType.MobileOcr }, null);
+                Func<List<MailboxConfiguration>> served = () => new ZenmeBex.Web.Api.MailboxesController(new DestinationRepository(db), new ScanFlowRepository(db)).Get().ToList();
+
+                var mailboxes = served();
+                Assert.Equal(995, mailboxes.Single(e => e.FlowId == flow).Port);
+                Assert.Equal("pop." + Run, mailboxes.Single(e => e.FlowId == copy).Server);
+                Assert.Equal(0, mailboxes.Single(e => e.Server == "print." + Run).FlowId);
+
+                Admin(mailbox, "Mailbox/Delete");
+                Assert.Contains("success = True", mailbox.Delete(copy).Data.ToString());
+                Assert.Equal(flow, served().Single(e => e.Server == "pop." + Run).FlowId);
+                Assert.Null(db.ScanFlows.Find(copy));
             }
         }
 

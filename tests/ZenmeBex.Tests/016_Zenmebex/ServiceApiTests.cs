@@ -144,6 +144,28 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
+        public void ACopyCountedAtADeviceIsPricedByItsPriceList()
+        {
+            var ip = "10.8." + (_tag[0] % 200) + "." + (_tag[1] % 200);
+            using (var db = new ZenmeBexDbContext())
+            {
+                var prices = new PriceList { Name = "Copy " + _tag, Prices = new List<PriceItem> { new PriceItem { Format = PaperFormat.A4, Paper = 0.1m, BlackwhiteImpression = 0.02m, StandardColourImpression = 0.2m } } };
+                new DeviceRepository(db).Update(new Device { Name = "Copier " + _tag, Ip = ip, Vendor = Vendors.KM, PriceList = prices });
+            }
+            // An A4 copy of 5 black and 1 colour pages, as the service posts it.
+            var copy = new Copy { Device = new Device { Ip = ip }, JobOwner = "admin", Title = "Copy " + _tag, Type = JobType.Copy, Finished = DateTime.Now };
+            copy.Accountings.Add(new Accounting(PaperFormat.A4, 5, 0, 1, 6));
+            using (var db = new ZenmeBexDbContext())
+            {
+                Assert.True(new CopyController(new CopyRepository(db), new UserRepository(db), new DeviceRepository(db), new ProjectRepository(db)).Post(copy));
+            }
+            using (var db = new ZenmeBexDbContext())
+            {
+                Assert.Equal(0.9m, db.Set<Accounting>().Single(e => e.Copy.Title == "Copy " + _tag).Price);
+            }
+        }
+
+        [Fact]
         public void AServiceOnThisMachineIsLetInWithoutASignedInUserAndRemoteCallersAreNot()
         {
             Func<string, bool, HttpResponseMessage> authorize = (url, local) =>

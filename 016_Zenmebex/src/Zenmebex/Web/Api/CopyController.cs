@@ -36,7 +36,8 @@ namespace ZenmeBex.Web.Api
 
         public bool Post([FromBody]Copy log)
         {
-            var device = log.Device == null ? null : log.Device.Id > 0 ? DeviceRepo.Get(log.Device.Id) : DeviceRepo.GetByIp(log.Device.Ip);
+            var devices = DeviceRepo.All(true, e => e.PriceList);
+            var device = log.Device == null ? null : log.Device.Id > 0 ? devices.FirstOrDefault(e => e.Id == log.Device.Id) : devices.FirstOrDefault(e => e.Ip == log.Device.Ip);
             if (device == null)
             {
                 _log.Warn("Accounting from an unknown device {0} is not saved.", log.Device == null ? null : log.Device.Ip);

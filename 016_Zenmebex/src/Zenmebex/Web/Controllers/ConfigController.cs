@@ -1,4 +1,5 @@
 using System.Web.Mvc;
+using Newtonsoft.Json;
 using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.Models;
@@ -25,19 +26,21 @@ namespace ZenmeBex.Web.Controllers
         }
 
         /// <summary>
-        /// The posted fields are written into the running settings, which are then saved; what the
-        /// form does not carry keeps its value.
+        /// The posted fields are tried on a copy of the settings; when they all bind they are written
+        /// into the running settings, which are then saved. What the form does not carry keeps its
+        /// value, and a refused form changes nothing.
         /// </summary>
         [HttpPost]
         [ActionName("Index")]
         public ActionResult Save()
         {
-            var model = new ConfigViewModel(_config);
+            var model = new ConfigViewModel(JsonConvert.DeserializeObject<Config>(JsonConvert.SerializeObject(_config)));
             if (!TryUpdateModel(model))
             {
                 model.Error = true;
                 return View(model);
             }
+            UpdateModel(new ConfigViewModel(_config));
             ConfigHelper.SaveConfiguration(_config);
             return RedirectToAction("Index");
         }

@@ -171,7 +171,7 @@ namespace ZenmeBex.Web.Controllers
         {
             if (type == DestinationTypes.OneDrivePersonal && code != null)
             {
-                SaveToken(CredentialType.OneDrivePersonalToken, OneDriveHelper.GetPersonalRefreshToken(HttpUtility.ParseQueryString(new Uri(code).Query)["code"]));
+                SaveToken(CredentialType.OneDrivePersonalToken, OneDriveHelper.GetPersonalRefreshToken(DestinationController.OneDriveCode(code)));
             }
             else
             {
@@ -188,12 +188,17 @@ namespace ZenmeBex.Web.Controllers
         {
             var destination = _destinationRepo.All().First(e => e.Type == DestinationTypes.OneDriveBusiness);
             var conf = OneDriveHelper.GetBusinessRefreshToken(JsonConvert.DeserializeObject<OneDriveConfiguration>(destination.ConnectionString), code, true);
-            SaveToken(CredentialType.OneDriveBusinessToken, JsonConvert.SerializeObject(conf));
-            return RedirectToAction("Index");
+            return new OAuthController(_destinationRepo, _userRepo).BaseOAuthUpdate<OneDriveConfiguration>(CredentialType.OneDriveBusinessToken, "User", UserId, e =>
+            {
+                e.EndpointUri = conf.EndpointUri;
+                e.ResourceId = conf.ResourceId;
+                e.Token = conf.Token;
+            });
         }
 
         /// <summary>
-        /// The user's token of a cloud service; a token the service did not give is not kept.
+        /// The user's personal OneDrive token, which OneDriveStorage reads as it is (the OAuth
+        /// controller keeps a user's tokens as JSON); a token the service did not give is not kept.
         /// </summary>
         private void SaveToken(CredentialType type, string value)
         {

@@ -250,15 +250,21 @@ namespace ZenmeBex.Web.Controllers {
                 // Only OneDrive types finish here; for these the code parameter holds a full
                 // redirect URI, and the real code is taken from its query string.
                 if (dest.Type == DestinationTypes.OneDrivePersonal || dest.Type == DestinationTypes.OneDriveBusiness) {
-                    var uri = new Uri(code);
-                    var extracted = HttpUtility.ParseQueryString(uri.Query)["code"];
-                    UpdateOneDrive(dest, extracted);
+                    UpdateOneDrive(dest, OneDriveCode(code));
                 } else
                     Log.Warn("Unprocessed token: {0}", dest.Type);
             } else
                 Log.Debug("Finish authorization: Access was denied.");
 
             return RedirectToAction("Index");
+        }
+
+        /// <summary>
+        /// The code in the address that OneDrive sent the user back to.
+        /// </summary>
+        internal static string OneDriveCode(string redirect) {
+            var uri = new Uri(redirect);
+            return HttpUtility.ParseQueryString(uri.Query)["code"];
         }
 
         private void UpdateOneDrive(Destination destination, string extracted) {

@@ -252,6 +252,8 @@ namespace ZenmeBex.Web.Controllers
                 model.Device.DevicePassword = model.Device.DevicePassword ?? deviceEdit.Device.DevicePassword;
                 model.Device.Location = LocationForRole(model.Device.Location);
                 UpdateModel(deviceEdit);
+                deviceEdit.Device.DevicePassword = model.Device.DevicePassword;
+                deviceEdit.Device.Location = model.Device.Location;
 
                 _deviceRepository.CheckUniqueness(deviceEdit.Device);
 

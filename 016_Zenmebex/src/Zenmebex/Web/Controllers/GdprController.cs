@@ -47,7 +47,7 @@ namespace ZenmeBex.Web.Controllers
 
         public ActionResult AnonymizeUser(long id)
         {
-            User user = _userRepo.Get(id);
+            User user = _userRepo.Get(id, 2);
             if (user != null)
             {
                 _jobRepo.AnonymizeData(user.Id);

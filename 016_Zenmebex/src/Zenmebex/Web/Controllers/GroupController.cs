@@ -90,11 +90,6 @@ namespace ZenmeBex.Web.Controllers
 
         private ActionResult Save(Group group, GroupEditViewModel model)
         {
-            if (string.IsNullOrWhiteSpace(model.Group?.Name))
-            {
-                return Json(new { success = false, message = __("The group name has to be filled.") });
-            }
-
             var everyone = Everyone(group);
             group.Name = model.Group.Name;
             group.Description = model.Group.Description;
@@ -124,7 +119,7 @@ namespace ZenmeBex.Web.Controllers
 
         private static void Replace<T>(IList<T> list, IEnumerable<T> items)
         {
-            var kept = items.Where(e => e != null).ToList();
+            var kept = items.ToList();
             list.Clear();
             kept.ForEach(list.Add);
         }

@@ -71,6 +71,7 @@ namespace ZenmeBex.Web.Controllers
             flow.Input.ConnectionString = JsonConvert.SerializeObject(new FolderConfiguration { Path = folder });
             UpdateModel(flow.Output, "Output");
             var chosen = DestinationRepo.Get(destination ?? 0);
+            // Reading the destination loads it, so that choosing none clears it.
             if (flow.Destination != chosen)
             {
                 flow.Destination = chosen;

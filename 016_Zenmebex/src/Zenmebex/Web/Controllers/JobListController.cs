@@ -3,14 +3,15 @@ using System.Linq;
 using System.Web.Mvc;
 using PagedList;
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Enums;
 using ZenmeBex.Web.Helpers;
 using ZenmeBex.Web.Models;
 
 namespace ZenmeBex.Web.Controllers
 {
     /// <summary>
-    /// The print jobs and the copies made of them. The administrator sees everyone's; other users
-    /// see their own.
+    /// The print jobs and the copies made of them, for the roles of the reports: a department
+    /// manager sees the department's; everyone sees their own jobs waiting for release.
     /// </summary>
     [Authorize]
     public class JobListController : BaseController
@@ -24,18 +25,18 @@ namespace ZenmeBex.Web.Controllers
             _copyRepo = copyRepo;
         }
 
-        private long UserId => ((ZenmeBexPrincipal)User).Id;
-
         /// <summary>
         /// Jobs received in the period whose state is one of the States flags, newest first.
         /// </summary>
+        [Authorize(Roles = "Admin,Manager,DepartmentManager")]
         public ActionResult Index(JobListViewModel model)
         {
-            if (!User.IsInRole("Admin"))
-            {
-                model.OwnerId = UserId;
-            }
             var query = _jobRepo.All().Where(e => e.Received >= model.PeriodStart && e.Received <= model.PeriodEnd && ((int)e.State & model.States) != 0);
+            if (User.IsInRole(WebInterface.DepartmentManager))
+            {
+                var department = ((ZenmeBexPrincipal)User).User.Department.Id;
+                query = query.Where(e => e.Owner.Department.Id == department);
+            }
             if (model.OwnerId > 0)
                 query = query.Where(e => e.Owner.Id == model.OwnerId);
             else if (!string.IsNullOrEmpty(model.Owner))
@@ -50,11 +51,12 @@ namespace ZenmeBex.Web.Controllers
         /// <summary>
         /// Copies started in the period; States -1 takes every copy state.
         /// </summary>
+        [Authorize(Roles = "Admin,Manager,DepartmentManager")]
         public ActionResult ActivityLog(CopyListViewModel model)
         {
-            if (!User.IsInRole("Admin"))
+            if (User.IsInRole(WebInterface.DepartmentManager))
             {
-                model.OwnerId = UserId;
+                model.DepartmentId = ((ZenmeBexPrincipal)User).User.Department.Id;
             }
             var query = _copyRepo.All(e => e.Device, e => e.User).Include(e => e.User.Department)
                 .Where(e => e.Started >= model.PeriodStart && e.Started <= model.PeriodEnd);
@@ -84,7 +86,7 @@ namespace ZenmeBex.Web.Controllers
         /// </summary>
         public ActionResult MyJobs()
         {
-            var jobs = _jobRepo.Get(true, ((ZenmeBexPrincipal)User).User).OrderByDescending(e => e.Received).ToList();
+            var jobs = _jobRepo.Get(StaticHolder.Configuration.Print.UseSharedSpooler, ((ZenmeBexPrincipal)User).User).OrderByDescending(e => e.Received).ToList();
             return PartialView(jobs);
         }
     }

@@ -1,5 +1,7 @@
 using System.Web.Mvc;
+using Newtonsoft.Json;
 using ZenmeBex.Contracts;
+using ZenmeBex.Contracts.Configuration;
 using ZenmeBex.Contracts.Entities;
 
 namespace ZenmeBex.Web.Controllers
@@ -19,6 +21,19 @@ namespace ZenmeBex.Web.Controllers
         protected override FlowType Type()
         {
             return FlowType.Mailbox;
+        }
+
+        /// <summary>
+        /// The mailbox whose mails the flow takes (its input, which the service reads through
+        /// api/Mailboxes).
+        /// </summary>
+        protected override void UpdateInput(ScanFlow flow)
+        {
+            var mailbox = new MailboxConfiguration();
+            UpdateModel(mailbox, "MailboxDestConf");
+            flow.Input = flow.Input ?? new Destination { Type = DestinationTypes.Mailbox };
+            flow.Input.Name = flow.Name;
+            flow.Input.ConnectionString = JsonConvert.SerializeObject(mailbox);
         }
     }
 }

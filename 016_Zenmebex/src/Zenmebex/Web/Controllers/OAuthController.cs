@@ -60,7 +60,7 @@ namespace ZenmeBex.Web.Controllers
             return RedirectToAction("Import", "User");
         }
 
-        private ActionResult BaseOAuthUpdate<T>(CredentialType type, string entity, long id, Action<T> update)
+        internal ActionResult BaseOAuthUpdate<T>(CredentialType type, string entity, long id, Action<T> update)
             where T : new()
         {
             ActionResult result = null;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -49,6 +50,14 @@ namespace ZenmeBex.Web.Controllers
         }
 
         /// <summary>
+        /// Takes the posted settings of the flow's input; the editors of flow types with an input
+        /// override it.
+        /// </summary>
+        protected virtual void UpdateInput(ScanFlow flow)
+        {
+        }
+
+        /// <summary>
         /// Id 0 starts a new flow. A flow of another type opens in the editor of its type.
         /// </summary>
         public ActionResult Edit(long id = 0)
@@ -83,6 +92,7 @@ namespace ZenmeBex.Web.Controllers
             UpdateModel(separation, "Separation");
             flow.SeparationSettingsJson = JsonConvert.SerializeObject(separation);
             var chosen = _destinationRepo.Get(destination ?? 0);
+            // Reading the destination loads it, so that choosing none clears it.
             if (flow.Destination != chosen)
             {
                 flow.Destination = chosen;
@@ -105,23 +115,64 @@ namespace ZenmeBex.Web.Controllers
                 groups.Add(1);
             }
             var chosenGroups = _groupRepo.All().Where(e => groups.Contains(e.Id)).ToList();
+            // Reading the flow's groups loads them, so that the context stores only the difference.
             flow.Groups = flow.Groups.Intersect(chosenGroups).Union(chosenGroups).ToList();
+            UpdateInput(flow);
             _flowRepo.Update(flow);
             return RedirectToAction("Index", "ScanFlow");
         }
 
         /// <summary>
-        /// A copy through the export, with the original's input and groups.
+        /// A copy through the export, with the original's groups and an input of its own with the
+        /// original input's settings.
         /// </summary>
         public ActionResult Copy(long id)
         {
             var flow = _flowRepo.Get(id);
             var copy = FromJson(ToJson(flow));
             copy.Name = string.Format(__("Copy of {0}"), flow.Name);
-            copy.Input = flow.Input;
+            copy.Input = flow.Input == null ? null : new Destination { Name = flow.Input.Name, Type = flow.Input.Type, ConnectionString = flow.Input.ConnectionString, Processing = flow.Input.Processing };
             copy.Groups = flow.Groups.ToList();
             _flowRepo.Update(copy);
             return RedirectToAction("Index");
+        }
+
+        [HttpPost]
+        public JsonResult Delete(long id)
+        {
+            return DeleteMlt(new[] { id });
+        }
+
+        /// <summary>
+        /// The flows are deleted one at a time, each with its input; the first that can't be deleted
+        /// ends the request.
+        /// </summary>
+        [HttpPost]
+        public JsonResult DeleteMlt(long[] ids)
+        {
+            if (ids == null)
+            {
+                return Json(new { success = false, message = __("No items were selected!") });
+            }
+            foreach (var flow in ids.Select(_flowRepo.Get).ToList())
+            {
+                try
+                {
+                    var input = flow.Input;
+                    _configurationRepo.Delete(flow.ScanParameters.ToList());
+                    _flowRepo.Delete(flow);
+                    if (input != null)
+                    {
+                        _destinationRepo.Delete(input);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(ex, "Error during deleting scan flow.");
+                    return Json(new { success = false, message = string.Format(__("Scan flow '{0}' has not been deleted!"), flow.Name) });
+                }
+            }
+            return Json(new { success = true, message = __("Selected scan flows have been successfully deleted!") });
         }
 
         public ActionResult Export(long id)

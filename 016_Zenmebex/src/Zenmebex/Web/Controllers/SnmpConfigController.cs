@@ -141,8 +141,8 @@ namespace ZenmeBex.Web.Controllers
                 });
             }
 
-            // A config is deleted only when no device refers to it through its PriceList id.
-            var deviceCnt = DeviceRepo.All().Count(e => e.PriceList.Id == id);
+            // A config is deleted only when no device uses it.
+            var deviceCnt = DeviceRepo.All().Count(e => e.SnmpConfig.Id == id);
 
             var snmp = SnmpRepo.Get(id);
 
@@ -203,7 +203,7 @@ namespace ZenmeBex.Web.Controllers
                     });
                 }
 
-                var deviceCnt = DeviceRepo.All().Count(e => e.PriceList.Id == id);
+                var deviceCnt = DeviceRepo.All().Count(e => e.SnmpConfig.Id == id);
 
                 var snmp = SnmpRepo.Get(id);
 

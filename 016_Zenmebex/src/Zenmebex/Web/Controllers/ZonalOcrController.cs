@@ -55,7 +55,7 @@ namespace ZenmeBex.Web.Controllers
             {
                 try
                 {
-                    ImageHelper.Save(model.BackgroundImage.InputStream, Server.MapPath(string.Format("~/content/zones/{0}.jpg", flow.Id)), ImageFormat.Jpeg, 500, 700);
+                    ImageHelper.Save(model.BackgroundImage.InputStream, Server.MapPath(string.Format("~/Content/zones/{0}.jpg", flow.Id)), ImageFormat.Jpeg, 500, 700);
                 }
                 catch (Exception e)
                 {
