@@ -6,6 +6,7 @@ using System.Net;
 using System.Threading;
 using System.Web.Mvc;
 using System.Web.Security;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenmeBex.Contracts.Entities;
@@ -28,6 +29,8 @@ namespace ZenmeBex.Tests.Web
     public class PanelScanTests : IDisposable
     {
         private const string EpsonIp = "127.0.0.1:18581";
+
+        private static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
 
         private readonly PanelTests _panel = new PanelTests();
 
@@ -72,6 +75,36 @@ namespace ZenmeBex.Tests.Web
                 Assert.Equal($"epson_1_{scan.Device.Id}_{flow.Id}__", (string)request["file_parameters"]["file_header_name"]);
                 Assert.Equal("ftp://127.0.0.1", (string)request["folder_parameters"]["destination"]);
                 Assert.Equal(600, (int)request["scan_parameters"]["resolution"]);
+            }
+        }
+
+        [Fact]
+        public void AXeroxIsGivenATemplateOfTheChosenSettingsWhoseScanReachesTheFlowsFolder()
+        {
+            const string xeroxIp = "127.0.0.1:18582", ns = "http://www.xerox.com/webservices/office/template_management/1";
+            var target = ScanSupport.NewDirectory("xerox-folder");
+            using (var xerox = new XeroxTests.FakeXeroxDevice(18582, request => request.Contains("GetTemplateRequest")
+                ? $"<GetTemplateResponse xmlns=\"{ns}\"><TemplateChecksum>c1</TemplateChecksum></GetTemplateResponse>" : $"<ReplaceTemplateResponse xmlns=\"{ns}\"/>"))
+            using (var db = new ZenmeBexDbContext())
+            {
+                new DeviceRepository(db).Update(new Device { Name = "Xerox", Ip = xeroxIp, Vendor = Vendors.Xerox, License = MfpLicense.Full, AuthenticationMethod = AuthenticationMethods.Pin });
+                var flow = ScanSupport.NewFlow(db, ScanSupport.PdfOutput(), ScanSupport.Folder(target));
+                flow.ScanParameters.Single(e => e.Parameter.Key == ScanFlow.Resolution).Editable = true;
+                db.Groups.Find(1L).Flows.Add(flow);
+                db.SaveChanges();
+
+                var result = Assert.IsType<ViewResult>(Controller<ScanController>(db, xeroxIp).FlowDetail(new FlowDetailViewModel { Id = flow.Id, Settings = new List<Setting> { new Setting { Key = ScanFlow.Resolution, Value = "600" } } }));
+
+                Assert.Equal("PerformScan", result.ViewName);
+                // The template replaces the device's odScan.xst, which the panel's script starts.
+                var template = XDocument.Parse(xerox.Body).Descendants(XName.Get("templateContent", ns)).Single().Value;
+                Assert.Contains("Resolution = RES_600X600;", template);
+                // The device's job log keeps the template's metadata: whose scan it is, by which flow.
+                var scan = Path.Combine(ScanSupport.NewDirectory("xerox"), "odScan.xst");
+                File.WriteAllText(scan, template);
+                File.WriteAllBytes(Path.Combine(Path.GetDirectoryName(scan), "scan.pdf"), ScanSupport.Pdf);
+                ScanSupport.Run(scan, ScanSupport.Config());
+                Assert.Equal(new[] { "output.pdf" }, ScanSupport.Names(target));
             }
         }
 
@@ -143,12 +176,12 @@ namespace ZenmeBex.Tests.Web
             }
         }
 
-        private T Controller<T>(ZenmeBexDbContext db) where T : ScanController
+        private T Controller<T>(ZenmeBexDbContext db, string ip = EpsonIp) where T : ScanController
         {
             var user = _panel.SignIn(db, "admin");
             var controller = (T)Activator.CreateInstance(typeof(T), new CredentialRepository(db), new ScanFlowRepository(db), new GroupRepository(db), new UserRepository(db),
                 new ScanParameterRepository(db), new DeviceRepository(db), new JobRepository(db), StaticHolder.Configuration, new LicenseInfo());
-            Assert.Null(PanelTests.Enter(controller, "Scan", user, EpsonIp));
+            Assert.Null(PanelTests.Enter(controller, "Scan", user, ip, home: App));
             return controller;
         }
 

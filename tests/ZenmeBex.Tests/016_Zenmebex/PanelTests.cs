@@ -179,9 +179,9 @@ namespace ZenmeBex.Tests.Web
         /// (the device by the request's address, the signed-in user, the access check). Returns the
         /// filter's result if it stops the request.
         /// </summary>
-        internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null, string area = "Mfp")
+        internal static ActionResult Enter(Controller controller, string name, ZenmeBexPrincipal user, string ip = null, string area = "Mfp", string home = null)
         {
-            var http = ControllerContextFactory.Attach(controller, "http://localhost/" + area + "/" + name, name, "Index", user);
+            var http = ControllerContextFactory.Attach(controller, "http://localhost/" + area + "/" + name, name, "Index", user, home: home);
             controller.RouteData.DataTokens["area"] = area;
             if (ip != null)
             {

@@ -111,14 +111,18 @@ namespace ZenmeBex.Tests.Web
 
         /// <summary>
         /// A Xerox device's web services on loopback: answers every SOAP request with the given body
-        /// and keeps the path and body of the last request.
+        /// (or the one made from the request's) and keeps the path and body of the last request.
         /// </summary>
-        private sealed class FakeXeroxDevice : IDisposable
+        internal sealed class FakeXeroxDevice : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
             private readonly Task _serving;
 
-            public FakeXeroxDevice(int port, string answer, HttpStatusCode status = HttpStatusCode.OK)
+            public FakeXeroxDevice(int port, string answer, HttpStatusCode status = HttpStatusCode.OK) : this(port, request => answer, status)
+            {
+            }
+
+            public FakeXeroxDevice(int port, Func<string, string> answer, HttpStatusCode status = HttpStatusCode.OK)
             {
                 _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
                 _listener.Start();
@@ -130,7 +134,7 @@ namespace ZenmeBex.Tests.Web
                         try { context = _listener.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
                         Path = context.Request.Url.AbsolutePath;
                         Body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                        var bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + answer + "</soap:Body></soap:Envelope>");
+                        var bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + answer(Body) + "</soap:Body></soap:Envelope>");
                         context.Response.StatusCode = (int)status;
                         context.Response.ContentType = "text/xml; charset=utf-8";
                         context.Response.OutputStream.Write(bytes, 0, bytes.Length);

@@ -14,6 +14,7 @@ using ZenmeBex.ScanBackend.Metadata;
 using ZenmeBex.Web.Areas.Mfp.Models;
 using ZenmeBex.Web.DeviceLayer;
 using ZenmeBex.Web.Helpers;
+using ZenmeBex.Web.Helpers.Xerox;
 using ZenmeBex.Web.License;
 
 namespace ZenmeBex.Web.Areas.Mfp.Controllers
@@ -235,6 +236,20 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                 Sides = value(ScanFlow.Sides),
             };
 
+            if (Device.Vendor == Vendors.Xerox)
+            {
+                // The device's script starts odScan.xst (PerformScan): the template carries the
+                // chosen settings, and its metadata tells the upload whose scan it is.
+                var metadata = new Dictionary<string, string> { { "userID", settings.UserId }, { "deviceID", settings.DeviceId }, { "flowID", settings.FlowId } };
+                if (!string.IsNullOrEmpty(parameterFile)) metadata.Add("parameterFile", parameterFile);
+                if (code != null) metadata.Add("separationCode", code);
+                var template = new XeroxScanTemplate(Server.MapPath("~/Content/xerox/odScan.xst"), _config);
+                template.Inject(model2.Settings, scanFlow, Device.PreferSsl ? IISHelper.GetSslBinding(Device.Ip) : IISHelper.GetBinding(Device.Ip), metadata);
+                if (!XeroxProxy.UpdateTemplate(Device, template.ToString()))
+                {
+                    throw new InvalidOperationException("The device did not take the scan template.");
+                }
+            }
             if (Device.Vendor == Vendors.Epson && !new EpsonLayer(Device).StartScan(settings, _config.Ftp))
             {
                 throw new InvalidOperationException("The device did not start the scan.");
