@@ -29,7 +29,8 @@ namespace ZenmeBex.Tests.Web
     [Collection("Database")]
     public class PanelPagesTests : IDisposable
     {
-        private static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
+        /// <summary>The web application's folder (the web root of 016).</summary>
+        internal static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
 
         private readonly PanelTests _panel = new PanelTests();
 

@@ -30,8 +30,6 @@ namespace ZenmeBex.Tests.Web
     {
         private const string EpsonIp = "127.0.0.1:18581";
 
-        private static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
-
         private readonly PanelTests _panel = new PanelTests();
 
         public PanelScanTests()
@@ -181,7 +179,7 @@ namespace ZenmeBex.Tests.Web
             var user = _panel.SignIn(db, "admin");
             var controller = (T)Activator.CreateInstance(typeof(T), new CredentialRepository(db), new ScanFlowRepository(db), new GroupRepository(db), new UserRepository(db),
                 new ScanParameterRepository(db), new DeviceRepository(db), new JobRepository(db), StaticHolder.Configuration, new LicenseInfo());
-            Assert.Null(PanelTests.Enter(controller, "Scan", user, ip, home: App));
+            Assert.Null(PanelTests.Enter(controller, "Scan", user, ip, home: PanelPagesTests.App));
             return controller;
         }
 

@@ -195,7 +195,7 @@ namespace ZenmeBex.Tests.Web
                 var id = db.ScanFlows.Single(e => e.Name == "Mailbox " + Run).Id;
                 var zonal = new ZonalOcrController(new ScanFlowRepository(db));
                 // The application's folder, where the background image goes.
-                var app = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
+                var app = PanelPagesTests.App;
                 ControllerContextFactory.Attach(zonal, "http://localhost/ZonalOcr/Save", "ZonalOcr", "Save", Administrator, home: app);
                 var image = new MemoryStream();
                 new System.Drawing.Bitmap(40, 60).Save(image, System.Drawing.Imaging.ImageFormat.Png);
