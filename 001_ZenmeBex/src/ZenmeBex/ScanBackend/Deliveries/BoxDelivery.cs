@@ -6,6 +6,7 @@ using System.Net;
 using Box.V2;
 using Box.V2.Auth;
 using Box.V2.Config;
+using Box.V2.Exceptions;
 using Box.V2.Managers;
 using Box.V2.Models;
 using Newtonsoft.Json;
@@ -154,8 +155,12 @@ namespace ZenmeBex.ScanBackend.Deliveries
                         AsyncHelpers.RunSync(() => _client.FilesManager.PreflightCheck(check));
                         chnaged = false;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        if (!IsNameConflict(ex))
+                        {
+                            throw;
+                        }
                         filename = String.Format("{0}_1{1}", Path.GetFileNameWithoutExtension(filename),
                             Path.GetExtension(filename));
                     }
@@ -170,6 +175,17 @@ namespace ZenmeBex.ScanBackend.Deliveries
 
                 Log.Trace("New file {0} with id {1} was created in folder {2}", file.Name, file.Id, folder);
             }
+        }
+
+        private static bool IsNameConflict(Exception ex)
+        {
+            var agg = ex as AggregateException;
+            if (agg != null && agg.InnerException != null)
+            {
+                ex = agg.InnerException;
+            }
+            var boxEx = ex as BoxException;
+            return boxEx != null && boxEx.StatusCode == HttpStatusCode.Conflict;
         }
 
         /// <summary>
