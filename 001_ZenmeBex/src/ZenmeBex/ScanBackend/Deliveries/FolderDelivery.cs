@@ -63,7 +63,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
         {
             var path = RootPath();
 
-            if (_folderConf.UseAuthentication())
+            if (_folderConf != null && _folderConf.UseAuthentication())
             {
                 //User credentials
                 var reset = new AutoResetEvent(false);
@@ -108,7 +108,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
             var dest = dst;
             // Without Overwrite, a taken name gets a three-digit counter: "scan.pdf" becomes
             // "scan_001.pdf", then "scan_002.pdf".
-            if (File.Exists(dst) && !_folderConf.Overwrite)
+            if (File.Exists(dst) && (_folderConf == null || !_folderConf.Overwrite))
             {
                 var i = 0;
                 var fileNameWithoutExtension = Path.GetFileNameWithoutExtension(dst) ?? String.Empty;
