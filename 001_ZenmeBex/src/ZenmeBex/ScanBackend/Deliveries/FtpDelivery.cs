@@ -64,7 +64,7 @@ namespace ZenmeBex.ScanBackend.Deliveries
 
                 // The listing response is not read. It only shows whether the directory exists,
                 // and any WebException leads to MKD.
-                request.GetResponse();
+                request.GetResponse().Close();
             }
             catch (WebException)
             {
