@@ -73,6 +73,11 @@ namespace ZenmeBex.ScanBackend.Deliveries
                 .Append("&refresh_token=").Append(refreshToken);
             request.AddParameter("application/x-www-form-urlencoded", content.ToString(), ParameterType.RequestBody);
             var response = client.Execute<Token>(request);
+            if (response.Data == null)
+            {
+                Log.Error("Error while getting access token: {0}", response.ErrorMessage);
+                throw new DeliveryException("Cannot retrieve access token for Sharepoint Online");
+            }
             // A failed exchange is logged and ends the delivery with a DeliveryException.
             if (!String.IsNullOrEmpty(response.Data.error))
             {
