@@ -7,7 +7,7 @@ namespace ZenmeBex.ScanBackend.Deliveries {
 	/// Connects to a share by running the Windows "net use" command in a hidden child process. The
 	/// exit code of the latest attempt is kept in LastError.
 	/// </summary>
-	internal class UNCAccessWithCredentials2 : UncAccess {
+	internal class UNCAccessWithCredentials2 : UncAccess, IDisposable {
 		private Logger _log = LogManager.GetCurrentClassLogger();
 
 		private string _unc;
