@@ -33,13 +33,16 @@ namespace ZenmeBex.ScanBackend.Deliveries {
 		public void RunDelivery() {
 			_log.Debug("Start of queue delivery");
 			UncDeliveryTask task = null;
+			bool dequeued;
 
 			do {
-				// The flag drops back to false once the queue is found empty. That ends the loop
-				// and lets the next Add start a new run.
-				_running.Value = _queue.TryDequeue(out task);
+				// The flag drops back to false once the queue is found empty. That ends the loop,
+				// unless a task arrived meanwhile and the flag is claimed again, and lets the next
+				// Add start a new run.
+				dequeued = _queue.TryDequeue(out task);
+				_running.Value = dequeued;
 
-				if (_running.Value) {
+				if (dequeued) {
 					try {
 						Deliver(task);
 					} catch (Exception ex) {
@@ -50,7 +53,7 @@ namespace ZenmeBex.ScanBackend.Deliveries {
 						task.Notifier.Set();
 					}
 				}
-			} while (_running.Value);
+			} while (dequeued || (!_queue.IsEmpty && _running.FalseToTrue()));
 
 			_log.Debug("Delivery queue is empty.. end");
 		}
