@@ -139,7 +139,8 @@ namespace ZenmeBex.Tests.Web
                 var scan = Controller<ScanController>(db);
 
                 // The device scans to the server's FTP folder under the name the panel gave it.
-                var file = Path.Combine(ScanSupport.NewDirectory("ftp"), $"epson_1_{scan.Device.Id}_{flow.Id}___0001.pdf");
+                // Only the file name carries the ids, so an underscore in the folder changes none.
+                var file = Path.Combine(ScanSupport.NewDirectory("ftp_in"), $"epson_1_{scan.Device.Id}_{flow.Id}___0001.pdf");
                 File.WriteAllBytes(file, ScanSupport.Pdf);
                 ScanSupport.Run(file, ScanSupport.Config());
                 Assert.Equal(new[] { "output.pdf" }, ScanSupport.Names(target));

@@ -25,10 +25,10 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
             _ids = new Dictionary<string, string>();
             if (descFile != null)
             {
-                // Splits the whole path, so an underscore in a folder name shifts every index.
-                // Part 0 holds the folder and prefix, e.g. "epson_u1_d2_f3_p_s5" gives userID
+                // Splits only the file name, so an underscore in a folder name does not shift any index.
+                // Part 0 holds the prefix, e.g. "epson_u1_d2_f3_p_s5" gives userID
                 // "u1".
-                string[] userIdDeviceFlowSeparation = descFile.Split('_');
+                string[] userIdDeviceFlowSeparation = Path.GetFileName(descFile).Split('_');
                 if (userIdDeviceFlowSeparation.Length < 6)
                 {
                     return ret;
