@@ -27,16 +27,19 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
             _ids = new Dictionary<string, string>();
             if (descfile != null)
             {
-                // The whole path is split on '_', not just the file name. The fields are fixed by
+                // Only the file name is split on '_', not the whole path. The fields are fixed by
                 // position: prefix_user_device_flow_parameterFile_separationCode. A name with
-                // fewer than six parts throws.
-                var desc = descfile.Split(new char[] { '_' });
-                _ids["userID"] = desc[1];
-                _ids["deviceID"] = desc[2];
-                _ids["flowID"] = desc[3];
-                _ids["parameterFile"] = desc[4];
-                _ids["separationCode"] = desc[5];
-                found = true;
+                // fewer than six parts is not accepted.
+                var desc = descfile.Substring(descfile.LastIndexOf('\\') + 1).Split(new char[] { '_' });
+                if (desc.Length >= 6)
+                {
+                    _ids["userID"] = desc[1];
+                    _ids["deviceID"] = desc[2];
+                    _ids["flowID"] = desc[3];
+                    _ids["parameterFile"] = desc[4];
+                    _ids["separationCode"] = desc[5];
+                    found = true;
+                }
             }
             return found;
         }
