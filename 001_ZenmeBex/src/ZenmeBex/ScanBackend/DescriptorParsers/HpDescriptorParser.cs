@@ -38,8 +38,8 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
                 {
                     Dictionary<string, string> dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(paraFile));
                     // Union compares whole key/value pairs; a key in both with different values
-                    // appears twice and ToDictionary throws ArgumentException.
-                    _ids = _ids.Union(dict).ToDictionary(k => k.Key, v => v.Value);
+                    // appears twice, so entries are grouped by key and the descriptor's value is kept.
+                    _ids = _ids.Union(dict).GroupBy(k => k.Key).ToDictionary(g => g.Key, g => g.First().Value);
                 }
                 // Removed whether or not the file was read, so the key never reaches the returned
                 // parameters.
