@@ -49,6 +49,8 @@ namespace ZenmeBex.ScanBackend.DescriptorParsers
 			// The first file whose name ends with the descriptor suffix wins, ignoring case;
 			// subclasses change only the suffix.
 			var xmlFile = files.FirstOrDefault(e => e.EndsWith(DescriptorFile, StringComparison.InvariantCultureIgnoreCase));
+			if (xmlFile == null)
+				return false;
 			_ids = JsonConvert.DeserializeObject<Dictionary<String, String>>(
 				System.IO.File.ReadAllText(xmlFile));
 			// A descriptor holding the JSON literal null yields false here.
