@@ -20,9 +20,9 @@ namespace ZenmeBex.ScanBackend.Helpers
         {
             const string redirectUrl = "https://oauth.scanhub.example/Box/";
             var state = new OAuthState(url) { Id = id, Entity = entity };
-            // The state value is Base64 without URL escaping, so characters like '+' and '/' go
-            // into the query as they are.
-            return string.Format("{0}?response_type=code&client_id={1}&redirect_uri={2}&state={3}", "https://account.box.com/api/oauth2/authorize", BoxClientId, redirectUrl, state.Encode());
+            // The state value is Base64, so characters like '+' and '/' are URL-escaped
+            // before going into the query.
+            return string.Format("{0}?response_type=code&client_id={1}&redirect_uri={2}&state={3}", "https://account.box.com/api/oauth2/authorize", BoxClientId, redirectUrl, Uri.EscapeDataString(state.Encode()));
         }
 
         public static string GetSharepoinOnlineAuthorizationUrl(Uri url, string entity, long id, SharepointOnlineConfiguration conf)
@@ -36,7 +36,7 @@ namespace ZenmeBex.ScanBackend.Helpers
                 ClientSecret = conf.ClientSecret, 
                 Resource = conf.Url
             };
-            return string.Format("https://login.microsoftonline.com/common/oauth2/authorize?client_id={0}&response_type=code&redirect_uri=https://oauth.scanhub.example/MicrosoftOnline/&resource={1}&state={2}", conf.ClientId, conf.Url, state.Encode());
+            return string.Format("https://login.microsoftonline.com/common/oauth2/authorize?client_id={0}&response_type=code&redirect_uri=https://oauth.scanhub.example/MicrosoftOnline/&resource={1}&state={2}", conf.ClientId, conf.Url, Uri.EscapeDataString(state.Encode()));
         }
     }
 
