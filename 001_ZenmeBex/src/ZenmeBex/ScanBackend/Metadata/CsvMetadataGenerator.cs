@@ -16,9 +16,8 @@ namespace ZenmeBex.ScanBackend.Metadata
             var stringBuilder = new StringBuilder();
             foreach (var key in metadata)
             {
-                // Values are not quoted, so a comma or line break in a value splits it into extra
-                // fields or lines.
-                stringBuilder.Append(key.Key).Append(",").AppendLine(key.Value);
+                // Values holding a comma, quote or line break are quoted so they stay one field.
+                stringBuilder.Append(key.Key).Append(",").AppendLine(QuoteValue(key.Value));
             }
 
             if (barcodes != null)
@@ -31,6 +30,16 @@ namespace ZenmeBex.ScanBackend.Metadata
             File.WriteAllText(path, stringBuilder.ToString());
 
             return path;
+        }
+
+        private static string QuoteValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }
