@@ -123,7 +123,7 @@ namespace ZenmeBex.ScanBackend
 
                         // This reads back the value accumulated by AddMetadata for the zone. An
                         // empty value marks the zone report as Fail.
-                        var result2 = scanBlock.Metadata[zone.Key];
+                        var result2 = scanBlock.Metadata.TryGetValue(zone.Key, out var zoneValue) ? zoneValue : null;
                         scanBlock.Report.AddZoneReport(zone.Key, string.IsNullOrEmpty(result2) ? ReportStatus.Failed : ReportStatus.Ok, result2);
                     }
                 }
