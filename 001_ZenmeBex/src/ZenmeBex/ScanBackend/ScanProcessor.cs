@@ -663,6 +663,7 @@ namespace ZenmeBex.ScanBackend
             }
             _isSeparatedScan = true;
             _temporaryPath = separationPath;
+            Directory.CreateDirectory(_temporaryPath);
         }
 
         public string PrepareDynamicString(string input, string defaultValue, IDictionary<string, string> metadata, IList<Barcode> barcodes, bool json = false)
