@@ -40,7 +40,7 @@ namespace ZenmeBex.Tests.ScanBackend
         public void AScanIsSeparatedAtItsBarcodePages()
         {
             var target = NewDirectory("folder");
-            var separation = new SeparationSettings { Separation = SeparateMode.Barcode, Barcode = BarcodeType.QRCode };
+            var separation = new SeparationSettings { Separation = SeparateMode.Barcode, Barcode = BarcodeType.QRCode, RemovePageWithBarcode = true };
             var scan = OcrScan(OcrOutput("letter_[barcode]", MetadataTypes.Json), target, flow => flow.SeparationSettingsJson = JsonConvert.SerializeObject(separation),
                 BarcodePage(BarcodeFormat.QR_CODE, "CUSTOMER-0815"), TextPage("First letter"),
                 BarcodePage(BarcodeFormat.QR_CODE, "CUSTOMER-4711"), TextPage("Second letter"), TextPage("Second letter, page two"));

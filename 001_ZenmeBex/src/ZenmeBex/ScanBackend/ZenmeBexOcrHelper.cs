@@ -176,9 +176,9 @@ namespace ZenmeBex.ScanBackend
             {
                 set.PageCount = settings.SeparationNumberOfPages;
             }
-            // Barcode splitting always deletes the separator page, whatever RemovePageWithBarcode
-            // says. Other split types delete it only when that flag is set.
-            set.DeletePage = type == SeparationType.Barcode || settings.RemovePageWithBarcode;
+            // The separator page is deleted only for barcode splitting and only when
+            // RemovePageWithBarcode is set. Other split types never delete it.
+            set.DeletePage = type == SeparationType.Barcode && settings.RemovePageWithBarcode;
             return set;
         }
 
