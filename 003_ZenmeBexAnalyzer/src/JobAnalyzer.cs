@@ -23,8 +23,8 @@ namespace ZenmeBex.Analyzer
 
         /// <summary>
         /// Set only when the job starts with a PJL header; it then feeds the copy, colour and
-        /// paper-size fallbacks below. It is not cleared between calls, so a later job without PJL
-        /// can still see the last job's values.
+        /// paper-size fallbacks below. It is cleared at the start of each call, so a job without
+        /// PJL never sees an earlier job's values.
         /// </summary>
         private PjlInfo _pjlInfo;
         private const int BufferLength = 65536;
@@ -47,6 +47,7 @@ namespace ZenmeBex.Analyzer
                 var preparedFilename = string.Empty;
                 try
                 {
+                    _pjlInfo = null;
                     preparedFilename = PrepareJobForAnalyzer(job);
                     if (job.Pdl == Pdl.Ps3)
                     {
@@ -207,9 +208,10 @@ namespace ZenmeBex.Analyzer
 
             // If the returned name starts with NUL it is kept whole and falls to the default case;
             // otherwise everything from the first NUL on is dropped.
-            if (!formatName.StartsWith("\0"))
+            var nulIndex = formatName.IndexOf('\0');
+            if (nulIndex > 0)
             {
-                formatName = formatName.Substring(0, formatName.IndexOf("\0", StringComparison.InvariantCulture));
+                formatName = formatName.Substring(0, nulIndex);
             }
 
             switch (formatName)

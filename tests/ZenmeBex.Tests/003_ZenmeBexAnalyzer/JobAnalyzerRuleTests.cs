@@ -30,6 +30,17 @@ namespace ZenmeBex.Tests.Analyzer
             Assert.Equal(blackWhite + colour, accounting.Sheets);
         }
 
+        [Fact]
+        public void AJobWithoutPjlTakesNothingFromTheJobBefore()
+        {
+            var analyzer = new JobAnalyzer();
+            analyzer.Analyze(_jobs.Job(XpifHeader(3, "", 21000, 29700, "POSTSCRIPT") + PostScript(1, ""), Pdl.Ps3));
+
+            var second = analyzer.Analyze(_jobs.Job(PostScript(1, ""), Pdl.Ps3));
+
+            Assert.Equal(new JobAnalyzer().Analyze(_jobs.Job(PostScript(1, ""), Pdl.Ps3)).Sheets, second.Sheets);
+        }
+
         [Theory]
         [InlineData("%%DocumentMedia: Letter 612 792 75 white ()\n", "", Pdl.Ps3, PaperFormat.Letter)]
         [InlineData("<< /PageSize [842 1191] >> setpagedevice\n", "", Pdl.Ps3, PaperFormat.A3)]
