@@ -34,13 +34,14 @@ namespace ZenmeBex.Ipp
                     user = copy.User.UserName;
                 }
                 var dataName = $"dfA{number}{host}";
+                var title = (copy.Job.Title ?? string.Empty).Replace('\r', ' ').Replace('\n', ' ');
                 var control = new StringBuilder()
                     .Append($"H{host}\n")
                     .Append($"P{Limit(user)}\n")
-                    .Append($"J{copy.Job.Title}\n")
+                    .Append($"J{title}\n")
                     .Append($"l{dataName}\n")
                     .Append($"U{dataName}\n")
-                    .Append($"N{copy.Job.Title}\n")
+                    .Append($"N{title}\n")
                     .ToString();
                 var controlBytes = Encoding.UTF8.GetBytes(control);
 
