@@ -66,8 +66,8 @@ namespace ZenmeBex.Ipp.Storage
 
         private string BasePath()
         {
-            // Paths of listed items are appended to this base when building the full path for
-            // downloads and metadata.
+            // Listing starts from this base; listed items already carry their full path from the
+            // account root.
             return _db.Configuration.Path.ToPath() ?? string.Empty;
         }
 
@@ -82,9 +82,9 @@ namespace ZenmeBex.Ipp.Storage
 
             if (parent != null)
             {
-                // The parent path is appended straight after the base path, so it must carry its
-                // own leading separator.
-                base_path += ((DropBoxItem) parent).Path;
+                // The parent path is already full from the account root, so it replaces the base
+                // path.
+                base_path = ((DropBoxItem) parent).Path;
             }
 
             // Backslashes are turned into forward slashes because Dropbox paths use forward
@@ -136,7 +136,7 @@ namespace ZenmeBex.Ipp.Storage
         {
             DropBoxItem dbitem = (DropBoxItem) item;
             string basepath = BasePath();
-            string path = basepath + dbitem.Path.ToPath();
+            string path = dbitem.Path;
             path = path.Replace('\\', '/');
             // Name is rewritten from the resolved path so the temp file name matches the
             // downloaded file.
@@ -159,7 +159,7 @@ namespace ZenmeBex.Ipp.Storage
 
         public StorageItemDetail Detail(IStorageItem item)
         {
-            string path = BasePath() + ((DropBoxItem) item).Path.ToPath();
+            string path = ((DropBoxItem) item).Path;
             path = path.Replace('\\', '/');
             var li = _db.Client.Files.GetMetadataAsync(path);
             li.Wait();
