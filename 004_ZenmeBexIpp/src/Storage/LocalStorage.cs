@@ -84,8 +84,8 @@ namespace ZenmeBex.Ipp.Storage
         }
 
         /// <summary>
-        /// Copies into the temp folder under the original name. File.Copy does not overwrite, so an
-        /// existing file of that name makes the copy fail; Execute logs the error, and the path is
+        /// Copies into the temp folder under the original name, replacing an existing file of that
+        /// name. If the copy fails, Execute logs the error, and the path is
         /// still returned.
         /// </summary>
         public string DownloadItem(IStorageItem item)
@@ -99,7 +99,7 @@ namespace ZenmeBex.Ipp.Storage
             var filename = Path.Combine(Path.GetTempPath(), Path.GetFileName(path));
             
             Execute(Path.GetDirectoryName(path), dfs => {
-                File.Copy(dfs == null ? path : Path.Combine(dfs, Path.GetFileName(path)), filename);
+                File.Copy(dfs == null ? path : Path.Combine(dfs, Path.GetFileName(path)), filename, true);
             });
             
             return filename;
