@@ -143,9 +143,9 @@ namespace ZenmeBex.Ipp.Storage
         {
             var metadata = await _onedrive.Client.Drive.Items[item.Id].Request().GetAsync();
             var response = await _onedrive.Client.Drive.Items[item.Id].Content.Request().GetAsync();
-            // FileMode.CreateNew throws if a file of that name already exists in the temp folder.
+            // FileMode.Create replaces a file of that name already in the temp folder.
             var result = Path.Combine(Path.GetTempPath(), metadata.Name);
-            using (var file = new FileStream(result, FileMode.CreateNew))
+            using (var file = new FileStream(result, FileMode.Create))
             {
                 response.CopyTo(file);
             }
@@ -160,10 +160,9 @@ namespace ZenmeBex.Ipp.Storage
         public async Task<StorageItemDetail> DetailAsync(IStorageItem item)
         {
             var info = await _onedrive.Client.Drive.Items[item.Id].Request().GetAsync();
-            // A missing modification time falls back to the current time. File and
-            // LastModifiedBy.User are dereferenced unguarded, so a folder or an item without a
-            // user throws here.
-            var result = new StorageItemDetail { Id = info.Id, Created = info.LastModifiedDateTime != null ? info.LastModifiedDateTime.Value.DateTime : DateTime.Now, Title = info.Name, FileType = info.File.MimeType, Owner = info.LastModifiedBy.User.DisplayName };
+            // A missing modification time falls back to the current time. For a folder or an item
+            // without a user, the file type or owner is left null.
+            var result = new StorageItemDetail { Id = info.Id, Created = info.LastModifiedDateTime != null ? info.LastModifiedDateTime.Value.DateTime : DateTime.Now, Title = info.Name, FileType = info.File != null ? info.File.MimeType : null, Owner = info.LastModifiedBy != null && info.LastModifiedBy.User != null ? info.LastModifiedBy.User.DisplayName : null };
             return result;
         }
 
