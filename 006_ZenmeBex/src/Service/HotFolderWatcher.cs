@@ -82,6 +82,10 @@ namespace ZenmeBex.Service
             if (Regex.IsMatch(args.Name.ToLower(), @"^.+\.(pdf|tif+)$"))
             {
                 WaitForFile(args.FullPath);
+                if (!File.Exists(args.FullPath))
+                {
+                    return;
+                }
                 _log.Info("New scan has been received: {0}", args.Name);
                 var watcher = sender as FileSystemWatcher;
                 _provider.StartHotFolderScan(watcher.Path, args.FullPath, args.Name);
@@ -90,7 +94,7 @@ namespace ZenmeBex.Service
 
         private void WaitForFile(string fullPath)
         {
-            while (true)
+            while (File.Exists(fullPath))
             {
                 try
                 {
