@@ -44,9 +44,9 @@ namespace ZenmeBex.Service.MailboxChecker
         /// </summary>
         public void Check()
         {
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so a check at 1 pm and one
-            // at 1 am on the same day give the same stamp and can overwrite earlier files.
-            var now = DateTime.Now.ToString("yyyyMMddhhmmss");
+            // The "HH" format is a 24-hour clock, and a per-check unique suffix keeps checks made in
+            // the same second from producing the same file names.
+            var now = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N");
             _client.Connect(true);
 
             var newMessages = _client.GetMessageCount();
@@ -54,8 +54,8 @@ namespace ZenmeBex.Service.MailboxChecker
 
             for (var i = 1; i <= newMessages; i++)
             {
-                // The file name joins the check's timestamp with the message number, for example
-                // "20240105013000_3.eml"; the "data" folder under the base directory must already
+                // The file name joins the check's timestamp and unique suffix with the message number,
+                // for example "20240105013000_<suffix>_3.eml"; the "data" folder under the base directory must already
                 // exist.
                 var filename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", string.Format("{0}_{1}.eml", now, i));
                 _client.SaveMessage(i, filename);
