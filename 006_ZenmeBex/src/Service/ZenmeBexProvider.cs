@@ -429,6 +429,7 @@ namespace ZenmeBex.Service
             if (result.ResponseStatus != ResponseStatus.Completed)
             {
                 _log.Error("Error during requesting ZenmeBex (status: {0}, error: {1})", result.ResponseStatus, result.ErrorMessage);
+                return false;
             }
             return result.Data == 0;
         }
