@@ -45,7 +45,7 @@ namespace ZenmeBex.Converter
 			var converter = Create(extension);
 			// The source stream stays open until the converter returns, so converters must not
 			// keep it afterwards.
-			using (FileStream stream = File.Open(source, FileMode.Open))
+			using (FileStream stream = File.Open(source, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				converter.Convert(stream, result);
 			}
