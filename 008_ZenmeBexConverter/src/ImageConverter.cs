@@ -42,6 +42,7 @@ namespace ZenmeBex.Converter
 
 			// The image reads the same stream later at save time, so this bitmap decode is used
 			// only to measure dimensions.
+			var streamStart = stream.Position;
 			using (Bitmap bitmap = new Bitmap(stream))
 			{
 				// Wider-than-tall images get a landscape page, which swaps the available width and
@@ -63,6 +64,7 @@ namespace ZenmeBex.Converter
 				}
 			}
 
+			stream.Position = streamStart;
 			section.Paragraphs.Add(image);
 			pdfConverter.Save(filename);
 
