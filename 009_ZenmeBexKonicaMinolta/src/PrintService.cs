@@ -588,7 +588,9 @@ namespace ZenmeBex.KonicaMinolta
                 Color =
                     e.Request.PrintSetting.Color.Value == PrintColorType.FullColor
                         ? ColorOption.Color
-                        : ColorOption.Monochrome,
+                        : e.Request.PrintSetting.Color.Value == PrintColorType.AutoColorOrMonochrome
+                            ? ColorOption.NotSelected
+                            : ColorOption.Monochrome,
                 Copies = e.Request.PrintSetting.Copies > 1 ? e.Request.PrintSetting.Copies : 0,
                 Sides = e.Request.PrintSetting.Duplex.Value == PrintDuplexType.TwoSide
                     ? SidesOption.TwoSidedLongEdge
