@@ -355,7 +355,7 @@ namespace ZenmeBex.KonicaMinolta
                 Enabled = true
             };
             settings.FileType = new ScanFileTypeSetting { Visible = true, AllowEdit = false, Default = ParseFileType(flow.Output.Format) };
-            bool black = settings.FileType.Default == ScanFileType.Pdf;
+            bool black = settings.FileType.Default == ScanFileType.Pdf || settings.FileType.Default == ScanFileType.CompactPdf || settings.FileType.Default == ScanFileType.OriginalPdf;
             settings.BindingPosition = new ScanBindingPositionSetting { Default = ScanBindingPositionType.Position1 };
             ScanParameterConfiguration p = parameters.Single(e => e.Parameter.Key == ScanFlow.Resolution);
             settings.Resolution = new ScanResolutionSetting()
