@@ -53,7 +53,7 @@ namespace ZenmeBex.Contracts
         public static AppVersion Parse(string version)
         {
             AppVersion result = null;
-            if (Regex.IsMatch(version, "v?[0-9]{1,2}(\\.[0-9]{1,2})+"))
+            if (Regex.IsMatch(version, "^\\s*v?[0-9]{1,2}(\\.[0-9]{1,2})+(\\.|\\s*$)"))
             {
                 string[] vTab = version.Split('.');
                 int major = int.Parse(vTab[0].Replace("v", ""));
