@@ -102,12 +102,11 @@ namespace ZenmeBex.Contracts.Entities
         {}
 
         /// <summary>
-        /// The hash uses Id while Equals compares Type and Value. Equal credentials with different
-        /// ids therefore hash differently and can be missed by hash-based collections.
+        /// The hash uses Type and Value, the same fields that Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
-            return (int) Id;
+            return (Type.GetHashCode() * 397) ^ (Value ?? string.Empty).GetHashCode();
         }
 
         /// <summary>
