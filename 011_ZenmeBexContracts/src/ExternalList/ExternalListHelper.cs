@@ -44,8 +44,8 @@ namespace ZenmeBex.Contracts.ExternalList
                 // In attribute mode, items without attributes fall back to child elements.
                 if(conf.Attribute && item.HasAttributes)
                 {
-                    key = item.Attribute(conf.Key).Value;
-                    val = item.Attribute(conf.Value).Value;
+                    key = (string)item.Attribute(conf.Key);
+                    val = (string)item.Attribute(conf.Value);
                 }
                 else if(item.HasElements)
                 {
