@@ -53,7 +53,14 @@ namespace ZenmeBex.Contracts.PrintData
             // data
             block.Data = new byte[blockSize];
             // The payload length comes from the block size field.
-            _stream.Read(block.Data, 0, blockSize);
+            var offset = 0;
+            while (offset < blockSize)
+            {
+                var read = _stream.Read(block.Data, offset, blockSize - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
 
             return block;
         }
