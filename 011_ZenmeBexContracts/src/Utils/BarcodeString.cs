@@ -50,9 +50,9 @@ namespace ZenmeBex.Contracts.Utils
                 {
                     if (key.StartsWith("barcode]", StringComparison.OrdinalIgnoreCase))
                     {
-                        // Replace is case-sensitive, so "[Barcode]" matches StartsWith but is left
-                        // in place.
-                        sb.Append(key.Replace("barcode]", Barcode));
+                        // The placeholder name is matched in any letter case, so "[Barcode]" is
+                        // replaced as well.
+                        sb.Append(Barcode).Append(key.Substring("barcode]".Length));
                     }
                     else if (key.StartsWith("barcode;", StringComparison.OrdinalIgnoreCase))
                     {
