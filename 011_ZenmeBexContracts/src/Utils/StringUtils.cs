@@ -77,10 +77,11 @@ namespace ZenmeBex.Contracts.Utils
             var bytes = Encoding.UTF8.GetBytes(output);
             if (bytes.Length > maxLength)
 		    {
-			    var invbytes = bytes[maxLength - 1];
-			    // A byte with its top two bits set starts a multibyte sequence, so it is dropped
-			    // to avoid leaving a sequence without its tail.
-			    var length = ((invbytes & 192) == 192) ? maxLength - 1 : maxLength;
+			    var length = maxLength;
+			    // A byte whose top two bits are 10 continues a multibyte sequence, so the cut moves
+			    // back to the start of that sequence to avoid leaving it without its tail.
+			    while (length > 0 && (bytes[length] & 192) == 128)
+				    length--;
 
 			    output = Encoding.UTF8.GetString(bytes, 0, length);
             }
