@@ -108,9 +108,10 @@ ORDER BY Date";
 
             if (filter.ProjectId > 0)
             {
-                // Projects is a LEFT join, so this filter only blanks the project code for other
-                // projects; their rows are still returned, not removed.
-                sql = sql.Replace("[PROJECT_FILTER]", "AND Projects.Id = @projectid");
+                // Projects is a LEFT join by default, so it is made an inner join here; the rows of
+                // other projects are then removed, not only blanked.
+                sql = sql.Replace("LEFT OUTER JOIN Projects ON Copies.[Project_Id] = Projects.Id [PROJECT_FILTER]",
+                    "INNER JOIN Projects ON Copies.[Project_Id] = Projects.Id AND Projects.Id = @projectid");
                 parameters.Add(new SqlParameter("projectid", filter.ProjectId));
             }
 
