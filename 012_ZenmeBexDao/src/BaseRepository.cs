@@ -50,8 +50,11 @@ namespace ZenmeBex.Dao {
 		/// saves at once when AutoSave is on.
 		/// </summary>
 		public virtual void Update(TEntity item) {
-			if (Get(item.Id) != null)
-				Context.Entry(item).State = EntityState.Modified;
+			var stored = Get(item.Id);
+			if (stored != null && !ReferenceEquals(stored, item))
+				Context.Entry(stored).CurrentValues.SetValues(item);
+			if (stored != null)
+				Context.Entry(stored).State = EntityState.Modified;
 			else
 				Context.Set<TEntity>().Add(item);
 			if (AutoSave)
