@@ -58,7 +58,7 @@ namespace ZenmeBex.Dao.Migrations
 			      FROM Accountings ac
 			      INNER JOIN Copies c ON ac.Copy_Id = c.Id
 			      INNER JOIN Jobs j ON c.Job_Id = j.Id
-			      WHERE c.Type != 3 AND Finished = @fin AND Device_Id = @dev AND User_Id = @usr AND ac.Format = @format
+			      WHERE c.Type != 3 AND Name is null AND Finished = @fin AND Device_Id = @dev AND User_Id = @usr AND ac.Format = @format
 			      ORDER BY Copy_Id DESC;
 		      DELETE FROM Accountings WHERE Copy_Id = @copy;
 		      DELETE FROM Copies WHERE Id = @copy;
