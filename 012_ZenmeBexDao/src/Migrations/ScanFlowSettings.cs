@@ -20,9 +20,9 @@ namespace ZenmeBex.Dao.Migrations {
         }
         
         /// <summary>
-        /// New columns are added before the old ones are dropped, but no values are copied across.
-        /// After Up, every flow has 0, false or null in its Output_ settings, and its former
-        /// format, separation, barcode, filename and metadata values are gone.
+        /// New columns are added, and the format, separation, barcode and filename values are copied
+        /// into them before the old ones are dropped. The other Output_ settings start as 0, false
+        /// or null, and the former metadata flag is not carried over.
         /// </summary>
         public override void Up() {
             AddColumn("dbo.ScanFlows", "Output_Metadata", c => c.Int(nullable: false));
@@ -38,6 +38,7 @@ namespace ZenmeBex.Dao.Migrations {
             AddColumn("dbo.ScanFlows", "Output_Deskewing", c => c.Boolean(nullable: false));
             AddColumn("dbo.ScanFlows", "Output_Despeckling", c => c.Boolean(nullable: false));
             AddColumn("dbo.ScanFlows", "Output_TextureFiltering", c => c.Boolean(nullable: false));
+            Sql("UPDATE dbo.ScanFlows SET Output_Format = Format, Output_Separation = XSeparation, Output_Barcode = XBarcode, Output_Filename = Filename");
             DropColumn("dbo.ScanFlows", "Format");
             DropColumn("dbo.ScanFlows", "XSeparation");
             DropColumn("dbo.ScanFlows", "XBarcode");
