@@ -101,7 +101,6 @@ namespace ZenmeBex.PrintingNode
 					pipeSecurity.SetAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.NullSid, null), PipeAccessRights.FullControl, AccessControlType.Allow));
 					pipeSecurity.SetAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), PipeAccessRights.FullControl, AccessControlType.Allow));
 					pipeSecurity.SetAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.FullControl, AccessControlType.Allow));
-					pipeSecurity.SetAccessRule(new PipeAccessRule("Everyone", PipeAccessRights.FullControl, AccessControlType.Allow));
 					
 					pipeStream = new NamedPipeClientStream(hostname, "zenmebex", PipeAccessRights.FullControl, PipeOptions.WriteThrough, (TokenImpersonationLevel)tt.Current, HandleInheritability.None);
 					pipeStream.Connect(500);
