@@ -20,6 +20,7 @@ namespace ZenmeBex.PrintingNode
 		private readonly Logger _log = LogManager.GetCurrentClassLogger();
 
 		private List<PrintJob> _jobs = new List<PrintJob>();
+		private readonly object _jobsLock = new object();
 
 		private readonly Timer _timer = new Timer();
 
@@ -68,10 +69,13 @@ namespace ZenmeBex.PrintingNode
 			}
 			else
 			{
-				_jobs.Add(printJob);
-				StoreDataToOfflineStorage(printJob);
-				if (!_timer.Enabled)
-					_timer.Start();
+				lock (_jobsLock)
+				{
+					_jobs.Add(printJob);
+					StoreDataToOfflineStorage(printJob);
+					if (!_timer.Enabled)
+						_timer.Start();
+				}
 			}
 
 		}
@@ -139,8 +143,12 @@ namespace ZenmeBex.PrintingNode
 			if (_jobs.Count > 0 && IsOnline())
 			{
 				_log.Info("Trying to redeliver {0} jobs.", _jobs.Count);
-				var jobsOffline = _jobs;
-				_jobs = new List<PrintJob>();
+				List<PrintJob> jobsOffline;
+				lock (_jobsLock)
+				{
+					jobsOffline = _jobs;
+					_jobs = new List<PrintJob>();
+				}
 				foreach (var job in jobsOffline)
 				{
 					if (_provider.RegisterJob(job))
@@ -150,14 +158,20 @@ namespace ZenmeBex.PrintingNode
 					}
 					else
 					{
-						_jobs.Add(job);
+						lock (_jobsLock)
+						{
+							_jobs.Add(job);
+						}
 					}
 				}
 			}
 
-			if (_jobs.Count == 0)
+			lock (_jobsLock)
 			{
-				_timer.Stop();
+				if (_jobs.Count == 0)
+				{
+					_timer.Stop();
+				}
 			}
 		}
 
