@@ -115,6 +115,10 @@ namespace ZenmeBex.PrintingNode
                 new ZenmeBexProvider(_url) :
                 new ZenmeBexProvider(_config.ClusterNodes.Split(','));
 
+            // The retry handler is attached once here; the timer runs only when it is enabled.
+            _timer.Interval = TimeSpan.FromMinutes(5).TotalMilliseconds;
+            _timer.Elapsed += RegisterNodeTimer;
+
             try
             {
                 // A failed registration does not stop startup: the servers below still start, and
@@ -125,10 +129,7 @@ namespace ZenmeBex.PrintingNode
             {
                 _log.Info("Registering of node failed ... {0} ... starting timer.", e.Message);
 
-                // The retry handler is attached only on this path. The timer repeats every five
-                // minutes until RegisterNodeTimer disables it.
-                _timer.Interval = TimeSpan.FromMinutes(5).TotalMilliseconds;
-                _timer.Elapsed += RegisterNodeTimer;
+                // The timer repeats every five minutes until RegisterNodeTimer disables it.
                 _timer.Start();
                 _timer.Enabled = true;
             }
@@ -261,15 +262,15 @@ namespace ZenmeBex.PrintingNode
                     _dataProvider.InitNode(Hostname(), newIp, _config.WebPort);
 
                     _timer.Enabled = false;
-                    // The stored IP changes only after the server accepted it, so the next change
-                    // is compared with the registered address.
+                    // The stored IP is updated, so the next change is compared with this address.
                     _config.Ip = newIp;
                 }
                 catch (Exception e)
                 {
                    _log.Error("Probably in offline mode, cannot connect to cluster server.", e);
-                   // Turns _timer back on. Its Elapsed handler exists only if the first
-                   // registration in OnStart failed.
+                   // The new address is kept so the timer retries registering it.
+                   _config.Ip = newIp;
+                   // Turns _timer back on. Its Elapsed handler is attached in OnStart.
                    _timer.Enabled = true;
                 }
             }
