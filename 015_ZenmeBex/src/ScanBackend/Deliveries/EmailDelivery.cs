@@ -21,6 +21,9 @@ namespace ZenmeBex.ScanBackend.Deliveries
         private string _sender;
         private ClusterNode _node;
         private Config _config;
+        private string _notifyAddress;
+        private ZenmeBexConfiguration _notifyConfig;
+        private bool _notifySubscribed;
 
         private BaseDelivery ZenmeBexDelivery { get; set; }
 
@@ -90,10 +93,16 @@ namespace ZenmeBex.ScanBackend.Deliveries
             };
             // Subscribed before DoDelivery so the notification with the storage code fires once
             // the files are copied.
-            ZenmeBexDelivery.DoOnDelivery += (code) =>
+            _notifyAddress = address;
+            _notifyConfig = odConfig;
+            if (!_notifySubscribed)
             {
-                ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), address, odConfig, GetServerBinding(), code);
-            };
+                _notifySubscribed = true;
+                ZenmeBexDelivery.DoOnDelivery += (code) =>
+                {
+                    ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
+                };
+            }
 
             if (ZenmeBexDelivery.CanDeliver())
             {
