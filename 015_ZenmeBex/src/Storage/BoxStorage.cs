@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Box.V2;
 using Box.V2.Auth;
 using Box.V2.Config;
+using Box.V2.Exceptions;
 using Box.V2.Models;
 using Box.V2.Utility;
 using Newtonsoft.Json;
@@ -38,6 +39,12 @@ namespace ZenmeBex.Storage
         {
             _url = url;
             DeliveryId = destination.Id;
+        }
+
+        private static bool IsConflict(Exception ex)
+        {
+            var box = (ex as AggregateException)?.Flatten().InnerExceptions.OfType<BoxException>().FirstOrDefault() ?? ex as BoxException;
+            return box != null && box.StatusCode == HttpStatusCode.Conflict;
         }
 
         private bool IsSupported(string file)
@@ -218,7 +225,7 @@ namespace ZenmeBex.Storage
                 string lastDirId = path.Substring(path.LastIndexOf('/') + 1);
                 // A last segment of 8 to 15 digits is taken as a folder id and looked up directly,
                 // skipping the name walk.
-                if (Regex.IsMatch(lastDirId, "\\d{8,15}"))
+                if (Regex.IsMatch(lastDirId, "^\\d{8,15}$"))
                 {
                     BoxFolder boxFolder = AsyncHelpers.RunSync(() => Client.FoldersManager.GetInformationAsync(lastDirId));
                     if (boxFolder != null)
@@ -228,6 +235,7 @@ namespace ZenmeBex.Storage
                 }
             }
 
+            path = path?.TrimStart('/');
             if (!String.IsNullOrEmpty(path))
             {
                 var first = path.IndexOf('/');
@@ -296,9 +304,8 @@ namespace ZenmeBex.Storage
             using (FileStream stream = new FileStream(path, FileMode.Open))
             {
                 bool rename = true;
-                // Any preflight failure is treated as a name conflict, so "a.pdf" becomes
-                // "a_1.pdf", then "a_1_1.pdf". A failure that persists keeps this loop running
-                // indefinitely.
+                // A preflight name conflict leads to a rename, so "a.pdf" becomes
+                // "a_1.pdf", then "a_1_1.pdf". Other preflight failures are thrown to the caller.
                 do
                 {
                     var check = new BoxPreflightCheckRequest { Name = filename, Parent = new BoxRequestEntity { Id = parentId } };
@@ -307,7 +314,7 @@ namespace ZenmeBex.Storage
                         AsyncHelpers.RunSync(() => Client.FilesManager.PreflightCheck(check));
                         rename = false;
                     }
-                    catch (Exception)
+                    catch (Exception ex) when (IsConflict(ex))
                     {
                         filename = $"{Path.GetFileNameWithoutExtension(filename)}_1{Path.GetExtension(filename)}";
                     }
