@@ -55,6 +55,16 @@ namespace ZenmeBex.Storage
             return this.Configuration.Path.ToPath() ?? string.Empty;
         }
 
+        /// <summary>
+        /// A listed item's path (PathDisplay) already begins with the base folder; a parsed one lies under it.
+        /// </summary>
+        private string FullPath(string itemPath)
+        {
+            string basePath = BasePath().Replace('\\', '/');
+            string path = itemPath.Replace('\\', '/');
+            return (path + "/").StartsWith(basePath + "/", StringComparison.OrdinalIgnoreCase) ? path : basePath + path.ToPath().Replace('\\', '/');
+        }
+
         public override IList<IStorageItem> Ls(IStorageItem parent = null, bool showFiles = true, string search = null)
         {
             bool flag = string.IsNullOrEmpty(search);
@@ -62,7 +72,7 @@ namespace ZenmeBex.Storage
             string path = BasePath();
             if (parent != null)
             {
-                path += ((DropBoxItem)parent).Path;
+                path = FullPath(((DropBoxItem)parent).Path);
             }
             // Item paths can hold '\' (for example from Path.Combine in ParseListItem), and the
             // Dropbox API expects '/'.
@@ -104,7 +114,7 @@ namespace ZenmeBex.Storage
         public override string DownloadItem(IStorageItem item)
         {
             DropBoxItem drop = (DropBoxItem)item;
-            string path = string.Format("{0}{1}", this.BasePath(), drop.Path.ToPath());
+            string path = FullPath(drop.Path);
             path = path.Replace('\\', '/');
             drop.Name = Path.GetFileName(path);
             // The temp file takes the bare file name, so files with the same name from different
@@ -125,7 +135,7 @@ namespace ZenmeBex.Storage
 
         public override StorageItemDetail Detail(IStorageItem item)
         {
-            string path = string.Format("{0}{1}", this.BasePath(), ((DropBoxItem)item).Path.ToPath());
+            string path = FullPath(((DropBoxItem)item).Path);
             path = path.Replace('\\', '/');
             Task<Dropbox.Api.Files.Metadata> info = this.Client.Files.GetMetadataAsync(path);
             info.Wait();
@@ -185,7 +195,7 @@ namespace ZenmeBex.Storage
             path = path.Replace('\\', '/');
             Dropbox.Api.Files.FolderMetadata result = AsyncHelpers.RunSync<Dropbox.Api.Files.FolderMetadata>(() => this.Client.Files.CreateFolderAsync(path));
             Log.Trace("Folder {0} (id:{1}) was created (DropBox).", result.Name, result.Id);
-            return new DropBoxItem(result.Name, result.Name)
+            return new DropBoxItem(result.Name, path.Substring(this.BasePath().Length))
             {
                 Name = name
             };

@@ -111,7 +111,10 @@ namespace ZenmeBex.Tests.Storage
             storage.UploadFile(source, "scan.pdf");
 
             Assert.Equal(new[] { "scan.pdf" }, ScanSupport.Names(Path.Combine(dropbox, "In")));
-            Assert.Equal(new[] { "scan.pdf" }, storage.Ls(null, (string)null).Select(e => e.Name).ToArray());
+            var item = storage.Ls(null, (string)null).Single();
+            Assert.Equal("scan.pdf", item.Name);
+            // A listed item carries its whole path, so the download finds it.
+            Assert.Equal(ScanSupport.Pdf, File.ReadAllBytes(storage.DownloadItem(item)));
         }
     }
 
