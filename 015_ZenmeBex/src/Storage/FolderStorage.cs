@@ -126,15 +126,14 @@ namespace ZenmeBex.Storage
             }
             
             string tmp = ((LocalStorageItem) item).Info.FullName;
-            // The temp copy keeps the source file name, so a second download of the same name
-            // fails because Copy does not overwrite; Execute logs that error and the path is still
-            // returned.
+            // The temp copy keeps the source file name and replaces an earlier copy of the same
+            // name.
             string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(tmp));
 
             Execute(Path.GetDirectoryName(tmp), (dfs) =>
             {
                 string src = dfs == null ? tmp : Path.Combine(dfs, Path.GetFileName(tmp));
-                System.IO.File.Copy(src, file);
+                System.IO.File.Copy(src, file, true);
             });
 
             return file;
