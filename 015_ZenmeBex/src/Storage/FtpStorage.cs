@@ -31,7 +31,7 @@ namespace ZenmeBex.Storage
         {
             _ftpConf = JsonConvert.DeserializeObject<FtpConfiguration>(ConnectionString);
 
-            var result = !string.IsNullOrEmpty(_ftpConf.Server);
+            var result = !string.IsNullOrEmpty(_ftpConf?.Server);
             if (!result)
             {
                 Log.Warn("Ftp connection is not configured correctly.");
