@@ -205,8 +205,11 @@ namespace ZenmeBex.Storage
                 listRequest.Q = $"{listRequest.Q} and mimeType = 'application/vnd.google-apps.folder'";
             }
 
-            // Only the first page of results is read; no page token is followed.
-            FileList files = listRequest.Execute();
+            // Every page of results is read by following the page token.
+            FileList files;
+            do
+            {
+            files = listRequest.Execute();
 
             foreach (Google.Apis.Drive.v2.Data.File file in files.Items)
             {
@@ -222,6 +225,9 @@ namespace ZenmeBex.Storage
                 item.Created = Convert.ToDateTime(file.ModifiedDate);
                 list.Add(item);
             }
+
+            listRequest.PageToken = files.NextPageToken;
+            } while (!string.IsNullOrEmpty(listRequest.PageToken));
 
             return list;
         }
@@ -407,9 +413,13 @@ namespace ZenmeBex.Storage
             MemoryStream stream = new MemoryStream(File.ReadAllBytes(source));
             FilesResource.InsertMediaUpload request = Service.Files.Insert(body, stream, body.MimeType);
             request.Convert = _conf.ConvertToGoogleFormat;
-            // The upload result is not checked, and the given name is returned even if Drive
+            // A failed upload throws; otherwise the given name is returned even if Drive
             // stores it differently.
-            request.Upload();
+            IUploadProgress progress = request.Upload();
+            if (progress.Status != UploadStatus.Completed)
+            {
+                throw new IOException($"Upload of {name} to Google Drive failed.", progress.Exception);
+            }
             
             return name;
         }
