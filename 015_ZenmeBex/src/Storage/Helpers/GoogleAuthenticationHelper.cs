@@ -26,7 +26,7 @@ namespace ZenmeBex.Storage.Helpers
                 Entity = entity,
                 Url = $"{url.Scheme}://{url.Host}:{url.Port}/"
             };
-            return $"{AUTH_URL}?prompt=consent&response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/drive")}&client_id={CLIENT_ID}&redirect_uri={returnUrl}&state={OAuthState.Encode(state)}";
+            return $"{AUTH_URL}?prompt=consent&response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/drive")}&client_id={CLIENT_ID}&redirect_uri={returnUrl}&state={HttpUtility.UrlEncode(OAuthState.Encode(state))}";
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace ZenmeBex.Storage.Helpers
                 Url = $"{url.Scheme}://{url.Host}:{url.Port}/"
             };
             // Both read-only scopes are sent as one space-separated value, URL-encoded together.
-            return $"{AUTH_URL}?prompt=consent&response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/admin.directory.user.readonly https://www.googleapis.com/auth/admin.directory.group.readonly")}&client_id={state.ClientId}&redirect_uri={returnUrl}&state={OAuthState.Encode(state)}";
+            return $"{AUTH_URL}?prompt=consent&response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/admin.directory.user.readonly https://www.googleapis.com/auth/admin.directory.group.readonly")}&client_id={state.ClientId}&redirect_uri={returnUrl}&state={HttpUtility.UrlEncode(OAuthState.Encode(state))}";
         }
     }
 }
