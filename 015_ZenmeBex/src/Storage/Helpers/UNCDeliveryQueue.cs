@@ -169,12 +169,14 @@ namespace ZenmeBex.Storage.Helpers
             _log.Debug("Start of queue delivery");
 
             UncDeliveryTask currentTask = null;
+            bool dequeued;
             do
             {
-                // The flag drops to false once the queue is found empty. That ends the loop and
-                // lets the next Add start a new run.
-                _running.Value = _queue.TryDequeue(out currentTask);
-                if (_running.Value)
+                // The flag drops to false once the queue is found empty. That ends the loop, unless
+                // a task arrived meanwhile, and lets the next Add start a new run.
+                dequeued = _queue.TryDequeue(out currentTask);
+                _running.Value = dequeued;
+                if (dequeued)
                 {
                     try
                     {
@@ -191,7 +193,7 @@ namespace ZenmeBex.Storage.Helpers
                         currentTask.Notifier.Set();
                     }
                 }
-            } while (_running.Value);
+            } while (dequeued || (!_queue.IsEmpty && _running.FalseToTrue()));
 
             _log.Debug("Delivery queue is empty.. end");
         }
