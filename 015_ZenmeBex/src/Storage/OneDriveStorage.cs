@@ -105,7 +105,7 @@ namespace ZenmeBex.Storage
                 parentId = parent.Id;
             }
 
-            foreach (Item item in await Client.Drive.Items[parentId].Children.Request().GetAsync())
+            foreach (Item item in await GetAllChildren(parentId))
             {
                 if (IsSupported(item))
                 {
@@ -122,6 +122,20 @@ namespace ZenmeBex.Storage
             return result;
         }
 
+        private async Task<List<Item>> GetAllChildren(string parentId)
+        {
+            var items = new List<Item>();
+            var page = await Client.Drive.Items[parentId].Children.Request().GetAsync();
+
+            while (page != null)
+            {
+                items.AddRange(page);
+                page = page.NextPageRequest != null ? await page.NextPageRequest.GetAsync() : null;
+            }
+
+            return items;
+        }
+
         public override string DownloadItem(IStorageItem item)
         {
             return AsyncHelpers.RunSync(()=> DownloadItemAsync(item));
@@ -135,7 +149,7 @@ namespace ZenmeBex.Storage
 
             string file = Path.Combine(Path.GetTempPath(), t.Name);
 
-            using (FileStream fileStream = new FileStream(file, FileMode.CreateNew))
+            using (FileStream fileStream = new FileStream(file, FileMode.Create))
             {
                 stream.CopyTo(fileStream);
             }
@@ -157,8 +171,8 @@ namespace ZenmeBex.Storage
                 Id = t.Id,
                 Created = t.LastModifiedDateTime?.DateTime ?? DateTime.Now,
                 Title = t.Name,
-                FileType = t.File.MimeType,
-                Owner = t.LastModifiedBy.User.DisplayName
+                FileType = t.File?.MimeType,
+                Owner = t.LastModifiedBy?.User?.DisplayName
             };
         }
 
@@ -200,6 +214,11 @@ namespace ZenmeBex.Storage
         private async Task UploadFile(string source, string name, string folder)
         {
             var directory = await LoadFolder(folder ?? "/");
+
+            if (directory == null)
+            {
+                throw new DirectoryNotFoundException(string.Format("OneDrive folder {0} was not found.", folder ?? "/"));
+            }
 
             using (FileStream fileStream = new FileStream(source, FileMode.Open))
             {
