@@ -384,6 +384,7 @@ namespace ZenmeBex.Storage
             StorageItemDetail detail = null;
             var tmp = _clientContext.Web.GetFileById((item as GuidItem).Guid);
             _clientContext.Load(tmp);
+            _clientContext.Load(tmp.Author);
             _clientContext.ExecuteQuery();
             if (tmp != null)
             {
@@ -391,7 +392,7 @@ namespace ZenmeBex.Storage
                 {
                     Id = item.Id,
                     Title = tmp.Name,
-                    Owner = tmp.Author.ToString(),
+                    Owner = tmp.Author.Title,
                     Created = tmp.TimeCreated
                 };
             }
@@ -399,8 +400,8 @@ namespace ZenmeBex.Storage
         }
 
         /// <summary>
-        /// Downloads to the temp folder under the file's own name. FileMode.CreateNew throws if a
-        /// file with that name is already there.
+        /// Downloads to the temp folder under the file's own name, replacing a file with that name
+        /// already there.
         /// </summary>
         public override string DownloadItem(IStorageItem item)
         {
@@ -414,7 +415,7 @@ namespace ZenmeBex.Storage
             _clientContext.ExecuteQuery();
 
             string tmpPath = Path.Combine(Path.GetTempPath(), file.Name);
-            using (var fs = new FileStream(tmpPath, FileMode.CreateNew))
+            using (var fs = new FileStream(tmpPath, FileMode.Create))
             {
                 fileContent.Value.CopyTo(fs);
             }
