@@ -42,16 +42,16 @@ namespace ZenmeBex.Storage
 
         public override IStorageItem CreateFolder(IStorageItem parent, string name)
         {
-            // Without a parent, the folder is created at name relative to the client's base
-            // address.
+            // Without a parent, the folder is created at name directly under the configured root.
             string path = parent != null ? string.Format("{0}/{1}", parent.Id, name) : name;
+            string requestPath = string.Format("/{0}/{1}", _conf.Path, path).Replace("//", "/");
             // .Result waits synchronously, so failures surface wrapped in an AggregateException.
-            var result = _client.Mkcol(path).Result;
+            var result = _client.Mkcol(requestPath).Result;
             if (result.IsSuccessful)
             {
                 return new BaseStorageItem()
                 {
-                    Id = name,
+                    Id = path,
                     Name = name,
                     IsDirectory = true
                 };
@@ -64,7 +64,7 @@ namespace ZenmeBex.Storage
         {
             StorageItemDetail result = new StorageItemDetail();
 
-            var response = _client.Propfind(item.Id).Result;
+            var response = _client.Propfind(string.Format("/{0}/{1}", _conf.Path, item.Id).Replace("//", "/")).Result;
             // The first resource is taken as the item itself.
             if (response.IsSuccessful && response.Resources.Count > 0)
             {
@@ -86,7 +86,7 @@ namespace ZenmeBex.Storage
             // The temp file is named after the last segment of Id, so items with equal file names
             // in different folders share a path.
             string tempfile = Path.Combine(Path.GetTempPath(), Path.GetFileName(item.Id));
-            using (var _fs = File.OpenWrite(tempfile))
+            using (var _fs = File.Create(tempfile))
             {
                 // Path "docs" and Id "a/b.pdf" give "/docs/a/b.pdf". An empty Path gives
                 // "//a/b.pdf", which becomes "/a/b.pdf".
