@@ -46,8 +46,8 @@ namespace ZenmeBex.Web.Api {
 			foreach (AutomaticReport report in AutoReportRepo.All().Where(e => e.LastGenerate == null || 
 											(e.LastGenerate.Value.Year < now.Year ||
 											e.LastGenerate.Value.Month < now.Month ||
-											(e.LastGenerate.Value.Month == now.Month && e.LastGenerate.Value.Day < e.Start)) &&
-											e.Start <= now.Day).ToList()) {
+											(e.LastGenerate.Value.Month == now.Month && e.LastGenerate.Value.Day < (e.Start > 28 ? 28 : e.Start))) &&
+											(e.Start > 28 ? 28 : e.Start) <= now.Day).ToList()) {
 				GenerateReport(report);
 			}
 		}
