@@ -24,7 +24,20 @@ namespace ZenmeBex.Web.Api
         private IDestinationRepository _destRepo;
         private IJobRepository _jobRepo;
         private IUserRepository _userRepo;
-        private User LoggedUser;
+        private User _loggedUser;
+        private User LoggedUser
+        {
+            get
+            {
+                if (_loggedUser == null)
+                {
+                    var userId = ((ZenmeBexPrincipal)User).User.Id;
+                    _loggedUser = _userRepo.Get(userId, 0);
+                    var credentials = _loggedUser.Credentials;
+                }
+                return _loggedUser;
+            }
+        }
         private readonly Logger _log = LogManager.GetCurrentClassLogger();
 
         public ConnectorItemsController(IDestinationRepository destRepo, IJobRepository jobRepo, IUserRepository userRepo)
@@ -32,10 +45,6 @@ namespace ZenmeBex.Web.Api
             _destRepo = destRepo;
             _jobRepo = jobRepo;
             _userRepo = userRepo;
-
-            var userId = ((ZenmeBexPrincipal)User).User.Id;
-            LoggedUser = _userRepo.Get(userId, 0);
-            var credentials = LoggedUser.Credentials;
         }
 
         public IList<Storage.IStorageItem> Get(long connectorId, string parent)
@@ -107,6 +116,7 @@ namespace ZenmeBex.Web.Api
             catch (Exception ex)
             {
                 _log.Error(ex, "Error during printing.");
+                throw;
             }
         }
 
