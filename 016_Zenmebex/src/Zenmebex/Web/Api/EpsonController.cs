@@ -185,10 +185,9 @@ namespace ZenmeBex.Web.Api
             Screen screen = Screen.print_all;
             if (data.state == State.logged_in)
             {
-                // This assumes a handshake already exists for this IP once the device reports
-                // logged_in. Get returning null here would throw, and that aborts the remaining
-                // sections.
-                screen = (AuthHelper.Get(_device.Ip).State
+                // A handshake may not exist for this IP when the device reports logged_in. With
+                // no handshake the idcard_waiting screen is shown.
+                screen = (AuthHelper.Get(_device.Ip)?.State
                     == AuthenticationState.PrintAllPrompt)
                     ? Screen.print_all : Screen.idcard_waiting;
             }
