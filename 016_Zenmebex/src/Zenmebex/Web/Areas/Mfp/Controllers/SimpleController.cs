@@ -175,8 +175,10 @@ namespace ZenmeBex.Web.Areas.Mfp.Controllers
                     wrapper.PrintJobs(jobs, request.ToPrintOptions());
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Log.Error(e, "Error during printing.");
+                return e.Message;
             }
 
 
