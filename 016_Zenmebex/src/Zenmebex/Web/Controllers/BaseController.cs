@@ -16,10 +16,9 @@ using ZenmeBex.Web.Helpers;
 namespace ZenmeBex.Web.Controllers
 {
 	/// <summary>
-	/// Pages are cached for only one second, so content tied to the signed-in user is not served
-	/// from a long-lived cache.
+	/// Pages are not output-cached: the server and child-action caches are not varied by user,
+	/// so content tied to the signed-in user could be served to another user.
 	/// </summary>
-	[OutputCache(Duration = 1)]
 	public abstract class BaseController : Controller, ILocalizing
 	{
 		protected static Logger Log = LogManager.GetCurrentClassLogger();
@@ -86,6 +85,10 @@ namespace ZenmeBex.Web.Controllers
 				userData);
 
 			var authCookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(authTicket));
+			if (persist)
+			{
+				authCookie.Expires = authTicket.Expiration;
+			}
 			HttpContext.Response.Cookies.Add(authCookie);
 			return authUser;
 		}
