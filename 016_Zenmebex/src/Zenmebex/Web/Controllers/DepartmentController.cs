@@ -224,6 +224,15 @@ namespace ZenmeBex.Web.Controllers
 
             foreach (var id in ids)
             {
+                if (id == 1L)
+                {
+                    return Json(new
+                    {
+                        success = false,
+                        message = __("Default department cannot be deleted!")
+                    });
+                }
+
                 var userCount = _userRepository.All(0).Count(e => e.Department.Id == id);
                 var department = _departmentRepository.Get(id, true);
 
@@ -331,7 +340,7 @@ namespace ZenmeBex.Web.Controllers
 
             foreach (var dept in _departmentRepository.All(true).ToList())
             {
-                if (_userRepository.All(0).Count(e => e.Department.Id == dept.Id) == 0)
+                if (dept.Id != 1L && _userRepository.All(0).Count(e => e.Department.Id == dept.Id) == 0)
                 {
                     Log.Info("Removing department {0}", dept.Title);
                     _departmentRepository.Delete(dept);
