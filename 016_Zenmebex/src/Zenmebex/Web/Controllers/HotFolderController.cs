@@ -77,6 +77,7 @@ namespace ZenmeBex.Web.Controllers
                 flow.Destination = chosen;
             }
             ParameterConfigurationRepo.Delete(flow.ScanParameters.ToList());
+            flow.ScanParameters.Clear();
             foreach (var parameter in (parameters ?? new List<HotFolderParameterViewModel>()).Where(e => !string.IsNullOrEmpty(e.Name)))
             {
                 flow.ScanParameters.Add(new ScanParameterConfiguration { Flow = flow, Name = parameter.Name, IsLogin = parameter.IsLogin, Order = parameter.Order });
