@@ -10,6 +10,7 @@ using ZenmeBex.Web.Helpers;
 
 namespace ZenmeBex.Web.Controllers
 {
+    [Authorize]
     public class OAuthController : Controller
     {
         private IDestinationRepository _destRepo;
@@ -26,8 +27,12 @@ namespace ZenmeBex.Web.Controllers
             return BaseOAuthUpdate<DropBoxConfiguration>(CredentialType.DropBoxToken, entity, id, obj => obj.Token = token);
         }
 
+        // BoxStorage pushes refreshed tokens from the server itself, without a signed-in user.
+        [AllowAnonymous]
         public ActionResult Box(string entity, long id, string accessToken, string refreshToken)
         {
+            if (!Request.IsLocal && !Request.IsAuthenticated)
+                return new HttpUnauthorizedResult();
             return BaseOAuthUpdate<BoxConfiguration>(CredentialType.BoxToken, entity, id,
                 obj =>
                 {
