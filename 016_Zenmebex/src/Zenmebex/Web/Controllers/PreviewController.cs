@@ -111,7 +111,7 @@ namespace ZenmeBex.Web.Controllers
                 }
             }
             else if (job.Source.Type == NodeType.Server) // on cluster server
-                return LoadPageFromClusterServer(job);
+                return LoadPageFromClusterServer(job, page);
 
             else // on printing node
             {
@@ -191,11 +191,11 @@ namespace ZenmeBex.Web.Controllers
             return numOfPages;
         }
 
-        private ActionResult LoadPageFromClusterServer(Job job)
+        private ActionResult LoadPageFromClusterServer(Job job, int page)
         {
             try
             {
-                var webRequest = (HttpWebRequest)WebRequest.Create($"{job.Source.Ip}/Preview/Page/{job.Id}");
+                var webRequest = (HttpWebRequest)WebRequest.Create($"{job.Source.Ip}/Preview/Page/{job.Id}?page={page}");
                 webRequest.Timeout = 2000;
                 var resp = webRequest.GetResponse();
 
