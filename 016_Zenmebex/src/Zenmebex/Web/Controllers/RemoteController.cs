@@ -47,6 +47,7 @@ namespace ZenmeBex.Web.Controllers
             catch (Exception ex)
             {
                 Log.Error("Cannot deliver job! {0}", ex.Message);
+                throw;
             }
 
             return Json(new IdResponse(copy.Name ?? String.Empty));
