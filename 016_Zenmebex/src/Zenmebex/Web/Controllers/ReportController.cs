@@ -157,6 +157,10 @@ namespace ZenmeBex.Web.Controllers
             // The start is truncated to midnight so the whole first day is covered.
             model.From = new DateTime(model.From.Year, model.From.Month, model.From.Day);
             var filter = model.ToFilter();
+            if (UserPrincipalHelper.IsInRole(User, WebInterface.DepartmentManager))
+            {
+                filter.DepartmentId = ((ZenmeBexPrincipal)User).User.Department.Id;
+            }
             model.Accounting = AccountingRepo.Statistics(filter);
             model.Group();
             return model;
