@@ -92,7 +92,7 @@ namespace ZenmeBex.Web.Controllers
 
             // Id 0 means a new rule, so the name must not already be taken; a taken name would
             // leave two rules with the same hash id.
-            if (model.Id == 0)
+            if (model.Id == 0 && model.Name != null)
             {
                 if (rule.RuleSet.Rules.FirstOrDefault(e => e.Name.GetHashCode() == model.Name.GetHashCode()) != null)
                 {
@@ -106,7 +106,7 @@ namespace ZenmeBex.Web.Controllers
 
             // Renaming is checked the same way; keeping the same name skips the check so a rule
             // can be saved over itself.
-            if (oldRule != null && oldRule.Name != model.Name)
+            if (oldRule != null && oldRule.Name != model.Name && model.Name != null)
             {
                 if (rule.RuleSet.Rules.FirstOrDefault(e => e.Name.GetHashCode() == model.Name.GetHashCode()) != null)
                 {
