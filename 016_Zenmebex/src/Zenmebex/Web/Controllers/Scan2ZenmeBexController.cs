@@ -64,10 +64,11 @@ namespace ZenmeBex.Web.Controllers
 		    throw new HttpException(403, "This scan belongs to another user or wasn't found!");
 		}
 
+		[Authorize]
 		public FileResult Twain(string user)
 		{
 			Credential credential = _credentialRepo.Find(0, CredentialType.Login, user);
-			if (credential != null)
+			if (credential != null && credential.User != null && credential.User.Id == ((ZenmeBexPrincipal)User).Id)
 			{
 				Scan2ZenmeBex scan = _repo.Get(credential.User).OrderBy(e => e.Performed).FirstOrDefault(e => e.Downloaded == null);
 				if (scan != null)
