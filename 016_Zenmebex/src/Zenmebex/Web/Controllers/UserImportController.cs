@@ -185,8 +185,12 @@ namespace ZenmeBex.Web.Controllers
         {
           Path = path
         };
-        RunImport(new CsvSource[] { source });
-        CreateEvent(EventLevel.Success, 100, "Finished", __("CSV import has been finnished."));
+        bool success = RunImport(new CsvSource[] { source });
+        CreateEvent(
+          success ? EventLevel.Success : EventLevel.Error,
+          100,
+          success ? "Finished" : "Error",
+          __("CSV import has been finnished."));
       }
       else
       {
@@ -299,6 +303,14 @@ namespace ZenmeBex.Web.Controllers
         long lastStart = end != null && end.Count > 0 ? end.Max(e => e.Id) : 0;
         if (lastStart > 0)
         {
+          long prevEnd = _eventRepo.All()
+            .Where(e => e.Source == EventSource.Import && (e.Level == EventLevel.Success || e.Level == EventLevel.Error))
+            .ToList()
+            .Where(e => e.Id < lastStart)
+            .Select(e => (long)e.Id)
+            .DefaultIfEmpty(0)
+            .Max();
+          lastStart = end.Where(e => e.Id > prevEnd).Min(e => e.Id);
           var logs = _eventRepo.All().Where(e => e.Source == EventSource.Import && e.Id >= lastStart);
           if (logs.Any(e => e.Level == EventLevel.Success))
           {
