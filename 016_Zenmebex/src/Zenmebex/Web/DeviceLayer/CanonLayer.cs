@@ -111,9 +111,9 @@ namespace ZenmeBex.Web.DeviceLayer
         public bool Status()
         {
             var https = new UnsecureRestClient($"https://{_device.Ip}:8443");
-            var response = https.Execute(this.CreateAuthConfigRequest());
+            var response = _device.DeviceAuthentication ? https.Execute(this.CreateAuthConfigRequest()) : null;
 
-            var result = VerifyAuthConfig(response);
+            var result = !_device.DeviceAuthentication || VerifyAuthConfig(response);
 
             var http = new UnsecureRestClient($"http://{_device.Ip}:8000") { CookieContainer = new CookieContainer() };
 
@@ -154,7 +154,7 @@ namespace ZenmeBex.Web.DeviceLayer
             int idxContext = content.IndexOf(this._device.Ip, Math.Max(idxPort, 0));
             int idxAuthMethod = content.IndexOf(((int)this._device.AuthenticationMethod).ToString(), Math.Max(idxContext, 0));
             int idxCardMethod = content.IndexOf(((int)this._device.CardAssignmentMethod).ToString(), Math.Max(idxAuthMethod, 0));
-            int idxPrintAll = content.IndexOf(this._device.PrintAll.ToString(), Math.Max(idxCardMethod, 0));
+            int idxPrintAll = content.IndexOf((this._device.AllowPrint() && this._device.PrintAll).ToString(), Math.Max(idxCardMethod, 0));
 
             return idxServer > 0 && idxPort > 0 && idxContext > 0 && idxAuthMethod > 0 && idxCardMethod > 0 && idxPrintAll > 0;
         }
@@ -168,7 +168,7 @@ namespace ZenmeBex.Web.DeviceLayer
 
 
             var binding = IISHelper.GetSslBinding(this._device.Ip);
-            var url = $"{binding.ToUrl(true)}/terminal/?ip={this._device.Ip}";
+            var url = $"{binding.ToUrl(true)}/{(_device.TerminalLayout == TerminalLayout.MFP ? "mfp" : "terminal")}/?ip={this._device.Ip}";
 
             var content = response.Content;
             int idxUrl = content.IndexOf(url);
