@@ -49,7 +49,12 @@ namespace ZenmeBex.Web.DeviceLayer
                 settings = config.AccessControlSettings.AccessControlUserSetting;
             if (settings == null) settings = new AccessControlUserSetting[] { new AccessControlUserSetting() };
 
-            var setting = settings.FirstOrDefault(e => e.UserName == "zenmebex") ?? settings[0];
+            var setting = settings.FirstOrDefault(e => e.UserName == "zenmebex") ?? settings.FirstOrDefault(e => string.IsNullOrEmpty(e.UserName));
+            if (setting == null)
+            {
+                setting = new AccessControlUserSetting();
+                settings = settings.Concat(new[] { setting }).ToArray();
+            }
             setting.UserName = "zenmebex";
             setting.Password = "test";
             setting.FuncControlFlag = new[] {
