@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using ZenmeBex.Contracts.Entities;
 using i18n;
 using OXPd.Helpers;
@@ -32,12 +33,13 @@ namespace ZenmeBex.Web.DeviceLayer
         private OXPdDiscoveryTree _discoveryTree;
         private string _contentPath;
         private Logger _log = LogManager.GetCurrentClassLogger();
+        private static readonly HashSet<string> DeviceHosts = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public TranslateHandler Translate { get; set; }
         
         public HewlettPackardLayer(Device device, string contentPath)
         {
-            ServicePointManager.ServerCertificateValidationCallback += (a, b, c, d) => true;
+            TrustDevice(device.Ip);
             ServicePointManager.SecurityProtocol = ServicePointManager.SecurityProtocol | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ServicePointManager.Expect100Continue = false;
 
@@ -47,6 +49,32 @@ namespace ZenmeBex.Web.DeviceLayer
             _discoveryTree = DiscoveryTreeTranslator.GetOXPdDiscoveryTree(device.Ip);
 
         }
+        /// <summary>
+        /// The device's own certificate is accepted for requests to its address, also when it is self-signed.
+        /// </summary>
+        internal static void TrustDevice(string ip)
+        {
+            lock (DeviceHosts)
+            {
+                DeviceHosts.Add(ip);
+            }
+            ServicePointManager.ServerCertificateValidationCallback -= ValidateDeviceCertificate;
+            ServicePointManager.ServerCertificateValidationCallback += ValidateDeviceCertificate;
+        }
+
+        private static bool ValidateDeviceCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+        {
+            if (errors == SslPolicyErrors.None)
+                return true;
+            var request = sender as HttpWebRequest;
+            if (request == null)
+                return false;
+            lock (DeviceHosts)
+            {
+                return DeviceHosts.Contains(request.RequestUri.Host);
+            }
+        }
+
         private bool IsEnterprise()
         {
             return _model.GetType() == typeof(HpEnterprise);
