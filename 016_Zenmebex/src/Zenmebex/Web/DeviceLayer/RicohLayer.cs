@@ -82,7 +82,7 @@ namespace ZenmeBex.Web.DeviceLayer
                 isOkay &= assignmentProperty.Value<int>() == (int)_device.CardAssignmentMethod;
 
                 var printallProperty = json["printall"];
-                isOkay &= printallProperty.Value<bool>() == _device.PrintAll;
+                isOkay &= printallProperty.Value<bool>() == (_device.AllowPrint() && _device.PrintAll);
 
                 var landingProperty = json["landing"];
                 isOkay &= landingProperty.Value<int>() == (int)_device.LandingPage();
