@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
@@ -143,6 +144,7 @@ namespace ZenmeBex.Web.DeviceLayer
         }
 
         private const string SmartAuthPath = "/webservices/office/smart_auth/1";
+        private static readonly HashSet<string> DeviceHosts = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         private SmartAuthDeviceService CreateDeviceService(string ip)
         {
@@ -150,6 +152,10 @@ namespace ZenmeBex.Web.DeviceLayer
             {
                 Url = string.Format("https://{0}{1}", ip, SmartAuthPath)
             };
+            lock (DeviceHosts)
+            {
+                DeviceHosts.Add(new Uri(service.Url).Host);
+            }
             ServicePointManager.ServerCertificateValidationCallback -= ValidateDeviceCertificate;
             ServicePointManager.ServerCertificateValidationCallback += ValidateDeviceCertificate;
 
@@ -163,9 +169,14 @@ namespace ZenmeBex.Web.DeviceLayer
                 return true;
 
             var request = sender as HttpWebRequest;
-            return request != null
-                   && request.RequestUri.Scheme == Uri.UriSchemeHttps
-                   && request.RequestUri.AbsolutePath.StartsWith(SmartAuthPath, StringComparison.OrdinalIgnoreCase);
+            if (request == null
+                || request.RequestUri.Scheme != Uri.UriSchemeHttps
+                || !request.RequestUri.AbsolutePath.StartsWith(SmartAuthPath, StringComparison.OrdinalIgnoreCase))
+                return false;
+            lock (DeviceHosts)
+            {
+                return DeviceHosts.Contains(request.RequestUri.Host);
+            }
         }
 
         public event DeviceLayer.UpdateHandler Update;
