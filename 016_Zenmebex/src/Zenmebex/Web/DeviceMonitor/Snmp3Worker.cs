@@ -43,9 +43,11 @@ namespace ZenmeBex.Web.DeviceMonitor
             }
             catch (Exception ex)
             {
-                // On an exception target stays non-null, so ConnectToDevice reports a connection
-                // although discovery did not finish.
+                // On an exception target is closed and set to null, so ConnectToDevice reports
+                // no connection.
                 _log.Error(ex, "Error during discovering SNMPv3 for " + device.Ip + ": " + ex.Message);
+                target.Close();
+                target = null;
                 return;
             }
 
@@ -57,14 +59,14 @@ namespace ZenmeBex.Web.DeviceMonitor
                     ? AuthenticationDigests.MD5
                     : AuthenticationDigests.SHA1;
                 param.AuthenticationSecret.Set(_config.AuthenticationSecret);
-                if (!string.IsNullOrEmpty(_config.SecurityName))
-                {
-                    param.SecurityName.Set(_config.SecurityName);
-                }
             }
             else
             {
                 param.Authentication = AuthenticationDigests.None;
+            }
+            if (!string.IsNullOrEmpty(_config.SecurityName))
+            {
+                param.SecurityName.Set(_config.SecurityName);
             }
             if (_config.Algorithm != PrivacyAlgorithm.None)
             {
@@ -199,9 +201,9 @@ namespace ZenmeBex.Web.DeviceMonitor
                     }
                     else
                     {
-                        // oidMove is not changed here, so an agent that never answers keeps this
-                        // loop requesting without end.
+                        // An agent that does not answer ends the walk.
                         _log.Warn("No response received from SNMP agent.");
+                        oidMove = null;
                     }
                 }
             }
