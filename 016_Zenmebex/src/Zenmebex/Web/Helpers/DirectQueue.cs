@@ -29,11 +29,16 @@ namespace ZenmeBex.Web.Helpers
             Running = true;
             // Each idle check waits up to one second, so about five empty checks in a row end the
             // loop; AddJob resets the count.
-            while (_tasks.Count > 0 || _emptyAttempts < 5)
+            while (KeepRunning())
             {
-                if (_tasks.Count == 0)
+                bool empty;
+                lock (_tasks)
                 {
-                    _emptyAttempts++;
+                    empty = _tasks.Count == 0;
+                    if (empty) _emptyAttempts++;
+                }
+                if (empty)
+                {
                     _waitHandle.WaitOne(System.TimeSpan.FromSeconds(1));
                     continue;
                 }
@@ -41,7 +46,10 @@ namespace ZenmeBex.Web.Helpers
                 try
                 {
                     var ids = new List<long>();
-                    var task = _tasks.Dequeue();
+                    JobPrintTask task;
+                    lock (_tasks)
+                    {
+                    task = _tasks.Dequeue();
                     ids.Add(task.Id);
                     var next = true;
                     // A batch holds up to 10 jobs and stops at the first job whose options differ,
@@ -58,6 +66,7 @@ namespace ZenmeBex.Web.Helpers
                         {
                             next = false;
                         }
+                    }
                     }
 
                     _log.Trace("Printing {0} job(s) from direct queue.", ids.Count);
@@ -83,14 +92,27 @@ namespace ZenmeBex.Web.Helpers
             _log.Info($"Finnishing direct queue for device {_deviceId}");
         }
 
+        private bool KeepRunning()
+        {
+            lock (_tasks)
+            {
+                if (_tasks.Count > 0 || _emptyAttempts < 5) return true;
+                Running = false;
+                return false;
+            }
+        }
+
         public bool AddJob(long id, Ipp.PrintOptions po)
         {
             try
             {
                 _log.Info($"Adding job id {id} to direct queue");
-                // The queue is a plain Queue with no lock, shared with the thread running Run.
-                _tasks.Enqueue(new JobPrintTask(id, po));
-                _emptyAttempts = 0;
+                // The queue is shared with the thread running Run; access is locked on it.
+                lock (_tasks)
+                {
+                    _tasks.Enqueue(new JobPrintTask(id, po));
+                    _emptyAttempts = 0;
+                }
                 _waitHandle.Set();
                 return true;
             }
