@@ -39,9 +39,9 @@ namespace ZenmeBex.Web.Helpers
             _nodeSslBinding = GetBinding(remoteAddress, "https");
             if (Config != null)
             {
-               // Update's return value is dropped here, so an IP binding that the config would
-               // turn into a DNS binding keeps its IP form.
-               _nodeSslBinding.Update(Config);
+               // Update's return value is kept, since the config may turn an IP binding into a
+               // DNS binding.
+               _nodeSslBinding = _nodeSslBinding.Update(Config);
             }
          }
          return _nodeSslBinding;
@@ -54,7 +54,7 @@ namespace ZenmeBex.Web.Helpers
             _nodeBinding = GetBinding(remoteAddress, "http");
             if (Config != null)
             {
-               _nodeBinding.Update(Config);
+               _nodeBinding = _nodeBinding.Update(Config);
             }
          }
          return _nodeBinding;
