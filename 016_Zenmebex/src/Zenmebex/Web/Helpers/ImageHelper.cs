@@ -14,12 +14,18 @@ namespace ZenmeBex.Web.Helpers
       /// </summary>
       internal static void Save(Stream inStream, string dst, ImageFormat format, int width, int height)
       {
-         var image = Image.FromStream(inStream);
-         if (image.Width > width || image.Height > height)
+         using (var image = Image.FromStream(inStream))
          {
-            image = Resize(image, width, height);
+            if (image.Width > width || image.Height > height)
+            {
+               using (var resized = Resize(image, width, height))
+               {
+                  resized.Save(dst, format);
+               }
+               return;
+            }
+            image.Save(dst, format);
          }
-         image.Save(dst, format);
       }
 
       private static Bitmap Resize(Image bitmap, int width, int height)
