@@ -78,11 +78,14 @@ namespace ZenmeBex.Web.Helpers
 
                     if (job.Type == JobType.Print)
                     {
+                        lock (_queueLock)
+                        {
                         var candidate = PrintedQueue.FirstOrDefault(e => e.Name == deviceId);
                         if (candidate != null && PrintedQueue.Remove(candidate))
                         {
                             this._log.Trace("Removing copy {0} ({1}) from accounting queue.", candidate.Job.Title,
                                 candidate.Id);
+                        }
                         }
                     }
 

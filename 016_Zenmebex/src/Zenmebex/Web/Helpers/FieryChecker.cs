@@ -69,10 +69,14 @@ namespace ZenmeBex.Web.Helpers
                     {
                         var jobId = log.Name;
                         // search fiery job in queue
-                        var printedJob = PrintedQueue.FirstOrDefault(e => e.User.Credentials.Any(f => f.Type == CredentialType.Login && f.Value == log.JobOwner) && e.Job.Title == log.Title);
+                        Copy printedJob;
+                        lock (_queueLock)
+                        {
+                        printedJob = PrintedQueue.FirstOrDefault(e => e.User.Credentials.Any(f => f.Type == CredentialType.Login && f.Value == log.JobOwner) && e.Job.Title == log.Title);
                         if (printedJob != null && PrintedQueue.Remove(printedJob)) // remove from queue
                         {
                             _log.Trace("Removing copy {0} ({1}) from accounting queue.", printedJob.Job.Title, printedJob.Id);
+                        }
                         }
                         //if in queue (printet job)
                         if (printedJob != null)

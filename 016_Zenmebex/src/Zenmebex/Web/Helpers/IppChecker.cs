@@ -21,7 +21,10 @@ namespace ZenmeBex.Web.Helpers {
             List<Copy> toRemove = new List<Copy>();
             // Iterates over a snapshot so finished copies can be removed from PrintedQueue after
             // the loop without modifying the list being enumerated.
-            List<Copy> copies = new List<Copy>(PrintedQueue);
+            List<Copy> copies;
+            lock (_queueLock) {
+                copies = new List<Copy>(PrintedQueue);
+            }
             using (var ctx = new ZenmeBexDbContext()) {
                 // Replaced on every cycle because the repository is bound to this context, which
                 // is disposed at the end of the using block.
@@ -34,11 +37,13 @@ namespace ZenmeBex.Web.Helpers {
                 }
             }
 
-            if (toRemove.Count > 0) {
-                _log.Debug("Removing {0} from {1} jobs from checker.", toRemove.Count, PrintedQueue.Count);
-            }
-            foreach (Copy removal in toRemove) {
-                PrintedQueue.Remove(removal);
+            lock (_queueLock) {
+                if (toRemove.Count > 0) {
+                    _log.Debug("Removing {0} from {1} jobs from checker.", toRemove.Count, PrintedQueue.Count);
+                }
+                foreach (Copy removal in toRemove) {
+                    PrintedQueue.Remove(removal);
+                }
             }
         }
 

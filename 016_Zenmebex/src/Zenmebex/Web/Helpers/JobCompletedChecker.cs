@@ -24,6 +24,8 @@ namespace ZenmeBex.Web.Helpers {
         
         protected bool Finished;
 
+        protected readonly object _queueLock = new object();
+
         protected JobCompletedChecker(Device device) {
             Device = device;
             PrintingQueue = new List<Copy>();
@@ -81,7 +83,9 @@ namespace ZenmeBex.Web.Helpers {
         protected abstract int TimeoutInterval();
 
         public void Prepare(Copy copy) {
-            PrintingQueue.Add(copy);
+            lock (_queueLock) {
+                PrintingQueue.Add(copy);
+            }
         }
 
         /// <summary>
@@ -89,7 +93,9 @@ namespace ZenmeBex.Web.Helpers {
         /// without being accounted.
         /// </summary>
         public void Account(Copy copy) {
-            PrintingQueue.Remove(copy);
+            lock (_queueLock) {
+                PrintingQueue.Remove(copy);
+            }
             if (!String.IsNullOrEmpty(copy.Name)) {
                 using (var ctx = new ZenmeBexDbContext()) {
                     var _copyRepo = new CopyRepository(ctx, true);
@@ -104,7 +110,9 @@ namespace ZenmeBex.Web.Helpers {
 
                     // The copy loaded from this short-lived context is queued rather than the
                     // caller's instance.
-                    PrintedQueue.Add(update);
+                    lock (_queueLock) {
+                        PrintedQueue.Add(update);
+                    }
                 }
             }
             else {
@@ -113,7 +121,9 @@ namespace ZenmeBex.Web.Helpers {
         }
 
         public void Remove(Copy copy) {
-            PrintingQueue.Remove(copy);
+            lock (_queueLock) {
+                PrintingQueue.Remove(copy);
+            }
         }
 
         public void Finish() {
@@ -124,7 +134,9 @@ namespace ZenmeBex.Web.Helpers {
         /// Finish alone does not stop the loop; pending copies in either queue keep it running.
         /// </summary>
         private bool IsFinished() {
-            return Finished && PrintingQueue.Count == 0 && PrintedQueue.Count == 0;
+            lock (_queueLock) {
+                return Finished && PrintingQueue.Count == 0 && PrintedQueue.Count == 0;
+            }
         }
 
         /// <summary>
@@ -135,7 +147,10 @@ namespace ZenmeBex.Web.Helpers {
             using (var ctx = new ZenmeBexDbContext()) {
                 var _copyRepo = new CopyRepository(ctx, true);
                 List<Copy> toRemove = new List<Copy>();
-                List<Copy> copies = new List<Copy>(PrintedQueue);
+                List<Copy> copies;
+                lock (_queueLock) {
+                    copies = new List<Copy>(PrintedQueue);
+                }
             
                 foreach (var copy in copies) {
                     var fr = _copyRepo.Get(copy.Id);
@@ -145,11 +160,13 @@ namespace ZenmeBex.Web.Helpers {
                     }
                 }
 
-                if (toRemove.Count > 0) {
-                    _log.Debug("Removing {0} from {1} jobs from checker.", toRemove.Count, PrintedQueue.Count);
-                }
-                foreach (Copy copy in toRemove) {
-                    PrintedQueue.Remove(copy);
+                lock (_queueLock) {
+                    if (toRemove.Count > 0) {
+                        _log.Debug("Removing {0} from {1} jobs from checker.", toRemove.Count, PrintedQueue.Count);
+                    }
+                    foreach (Copy copy in toRemove) {
+                        PrintedQueue.Remove(copy);
+                    }
                 }
             }
         }
