@@ -157,9 +157,9 @@ namespace ZenmeBex.Web.Helpers
                     }
                 }
 
-                var color = accountingList.Any(e => e.ReducedColourImpression > 0 || e.StandardColourImpression > 0);
+                var color = accountingList != null && accountingList.Any(e => e.ReducedColourImpression > 0 || e.StandardColourImpression > 0);
 
-                _log.Trace($"{requestPayload.AcctInfo[0].AcctAttrName} : {requestPayload.AcctInfo[0].AcctAttrValue}, {requestPayload.AcctInfo[1].AcctAttrName} : {requestPayload.AcctInfo[1].AcctAttrValue}");
+                _log.Trace(string.Join(", ", requestPayload.AcctInfo.Select(a => $"{a.AcctAttrName} : {a.AcctAttrValue}")));
 
                 var proceedState = ReleaseState;
 
@@ -187,7 +187,7 @@ namespace ZenmeBex.Web.Helpers
                     else
                     {
                         var name = jobId.Substring(jobId.IndexOf(":", StringComparison.InvariantCulture)+1);
-                        var copy = copyRepository.All(e => e.User).OrderByDescending(e => e.Id)
+                        var copy = device == null ? null : copyRepository.All(e => e.User).OrderByDescending(e => e.Id)
                             .FirstOrDefault(e => e.Name == name && e.Device.Id == device.Id && e.State == CopyState.Printing);
 
                         if (copy != null)
@@ -234,8 +234,8 @@ namespace ZenmeBex.Web.Helpers
                 {
                     var ruleContext = new ReleaseJobRuleContext()
                     {
-                        User = _session.User,
-                        Device = _session.Device,
+                        User = user,
+                        Device = device,
                         JobType = JobTypeHelper.Parse(jobType),
                         Consumption =
                             RuleHolder.Instance.HasConsumptionCondition(RuleContext.ReleaseJob) ? userRepository.GetMonthConsumption(user) : Consumption.Empty,
@@ -266,7 +266,14 @@ namespace ZenmeBex.Web.Helpers
                     showResponse = true;
                     var thread = new Thread(() =>
                     {
-                        Proceed(requestPayload.AcctInfo, jobId, jobIdType, jobType, deviceAddr, token, proceedState);
+                        try
+                        {
+                            Proceed(requestPayload.AcctInfo, jobId, jobIdType, jobType, deviceAddr, token, proceedState);
+                        }
+                        catch (Exception ex)
+                        {
+                            _log.Error($"JobLimitsServer : Proceed(), exception : {ex.Message}");
+                        }
                     });
                     thread.Start();
                 }
