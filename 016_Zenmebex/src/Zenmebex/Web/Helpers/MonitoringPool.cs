@@ -70,6 +70,8 @@ namespace ZenmeBex.Web.Helpers
             var originalState = deviceCondition.State;
             try
             {
+            try
+            {
                 var status = SnmpWorkerFactory.Create(deviceCondition.Device).DeviceStatus();
                 deviceCondition.State = status.ToDeviceState();
                 deviceCondition.SnmpStatus = status;
@@ -88,11 +90,14 @@ namespace ZenmeBex.Web.Helpers
             if (notificationSettings.Count > 0 && !string.IsNullOrEmpty(originalCondition)){
                 this.CheckAndNotify(notificationSettings, originalCondition, originalState, deviceCondition);
             }
-            // Throws if no handler is subscribed, which also skips the Release below.
+            // Throws if no handler is subscribed; the finally below still releases the slot.
             OnMonitoringFinished(deviceCondition);
-
+            }
+            finally
+            {
             mutex.Release();
             _log.Trace("Release monitoring pool... {0}", mutex.CurrentCount);
+            }
         }
         private void CheckAndNotify(List<DeviceMonitorNotification> notifications, string originalCondition, DeviceState originalState, DeviceCondition current)
         {
