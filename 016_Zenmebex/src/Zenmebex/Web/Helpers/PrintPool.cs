@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,7 +11,7 @@ namespace ZenmeBex.Web.Helpers
 {
     public class PrintPool
     {
-        private readonly IDictionary<long, DirectQueue> _printingDevices = new Dictionary<long, DirectQueue>();
+        private readonly IDictionary<long, DirectQueue> _printingDevices = new ConcurrentDictionary<long, DirectQueue>();
         private object _initLock = new object();
         private readonly Logger _log = LogManager.GetCurrentClassLogger();
         private static readonly PrintPool Pool = new PrintPool();
@@ -22,28 +23,33 @@ namespace ZenmeBex.Web.Helpers
 
         /// <summary>
         /// Starts a new queue when none exists for the device or the existing one has stopped. The
-        /// dictionary is not locked, so concurrent callers can each start a queue for the same id.
+        /// check and start are done under a lock, so concurrent callers share one queue per id.
         /// </summary>
         private DirectQueue Get(long id)
         {
-            if (!_printingDevices.ContainsKey(id) || !_printingDevices[id].Running)
+            lock (_initLock)
             {
-                var waitHandle = new AutoResetEvent(false);
-                Task.Factory.StartNew(() => InitPrinting(id, waitHandle));
-                // On timeout the method still falls through to the dictionary lookup, which throws
-                // KeyNotFoundException if InitPrinting has not stored the queue yet.
-                if (!waitHandle.WaitOne(TimeSpan.FromSeconds(5)))
+                if (!_printingDevices.ContainsKey(id) || !_printingDevices[id].Running)
                 {
-                    _log.Warn("Cannot initialize direct queue for device {0} within timeout 5s... !", id);
+                    var waitHandle = new AutoResetEvent(false);
+                    Task.Factory.StartNew(() => InitPrinting(id, waitHandle), TaskCreationOptions.LongRunning);
+                    // On timeout the method throws instead of reading an entry that InitPrinting
+                    // has not stored yet.
+                    if (!waitHandle.WaitOne(TimeSpan.FromSeconds(5)))
+                    {
+                        _log.Warn("Cannot initialize direct queue for device {0} within timeout 5s... !", id);
+                        throw new TimeoutException("Cannot initialize direct queue for device " + id + " within timeout.");
+                    }
                 }
+                return _printingDevices[id];
             }
-            return _printingDevices[id];
         }
 
         private void InitPrinting(long id, AutoResetEvent waitHandle)
         {
             _log.Trace("Preparing direct queue for device {0}", id);
-            var dq = new DirectQueue(id);
+            // Running is set before the queue is stored, so a later Get does not take it for stopped.
+            var dq = new DirectQueue(id) { Running = true };
             // The queue is stored and the waiter released before Run. Run is expected to block
             // this background task for the queue's lifetime.
             _printingDevices[id] = dq;
