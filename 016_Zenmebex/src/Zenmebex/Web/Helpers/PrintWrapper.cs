@@ -96,11 +96,17 @@ namespace ZenmeBex.Web.Helpers
             _log.Info("Starting direct queue for device {0}", _defaultPrinter.Device);
             _defaultPrinter.InitChecker();
 
-            while (_tasks.Count > 0 || _emptyAttempts < 5)
+            while (ContinueQueue())
             {
-                if (_tasks.Count == 0)
+                PrintTask task;
+                lock (_tasks)
                 {
-                    _emptyAttempts++;
+                    task = _tasks.Count > 0 ? _tasks.Dequeue() : null;
+                    if (task == null) _emptyAttempts++;
+                }
+
+                if (task == null)
+                {
                     // Wakes early when AddJob sets the handle.
                     _waitHandle.WaitOne(TimeSpan.FromSeconds(1));
                     continue;
@@ -108,9 +114,8 @@ namespace ZenmeBex.Web.Helpers
 
                 try
                 {
-                    var task = _tasks.Dequeue();
-                    // Each queued job is printed and accounted as its own owner.
-                    User = task.Job.Owner;
+                    // Each queued job is printed and accounted as its own owner, unless the user is fixed.
+                    if (_useJobOwner) User = task.Job.Owner;
                     SwitchToProcessing(task.Job);
                     PrintAndAccount(task.Job, task.PrintOptions);
                 }
@@ -128,6 +133,16 @@ namespace ZenmeBex.Web.Helpers
             _log.Info("Finnishing direct queue for device {0}", _defaultPrinter.Device);
         }
 
+        private bool ContinueQueue()
+        {
+            lock (_tasks)
+            {
+                if (_tasks.Count > 0 || _emptyAttempts < 5) return true;
+                Running = false;
+                return false;
+            }
+        }
+
         /// <summary>
         /// Returns false and clears Running when the job cannot be loaded or queued.
         /// </summary>
@@ -137,9 +152,13 @@ namespace ZenmeBex.Web.Helpers
             {
                 Job job = JobRepo.Get(id);
                 _log.Info("Adding job {0} to direct queue", job.Title);
-                _tasks.Enqueue(new PrintTask(job, po));
-                // A new job restarts the idle countdown, so the queue keeps running.
-                _emptyAttempts = 0;
+                lock (_tasks)
+                {
+                    if (!Running) return false;
+                    _tasks.Enqueue(new PrintTask(job, po));
+                    // A new job restarts the idle countdown, so the queue keeps running.
+                    _emptyAttempts = 0;
+                }
                 _waitHandle.Set();
                 return true;
             }
