@@ -160,7 +160,7 @@ namespace ZenmeBex.Web.Helpers
             switch (oper)
             {
                 case Operator.GreaterOrEqual:
-                    return CodeBinaryOperatorType.ValueEquality;
+                    return CodeBinaryOperatorType.GreaterThanOrEqual;
                 case Operator.GreaterThan:
                     return CodeBinaryOperatorType.GreaterThan;
                 case Operator.LessThan:
