@@ -55,7 +55,7 @@ namespace ZenmeBex.InterOp
         ISO_A5LEF,
         ISO_A5SEF,
         ISO_A6LEF,
-        NA_A6SEF,
+        ISO_A6SEF,
         ISO_B5LEF,
         JIS_B6LEF,
         JIS_B6SEF

@@ -206,7 +206,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
                 case "A6":
                     return InputMediaSize.ISO_A6LEF;
                 case "A6R":
-                    return InputMediaSize.NA_A6SEF;
+                    return InputMediaSize.ISO_A6SEF;
                 case "B5":
                     return InputMediaSize.ISO_B5LEF;
                 case "B6":
