@@ -599,7 +599,7 @@ namespace ZenmeBex.Web.Helpers.Xerox
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                Log.Error(ex, "WS Print Service delivery fail: {0}", ex.Detail.FirstChild.InnerText);
+                Log.Error(ex, "WS Print Service delivery fail: {0}", ex.Detail != null && ex.Detail.FirstChild != null ? ex.Detail.FirstChild.InnerText : ex.Message);
             }
             catch (Exception ex)
             {
