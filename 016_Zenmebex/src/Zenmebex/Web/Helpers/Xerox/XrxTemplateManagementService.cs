@@ -71,6 +71,7 @@ namespace ZenmeBex.Web.Helpers.Xerox.TemplateService {
         private string templateChecksumField;
 
         /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("templateChecksum")]
         public string TemplateChecksum {
             get {
                 return this.templateChecksumField;
