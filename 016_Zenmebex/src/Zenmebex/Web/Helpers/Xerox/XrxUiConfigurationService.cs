@@ -476,7 +476,7 @@ namespace ZenmeBex.Web.Helpers.Xerox {
         [System.Web.Services.Protocols.SoapHeaderAttribute("MessageID", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("RelatesTo", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("Action", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://xml.namespaces.xerox.com/enterprise/XConfig-UI/1/SetPathwayDefaultApplication", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://xml.namespaces.xerox.com/enterprise/XConfig-UI/1/SetDADHDefaultApplication", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
         [return: System.Xml.Serialization.XmlElementAttribute("SetDADHDefaultApplicationResponse", Namespace="http://xml.namespaces.xerox.com/enterprise/XConfig-UI/1")]
         public SetDADHDefaultApplicationResponseType SetDADHDefaultApplication([System.Xml.Serialization.XmlElementAttribute(Namespace="http://xml.namespaces.xerox.com/enterprise/XConfig-UI/1")] SetDADHDefaultApplicationRequestType SetDADHDefaultApplicationRequest) {
             object[] results = this.Invoke("SetDADHDefaultApplication", new object[] {
