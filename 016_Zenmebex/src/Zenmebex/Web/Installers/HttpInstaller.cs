@@ -10,10 +10,9 @@ namespace ZenmeBex.Web.Installers
     {
         public void Install(IWindsorContainer container, IConfigurationStore store)
         {
-            // Registers the HttpContext of the request that runs the installer as a fixed
-            // instance; the per-request lifestyle does not re-read HttpContext.Current on later
-            // requests.
-            container.Register(Component.For<HttpContext>().Instance(HttpContext.Current).LifestyleScoped<PerWebRequestScopeAccessor>());
+            // Registers the HttpContext through a factory method so each web request
+            // resolves HttpContext.Current for that request.
+            container.Register(Component.For<HttpContext>().UsingFactoryMethod(() => HttpContext.Current).LifestyleScoped<PerWebRequestScopeAccessor>());
         }
     }
 }
