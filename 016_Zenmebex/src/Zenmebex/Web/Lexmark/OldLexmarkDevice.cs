@@ -82,6 +82,7 @@ namespace ZenmeBex.Web.Lexmark
 			var request = new RestRequest(this._installUrl, Method.POST);
 			request.AddFile("file", filename);
 			var response = _client.Execute(request);
+			var result = false;
 			if (response.StatusCode == System.Net.HttpStatusCode.OK)
 			{
 				var doLoop = true;
@@ -96,6 +97,7 @@ namespace ZenmeBex.Web.Lexmark
 						if (content.IndexOf("install_in_progress") <= 0)
 						{
 							Log.Info("Final status: {0}", content);
+							result = true;
 							doLoop = false;
 						}
 						else
@@ -112,9 +114,19 @@ namespace ZenmeBex.Web.Lexmark
 						}
 						loops++;
 					}
+					else if (loops > 60)
+					{
+						Log.Warn("60s timeout.. status code: {0}", response.StatusCode);
+						doLoop = false;
+					}
+					else
+					{
+						Thread.Sleep(1000);
+						loops++;
+					}
 				}
 			}
-			return true;
+			return result;
 		}
 
 		internal override bool UninstallTerminal()
