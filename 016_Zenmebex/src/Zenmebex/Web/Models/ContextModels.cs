@@ -214,13 +214,14 @@ namespace ZenmeBex.Web.Models
 		}
 
 		/// <summary>
-		/// JObject.Parse throws on null or non-object JSON, so a parameter without configuration
-		/// cannot be wrapped here.
+		/// JObject.Parse throws on non-object JSON; a parameter without configuration gets an
+		/// empty select list.
 		/// </summary>
 		private void PrepareSelectList(string conf)
 		{
-			var confobj = JObject.Parse(conf);
 			SelectList = new List<SelectListItem>();
+			if (string.IsNullOrEmpty(conf)) return;
+			var confobj = JObject.Parse(conf);
 
 			foreach (var item in confobj)
 			{
