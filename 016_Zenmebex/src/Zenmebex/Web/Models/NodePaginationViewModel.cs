@@ -11,9 +11,9 @@ namespace ZenmeBex.Web.Models
             List = model.Nodes;
         }
 
-        public override object RoutePars(int newpage)
+        public override object RoutePars(int newpage, int pagesize)
         {
-            return new { Model.Name, Model.Ip, Model.Type, newpage };
+            return new { Model.Name, Model.Ip, Model.Type, newpage, pagesize };
         }
     }
 }
