@@ -9,7 +9,12 @@ namespace ZenmeBex.Web.Models
             List = model.Projects;
         }
 
-        public override object RoutePars(int newpage)
+        public override object RoutePars(int newpage, int size)
+        {
+            return RoutePars(newpage);
+        }
+
+        public object RoutePars(int newpage)
         {
             return new
             {
