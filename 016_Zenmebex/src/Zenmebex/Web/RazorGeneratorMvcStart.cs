@@ -19,7 +19,7 @@ namespace ZenmeBex.Web
         {
             var engine = new PrecompiledMvcEngine(typeof(RazorGeneratorMvcStart).Assembly)
             {
-                UsePhysicalViewsIfNewer =System.Web.HttpContext.Current.Request.IsLocal
+                UsePhysicalViewsIfNewer = IsLocalRequest()
             };
 
             // Position zero puts the precompiled engine ahead of the default engines in view
@@ -28,6 +28,23 @@ namespace ZenmeBex.Web
 
             // StartPage lookups are done by WebPages. 
             VirtualPathFactoryManager.RegisterVirtualPathFactory(engine);
+        }
+
+        private static bool IsLocalRequest()
+        {
+            var context = System.Web.HttpContext.Current;
+            if (context == null)
+            {
+                return false;
+            }
+            try
+            {
+                return context.Request.IsLocal;
+            }
+            catch (System.Web.HttpException)
+            {
+                return false;
+            }
         }
     }
 }
