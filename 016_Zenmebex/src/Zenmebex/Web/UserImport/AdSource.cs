@@ -47,12 +47,19 @@ namespace ZenmeBex.Web.UserImport
 
         private PrincipalContext context;
 
+        private readonly List<PrincipalContext> retiredContexts = new List<PrincipalContext>();
+
         public void Dispose()
         {
             if (context != null)
             {
                 context.Dispose();
             }
+            foreach (PrincipalContext retired in retiredContexts)
+            {
+                retired.Dispose();
+            }
+            retiredContexts.Clear();
         }
 
         #endregion IDisposable Members
@@ -116,11 +123,11 @@ namespace ZenmeBex.Web.UserImport
 
         private IEnumerable<System.DirectoryServices.AccountManagement.Principal> SearchInAd(string dir)
         {
-            // The shared context is replaced for each directory. Principals already returned may
-            // still refer to the disposed context while their attributes are read later.
+            // The shared context is replaced for each directory. Earlier contexts stay open until
+            // Dispose, because principals already returned still read their attributes through them.
             if (context != null)
             {
-                context.Dispose();
+                retiredContexts.Add(context);
             }
             context = new PrincipalContext(ContextType.Domain, Config.Domain, dir,
                 ContextOptions.SimpleBind, Config.Credentials.Login, Config.Credentials.Password);
