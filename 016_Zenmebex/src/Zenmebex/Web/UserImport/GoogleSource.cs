@@ -154,7 +154,7 @@ namespace ZenmeBex.Web.UserImport
                     users.Add(user);
                 }
                 //iterate through groups if enabled
-                if (this._config.Groups != null && this._config.Groups.Count > 0)
+                if (string.IsNullOrEmpty(users1.NextPageToken) && this._config.Groups != null && this._config.Groups.Count > 0)
                 {
                     var groupsRequest = _service.Groups.List();
                     groupsRequest.Domain = _config.Domain;
