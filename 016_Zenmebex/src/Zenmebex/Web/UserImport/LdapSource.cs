@@ -70,8 +70,8 @@ namespace ZenmeBex.Web.UserImport
                 Connection = new LdapConnection(Config.Domain);
                 Connection.SessionOptions.ProtocolVersion = 3;
                 // The server certificate is accepted only if the X509 chain verifies on this
-                // machine.
-                Connection.SessionOptions.VerifyServerCertificate += (con, cert) => { return new X509Certificate2(cert).Verify(); };
+                // machine and the certificate is issued for the configured host.
+                Connection.SessionOptions.VerifyServerCertificate += (con, cert) => { var certificate = new X509Certificate2(cert); return certificate.Verify() && CertificateMatchesHost(certificate, Config.Domain); };
                 Connection.Credential = Config.Credentials.ToNetworkCredential();
                 // Basic bind sends the configured credentials as a simple bind.
                 Connection.AuthType = AuthType.Basic;
@@ -103,6 +103,26 @@ namespace ZenmeBex.Web.UserImport
         }
 
         Logger log = LogManager.GetCurrentClassLogger();
+
+        private static bool CertificateMatchesHost(X509Certificate2 certificate, string servers)
+        {
+            var names = new List<string> { certificate.GetNameInfo(X509NameType.DnsName, false) };
+            foreach (X509Extension extension in certificate.Extensions)
+            {
+                if (extension.Oid != null && extension.Oid.Value == "2.5.29.17")
+                    names.AddRange(extension.Format(false).Split(',').Select(n => n.Substring(n.IndexOf('=') + 1).Trim()));
+            }
+
+            foreach (var server in (servers ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var host = server.Split(':')[0];
+                if (names.Any(n => !string.IsNullOrEmpty(n) && (string.Equals(n, host, StringComparison.OrdinalIgnoreCase)
+                    || (n.StartsWith("*.") && host.IndexOf('.') > 0 && string.Equals(n.Substring(2), host.Substring(host.IndexOf('.') + 1), StringComparison.OrdinalIgnoreCase)))))
+                    return true;
+            }
+
+            return false;
+        }
 
         private string GetDefaultUserFilter(LdapType type)
         {
