@@ -198,7 +198,7 @@ namespace ZenmeBex.Web.UserImport {
                 group = _groups[dn];
             }
             else {
-                group = _groupRepo.All().FirstOrDefault(e => e.Name == name && !string.IsNullOrEmpty(dn));
+                group = _groupRepo.All().FirstOrDefault(e => e.Name == name && !string.IsNullOrEmpty(e.Dn));
 
                 if (group == null) {
                     _log.Trace("Creating new group {0} from AD.", dn);
