@@ -46,7 +46,6 @@ namespace ZenmeBex.Web.hp
         public CardAgent()
         {            
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
-            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, errors) => true;
             System.Net.ServicePointManager.Expect100Continue = false;
         }
 
@@ -400,6 +399,7 @@ namespace ZenmeBex.Web.hp
 
         private OXPdDiscoveryTree CreateDiscoveryTree(string ip)
         {
+            HewlettPackardLayer.TrustDevice(ip);
             OXPdDiscoveryTree tree = null;
             int attempts = 0;
             while (tree == null && attempts < 10)
