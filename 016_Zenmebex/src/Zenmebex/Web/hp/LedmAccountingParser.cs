@@ -36,15 +36,15 @@ namespace ZenmeBex.Web.hp
                 // stays HpPrinted.
                 if (data.JobDataSource == "Scanner")
                 {
-                    if (string.IsNullOrEmpty(data.Source.Client.Application) || data.Source.Client.Application.Contains("Copy"))
+                    if (string.IsNullOrEmpty(data.Source?.Client?.Application) || data.Source.Client.Application.Contains("Copy"))
                     {
                         copy.Type = JobType.Copy;
                     }
 
                 }
-                // This dereferences data.Source, which the check above tests for null; a print job
-                // without Source throws here.
-                if (data.Source.Client != null)
+                // This tests data.Source for null, as the check above does; a print job
+                // without Source gets no owner here.
+                if (data.Source != null && data.Source.Client != null)
                 {
                     copy.JobOwner = ParseUserNameFromClient(data.Source.Client);
                 }
@@ -69,7 +69,7 @@ namespace ZenmeBex.Web.hp
                         Finished = data.Statistics.Processing.DateTimeAtCompleted,
                         Type = JobType.Scan,
                     };
-                    if (data.Source.Client != null)
+                    if (data.Source != null && data.Source.Client != null)
                     {
                         copy.JobOwner = ParseUserNameFromClient(data.Source.Client);
                     }
