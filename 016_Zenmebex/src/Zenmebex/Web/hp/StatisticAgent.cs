@@ -31,7 +31,7 @@ namespace ZenmeBex.Web.hp
                 var copy = AccountingParser.ParseJob(payload.ToOXPdJobStatisticsData(), serverContextId);
                 if (copy != null)
                 {
-                    SendRestRequest(copy);
+                    SendRestRequest(copy, serverContextId, payload);
                 }
             }
             catch (Exception ex)
@@ -56,7 +56,7 @@ namespace ZenmeBex.Web.hp
             _log.Debug("Saving accounting data: {0}", jobName);
         }
 
-        public void SendRestRequest(Copy copy)
+        public void SendRestRequest(Copy copy, string serverContextId, XMLElementContainer payload)
         {
             // Posts to the web API hosted on this machine, on the port of the binding for
             // 127.0.0.1.
@@ -66,13 +66,17 @@ namespace ZenmeBex.Web.hp
             var request = new RestRequest("api/Copy", Method.POST);
             request.RequestFormat = DataFormat.Json;
             request.AddBody(copy);
-            // Fire and forget: the callback ignores the response, so a failed POST is neither
-            // logged nor saved.
-            client.ExecuteAsync(request, Callback);
+            // Fire and forget: the callback logs a failed POST and saves its payload.
+            client.ExecuteAsync(request, (response, requestHandle) => Callback(response, serverContextId, payload));
         }
 
-        private void Callback(IRestResponse response, RestRequestAsyncHandle requestHandle)
+        private void Callback(IRestResponse response, string serverContextId, XMLElementContainer payload)
         {
+            if (response.ResponseStatus != ResponseStatus.Completed || (int)response.StatusCode >= 400)
+            {
+                _log.Error(response.ErrorException, "Error while posting accounting data: {0} {1} {2}", response.ResponseStatus, response.StatusCode, response.ErrorMessage);
+                SaveAccountingData(serverContextId, payload);
+            }
         }
 
         public void PrintedSheetDeliveredNotification(string deviceId, string jobId, XMLElementContainer payload, string serverContextId)
