@@ -133,8 +133,8 @@ namespace ZenmeBex.Ocr.Core
 		public TaskMetadata GetTaskOrNull(Guid taskId)
 		{
 			TaskMetadata result;
-			// Returns null for an unknown Id; reads _tasks without taking its lock.
-			_tasks.TryGetValue(taskId, out result);
+			// Returns null for an unknown Id; reads _tasks under its lock.
+			lock ( _tasks ) _tasks.TryGetValue(taskId, out result);
 			return result;
 		}
 
@@ -146,7 +146,8 @@ namespace ZenmeBex.Ocr.Core
 		{
 			if ( clientCallback == null ) throw new ArgumentNullException(nameof(clientCallback));
 
-			var task = _tasks[taskId];
+			TaskMetadata task;
+			lock ( _tasks ) task = _tasks[taskId];
 			// Locking the task makes the status check and the change to Queued one step, so two
 			// concurrent calls cannot both schedule it.
 			lock ( task )
@@ -178,7 +179,9 @@ namespace ZenmeBex.Ocr.Core
 		{
 			// ToList takes a snapshot so DeleteTask can remove entries while iterating; a failed
 			// delete is logged and the rest continue.
-			foreach ( var task in _tasks.Where(i => i.Value.StatusChangeTimeUtc < limit).ToList() )
+			List<KeyValuePair<Guid, TaskMetadata>> oldTasks;
+			lock ( _tasks ) oldTasks = _tasks.Where(i => i.Value.StatusChangeTimeUtc < limit).ToList();
+			foreach ( var task in oldTasks )
 			{
 				try
 				{
@@ -194,15 +197,18 @@ namespace ZenmeBex.Ocr.Core
 		public void DeleteTask(Guid id)
 		{
 			_logger.Info("Deleting task " + id);
-			if ( _tasks.TryGetValue(id, out var task) )
+			lock ( _tasks )
 			{
-				// The directory is deleted before the entry is removed, so if deletion throws the
-				// task stays registered and is retried on the next cleanup.
-				Directory.Delete(task.GetJobDirectoryPath(), true);
-				_tasks.Remove(task.Id);
+				if ( _tasks.TryGetValue(id, out var task) )
+				{
+					// The directory is deleted before the entry is removed, so if deletion throws the
+					// task stays registered and is retried on the next cleanup.
+					Directory.Delete(task.GetJobDirectoryPath(), true);
+					_tasks.Remove(task.Id);
+				}
+				else
+					_logger.Error("Failed to delete old task " + id);
 			}
-			else
-				_logger.Error("Failed to delete old task " + id);
 		}
 	}
 }
