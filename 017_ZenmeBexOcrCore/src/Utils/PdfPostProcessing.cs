@@ -596,6 +596,7 @@ namespace ZenmeBex.Ocr.Core.Utils
                     _gdPdf.SetSignatureStampImage(imgKey);
                     _gdPdf.AssertStatus("Failed to set image for signature. Error: {0}");
 
+                    signatureImage.Position = 0;
                     using (var bitmapImage = new Bitmap(signatureImage))
                     {
                         ratio = (double)bitmapImage.Width / (double)bitmapImage.Height;
