@@ -102,7 +102,7 @@ namespace Ledm
         
         colorSupplyRunsOut,
         
-        [XmlEnum("colorSupplyRunsOut")]
+        [XmlEnum("colorSupplyRunsOut1")]
         colorSupplyRunsOut1,
         
         commBadSerialTransmission,
