@@ -86,7 +86,7 @@ namespace OXPd.Helpers
         /// <param name="response">The response in form of a byte[].</param>
         public IppResponse(byte[] response)
         {
-            if (response == null) return;
+            if (response == null) { isValid = false; return; }
             originalResponse = (byte[])response.Clone();
             try
             {
