@@ -27,8 +27,8 @@ namespace OXPd.Helpers.Transformers
                 signoutNotificationRetryInterval = Ledm.Extensions.Parse(authenticationAgentRecord.SignoutNotificationRetryInterval),
             };
 
-            // A missing endpoint leaves authenticationAgent null, which IsValid cannot handle
-            // because it reads authenticationAgent.binding unguarded.
+            // A missing endpoint leaves authenticationAgent null, which IsValid treats as an
+            // invalid record.
             if (authenticationAgentRecord.EndPoint != null)
             {
                 // Binding is always Plain here, so a record produced by Get passes the binding
@@ -231,7 +231,7 @@ namespace OXPd.Helpers.Transformers
         public static Boolean IsValid(this Service.Authentication.AuthenticationAgentRecord agentRecord)
         {
             Boolean result = false;
-            Boolean result3 = agentRecord.authenticationAgent.binding == Common.Binding.Plain ? true : false;
+            Boolean result3 = agentRecord.authenticationAgent != null && agentRecord.authenticationAgent.binding == Common.Binding.Plain ? true : false;
             if (agentRecord.userPromptTarget != null && agentRecord.userPromptTarget.webApplication != null && agentRecord.userPromptTarget.webApplication.uri != null)
             {
                 result = agentRecord.userPromptTarget.webApplication.uri.StartsWith("http://") || agentRecord.userPromptTarget.webApplication.uri.StartsWith("https://") || agentRecord.userPromptTarget.webApplication.uri.StartsWith("file://") || agentRecord.userPromptTarget.webApplication.uri.StartsWith("ftp://") ? true : false;
