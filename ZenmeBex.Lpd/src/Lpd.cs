@@ -129,40 +129,57 @@ namespace ZenmeBex.Lpd
             ControlFile control = null;
             var data = new List<DataFile>();
             string subcommand;
-            while ((subcommand = ReadLine(stream)) != null)
+            try
             {
-                var operands = subcommand.Substring(1).Split(new[] { ' ' }, 2);
-                switch (subcommand.Length > 0 ? subcommand[0] : 0)
+                while ((subcommand = ReadLine(stream)) != null)
                 {
-                    case 1:
-                        control = null;
-                        data.ForEach(e => File.Delete(e.Filename));
-                        data.Clear();
-                        stream.WriteByte(Acknowledge);
-                        break;
-                    case 2:
-                        stream.WriteByte(Acknowledge);
-                        using (var contents = new MemoryStream())
-                        {
-                            ReadFile(stream, long.Parse(operands[0]), contents);
-                            control = new ControlFile(operands[1], Encoding.UTF8.GetString(contents.ToArray()));
-                        }
-                        stream.WriteByte(Acknowledge);
-                        break;
-                    case 3:
-                        stream.WriteByte(Acknowledge);
-                        var filename = Path.Combine(SpoolDir(), string.Format("{0:yyyyMMddHHmmss}-{1:N}", DateTime.Now, Guid.NewGuid()));
-                        using (var file = File.Create(filename))
-                        {
-                            ReadFile(stream, long.Parse(operands[0]), file);
-                        }
-                        data.Add(new DataFile(operands[1], filename));
-                        stream.WriteByte(Acknowledge);
-                        break;
-                    default:
-                        stream.WriteByte(Refuse);
-                        break;
+                    var operands = subcommand.Substring(1).Split(new[] { ' ' }, 2);
+                    switch (subcommand.Length > 0 ? subcommand[0] : 0)
+                    {
+                        case 1:
+                            control = null;
+                            data.ForEach(e => File.Delete(e.Filename));
+                            data.Clear();
+                            stream.WriteByte(Acknowledge);
+                            break;
+                        case 2:
+                            stream.WriteByte(Acknowledge);
+                            using (var contents = new MemoryStream())
+                            {
+                                ReadFile(stream, long.Parse(operands[0]), contents);
+                                control = new ControlFile(operands[1], Encoding.UTF8.GetString(contents.ToArray()));
+                            }
+                            stream.WriteByte(Acknowledge);
+                            break;
+                        case 3:
+                            stream.WriteByte(Acknowledge);
+                            var filename = Path.Combine(SpoolDir(), string.Format("{0:yyyyMMddHHmmss}-{1:N}", DateTime.Now, Guid.NewGuid()));
+                            try
+                            {
+                                using (var file = File.Create(filename))
+                                {
+                                    ReadFile(stream, long.Parse(operands[0]), file);
+                                }
+                            }
+                            catch
+                            {
+                                File.Delete(filename);
+                                throw;
+                            }
+                            // The data file reads its language from the received bytes.
+                            data.Add(new DataFile(operands[1], filename));
+                            stream.WriteByte(Acknowledge);
+                            break;
+                        default:
+                            stream.WriteByte(Refuse);
+                            break;
+                    }
                 }
+            }
+            catch
+            {
+                data.ForEach(e => File.Delete(e.Filename));
+                throw;
             }
 
             if (control != null && data.Count > 0)
@@ -177,7 +194,9 @@ namespace ZenmeBex.Lpd
                     SourceIp = sourceIp
                 };
                 Queues.getInstance().addJob(job);
+                data.RemoveAt(0);
             }
+            data.ForEach(e => File.Delete(e.Filename));
         }
 
         /// <summary>
