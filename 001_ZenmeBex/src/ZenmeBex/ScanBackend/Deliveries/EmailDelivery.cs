@@ -23,6 +23,9 @@ namespace ZenmeBex.ScanBackend.Deliveries
         private string _sender;
         private ClusterNode _node;
         private Config _config;
+        private string _notifyAddress;
+        private ZenmeBexConfiguration _notifyConfig;
+        private bool _notifySubscribed;
 
         public EmailDelivery(ClusterNode node, Config config, BaseDelivery secondDelivery)
         {
@@ -84,7 +87,14 @@ namespace ZenmeBex.ScanBackend.Deliveries
             };
             // The notification mail is sent from the DoOnDelivery callback, which supplies the
             // code for the download link.
-            ZenmeBexDelivery.DoOnDelivery += code => ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), address, odConfig, GetServerBinding(), code);
+            // Subscribed once; later groups only update the recipient and texts it uses.
+            _notifyAddress = address;
+            _notifyConfig = odConfig;
+            if (!_notifySubscribed)
+            {
+                _notifySubscribed = true;
+                ZenmeBexDelivery.DoOnDelivery += code => ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
+            }
 
             // If the second delivery cannot deliver, the files are not stored and no mail is sent.
             if (ZenmeBexDelivery.CanDeliver())
