@@ -129,7 +129,12 @@ namespace ZenmeBex.ScanBackend.Deliveries
             var request = _service.Files.Insert(body, stream, body.MimeType);
             // When set, Drive converts the upload into its native document format.
             request.Convert = _conf.ConvertToGoogleFormat;
-            request.Upload();
+            // A failed upload throws, so the delivery is not taken as done.
+            var progress = request.Upload();
+            if (progress.Status != Google.Apis.Upload.UploadStatus.Completed)
+            {
+                throw new IOException(String.Format("Upload of {0} to Google Drive failed.", name), progress.Exception);
+            }
         }
 
         public List<ParentReference> LoadFolder()
