@@ -144,7 +144,7 @@ namespace ZenmeBex.ScanBackend.Helpers
             string client = "YOUR_OAUTH_CLIENT_ID";
             
             return
-                $"{auth}?response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/drive")}&client_id={client}&redirect_uri={uri}&state={OAuthState.Encode(state)}";
+                $"{auth}?response_type=code&access_type=offline&scope={HttpUtility.UrlEncode("https://www.googleapis.com/auth/drive")}&client_id={client}&redirect_uri={uri}&state={HttpUtility.UrlEncode(OAuthState.Encode(state))}";
         }   
 
         /// <summary>
