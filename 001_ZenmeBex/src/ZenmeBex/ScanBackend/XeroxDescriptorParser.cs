@@ -34,7 +34,10 @@ namespace ZenmeBex.ScanBackend
 
                 foreach (KeyValuePair<string, string> pair in settings)
                 {
-                    parameters.Add(pair);
+                    if (!parameters.ContainsKey(pair.Key))
+                    {
+                        parameters.Add(pair);
+                    }
                 }
 
                 //Remove file name, as it is no longer necessary
