@@ -103,13 +103,17 @@ namespace ZenmeBex.Ipp.Storage
                 // backslash added for the quote.
                 request.Q = string.Format("{0} and title contains '{1}'", request.Q, search.Replace("\\", "\\\\").Replace("'", "\\'"));
             }
-            // Only the first page of results is read; items beyond it are not listed.
-            var list = request.Fetch();
-            foreach (var file in list.Items)
+            // Every page of results is read by following the page token.
+            do
             {
-                // Modification time is used as Created.
-                items.Add(new GoogleDriveStorageItem(file.Id, file.Title, file.MimeType == "application/vnd.google-apps.folder", file.DownloadUrl, file.MimeType) { Created = Convert.ToDateTime(file.ModifiedDate) } as IStorageItem);
-            }
+                var list = request.Fetch();
+                foreach (var file in list.Items)
+                {
+                    // Modification time is used as Created.
+                    items.Add(new GoogleDriveStorageItem(file.Id, file.Title, file.MimeType == "application/vnd.google-apps.folder", file.DownloadUrl, file.MimeType) { Created = Convert.ToDateTime(file.ModifiedDate) } as IStorageItem);
+                }
+                request.PageToken = list.NextPageToken;
+            } while (!string.IsNullOrEmpty(request.PageToken));
             return items;
         }
 
