@@ -31,7 +31,7 @@ namespace ZenmeBex.Service.MailboxChecker
 
         public void Check()
         {
-                var timestamp = DateTime.Now.ToString("yyyyMMddhhmmss");
+                var timestamp = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N");
                 _client.SelectFolder("inbox");
                 _log.Trace("New messages: {0}", _client.CurrentFolder.TotalMessageCount);
                 if (_client.CurrentFolder.TotalMessageCount > 0)
