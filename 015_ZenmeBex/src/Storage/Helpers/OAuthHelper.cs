@@ -22,7 +22,7 @@ namespace ZenmeBex.Storage.Helpers
                 Id = id,
                 Entity = entity
             };
-            return $"{AUTH_URL}?response_type=code&client_id={BoxClientId}&redirect_uri={returnUrl}&state={state.Encode()}";
+            return $"{AUTH_URL}?response_type=code&client_id={BoxClientId}&redirect_uri={returnUrl}&state={Uri.EscapeDataString(state.Encode())}";
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace ZenmeBex.Storage.Helpers
                 ClientSecret = conf.ClientSecret,
                 Resource = conf.Url
             };
-            return $"https://login.microsoftonline.com/common/oauth2/authorize?client_id={conf.ClientId}&response_type=code&redirect_uri=https://oauth.example/MicrosoftOnline/&resource={conf.Url}&state={state.Encode()}";
+            return $"https://login.microsoftonline.com/common/oauth2/authorize?client_id={conf.ClientId}&response_type=code&redirect_uri=https://oauth.example/MicrosoftOnline/&resource={conf.Url}&state={Uri.EscapeDataString(state.Encode())}";
         }
     }
 }
