@@ -29,7 +29,7 @@ namespace ZenmeBex.Web.Areas.Mfp.Models
 
         private void PrepareSelectList(string conf)
         {
-            JObject j = JObject.Parse(conf);
+            JObject j = string.IsNullOrEmpty(conf) ? new JObject() : JObject.Parse(conf);
 
             SelectList = new List<MyListItem>();
             foreach (var e in j)
