@@ -83,8 +83,8 @@ namespace ZenmeBex.Web.Areas.Terminal.Controllers
                 }
                 catch (SoapException ex)
                 {
-                    Log.Error(ex, "Error while starting scan: {0} ({1})", ex.Message, ex.Detail.InnerText);
-                    ModelState.AddModelError("Settings", $"{ex.Message}: {ex.Detail.InnerText}");
+                    Log.Error(ex, "Error while starting scan: {0} ({1})", ex.Message, ex.Detail?.InnerText);
+                    ModelState.AddModelError("Settings", $"{ex.Message}: {ex.Detail?.InnerText}");
                 }
                 catch (Exception ex)
                 {
