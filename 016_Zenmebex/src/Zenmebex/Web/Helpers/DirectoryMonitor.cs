@@ -63,6 +63,10 @@ namespace ZenmeBex.Web.Helpers
         private string StartScan(string path)
         {
             WaitForFile(path);
+            if (!File.Exists(path))
+            {
+                return "done";
+            }
             ScanPool.AddJob(new ScanRequest { Path = path, BaseDirectory = Path });
 
             return "done";
@@ -74,7 +78,7 @@ namespace ZenmeBex.Web.Helpers
             // it can be read.
             Thread.Sleep(1000);
             var sleep = 2;
-            while (true)
+            while (File.Exists(fullPath))
             {
                 try
                 {
