@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Serves the web application (016) on http://127.0.0.1:8016/ through nginx and
 # fastcgi-mono-server4 (the stand-in for IIS), or stops it.
-#   016_Zenmebex/server/zenmebex-web.sh start|stop
+#   ZenmeBex.Web/server/zenmebex-web.sh start|stop
 # Needs: the build (./build-and-test.sh or dotnet build), the Debian packages mono-complete,
 # mono-fastcgi-server4 and nginx-light, and PostgreSQL on 127.0.0.1:5432 with the role
 # zenmebex/zenmebex (CREATEDB); the database "zenmebex" is made on the first start.

@@ -30,7 +30,7 @@ namespace ZenmeBex.Tests.Web
     public class PanelPagesTests : IDisposable
     {
         /// <summary>The web application's folder (the web root of 016).</summary>
-        internal static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "016_Zenmebex"));
+        internal static readonly string App = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "ZenmeBex.Web"));
 
         private readonly PanelTests _panel = new PanelTests();
 

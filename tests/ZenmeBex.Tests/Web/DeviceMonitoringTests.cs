@@ -28,7 +28,7 @@ namespace ZenmeBex.Tests.Web
         {
             if (!SnmpdAnswers())
             {
-                var config = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../016_Zenmebex/snmpd.conf"));
+                var config = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Web/snmpd.conf"));
                 // snmpd goes to the background by itself.
                 Process.Start(new ProcessStartInfo("/usr/sbin/snmpd", $"-C -c {config} -Lf /tmp/snmpd-zenmebex.log -p /tmp/snmpd-zenmebex.pid udp:127.0.0.1:161") { UseShellExecute = false }).WaitForExit();
                 for (var i = 0; i < 20 && !SnmpdAnswers(); i++)
