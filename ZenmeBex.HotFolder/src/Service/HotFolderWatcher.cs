@@ -81,8 +81,7 @@ namespace ZenmeBex.Service
         {
             if (Regex.IsMatch(args.Name.ToLower(), @"^.+\.(pdf|tif+)$"))
             {
-                WaitForFile(args.FullPath);
-                if (!File.Exists(args.FullPath))
+                if (!WaitForFile(args.FullPath))
                 {
                     return;
                 }
@@ -92,7 +91,10 @@ namespace ZenmeBex.Service
             }
         }
 
-        private void WaitForFile(string fullPath)
+        /// <summary>
+        /// Waits until the file can be read; false when it is gone meanwhile.
+        /// </summary>
+        private bool WaitForFile(string fullPath)
         {
             while (File.Exists(fullPath))
             {
@@ -100,7 +102,7 @@ namespace ZenmeBex.Service
                 {
                     using (var reader = new StreamReader(fullPath))
                     {
-                        break;
+                        return true;
                     }
                 }
                 catch
@@ -108,6 +110,7 @@ namespace ZenmeBex.Service
                     Thread.Sleep(1000);
                 }
             }
+            return false;
         }
     }
 }

@@ -62,20 +62,18 @@ namespace ZenmeBex.Web.Helpers
 
         private string StartScan(string path)
         {
-            WaitForFile(path);
-            if (!File.Exists(path))
+            if (WaitForFile(path))
             {
-                return "done";
+                ScanPool.AddJob(new ScanRequest { Path = path, BaseDirectory = Path });
             }
-            ScanPool.AddJob(new ScanRequest { Path = path, BaseDirectory = Path });
 
             return "done";
         }
 
-        private void WaitForFile(string fullPath)
+        private bool WaitForFile(string fullPath)
         {
             // Created is raised while the sender is still writing, so the file is only opened once
-            // it can be read.
+            // it can be read; false when the file is gone meanwhile.
             Thread.Sleep(1000);
             var sleep = 2;
             while (File.Exists(fullPath))
@@ -84,7 +82,7 @@ namespace ZenmeBex.Web.Helpers
                 {
                     using (var reader = new StreamReader(fullPath))
                     {
-                        break;
+                        return true;
                     }
                 }
                 catch
@@ -96,6 +94,7 @@ namespace ZenmeBex.Web.Helpers
                     sleep = Math.Min(sleep * 2, 60);
                 }
             }
+            return false;
         }
 
         public void Dispose()
