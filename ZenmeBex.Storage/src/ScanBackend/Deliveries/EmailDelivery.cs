@@ -23,7 +23,6 @@ namespace ZenmeBex.ScanBackend.Deliveries
         private Config _config;
         private string _notifyAddress;
         private ZenmeBexConfiguration _notifyConfig;
-        private bool _notifySubscribed;
 
         private BaseDelivery ZenmeBexDelivery { get; set; }
 
@@ -32,6 +31,12 @@ namespace ZenmeBex.ScanBackend.Deliveries
             _node = node;
             _config = config;
             ZenmeBexDelivery = secondDelivery;
+            // The notification with the storage code fires once the files are copied; each group
+            // sets the recipient and texts it uses.
+            ZenmeBexDelivery.DoOnDelivery += (code) =>
+            {
+                ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
+            };
         }
 
         /// <summary>
@@ -91,18 +96,8 @@ namespace ZenmeBex.ScanBackend.Deliveries
                 Subject = _smtpConf.LimitSubject ?? $"ZenmeBex Scan: too big attachment(s)",
                 Body = _smtpConf.LimitBody ?? $"Scanned documents were too big and were stored in ZenmeBex. You can download them here: [link]"
             };
-            // Subscribed before DoDelivery so the notification with the storage code fires once
-            // the files are copied.
             _notifyAddress = address;
             _notifyConfig = odConfig;
-            if (!_notifySubscribed)
-            {
-                _notifySubscribed = true;
-                ZenmeBexDelivery.DoOnDelivery += (code) =>
-                {
-                    ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
-                };
-            }
 
             if (ZenmeBexDelivery.CanDeliver())
             {

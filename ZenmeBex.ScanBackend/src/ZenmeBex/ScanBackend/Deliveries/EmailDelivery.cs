@@ -25,13 +25,15 @@ namespace ZenmeBex.ScanBackend.Deliveries
         private Config _config;
         private string _notifyAddress;
         private ZenmeBexConfiguration _notifyConfig;
-        private bool _notifySubscribed;
 
         public EmailDelivery(ClusterNode node, Config config, BaseDelivery secondDelivery)
         {
             _node = node;
             _config = config;
             ZenmeBexDelivery = secondDelivery;
+            // The notification mail is sent from the DoOnDelivery callback, which supplies the
+            // code for the download link; each group sets the recipient and texts it uses.
+            ZenmeBexDelivery.DoOnDelivery += code => ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
         }
 
         /// <summary>
@@ -85,16 +87,8 @@ namespace ZenmeBex.ScanBackend.Deliveries
                 Subject = _smtpConf.LimitSubject ?? "ZenmeBex Scan: too big attachment(s)",
                 Body = _smtpConf.LimitBody ?? "Scanned documents were too big and were stored in ZenmeBex. You can download them here: [link]"
             };
-            // The notification mail is sent from the DoOnDelivery callback, which supplies the
-            // code for the download link.
-            // Subscribed once; later groups only update the recipient and texts it uses.
             _notifyAddress = address;
             _notifyConfig = odConfig;
-            if (!_notifySubscribed)
-            {
-                _notifySubscribed = true;
-                ZenmeBexDelivery.DoOnDelivery += code => ZenmeBexScanNotify.Notify(_smtpConf.ToMailConfig(), _notifyAddress, _notifyConfig, GetServerBinding(), code);
-            }
 
             // If the second delivery cannot deliver, the files are not stored and no mail is sent.
             if (ZenmeBexDelivery.CanDeliver())
