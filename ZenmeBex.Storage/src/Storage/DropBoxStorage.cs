@@ -115,7 +115,6 @@ namespace ZenmeBex.Storage
         {
             DropBoxItem drop = (DropBoxItem)item;
             string path = FullPath(drop.Path);
-            path = path.Replace('\\', '/');
             drop.Name = Path.GetFileName(path);
             // The temp file takes the bare file name, so files with the same name from different
             // folders overwrite each other there.
@@ -136,7 +135,6 @@ namespace ZenmeBex.Storage
         public override StorageItemDetail Detail(IStorageItem item)
         {
             string path = FullPath(((DropBoxItem)item).Path);
-            path = path.Replace('\\', '/');
             Task<Dropbox.Api.Files.Metadata> info = this.Client.Files.GetMetadataAsync(path);
             info.Wait();
             Dropbox.Api.Files.FileMetadata fileinfo = info.Result.AsFile;
