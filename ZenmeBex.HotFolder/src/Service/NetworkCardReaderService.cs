@@ -72,6 +72,8 @@ namespace ZenmeBex.Service
         // Process the client connection.
         private void DoAcceptTcpClientCallback(IAsyncResult ar)
         {
+            // The accept loop goes on to the next connection while this one is read.
+            _tcpClientConnected.Set();
             try
             {
 
@@ -116,10 +118,6 @@ namespace ZenmeBex.Service
             catch (Exception e)
             {
                 _log.Warn("Error during NCR processing", e);
-            }
-            finally
-            {
-                _tcpClientConnected.Set();
             }
            
         }

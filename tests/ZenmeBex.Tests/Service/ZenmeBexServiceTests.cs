@@ -54,16 +54,20 @@ namespace ZenmeBex.Tests.Service
         [Fact]
         public void ACardNumberFromANetworkReaderReleasesTheCardholdersJobs()
         {
-            using (var reader = new TcpClient("127.0.0.1", ZenmeBexServiceFixture.NetworkCardReaderPort))
+            // Another reader's connection that stays open and silent holds up no other reader.
+            using (new TcpClient("127.0.0.1", ZenmeBexServiceFixture.NetworkCardReaderPort))
             {
-                var card = Encoding.ASCII.GetBytes("04A1B2C3");
-                reader.GetStream().Write(card, 0, card.Length);
-            }
+                using (var reader = new TcpClient("127.0.0.1", ZenmeBexServiceFixture.NetworkCardReaderPort))
+                {
+                    var card = Encoding.ASCII.GetBytes("04A1B2C3");
+                    reader.GetStream().Write(card, 0, card.Length);
+                }
 
-            var authentication = JObject.Parse(_fixture.WebApp.Next("api/Authentication", call => call.Body.Contains("04A1B2C3")).Body);
-            Assert.Equal("04A1B2C3", (string)authentication["Card"]);
-            Assert.Equal("True", (string)authentication["PrintAll"]);
-            Assert.Equal("127.0.0.1", (string)authentication["Ip"]);
+                var authentication = JObject.Parse(_fixture.WebApp.Next("api/Authentication", call => call.Body.Contains("04A1B2C3")).Body);
+                Assert.Equal("04A1B2C3", (string)authentication["Card"]);
+                Assert.Equal("True", (string)authentication["PrintAll"]);
+                Assert.Equal("127.0.0.1", (string)authentication["Ip"]);
+            }
         }
 
         [Fact]
