@@ -130,22 +130,23 @@ namespace ZenmeBex.Contracts.Conversion {
 
         /// <summary>
         /// The parameter is "sign,count", for example "0,8"; without a comma, Substring(0, -1)
-        /// throws.
+        /// throws. Spaces around the sign are cut, but a sign of spaces alone pads with them.
         /// </summary>
         internal Padding(Direction direction, string pars) {
             _direction = direction;
             var i = pars.IndexOf(",");
-            _sign = pars.Substring(0, i).Trim();
+            var sign = pars.Substring(0, i);
+            _sign = sign.Trim().Length>0 ? sign.Trim() : sign;
             _count = int.Parse(pars.Substring(i+1).Trim());
         }
 
         /// <summary>
         /// Adds the whole sign text on each pass, so a sign longer than one character can carry the
-        /// result past the count. An empty sign never lengthens the input, so the loop never ends.
+        /// result past the count. An empty sign leaves the input as it is.
         /// </summary>
         public string Convert(string input) {
             var padding = _direction==Direction.Left ? _sign : "";
-            while(_count>input.Length) {
+            while(_sign.Length>0&&_count>input.Length) {
                 input = padding+input+(_direction==Direction.Right ? _sign : "");
             }
 
@@ -277,11 +278,10 @@ namespace ZenmeBex.Contracts.Conversion {
         }
 
         /// <summary>
-        /// An empty strip text is never removed on this side, because StartsWith("") is always true
-        /// and the loop would never end. RightStrip guards against this; LeftStrip does not.
+        /// An empty strip text is never removed, on either side: StartsWith("") is always true.
         /// </summary>
         private string LeftStrip(string input) {
-            while(input.StartsWith(_strip)) {
+            while(_strip.Length>0&&input.StartsWith(_strip)) {
                 input = input.Substring(_strip.Length);
             }
 

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Xunit;
 using ZenmeBex.Contracts.Conversion;
 
@@ -34,6 +35,18 @@ namespace ZenmeBex.Tests.Contracts
         {
             // "XYZ" is no hex number, so Hex2Dec throws and the original value is kept.
             Assert.Equal("XYZ", ConversionBuilder.Create("Hex2Dec;LeftPadding(0,10)", false).Convert("XYZ"));
+        }
+
+        [Fact]
+        public void ASpaceSignPadsAndAnEmptyLeftStripEnds()
+        {
+            var padded = Task.Run(() => ConversionBuilder.Create("LeftPadding( ,6)", false).Convert("12"));
+            var stripped = Task.Run(() => ConversionBuilder.Create("LeftStrip()", false).Convert("0012"));
+
+            Assert.True(padded.Wait(5000), "the padding did not end");
+            Assert.Equal("    12", padded.Result);
+            Assert.True(stripped.Wait(5000), "the strip did not end");
+            Assert.Equal("0012", stripped.Result);
         }
 
         [Fact]
