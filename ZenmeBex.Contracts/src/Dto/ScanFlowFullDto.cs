@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using ZenmeBex.Contracts.Entities;
 using ZenmeBex.Contracts.Enums;
 using System.Collections.Generic;
@@ -48,10 +49,11 @@ namespace ZenmeBex.Contracts.Dto
             ScanParameters = flow.ScanParameters.Select(f => new ScanParameterConfiguration { Id = f.Id, Order = f.Order, Editable = f.Editable, DefaultValue = f.DefaultValue, Parameter = f.Parameter }).ToList();
             // Only parameters not marked System are exposed in Parameters.
             Parameters = ScanParameters.Where(f => !f.Parameter.System).ToList();
-            // A non-empty per-flow default is written onto the shared Parameter object, so the
-            // flow's own setting wins.
+            // A non-empty per-flow default is written onto a copy of the Parameter, which other
+            // flows share, so the flow's own setting wins in this view alone.
             foreach (ScanParameterConfiguration parameter in ScanParameters.Where(spc => !string.IsNullOrEmpty(spc.DefaultValue)))
             {
+                parameter.Parameter = JsonConvert.DeserializeObject<ScanParameter>(JsonConvert.SerializeObject(parameter.Parameter));
                 parameter.Parameter.DefaultValue = parameter.DefaultValue ?? parameter.Parameter.DefaultValue;
             }
         }
