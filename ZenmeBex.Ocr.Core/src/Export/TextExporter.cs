@@ -95,11 +95,11 @@ namespace ZenmeBex.Ocr.Core.Export
         {
             GdPictureExtensions.Assert(_gdOcr.SetImage(imageId), "Failed to add image. Error: {0}");
             // RunOCR returns an id for this page's result and keeps the result inside the OCR
-            // engine until it is released. The id is recorded before the status check, so a failed
-            // page still leaves its id in the list for the next save.
+            // engine until it is released. The id is recorded after the status check, so a failed
+            // page leaves no id in the list for the next save.
             var resultId = _gdOcr.RunOCR();
-            _resultIds.Add(resultId);
             GdPictureExtensions.AssertStatus(_gdOcr, "Failed to run OCR for page. Error: {0}");
+            _resultIds.Add(resultId);
         }
 
         /// <inheritdoc />
