@@ -197,7 +197,7 @@ WriteAttribute("name", Tuple.Create(" name=\"", 2030), Tuple.Create("\"", 2081)
 WriteAttribute("value", Tuple.Create(" value=\"", 2082), Tuple.Create("\"", 2117)
             
             #line 35 "..\..\Views\Shared\AdConfig.cshtml"
-                                                                                                      , Tuple.Create(Tuple.Create("", 2090), Tuple.Create<System.Object, System.Int32>(Model.Credentials.Password
+                                                                                                      , Tuple.Create(Tuple.Create("", 2090), Tuple.Create<System.Object, System.Int32>(string.Empty
             
             #line default
             #line hidden

@@ -119,6 +119,23 @@ namespace ZenmeBex.Tests.Web
         }
 
         [Fact]
+        public void ADirectorysPasswordLeftEmptyInTheFormKeepsTheSavedOne()
+        {
+            var saved = new AdConfig { Source = CredentialSource.Ldap0, Type = LdapType.OpenLdap, Domain = "127.0.0.1" };
+            saved.Credentials.Password = "bind-" + _tag;
+            _config.Ads.Add(saved);
+            using (var db = new ZenmeBexDbContext())
+            {
+                var import = ControllerContextFactory.Admin(new UserImportController(new EventLogRepository(db), _config), "UserImport/SaveAdChanges", home: _home);
+                import.SaveAdChanges(new ConfigViewModel { AdConfig = new List<AdConfig> { new AdConfig { Source = CredentialSource.Ldap0, Type = LdapType.OpenLdap, Domain = "ldap.local" } } });
+            }
+
+            var posted = JsonConvert.DeserializeObject<Config>(File.ReadAllText(_config.Path)).Ads.Single();
+            Assert.Equal("ldap.local", posted.Domain);
+            Assert.Equal("bind-" + _tag, posted.Credentials.Password);
+        }
+
+        [Fact]
         public void TheSettingsAreSavedAndReadBackThroughTheApi()
         {
             var refused = ControllerContextFactory.Admin(new ConfigController(_config), "Config/Index",

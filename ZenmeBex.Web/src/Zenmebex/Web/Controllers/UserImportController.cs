@@ -145,6 +145,11 @@ namespace ZenmeBex.Web.Controllers
       AdConfig googleConf = null;
 
       List<AdConfig> configured = conf.AdConfig.Where(e => e.IsConfigured()).ToList();
+      // The page shows no saved password or client secret: one left empty keeps the saved one.
+      foreach (var ad in configured.Where(e => string.IsNullOrEmpty(e.Credentials.Password)))
+      {
+        ad.Credentials.Password = _config.Ads.FirstOrDefault(e => e.Source == ad.Source)?.Credentials?.Password;
+      }
       if (configured != _config.Ads)
       {
         _config.Ads = configured;
