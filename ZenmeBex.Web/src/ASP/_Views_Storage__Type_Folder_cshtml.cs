@@ -112,7 +112,7 @@ WriteLiteral("</label>\r\n  <div class=\"col-lg-8\">");
 
             
             #line 24 "..\..\Views\Storage\_Type_Folder.cshtml"
-       Write(Html.Password("confPassword", Model.Password, new { value = Model.Password, autocomplete = "new-password", @class = "form-control kt-input" }));
+       Write(Html.Password("confPassword", null, new { autocomplete = "new-password", @class = "form-control kt-input" }));
 
             
             #line default

@@ -49,16 +49,18 @@ namespace ZenmeBex.Tests.Web
                 // The test takes the posted fields: without a server it fails, with one it logs in.
                 Admin(controller, "Destination/TestConnection", new NameValueCollection { { "confPath", "scans" } });
                 Assert.Contains("success = False", controller.TestConnection(id, new Destination { Type = DestinationTypes.Ftp }).Data.ToString());
-                Admin(controller, "Destination/TestConnection", new NameValueCollection { { "confServer", server }, { "confLogin", "u" }, { "confPassword", "p" } });
+                // The form shows no saved password: left empty, the saved one is taken.
+                Admin(controller, "Destination/TestConnection", new NameValueCollection { { "confServer", server }, { "confLogin", "u" } });
                 Assert.Contains("success = True", controller.TestConnection(id, new Destination { Type = DestinationTypes.Ftp }).Data.ToString());
 
-                Admin(controller, "Destination/Edit", new NameValueCollection { { "Name", name }, { "confServer", server }, { "confLogin", "u" }, { "confPassword", "p" }, { "confPath", "scans" } });
+                Admin(controller, "Destination/Edit", new NameValueCollection { { "Name", name }, { "confServer", server }, { "confLogin", "u" }, { "confPath", "scans" } });
                 controller.Edit(id, new Destination(), null);
             }
             using (var db = new ZenmeBexDbContext())
             {
                 var configuration = JsonConvert.DeserializeObject<FtpConfiguration>(db.Destinations.Single(e => e.Name == "FTP " + Run).ConnectionString);
                 Assert.Equal("u", configuration.Login);
+                Assert.Equal("p", configuration.Password);
                 Assert.Equal("scans", configuration.Path);
             }
         }

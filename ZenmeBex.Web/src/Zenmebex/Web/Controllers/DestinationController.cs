@@ -11,6 +11,7 @@ using ZenmeBex.Web.Models;
 using System.Configuration;
 using ZenmeBex.Contracts.Configuration;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ZenmeBex.Storage;
 using ZenmeBex.Storage.Helpers;
 using System.Security.Cryptography;
@@ -156,11 +157,18 @@ namespace ZenmeBex.Web.Controllers {
 
         /// <summary>
         /// The "_Type_" partials post each configuration field as "conf" + its name; the filled ones
-        /// make up the connection string. Without such fields the given one stays.
+        /// make up the connection string. Without such fields the given one stays. The partials
+        /// show no saved password or client secret: one left empty keeps the saved one.
         /// </summary>
-        private string PostedConfiguration(string connectionString) {
+        private string PostedConfiguration(string connectionString, string saved = null) {
             var keys = Request.Form.AllKeys.Where(e => e != null && e.StartsWith("conf") && Request.Form[e] != "").ToList();
-            return keys.Count == 0 ? connectionString : JsonConvert.SerializeObject(keys.ToDictionary(e => e.Substring(4), e => Request.Form[e]));
+            var posted = keys.ToDictionary(e => e.Substring(4), e => Request.Form[e]);
+            saved = saved ?? connectionString;
+            var secrets = saved != null && saved.StartsWith("{") ? JObject.Parse(saved) : new JObject();
+            foreach (var secret in new[] { "Password", "ClientSecret" }.Where(e => !posted.ContainsKey(e) && secrets.Value<string>(e) != null)) {
+                posted[secret] = secrets.Value<string>(secret);
+            }
+            return keys.Count == 0 ? connectionString : JsonConvert.SerializeObject(posted);
         }
 
         [HttpPost]
@@ -185,9 +193,9 @@ namespace ZenmeBex.Web.Controllers {
         public JsonResult TestConnection(long id, Destination destination)
         {
             var connected = false;
-            // Tests the posted settings, not the saved ones, so unsaved edits can be checked
-            // before they are stored.
-            destination.ConnectionString = PostedConfiguration(destination.ConnectionString);
+            // Tests the posted settings, not the saved ones (but for a password or secret left
+            // empty), so unsaved edits can be checked before they are stored.
+            destination.ConnectionString = PostedConfiguration(destination.ConnectionString, _repo.Get(id)?.ConnectionString);
             var storage = StorageFactory.CreateStorage(destination, ((ZenmeBexPrincipal)User).User, StaticHolder.Configuration.Print.UseSharedSpooler);            
 
             // PrepareConnection runs only when CanConnect, which reads the configuration, succeeds.
