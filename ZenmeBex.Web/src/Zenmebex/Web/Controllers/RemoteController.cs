@@ -60,8 +60,11 @@ namespace ZenmeBex.Web.Controllers
             {
                 DeleteWrapper wrapper = new DeleteWrapper(null);
                 Job job = new Job { Id = id, DataFile = path };
+                // The path names a file of this server's spooler; one that leads out of it is refused.
+                var spooler = Path.GetFullPath(StaticHolder.SpoolerDirectory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                var inside = string.IsNullOrEmpty(path) || Path.GetFullPath(Path.Combine(spooler, path)).StartsWith(spooler, StringComparison.OrdinalIgnoreCase);
 
-                if (!wrapper.RemoveLocaly(job))
+                if (!inside || !wrapper.RemoveLocaly(job))
                 {
                     result = "File doesn't exist";
                 }
