@@ -334,6 +334,7 @@ namespace ZenmeBex.Web.Controllers
         /// Deletes every department that has zero users, using the same count as Delete, then
         /// returns to the list.
         /// </summary>
+        [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Clean()
         {
             Log.Info("Removing empty departments");
