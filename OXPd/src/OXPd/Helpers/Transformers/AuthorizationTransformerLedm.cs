@@ -111,6 +111,12 @@ namespace OXPd.Helpers.Transformers
                 PerformChangeNotification = oxpdAuthConfigiration.enableChangeNotification,
                 DefaultSignInMethod = oxpdAuthConfigiration.defaultSignInMethod,
                 AddNewPermissionToGuestPermissionSet = oxpdAuthConfigiration.addNewPermissionToGuestPermissionSet,
+                ChangeNotificationMaxRetries = oxpdAuthConfigiration.changeNotificationMaxRetries,
+                ChangeNotificationMaxRetriesSpecified = true,
+                ChangeNotificationRetryIntervalInSeconds = oxpdAuthConfigiration.changeNotificationRetryInterval,
+                ChangeNotificationRetryIntervalInSecondsSpecified = true,
+                EnableSignInChoice = oxpdAuthConfigiration.enableSignInChoice,
+                EnableSignInChoiceSpecified = true,
                 GuestPermissionSet = (oxpdAuthConfigiration.guestPermissionSet == null) ? (null) : new Ledm.PermissionSet
                 {
                     PermissionId = oxpdAuthConfigiration.guestPermissionSet,
