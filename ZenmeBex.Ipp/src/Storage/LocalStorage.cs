@@ -85,8 +85,7 @@ namespace ZenmeBex.Ipp.Storage
 
         /// <summary>
         /// Copies into the temp folder under the original name, replacing an existing file of that
-        /// name. If the copy fails, Execute logs the error, and the path is
-        /// still returned.
+        /// name. If the copy fails, Execute logs the error and throws it again.
         /// </summary>
         public string DownloadItem(IStorageItem item)
         {
@@ -174,6 +173,7 @@ namespace ZenmeBex.Ipp.Storage
                     catch (Exception e)
                     {
                         _log.Error("Error during execution of folder command: {0}", e);
+                        throw;
                     }
                 }
                 else

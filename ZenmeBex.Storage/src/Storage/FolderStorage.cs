@@ -201,13 +201,12 @@ namespace ZenmeBex.Storage
                 {
                     try
                     {
-                        // Errors from the command are logged and not thrown, so callers get empty
-                        // or default results instead of an exception.
                         function(dfs);
                     }
                     catch (Exception e)
                     {
                         _log.Error(e, "Error during execution of folder command.");
+                        throw;
                     }
                 }
                 else

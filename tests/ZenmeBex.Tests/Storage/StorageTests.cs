@@ -53,6 +53,20 @@ namespace ZenmeBex.Tests.Storage
             storage.UploadFile(source, "scan.pdf");
             Assert.Equal(new[] { "scan.pdf" }, ScanSupport.Names(home));
         }
+
+        [Fact]
+        public void AFileRemovedAfterItWasListedFailsItsDownload()
+        {
+            var target = ScanSupport.NewDirectory("folder");
+            File.WriteAllBytes(Path.Combine(target, "gone.pdf"), ScanSupport.Pdf);
+            var destination = new Destination { Type = DestinationTypes.Folder, ConnectionString = JsonConvert.SerializeObject(new FolderConfiguration { Path = target }) };
+            var storage = StorageFactory.CreateStorage(destination, User.Empty, false);
+            var item = Assert.Single(storage.Ls(null, (string)null));
+
+            File.Delete(Path.Combine(target, "gone.pdf"));
+
+            Assert.Throws<FileNotFoundException>(() => storage.DownloadItem(item));
+        }
     }
 
     /// <summary>
