@@ -109,6 +109,23 @@ namespace ZenmeBex.Tests.Web
             }
         }
 
+        [Fact]
+        public void AJobApprovalThatFailsRejectsTheJob()
+        {
+            // Outside a web request the asking device can't be told, so the approval fails.
+            var payload = new StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(JobApprovalRequestPayload)).Serialize(payload, new JobApprovalRequestPayload
+            {
+                JobIdentifier = new ZenmeBex.Web.Helpers.CTJobIdentifier { JobIdentifierType = "JobId", JobIdentifierString = "copy:7" },
+                JobType = "Copy",
+                AcctInfo = new[] { new AcctInfo { AcctAttrName = "XRX_USERID", AcctAttrValue = "OD:1" } }
+            });
+
+            var response = new JobLimit().JobApproval(new JobApprovalRequestType { ApplicationTimeout = 10, JobLimitsDeviceClientSchema_JobApprovalRequestPayload = payload.ToString() });
+
+            Assert.Contains("<ProceedState>Reject</ProceedState>", response.JobLimitsDeviceClientSchema_JobApprovalResponsePayload);
+        }
+
         /// <summary>
         /// A Xerox device's web services on loopback: answers every SOAP request with the given body
         /// (or the one made from the request's) and keeps the path and body of the last request.

@@ -298,6 +298,7 @@ namespace ZenmeBex.Web.Helpers
             catch (Exception e)
             {
                 _log.Error($"JobLimitsServer : JobApproval(), exception : {e.Message}");
+                jobApprovalRespPayload.ProceedState = RejectState;
 
                 returnResponse.JobLimitsDeviceClientSchema_JobApprovalResponsePayload =
                     PrepareResponse(device, jobApprovalRespPayload, jobApprovalRespSerializer);
