@@ -79,6 +79,8 @@ namespace ZenmeBex.Web.Controllers
             }
         }
 
+        // The other nodes call it with no credential, as they call api/ClusterNotify.
+        [AllowAnonymous]
         public ActionResult ChangeMaster(bool master)
         {
             ClusterNodeHelper.CurrentNode.Master = master;
