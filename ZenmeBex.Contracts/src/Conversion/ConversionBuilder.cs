@@ -344,11 +344,13 @@ namespace ZenmeBex.Contracts.Conversion {
                 chains.Add(CreateConversion(chain.Trim()));
             }
 
+            var converter = new Converter(chains);
             if(storeConfiguration) {
                 _lastConfiguration = conversion;
+                _converter = converter;
             }
 
-            return new Converter(chains);
+            return converter;
         }
 
         private static System.Collections.Generic.List<ITextConversion> CreateConversion(string conversion) {

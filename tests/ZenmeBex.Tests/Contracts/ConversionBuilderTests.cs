@@ -54,6 +54,8 @@ namespace ZenmeBex.Tests.Contracts
         {
             Assert.Equal("31", ConversionBuilder.Get("Hex2Dec").Convert("1F"));
             Assert.Equal("1f", ConversionBuilder.Get("LowerCase").Convert("1F"));
+            ConversionBuilder.Create("UpperCase");
+            Assert.Equal("AB", ConversionBuilder.Get("UpperCase").Convert("ab"));
         }
     }
 }
