@@ -1,3 +1,5 @@
+using System;
+using PagedList;
 using ZenmeBex.Contracts.Entities;
 
 namespace ZenmeBex.Web.Models
@@ -8,7 +10,8 @@ namespace ZenmeBex.Web.Models
         public NodePaginationViewModel(NodeIndexViewModel model)
         {
             Model = model;
-            List = model.Nodes;
+            // The list holds every node, so it is one page.
+            List = model.Nodes.ToPagedList(1, Math.Max(model.Nodes.Count, 1));
         }
 
         public override object RoutePars(int newpage, int pagesize)

@@ -1,3 +1,6 @@
+using System;
+using PagedList;
+
 namespace ZenmeBex.Web.Models
 {
     public class ProjectPaginationViewModel : PaginationViewModel
@@ -6,7 +9,8 @@ namespace ZenmeBex.Web.Models
         public ProjectPaginationViewModel(ProjectListViewModel model)
         {
             Model = model;
-            List = model.Projects;
+            // The list holds every project, so it is one page.
+            List = model.Projects.ToPagedList(1, Math.Max(model.Projects.Count, 1));
         }
 
         public override object RoutePars(int newpage, int size)
