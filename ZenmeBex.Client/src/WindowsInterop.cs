@@ -7,8 +7,9 @@ using System.Threading;
 namespace ZenmeBex.Client
 {
     /// <summary>
-    /// While hooked, answers Yes to the WebBrowser's "Security Alert" (the server's own certificate): a
-    /// thread of its own watches this process's windows being shown and clicks that dialog's Yes button.
+    /// While hooked, answers Yes to the WebBrowser's "Security Alert": a thread of its own watches this
+    /// process's windows being shown and clicks that dialog's Yes button. An alert about a certificate
+    /// (one with a View Certificate button) is left to the user.
     /// </summary>
     internal static class WindowsInterop
     {
@@ -48,7 +49,7 @@ namespace ZenmeBex.Client
         {
             var title = new StringBuilder(64);
             GetWindowText(hwnd, title, title.Capacity);
-            if (title.ToString() == "Security Alert")
+            if (title.ToString() == "Security Alert" && FindWindowEx(hwnd, IntPtr.Zero, "Button", "&View Certificate") == IntPtr.Zero)
             {
                 PostMessage(FindWindowEx(hwnd, IntPtr.Zero, "Button", "&Yes"), BmClick, IntPtr.Zero, IntPtr.Zero);
             }
