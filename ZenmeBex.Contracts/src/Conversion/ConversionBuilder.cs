@@ -136,7 +136,7 @@ namespace ZenmeBex.Contracts.Conversion {
             _direction = direction;
             var i = pars.IndexOf(",");
             var sign = pars.Substring(0, i);
-            _sign = sign.Trim().Length>0 ? sign.Trim() : sign;
+            _sign = string.IsNullOrWhiteSpace(sign) ? sign : sign.Trim();
             _count = int.Parse(pars.Substring(i+1).Trim());
         }
 
